@@ -1,0 +1,10 @@
+namespace Defines
+{
+    /// <summary>
+    /// Holds only the unit sn.
+    /// </summary>
+    public class STUnitLevelRaise
+    {
+        public long lUnitsn;
+    }
+}

@@ -1,0 +1,174 @@
+using System.Collections.Generic;
+using UnityEngine;
+using LWF;
+using LWF.UnityRenderer;
+
+namespace ga.lwfEx
+{
+	// ============================================================
+	/// <summary>
+	/// 演出用レンダラーファクトリー
+	/// </summary>
+	public class RendererFactoryEx : LWF.CombinedMeshRenderer.Factory
+	{
+		// テキストレンダラー
+		private List<TextRendererEx> m_TextRenderer = new List<TextRendererEx>();
+
+		/// <summary>
+		/// Arguments are passed through unchanged; this subclass adds name-based control of text
+		/// renderers.
+		/// </summary>
+		public RendererFactoryEx(Data i_Data, GameObject i_Obj, float i_ZOff = 0, float i_ZR = 1, int i_RQOff = 0, Camera i_Camera = null, string i_TexturePrfx = "", string i_FontPrfx = "",
+		                         System.Func<string, Texture2D> i_TextureLoader = null, System.Action<Texture2D> i_TextureUnloader = null)
+			: base(i_Data, i_Obj, i_ZOff, i_ZR, i_RQOff, i_Camera, i_TexturePrfx, i_FontPrfx, i_TextureLoader, i_TextureUnloader)
+		{
+
+		}
+
+		/// <summary>
+		/// テキストレンダラー取得
+		/// </summary>
+		/// <param name="i_Lwf"></param>
+		/// <param name="i_ObjectId"></param>
+		/// <param name="i_Text"></param>
+		/// <returns></returns>
+		public override LWF.TextRenderer ConstructText(LWF.LWF i_Lwf, int i_ObjectId, LWF.Text i_Text)
+		{
+			// テキストレンダー生成
+			TextRendererEx result = new TextRendererEx(i_Lwf, i_ObjectId, i_Text);
+
+			// リストに追加
+			if (!m_TextRenderer.Contains(result))
+			{
+				m_TextRenderer.Add(result);
+			}
+
+			return result;
+		}
+
+		/// <summary>
+		/// テキストカラーを変更
+		/// </summary>
+		/// <param name="i_TextName"></param>
+		/// <param name="i_Color"></param>
+		public void SetTextColor(string i_TextName, Color i_Color)
+		{
+			// テキスト名からテキストを検索して取得
+			TextRendererEx lTarget = GetTextRenderer(i_TextName);
+
+			if (lTarget != null)
+			{
+				lTarget.SetTextColor(i_Color);
+			}
+		}
+
+		/// <summary>
+		/// テキストフォントの大きさを変更
+		/// </summary>
+		/// <param name="i_TextName"></param>
+		/// <param name="i_Size"></param>
+		public void SetFontSize(string i_TextName, int i_Size)
+		{
+			// テキスト名からテキストを検索して取得
+			TextRendererEx lTarget = GetTextRenderer(i_TextName);
+
+			if (lTarget != null)
+			{
+				lTarget.SetFontSize(i_Size);
+			}
+		}
+
+		/// <summary>
+		/// 座標位置変更
+		/// </summary>
+		/// <param name="i_Offset"></param>
+		public void SetOffsetY(float i_Offset)
+		{
+			for (int i = 0; i < m_TextRenderer.Count; i++)
+			{
+				m_TextRenderer[i].SetOffsetY(i_Offset);
+			}
+		}
+
+		/// <summary>
+		/// カメラ距離値を取得
+		/// </summary>
+		/// <param name="i_TextName"></param>
+		/// <param name="o_ZOffset"></param>
+		/// <returns></returns>
+		public bool GetZOffset(string i_TextName, ref float o_ZOffset)
+		{
+			// テキスト名からレンダラーを検索して取得
+			TextRendererEx lTarget = GetTextRenderer(i_TextName);
+
+			if (lTarget == null) return false;
+
+			o_ZOffset = lTarget.GetZOffset();
+			return true;
+		}
+
+		/// <summary>
+		/// カメラからの距離値変更
+		/// </summary>
+		/// <param name="i_TextName"></param>
+		/// <param name="i_Offset"></param>
+		public void SetZOffset(string i_TextName, float i_Offset)
+		{
+			// テキスト名からレンダラーを検索して取得
+			TextRendererEx lTarget = GetTextRenderer(i_TextName);
+
+			if (lTarget == null) return;
+
+			lTarget.SetZOffset(i_Offset);
+		}
+
+		/// <summary>
+		/// 最前列描画か
+		/// </summary>
+		/// <param name="i_TextName"></param>
+		/// <returns></returns>
+		public bool IsShouldBeOnTop(string i_TextName)
+		{
+			// テキスト名からレンダラーを検索して取得
+			TextRendererEx lTarget = GetTextRenderer(i_TextName);
+
+			if (lTarget == null) return false;
+
+			return lTarget.IsShouldBeOnTop();
+		}
+
+		/// <summary>
+		/// 最前列描画に設定
+		/// </summary>
+		/// <param name="i_TextName"></param>
+		/// <param name="i_ShouldBeOnTop"></param>
+		public void SetShouldBeOnTop(string i_TextName, bool i_ShouldBeOnTop)
+		{
+			// テキスト名からレンダラーを検索して取得
+			TextRendererEx lTarget = GetTextRenderer(i_TextName);
+
+			if (lTarget == null) return;
+
+			lTarget.SetShouldBeOnTop(i_ShouldBeOnTop);
+		}
+
+		/// <summary>
+		/// テキストレンダラーを取得
+		/// </summary>
+		/// <param name="i_TextName"></param>
+		/// <returns></returns>
+		private TextRendererEx GetTextRenderer(string i_TextName)
+		{
+			// ララーを検索して該当するものを返す
+			for (int i = 0; i < m_TextRenderer.Count; i++)
+			{
+				if (m_TextRenderer[i].Name == i_TextName)
+				{
+					return m_TextRenderer[i];
+				}
+			}
+
+			return null;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using ProtoBuf;
+
+/// <summary>
+/// Field-less continue request, ID 3301.
+/// </summary>
+[ProtoContract]
+public class BattleContinueReq : Protocol
+{
+	public BattleContinueReq() : base((ProtocolID)3301) {}
+}

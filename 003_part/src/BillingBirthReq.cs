@@ -1,0 +1,15 @@
+using ProtoBuf;
+using System;
+
+/// <summary>
+/// Sends a birthday under ID 306; pairs with BillingBirthRes.
+/// </summary>
+[ProtoContract]
+public class BillingBirthReq : Protocol
+{
+	public BillingBirthReq() : base((ProtocolID)306) {}
+
+    [ProtoMember(1)]
+   	public DateTime Birthday { get; set; }
+
+}

@@ -1,0 +1,13 @@
+using ProtoBuf;
+
+/// <summary>
+/// Response to BillingBirthReq, carrying a single byte value.
+/// </summary>
+[ProtoContract]
+public class BillingBirthRes : Protocol
+{
+	public BillingBirthRes() : base((ProtocolID)306) {}
+    [ProtoMember(1)]
+   	public byte Birth { get; set; }
+
+}

@@ -1,0 +1,14 @@
+using ProtoBuf;
+using System.Collections.Generic;
+
+/// <summary>
+/// Response paired with FriendRequestsReq through ID 1204.
+/// </summary>
+[ProtoContract]
+public class FriendRequestsRes : Protocol
+{
+	public FriendRequestsRes() : base((ProtocolID)1204) {}
+    [ProtoMember(1)]
+   	public List<FriendData> Friends { get; set; }
+
+}

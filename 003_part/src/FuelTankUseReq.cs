@@ -1,0 +1,17 @@
+using ProtoBuf;
+
+/// <summary>
+/// Uses Count fuel tanks from one inventory stack, ID 3402.
+/// </summary>
+[ProtoContract]
+public class FuelTankUseReq : Protocol
+{
+	public FuelTankUseReq() : base((ProtocolID)3402) {}
+
+    [ProtoMember(1)]
+   	public long InventorySn { get; set; }
+
+    [ProtoMember(2)]
+   	public int Count { get; set; }
+
+}

@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+/// <summary>
+/// Removes a GCM registration, ID 202.
+/// </summary>
+[ProtoContract]
+public class GcmUnregisterReq : Protocol
+{
+	public GcmUnregisterReq() : base((ProtocolID)202) {}
+
+    [ProtoMember(1)]
+   	public string RegistrationID { get; set; }
+
+}

@@ -1,0 +1,10 @@
+using ProtoBuf;
+
+/// <summary>
+/// Field-less request for the inventory, ID 2801.
+/// </summary>
+[ProtoContract]
+public class GetInventoryListReq : Protocol
+{
+	public GetInventoryListReq() : base((ProtocolID)2801) {}
+}

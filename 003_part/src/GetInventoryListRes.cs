@@ -1,0 +1,14 @@
+using ProtoBuf;
+using System.Collections.Generic;
+
+/// <summary>
+/// Response paired with GetInventoryListReq through ID 2801.
+/// </summary>
+[ProtoContract]
+public class GetInventoryListRes : Protocol
+{
+	public GetInventoryListRes() : base((ProtocolID)2801) {}
+    [ProtoMember(1)]
+   	public List<InventoryData> GetInventoryList { get; set; }
+
+}

@@ -1,0 +1,26 @@
+using ProtoBuf;
+/// <summary>
+/// Both IDs are longs and must keep that type, or values wider than 32 bits would be truncated.
+/// </summary>
+[ProtoBuf.ProtoContractAttribute]
+public class LegionAcceptReq : Protocol
+{
+	[ProtoBuf.ProtoMemberAttribute(1)]
+	public long LegionSn
+	{
+		get;
+		set;
+	}
+	[ProtoBuf.ProtoMemberAttribute(2)]
+	public long TargetSuid
+	{
+		get;
+		set;
+	}
+	public LegionAcceptReq() : base(ProtocolID.PID_LEGION_ACCEPT) { }
+}
+[ProtoBuf.ProtoContractAttribute]
+public class LegionAcceptRes : Protocol
+{
+	public LegionAcceptRes() : base(ProtocolID.PID_LEGION_ACCEPT) { }
+}

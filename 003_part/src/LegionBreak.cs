@@ -1,0 +1,14 @@
+using ProtoBuf;
+/// <summary>
+/// Carries no fields; the server works out the legion from the session.
+/// </summary>
+[ProtoBuf.ProtoContractAttribute]
+public class LegionBreakReq : Protocol
+{
+	public LegionBreakReq() : base(ProtocolID.PID_LEGION_BREAK) { }
+}
+[ProtoBuf.ProtoContractAttribute]
+public class LegionBreakRes : Protocol
+{
+	public LegionBreakRes() : base(ProtocolID.PID_LEGION_BREAK) { }
+}

@@ -1,0 +1,17 @@
+using ProtoBuf;
+[ProtoBuf.ProtoContractAttribute]
+public class LegionJoinReq : Protocol
+{
+	[ProtoBuf.ProtoMemberAttribute(1)]
+	public long LegionSn
+	{
+		get;
+		set;
+	}
+	public LegionJoinReq() : base(ProtocolID.PID_LEGION_JOIN) { }
+}
+[ProtoBuf.ProtoContractAttribute]
+public class LegionJoinRes : Protocol
+{
+	public LegionJoinRes() : base(ProtocolID.PID_LEGION_JOIN) { }
+}

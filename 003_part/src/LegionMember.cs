@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using ProtoBuf;
+[ProtoBuf.ProtoContractAttribute]
+public class LegionMemberReq : Protocol
+{
+	public LegionMemberReq() : base(ProtocolID.PID_LEGION_MEMBER) { }
+}
+[ProtoBuf.ProtoContractAttribute]
+public class LegionMemberRes : Protocol
+{
+	[ProtoBuf.ProtoMemberAttribute(1)]
+	public List<LegionMemberData> MemberList
+	{
+		get;
+		set;
+	}
+	public LegionMemberRes() : base(ProtocolID.PID_LEGION_MEMBER) { }
+}

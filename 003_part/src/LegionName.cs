@@ -1,0 +1,17 @@
+using ProtoBuf;
+[ProtoBuf.ProtoContractAttribute]
+public class LegionNameReq : Protocol
+{
+	[ProtoBuf.ProtoMemberAttribute(1)]
+	public string Name
+	{
+		get;
+		set;
+	}
+	public LegionNameReq() : base(ProtocolID.PID_LEGION_NAME) { }
+}
+[ProtoBuf.ProtoContractAttribute]
+public class LegionNameRes : Protocol
+{
+	public LegionNameRes() : base(ProtocolID.PID_LEGION_NAME) { }
+}

@@ -1,0 +1,14 @@
+using ProtoBuf;
+/// <summary>
+/// Both request and reply are empty; only the message identifier is exchanged.
+/// </summary>
+[ProtoBuf.ProtoContractAttribute]
+public class LegionRankingReq : Protocol
+{
+	public LegionRankingReq() : base(ProtocolID.PID_LEGION_RANKING) { }
+}
+[ProtoBuf.ProtoContractAttribute]
+public class LegionRankingRes : Protocol
+{
+	public LegionRankingRes() : base(ProtocolID.PID_LEGION_RANKING) { }
+}

@@ -1,0 +1,14 @@
+using ProtoBuf;
+using System.Collections.Generic;
+
+/// <summary>
+/// Response paired with QuestListReq through ID 1001.
+/// </summary>
+[ProtoContract]
+public class QuestListRes : Protocol
+{
+	public QuestListRes() : base((ProtocolID)1001) {}
+    [ProtoMember(1)]
+   	public List<QuestData> QuestList { get; set; }
+
+}

@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+/// <summary>
+/// Claims the reward for one quest, ID 1003.
+/// </summary>
+[ProtoContract]
+public class QuestRewardReq : Protocol
+{
+	public QuestRewardReq() : base((ProtocolID)1003) {}
+
+    [ProtoMember(1)]
+   	public int QuestId { get; set; }
+
+}

@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using ProtoBuf;
+/// <summary>
+/// Holds the serial numbers of the units to take out of storage.
+/// </summary>
+[ProtoBuf.ProtoContractAttribute]
+public class UnitKeepOutReq : Protocol
+{
+	[ProtoBuf.ProtoMemberAttribute(1)]
+	public List<long> UnitSnList
+	{
+		get;
+		set;
+	}
+	public UnitKeepOutReq() : base(ProtocolID.PID_UNIT_KEEP_OUT) { }
+}
+[ProtoBuf.ProtoContractAttribute]
+public class UnitKeepOutRes : Protocol
+{
+	public UnitKeepOutRes() : base(ProtocolID.PID_UNIT_KEEP_OUT) { }
+}

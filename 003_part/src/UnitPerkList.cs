@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using ProtoBuf;
+[ProtoBuf.ProtoContractAttribute]
+public class UnitPerkListReq : Protocol
+{
+	[ProtoBuf.ProtoMemberAttribute(1)]
+	public long UnitSn
+	{
+		get;
+		set;
+	}
+	public UnitPerkListReq() : base(ProtocolID.PID_UNIT_PERK_LIST) { }
+}
+[ProtoBuf.ProtoContractAttribute]
+public class UnitPerkListRes : Protocol
+{
+	/// <summary>
+	/// The tag is 2 even though there is no tag 1; keep it at 2 to stay compatible on the wire.
+	/// </summary>
+	[ProtoBuf.ProtoMemberAttribute(2)]
+	public List<UnitPerkData> PerkIdList
+	{
+		get;
+		set;
+	}
+	public UnitPerkListRes() : base(ProtocolID.PID_UNIT_PERK_LIST) { }
+}

@@ -1,0 +1,10 @@
+using ProtoBuf;
+using System;
+
+/// <summary>
+/// This request has no fields, so it serializes to nothing and skips incoming fields.
+/// </summary>
+[Serializable]
+public class GetRaidChatReq : ProtoBufModel
+{
+}

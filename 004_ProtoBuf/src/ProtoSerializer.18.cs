@@ -1,0 +1,1031 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+using HrNetwork;
+/// <summary>
+/// Hand-written protobuf-net serializer. Every Read takes an existing instance or null and returns
+/// the populated instance. It creates one lazily on the first field it sees, and creates one at the
+/// end when the stream held no fields, so a Read never returns null. Every Write skips default
+/// values (zero, false, null), so those fields take no bytes on the wire and read back as the
+/// type's default.
+/// </summary>
+public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
+{
+    private static global::HrNetwork.UpdateMissionFailedRes Read(global::HrNetwork.UpdateMissionFailedRes a, global::ProtoBuf.ProtoReader b)
+    {
+        int num;
+        while ((num = b.ReadFieldHeader()) > 0)
+        {
+            switch (num)
+            {
+                case 1:
+                    if (a == null)
+                    {
+                        global::HrNetwork.UpdateMissionFailedRes val = new global::HrNetwork.UpdateMissionFailedRes();
+                        global::ProtoBuf.ProtoReader.NoteObject(val, b);
+                        a = val;
+                    }
+                    short restFuel = b.ReadInt16();
+                    a.RestFuel = restFuel;
+                    continue;
+                case 2:
+                    if (a == null)
+                    {
+                        global::HrNetwork.UpdateMissionFailedRes val2 = new global::HrNetwork.UpdateMissionFailedRes();
+                        global::ProtoBuf.ProtoReader.NoteObject(val2, b);
+                        a = val2;
+                    }
+                    short maxFuel = b.ReadInt16();
+                    a.MaxFuel = maxFuel;
+                    continue;
+                case 3:
+                    if (a == null)
+                    {
+                        global::HrNetwork.UpdateMissionFailedRes val3 = new global::HrNetwork.UpdateMissionFailedRes();
+                        global::ProtoBuf.ProtoReader.NoteObject(val3, b);
+                        a = val3;
+                    }
+                    // NextCharge goes through the BCL DateTime helper, which encodes it as a
+                    // nested message. Any other peer reading it must use the same encoding.
+                    System.DateTime nextCharge = global::ProtoBuf.BclHelpers.ReadDateTime(b);
+                    a.NextCharge = nextCharge;
+                    continue;
+                // 14112 is the subtype tag. It has to match the writer side that emits the raid
+                // data for this base type.
+                case 14112:
+                    if (a != null && !(a is global::HrNetwork.UpdateRaidMissionFailedRes))
+                    {
+                        global::HrNetwork.UpdateRaidMissionFailedRes raidRes = new global::HrNetwork.UpdateRaidMissionFailedRes();
+                        global::ProtoBuf.ProtoReader.NoteObject(raidRes, b);
+                        // Field 14112 carries the raid subtype inside a base-type message. If a
+                        // base instance was already built from earlier fields, Merge copies it
+                        // into a new UpdateRaidMissionFailedRes, so fields 1 to 3 read before this
+                        // point are kept. The copy is noted with the reader for reference
+                        // tracking.
+                        a = (global::HrNetwork.UpdateMissionFailedRes)global::ProtoBuf.ProtoReader.Merge(b, a, raidRes);
+                    }
+                    // This cast only holds if a is already the raid subtype at this point. When a
+                    // is still null, the guard above does not run and the cast yields null. The
+                    // raid Read then builds its own instance, which is why a is reassigned from
+                    // its return value.
+                    global::HrNetwork.UpdateRaidMissionFailedRes updateRaidMissionFailedRes = (global::HrNetwork.UpdateRaidMissionFailedRes)a;
+                    // The subtype's own fields are length-prefixed inside field 14112.
+                    // StartSubItem and EndSubItem must bracket the nested Read so that the reader
+                    // resumes at the right offset afterwards.
+                    global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(b);
+                    a = Read(updateRaidMissionFailedRes, b);
+                    global::ProtoBuf.ProtoReader.EndSubItem(token, b);
+                    continue;
+            }
+            // The switch is reached only for field numbers it does not handle. An instance is
+            // still created so that an unknown-only payload returns an object rather than null,
+            // and then the field is skipped to stay compatible with newer senders.
+            if (a == null)
+            {
+                global::HrNetwork.UpdateMissionFailedRes val4 = new global::HrNetwork.UpdateMissionFailedRes();
+                global::ProtoBuf.ProtoReader.NoteObject(val4, b);
+                a = val4;
+            }
+            b.SkipField();
+        }
+        if (a != null)
+        {
+            return a;
+        }
+        global::HrNetwork.UpdateMissionFailedRes val5 = new global::HrNetwork.UpdateMissionFailedRes();
+        global::ProtoBuf.ProtoReader.NoteObject(val5, b);
+        return val5;
+    }
+    private static void Write(global::HrNetwork.UpdateRaidMissionFailedRes a, global::ProtoBuf.ProtoWriter b)
+    {
+        // Only the exact type is accepted. A derived instance would otherwise be written with just
+        // the base fields, which would silently drop data.
+        if (a.GetType() != typeof(global::HrNetwork.UpdateRaidMissionFailedRes))
+        {
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.UpdateRaidMissionFailedRes), a.GetType());
+        }
+        // The four raid fields use field numbers 1 to 4 within their own sub-message. They do not
+        // clash with the base fields 1 to 3, because they live inside the 14112 wrapper.
+        int attackHP = a.AttackHP;
+        if (attackHP != 0)
+        {
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, b);
+            global::ProtoBuf.ProtoWriter.WriteInt32(attackHP, b);
+        }
+        int remainHP = a.RemainHP;
+        if (remainHP != 0)
+        {
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, b);
+            global::ProtoBuf.ProtoWriter.WriteInt32(remainHP, b);
+        }
+        int getPoint = a.GetPoint;
+        if (getPoint != 0)
+        {
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, b);
+            global::ProtoBuf.ProtoWriter.WriteInt32(getPoint, b);
+        }
+        // Clear is only written when true. On read, a missing field leaves the default of false.
+        bool clear = a.Clear;
+        if (clear)
+        {
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, b);
+            global::ProtoBuf.ProtoWriter.WriteBoolean(clear, b);
+        }
+    }
+    private static global::HrNetwork.UpdateRaidMissionFailedRes Read(global::HrNetwork.UpdateRaidMissionFailedRes a, global::ProtoBuf.ProtoReader b)
+    {
+        int num;
+        while ((num = b.ReadFieldHeader()) > 0)
+        {
+            switch (num)
+            {
+                case 1:
+                    if (a == null)
+                    {
+                        global::HrNetwork.UpdateRaidMissionFailedRes val = new global::HrNetwork.UpdateRaidMissionFailedRes();
+                        global::ProtoBuf.ProtoReader.NoteObject(val, b);
+                        a = val;
+                    }
+                    int attackHP = b.ReadInt32();
+                    a.AttackHP = attackHP;
+                    continue;
+                case 2:
+                    if (a == null)
+                    {
+                        global::HrNetwork.UpdateRaidMissionFailedRes val2 = new global::HrNetwork.UpdateRaidMissionFailedRes();
+                        global::ProtoBuf.ProtoReader.NoteObject(val2, b);
+                        a = val2;
+                    }
+                    int remainHP = b.ReadInt32();
+                    a.RemainHP = remainHP;
+                    continue;
+                case 3:
+                    if (a == null)
+                    {
+                        global::HrNetwork.UpdateRaidMissionFailedRes val3 = new global::HrNetwork.UpdateRaidMissionFailedRes();
+                        global::ProtoBuf.ProtoReader.NoteObject(val3, b);
+                        a = val3;
+                    }
+                    int getPoint = b.ReadInt32();
+                    a.GetPoint = getPoint;
+                    continue;
+                case 4:
+                    if (a == null)
+                    {
+                        global::HrNetwork.UpdateRaidMissionFailedRes val4 = new global::HrNetwork.UpdateRaidMissionFailedRes();
+                        global::ProtoBuf.ProtoReader.NoteObject(val4, b);
+                        a = val4;
+                    }
+                    bool clear = b.ReadBoolean();
+                    a.Clear = clear;
+                    continue;
+            }
+            if (a == null)
+            {
+                global::HrNetwork.UpdateRaidMissionFailedRes val5 = new global::HrNetwork.UpdateRaidMissionFailedRes();
+                global::ProtoBuf.ProtoReader.NoteObject(val5, b);
+                a = val5;
+            }
+            b.SkipField();
+        }
+        if (a != null)
+        {
+            return a;
+        }
+        global::HrNetwork.UpdateRaidMissionFailedRes val6 = new global::HrNetwork.UpdateRaidMissionFailedRes();
+        global::ProtoBuf.ProtoReader.NoteObject(val6, b);
+        return val6;
+    }
+    /// <summary>
+    /// Field numbering starts at 2 here. Field 1 is not written, and a field 1 arriving on read is
+    /// skipped by the default path.
+    /// </summary>
+    private static void Write(global::HrNetwork.UpdateRaidGhostReq a, global::ProtoBuf.ProtoWriter b)
+    {
+        if (a.GetType() != typeof(global::HrNetwork.UpdateRaidGhostReq))
+        {
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.UpdateRaidGhostReq), a.GetType());
+        }
+        long raidMissionSn = a.RaidMissionSn;
+        if (raidMissionSn != 0)
+        {
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, b);
+            global::ProtoBuf.ProtoWriter.WriteInt64(raidMissionSn, b);
+        }
+        // A null array is omitted. An empty array is written as a zero-length field and reads back
+        // as non-null.
+        if (a.GhostData != null)
+        {
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.String, b);
+            global::ProtoBuf.ProtoWriter.WriteBytes(a.GhostData, b);
+        }
+    }
+    private static global::HrNetwork.UpdateRaidGhostReq Read(global::HrNetwork.UpdateRaidGhostReq a, global::ProtoBuf.ProtoReader b)
+    {
+        int num;
+        while ((num = b.ReadFieldHeader()) > 0)
+        {
+            switch (num)
+            {
+                case 2:
+                    if (a == null)
+                    {
+                        global::HrNetwork.UpdateRaidGhostReq val = new global::HrNetwork.UpdateRaidGhostReq();
+                        global::ProtoBuf.ProtoReader.NoteObject(val, b);
+                        a = val;
+                    }
+                    long raidMissionSn = b.ReadInt64();
+                    a.RaidMissionSn = raidMissionSn;
+                    continue;
+                case 3:
+                    if (a == null)
+                    {
+                        global::HrNetwork.UpdateRaidGhostReq val2 = new global::HrNetwork.UpdateRaidGhostReq();
+                        global::ProtoBuf.ProtoReader.NoteObject(val2, b);
+                        a = val2;
+                    }
+                    // AppendBytes concatenates onto any bytes already in GhostData. If a stream
+                    // repeats field 3, the chunks are joined rather than replaced, which is normal
+                    // protobuf bytes merging. A null result leaves the existing value untouched.
+                    byte[] array = global::ProtoBuf.ProtoReader.AppendBytes(a.GhostData, b);
+                    if (array != null)
+                    {
+                        a.GhostData = array;
+                    }
+                    continue;
+            }
+            if (a == null)
+            {
+                global::HrNetwork.UpdateRaidGhostReq val3 = new global::HrNetwork.UpdateRaidGhostReq();
+                global::ProtoBuf.ProtoReader.NoteObject(val3, b);
+                a = val3;
+            }
+            b.SkipField();
+        }
+        if (a != null)
+        {
+            return a;
+        }
+        global::HrNetwork.UpdateRaidGhostReq val4 = new global::HrNetwork.UpdateRaidGhostReq();
+        global::ProtoBuf.ProtoReader.NoteObject(val4, b);
+        return val4;
+    }
+    /// <summary>
+    /// This message has no fields, so Write only checks the exact type. An empty body is valid and
+    /// reads back as a fresh instance.
+    /// </summary>
+    private static void Write(global::HrNetwork.UpdateRaidGhostRes a, global::ProtoBuf.ProtoWriter b)
+    {
+        if (a.GetType() != typeof(global::HrNetwork.UpdateRaidGhostRes))
+        {
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.UpdateRaidGhostRes), a.GetType());
+        }
+    }
+    /// <summary>
+    /// Every field is unknown to this type and is skipped. The result is always a new or passed-in
+    /// instance with no data set.
+    /// </summary>
+    private static global::HrNetwork.UpdateRaidGhostRes Read(global::HrNetwork.UpdateRaidGhostRes a, global::ProtoBuf.ProtoReader b)
+    {
+        int num;
+        while ((num = b.ReadFieldHeader()) > 0)
+        {
+            if (a == null)
+            {
+                global::HrNetwork.UpdateRaidGhostRes val = new global::HrNetwork.UpdateRaidGhostRes();
+                global::ProtoBuf.ProtoReader.NoteObject(val, b);
+                a = val;
+            }
+            b.SkipField();
+        }
+        if (a != null)
+        {
+            return a;
+        }
+        global::HrNetwork.UpdateRaidGhostRes val2 = new global::HrNetwork.UpdateRaidGhostRes();
+        global::ProtoBuf.ProtoReader.NoteObject(val2, b);
+        return val2;
+    }
+    private static void Write(global::HrNetwork.GetStoryMissionsReq a, global::ProtoBuf.ProtoWriter b)
+    {
+        if (a.GetType() != typeof(global::HrNetwork.GetStoryMissionsReq))
+        {
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.GetStoryMissionsReq), a.GetType());
+        }
+    }
+    private static global::HrNetwork.GetStoryMissionsReq Read(global::HrNetwork.GetStoryMissionsReq a, global::ProtoBuf.ProtoReader b)
+    {
+        int num;
+        while ((num = b.ReadFieldHeader()) > 0)
+        {
+            if (a == null)
+            {
+                global::HrNetwork.GetStoryMissionsReq val = new global::HrNetwork.GetStoryMissionsReq();
+                global::ProtoBuf.ProtoReader.NoteObject(val, b);
+                a = val;
+            }
+            b.SkipField();
+        }
+        if (a != null)
+        {
+            return a;
+        }
+        global::HrNetwork.GetStoryMissionsReq val2 = new global::HrNetwork.GetStoryMissionsReq();
+        global::ProtoBuf.ProtoReader.NoteObject(val2, b);
+        return val2;
+    }
+    private static void Write(global::HrNetwork.GetStoryMissionsRes a, global::ProtoBuf.ProtoWriter b)
+    {
+        if (a.GetType() != typeof(global::HrNetwork.GetStoryMissionsRes))
+        {
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.GetStoryMissionsRes), a.GetType());
+        }
+        // Each dictionary entry is written as a repeated field 1. The entry is a nested
+        // KeyValuePair message holding the sbyte key and the mission list. The entries follow the
+        // dictionary's enumeration order, so the wire order is not guaranteed to be stable.
+        Dictionary<sbyte, List<MissionData>> missions = a.Missions;
+        if (missions != null)
+        {
+            Dictionary<sbyte, List<MissionData>>.Enumerator enumerator = missions.GetEnumerator();
+            try
+            {
+                while (enumerator.MoveNext())
+                {
+                    KeyValuePair<sbyte, List<MissionData>> current = enumerator.Current;
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, b);
+                    // Passing null to StartSubItem turns off reference tracking for the pair.
+                    // KeyValuePair is a struct, so there is no object identity to track.
+                    global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoWriter.StartSubItem(null, b);
+                    Write(current, b);
+                    global::ProtoBuf.ProtoWriter.EndSubItem(token, b);
+                }
+            }
+            finally
+            {
+                enumerator.Dispose();
+            }
+        }
+        bool veryHardFlag = a.VeryHardFlag;
+        if (veryHardFlag)
+        {
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, b);
+            global::ProtoBuf.ProtoWriter.WriteBoolean(veryHardFlag, b);
+        }
+    }
+    private static global::HrNetwork.GetStoryMissionsRes Read(global::HrNetwork.GetStoryMissionsRes a, global::ProtoBuf.ProtoReader b)
+    {
+        int num;
+        while ((num = b.ReadFieldHeader()) > 0)
+        {
+            switch (num)
+            {
+                case 1:
+                    {
+                        if (a == null)
+                        {
+                            global::HrNetwork.GetStoryMissionsRes val = new global::HrNetwork.GetStoryMissionsRes();
+                            global::ProtoBuf.ProtoReader.NoteObject(val, b);
+                            a = val;
+                        }
+                        // This keeps the original reference so the code can tell later whether a
+                        // new dictionary had to be created.
+                        Dictionary<sbyte, List<MissionData>> missions = a.Missions;
+                        Dictionary<sbyte, List<MissionData>> dictionary = missions;
+                        if (missions == null)
+                        {
+                            missions = new Dictionary<sbyte, List<MissionData>>();
+                        }
+                        // All consecutive field-1 entries are read in one pass. TryReadFieldHeader
+                        // consumes the next header only when it repeats the same field number.
+                        // Otherwise the outer loop sees that header.
+                        int fieldNumber = b.FieldNumber;
+                        do
+                        {
+                            Dictionary<sbyte, List<MissionData>> target = missions;
+                            KeyValuePair<sbyte, List<MissionData>> key = default(KeyValuePair<sbyte, List<MissionData>>);
+                            KeyValuePair<sbyte, List<MissionData>> collection = key;
+                            global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(b);
+                            KeyValuePair<sbyte, List<MissionData>> item = Read(collection, b);
+                            global::ProtoBuf.ProtoReader.EndSubItem(token, b);
+                            ((ICollection<KeyValuePair<sbyte, List<MissionData>>>)target).Add(item);
+                        }
+                        while (b.TryReadFieldHeader(fieldNumber));
+                        // The property is only assigned when a new dictionary was created. When
+                        // the existing one was filled in place, the setter is not called again.
+                        dictionary = (((object)dictionary == missions) ? null : missions);
+                        if (dictionary != null)
+                        {
+                            a.Missions = dictionary;
+                        }
+                        continue;
+                    }
+                case 2:
+                    {
+                        if (a == null)
+                        {
+                            global::HrNetwork.GetStoryMissionsRes val2 = new global::HrNetwork.GetStoryMissionsRes();
+                            global::ProtoBuf.ProtoReader.NoteObject(val2, b);
+                            a = val2;
+                        }
+                        bool veryHardFlag = b.ReadBoolean();
+                        a.VeryHardFlag = veryHardFlag;
+                        continue;
+                    }
+            }
+            if (a == null)
+            {
+                global::HrNetwork.GetStoryMissionsRes val3 = new global::HrNetwork.GetStoryMissionsRes();
+                global::ProtoBuf.ProtoReader.NoteObject(val3, b);
+                a = val3;
+            }
+            b.SkipField();
+        }
+        if (a != null)
+        {
+            return a;
+        }
+        global::HrNetwork.GetStoryMissionsRes val4 = new global::HrNetwork.GetStoryMissionsRes();
+        global::ProtoBuf.ProtoReader.NoteObject(val4, b);
+        return val4;
+    }
+    private static void Write(global::HrNetwork.GetEventMissionsReq a, global::ProtoBuf.ProtoWriter b)
+    {
+        if (a.GetType() != typeof(global::HrNetwork.GetEventMissionsReq))
+        {
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.GetEventMissionsReq), a.GetType());
+        }
+        // An EpisodeType of 0 is never sent, so the receiver cannot tell 0 apart from an absent
+        // field.
+        byte episodeType = a.EpisodeType;
+        if (episodeType != 0)
+        {
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, b);
+            global::ProtoBuf.ProtoWriter.WriteByte(episodeType, b);
+        }
+    }
+    private static global::HrNetwork.GetEventMissionsReq Read(global::HrNetwork.GetEventMissionsReq a, global::ProtoBuf.ProtoReader b)
+    {
+        int num;
+        while ((num = b.ReadFieldHeader()) > 0)
+        {
+            // Any field other than 1 is skipped. The instance is still created first, so the
+            // result is never null.
+            if (num != 1)
+            {
+                if (a == null)
+                {
+                    global::HrNetwork.GetEventMissionsReq val = new global::HrNetwork.GetEventMissionsReq();
+                    global::ProtoBuf.ProtoReader.NoteObject(val, b);
+                    a = val;
+                }
+                b.SkipField();
+            }
+            else
+            {
+                if (a == null)
+                {
+                    global::HrNetwork.GetEventMissionsReq val2 = new global::HrNetwork.GetEventMissionsReq();
+                    global::ProtoBuf.ProtoReader.NoteObject(val2, b);
+                    a = val2;
+                }
+                byte episodeType = b.ReadByte();
+                a.EpisodeType = episodeType;
+            }
+        }
+        if (a != null)
+        {
+            return a;
+        }
+        global::HrNetwork.GetEventMissionsReq val3 = new global::HrNetwork.GetEventMissionsReq();
+        global::ProtoBuf.ProtoReader.NoteObject(val3, b);
+        return val3;
+    }
+    private static void Write(global::HrNetwork.GetEventMissionsRes a, global::ProtoBuf.ProtoWriter b)
+    {
+        if (a.GetType() != typeof(global::HrNetwork.GetEventMissionsRes))
+        {
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.GetEventMissionsRes), a.GetType());
+        }
+        List<EventMissionData> missions = a.Missions;
+        if (missions != null)
+        {
+            List<EventMissionData>.Enumerator enumerator = missions.GetEnumerator();
+            try
+            {
+                while (enumerator.MoveNext())
+                {
+                    EventMissionData current = enumerator.Current;
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, b);
+                    // Passing the element to StartSubItem lets protobuf-net track it for reference
+                    // and recursion checks. A null element in the list would be passed straight
+                    // into the element Write.
+                    global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoWriter.StartSubItem(current, b);
+                    Write(current, b);
+                    global::ProtoBuf.ProtoWriter.EndSubItem(token, b);
+                }
+            }
+            finally
+            {
+                enumerator.Dispose();
+            }
+        }
+    }
+    private static global::HrNetwork.GetEventMissionsRes Read(global::HrNetwork.GetEventMissionsRes a, global::ProtoBuf.ProtoReader b)
+    {
+        int num;
+        while ((num = b.ReadFieldHeader()) > 0)
+        {
+            if (num != 1)
+            {
+                if (a == null)
+                {
+                    global::HrNetwork.GetEventMissionsRes val = new global::HrNetwork.GetEventMissionsRes();
+                    global::ProtoBuf.ProtoReader.NoteObject(val, b);
+                    a = val;
+                }
+                b.SkipField();
+            }
+            else
+            {
+                if (a == null)
+                {
+                    global::HrNetwork.GetEventMissionsRes val2 = new global::HrNetwork.GetEventMissionsRes();
+                    global::ProtoBuf.ProtoReader.NoteObject(val2, b);
+                    a = val2;
+                }
+                // Incoming items are appended to any existing list, not a replacement for it.
+                // Reading into a pre-filled instance accumulates entries.
+                List<EventMissionData> missions = a.Missions;
+                List<EventMissionData> list = missions;
+                if (missions == null)
+                {
+                    missions = new List<EventMissionData>();
+                }
+                int fieldNumber = b.FieldNumber;
+                do
+                {
+                    List<EventMissionData> collection = missions;
+                    EventMissionData value = null;
+                    global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(b);
+                    EventMissionData item = Read(value, b);
+                    global::ProtoBuf.ProtoReader.EndSubItem(token, b);
+                    collection.Add(item);
+                }
+                while (b.TryReadFieldHeader(fieldNumber));
+                // The list is only assigned back when it was freshly allocated because the
+                // property was null.
+                list = (((object)list == missions) ? null : missions);
+                if (list != null)
+                {
+                    a.Missions = list;
+                }
+            }
+        }
+        if (a != null)
+        {
+            return a;
+        }
+        global::HrNetwork.GetEventMissionsRes val3 = new global::HrNetwork.GetEventMissionsRes();
+        global::ProtoBuf.ProtoReader.NoteObject(val3, b);
+        return val3;
+    }
+    private static void Write(global::HrNetwork.GetSpecialMissionsReq a, global::ProtoBuf.ProtoWriter b)
+    {
+        if (a.GetType() != typeof(global::HrNetwork.GetSpecialMissionsReq))
+        {
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.GetSpecialMissionsReq), a.GetType());
+        }
+    }
+    private static global::HrNetwork.GetSpecialMissionsReq Read(global::HrNetwork.GetSpecialMissionsReq a, global::ProtoBuf.ProtoReader b)
+    {
+        int num;
+        while ((num = b.ReadFieldHeader()) > 0)
+        {
+            if (a == null)
+            {
+                global::HrNetwork.GetSpecialMissionsReq val = new global::HrNetwork.GetSpecialMissionsReq();
+                global::ProtoBuf.ProtoReader.NoteObject(val, b);
+                a = val;
+            }
+            b.SkipField();
+        }
+        if (a != null)
+        {
+            return a;
+        }
+        global::HrNetwork.GetSpecialMissionsReq val2 = new global::HrNetwork.GetSpecialMissionsReq();
+        global::ProtoBuf.ProtoReader.NoteObject(val2, b);
+        return val2;
+    }
+    /// <summary>
+    /// This has the same wire layout as GetEventMissionsRes, a repeated EventMissionData on field
+    /// 1. The two messages are told apart only by their type.
+    /// </summary>
+    private static void Write(global::HrNetwork.GetSpecialMissionsRes a, global::ProtoBuf.ProtoWriter b)
+    {
+        if (a.GetType() != typeof(global::HrNetwork.GetSpecialMissionsRes))
+        {
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.GetSpecialMissionsRes), a.GetType());
+        }
+        List<EventMissionData> missions = a.Missions;
+        if (missions != null)
+        {
+            List<EventMissionData>.Enumerator enumerator = missions.GetEnumerator();
+            try
+            {
+                while (enumerator.MoveNext())
+                {
+                    EventMissionData current = enumerator.Current;
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, b);
+                    global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoWriter.StartSubItem(current, b);
+                    Write(current, b);
+                    global::ProtoBuf.ProtoWriter.EndSubItem(token, b);
+                }
+            }
+            finally
+            {
+                enumerator.Dispose();
+            }
+        }
+    }
+    private static global::HrNetwork.GetSpecialMissionsRes Read(global::HrNetwork.GetSpecialMissionsRes a, global::ProtoBuf.ProtoReader b)
+    {
+        int num;
+        while ((num = b.ReadFieldHeader()) > 0)
+        {
+            if (num != 1)
+            {
+                if (a == null)
+                {
+                    global::HrNetwork.GetSpecialMissionsRes val = new global::HrNetwork.GetSpecialMissionsRes();
+                    global::ProtoBuf.ProtoReader.NoteObject(val, b);
+                    a = val;
+                }
+                b.SkipField();
+            }
+            else
+            {
+                if (a == null)
+                {
+                    global::HrNetwork.GetSpecialMissionsRes val2 = new global::HrNetwork.GetSpecialMissionsRes();
+                    global::ProtoBuf.ProtoReader.NoteObject(val2, b);
+                    a = val2;
+                }
+                List<EventMissionData> missions = a.Missions;
+                List<EventMissionData> list = missions;
+                if (missions == null)
+                {
+                    missions = new List<EventMissionData>();
+                }
+                int fieldNumber = b.FieldNumber;
+                do
+                {
+                    List<EventMissionData> collection = missions;
+                    EventMissionData value = null;
+                    global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(b);
+                    EventMissionData item = Read(value, b);
+                    global::ProtoBuf.ProtoReader.EndSubItem(token, b);
+                    collection.Add(item);
+                }
+                while (b.TryReadFieldHeader(fieldNumber));
+                list = (((object)list == missions) ? null : missions);
+                if (list != null)
+                {
+                    a.Missions = list;
+                }
+            }
+        }
+        if (a != null)
+        {
+            return a;
+        }
+        global::HrNetwork.GetSpecialMissionsRes val3 = new global::HrNetwork.GetSpecialMissionsRes();
+        global::ProtoBuf.ProtoReader.NoteObject(val3, b);
+        return val3;
+    }
+    private static void Write(global::HrNetwork.GetDailyMissionsReq a, global::ProtoBuf.ProtoWriter b)
+    {
+        if (a.GetType() != typeof(global::HrNetwork.GetDailyMissionsReq))
+        {
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.GetDailyMissionsReq), a.GetType());
+        }
+    }
+    private static global::HrNetwork.GetDailyMissionsReq Read(global::HrNetwork.GetDailyMissionsReq a, global::ProtoBuf.ProtoReader b)
+    {
+        int num;
+        while ((num = b.ReadFieldHeader()) > 0)
+        {
+            if (a == null)
+            {
+                global::HrNetwork.GetDailyMissionsReq val = new global::HrNetwork.GetDailyMissionsReq();
+                global::ProtoBuf.ProtoReader.NoteObject(val, b);
+                a = val;
+            }
+            b.SkipField();
+        }
+        if (a != null)
+        {
+            return a;
+        }
+        global::HrNetwork.GetDailyMissionsReq val2 = new global::HrNetwork.GetDailyMissionsReq();
+        global::ProtoBuf.ProtoReader.NoteObject(val2, b);
+        return val2;
+    }
+    private static void Write(global::HrNetwork.GetDailyMissionsRes a, global::ProtoBuf.ProtoWriter b)
+    {
+        if (a.GetType() != typeof(global::HrNetwork.GetDailyMissionsRes))
+        {
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.GetDailyMissionsRes), a.GetType());
+        }
+        // CurrentDate is always written, with no default check. Even DateTime.MinValue costs
+        // bytes, and field 1 is present in every payload.
+        System.DateTime currentDate = a.CurrentDate;
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, b);
+        global::ProtoBuf.BclHelpers.WriteDateTime(currentDate, b);
+        List<DailyMissionData> missions = a.Missions;
+        if (missions != null)
+        {
+            List<DailyMissionData>.Enumerator enumerator = missions.GetEnumerator();
+            try
+            {
+                while (enumerator.MoveNext())
+                {
+                    DailyMissionData current = enumerator.Current;
+                    // Missions and Unlocks are interleaved only by field number, 2 and 3. A reader
+                    // must not rely on them arriving in any particular order relative to each
+                    // other or to field 1.
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.String, b);
+                    global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoWriter.StartSubItem(current, b);
+                    Write(current, b);
+                    global::ProtoBuf.ProtoWriter.EndSubItem(token, b);
+                }
+            }
+            finally
+            {
+                enumerator.Dispose();
+            }
+        }
+        List<UnlockSetting> unlocks = a.Unlocks;
+        if (unlocks != null)
+        {
+            List<UnlockSetting>.Enumerator enumerator2 = unlocks.GetEnumerator();
+            try
+            {
+                while (enumerator2.MoveNext())
+                {
+                    UnlockSetting current2 = enumerator2.Current;
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.String, b);
+                    global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoWriter.StartSubItem(current2, b);
+                    Write(current2, b);
+                    global::ProtoBuf.ProtoWriter.EndSubItem(token, b);
+                }
+            }
+            finally
+            {
+                enumerator2.Dispose();
+            }
+        }
+    }
+    private static global::HrNetwork.GetDailyMissionsRes Read(global::HrNetwork.GetDailyMissionsRes a, global::ProtoBuf.ProtoReader b)
+    {
+        int num;
+        while ((num = b.ReadFieldHeader()) > 0)
+        {
+            switch (num)
+            {
+                case 1:
+                    {
+                        if (a == null)
+                        {
+                            global::HrNetwork.GetDailyMissionsRes val = new global::HrNetwork.GetDailyMissionsRes();
+                            global::ProtoBuf.ProtoReader.NoteObject(val, b);
+                            a = val;
+                        }
+                        System.DateTime currentDate = global::ProtoBuf.BclHelpers.ReadDateTime(b);
+                        a.CurrentDate = currentDate;
+                        continue;
+                    }
+                case 2:
+                    {
+                        if (a == null)
+                        {
+                            global::HrNetwork.GetDailyMissionsRes val2 = new global::HrNetwork.GetDailyMissionsRes();
+                            global::ProtoBuf.ProtoReader.NoteObject(val2, b);
+                            a = val2;
+                        }
+                        List<DailyMissionData> missions = a.Missions;
+                        List<DailyMissionData> list = missions;
+                        if (missions == null)
+                        {
+                            missions = new List<DailyMissionData>();
+                        }
+                        // The repeated-field loop only collects adjacent field-2 headers. If
+                        // field-2 entries are split by other fields, they are still appended to
+                        // the same list on later passes, because that list is by then assigned to
+                        // the property.
+                        int fieldNumber = b.FieldNumber;
+                        do
+                        {
+                            List<DailyMissionData> collection = missions;
+                            DailyMissionData value = null;
+                            global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(b);
+                            DailyMissionData item = Read(value, b);
+                            global::ProtoBuf.ProtoReader.EndSubItem(token, b);
+                            collection.Add(item);
+                        }
+                        while (b.TryReadFieldHeader(fieldNumber));
+                        list = (((object)list == missions) ? null : missions);
+                        if (list != null)
+                        {
+                            a.Missions = list;
+                        }
+                        continue;
+                    }
+                case 3:
+                    {
+                        if (a == null)
+                        {
+                            global::HrNetwork.GetDailyMissionsRes val3 = new global::HrNetwork.GetDailyMissionsRes();
+                            global::ProtoBuf.ProtoReader.NoteObject(val3, b);
+                            a = val3;
+                        }
+                        List<UnlockSetting> unlocks = a.Unlocks;
+                        List<UnlockSetting> list2 = unlocks;
+                        if (unlocks == null)
+                        {
+                            unlocks = new List<UnlockSetting>();
+                        }
+                        // This follows the same pattern as Missions. Unlock entries from split
+                        // runs of field 3 all end up in the one Unlocks list.
+                        int fieldNumber = b.FieldNumber;
+                        do
+                        {
+                            List<UnlockSetting> collection2 = unlocks;
+                            UnlockSetting value2 = null;
+                            global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(b);
+                            UnlockSetting item2 = Read(value2, b);
+                            global::ProtoBuf.ProtoReader.EndSubItem(token, b);
+                            collection2.Add(item2);
+                        }
+                        while (b.TryReadFieldHeader(fieldNumber));
+                        list2 = (((object)list2 == unlocks) ? null : unlocks);
+                        if (list2 != null)
+                        {
+                            a.Unlocks = list2;
+                        }
+                        continue;
+                    }
+            }
+            if (a == null)
+            {
+                global::HrNetwork.GetDailyMissionsRes val4 = new global::HrNetwork.GetDailyMissionsRes();
+                global::ProtoBuf.ProtoReader.NoteObject(val4, b);
+                a = val4;
+            }
+            b.SkipField();
+        }
+        if (a != null)
+        {
+            return a;
+        }
+        global::HrNetwork.GetDailyMissionsRes val5 = new global::HrNetwork.GetDailyMissionsRes();
+        global::ProtoBuf.ProtoReader.NoteObject(val5, b);
+        return val5;
+    }
+    private static void Write(global::HrNetwork.GetMissionTeamsReq a, global::ProtoBuf.ProtoWriter b)
+    {
+        if (a.GetType() != typeof(global::HrNetwork.GetMissionTeamsReq))
+        {
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.GetMissionTeamsReq), a.GetType());
+        }
+        // An EpisodeId of 0 is omitted on write and reads back as 0. A zero id and a missing id
+        // look the same to the receiver.
+        int episodeId = a.EpisodeId;
+        if (episodeId != 0)
+        {
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, b);
+            global::ProtoBuf.ProtoWriter.WriteInt32(episodeId, b);
+        }
+    }
+    private static global::HrNetwork.GetMissionTeamsReq Read(global::HrNetwork.GetMissionTeamsReq a, global::ProtoBuf.ProtoReader b)
+    {
+        int num;
+        while ((num = b.ReadFieldHeader()) > 0)
+        {
+            if (num != 1)
+            {
+                if (a == null)
+                {
+                    global::HrNetwork.GetMissionTeamsReq val = new global::HrNetwork.GetMissionTeamsReq();
+                    global::ProtoBuf.ProtoReader.NoteObject(val, b);
+                    a = val;
+                }
+                b.SkipField();
+            }
+            else
+            {
+                if (a == null)
+                {
+                    global::HrNetwork.GetMissionTeamsReq val2 = new global::HrNetwork.GetMissionTeamsReq();
+                    global::ProtoBuf.ProtoReader.NoteObject(val2, b);
+                    a = val2;
+                }
+                int episodeId = b.ReadInt32();
+                a.EpisodeId = episodeId;
+            }
+        }
+        if (a != null)
+        {
+            return a;
+        }
+        global::HrNetwork.GetMissionTeamsReq val3 = new global::HrNetwork.GetMissionTeamsReq();
+        global::ProtoBuf.ProtoReader.NoteObject(val3, b);
+        return val3;
+    }
+    private static void Write(global::HrNetwork.GetMissionTeamsRes a, global::ProtoBuf.ProtoWriter b)
+    {
+        if (a.GetType() != typeof(global::HrNetwork.GetMissionTeamsRes))
+        {
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.GetMissionTeamsRes), a.GetType());
+        }
+        // Each forced team is written as a separate length-prefixed field 1. A null MissionTeam
+        // and an empty MissionTeam both produce no bytes.
+        List<ForcedTeamData> missionTeam = a.MissionTeam;
+        if (missionTeam != null)
+        {
+            List<ForcedTeamData>.Enumerator enumerator = missionTeam.GetEnumerator();
+            try
+            {
+                while (enumerator.MoveNext())
+                {
+                    ForcedTeamData current = enumerator.Current;
+                    global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, b);
+                    global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoWriter.StartSubItem(current, b);
+                    Write(current, b);
+                    global::ProtoBuf.ProtoWriter.EndSubItem(token, b);
+                }
+            }
+            finally
+            {
+                enumerator.Dispose();
+            }
+        }
+    }
+    private static global::HrNetwork.GetMissionTeamsRes Read(global::HrNetwork.GetMissionTeamsRes a, global::ProtoBuf.ProtoReader b)
+    {
+        int num;
+        while ((num = b.ReadFieldHeader()) > 0)
+        {
+            if (num != 1)
+            {
+                if (a == null)
+                {
+                    global::HrNetwork.GetMissionTeamsRes val = new global::HrNetwork.GetMissionTeamsRes();
+                    global::ProtoBuf.ProtoReader.NoteObject(val, b);
+                    a = val;
+                }
+                b.SkipField();
+            }
+            else
+            {
+                if (a == null)
+                {
+                    global::HrNetwork.GetMissionTeamsRes val2 = new global::HrNetwork.GetMissionTeamsRes();
+                    global::ProtoBuf.ProtoReader.NoteObject(val2, b);
+                    a = val2;
+                }
+                // Teams are appended to the existing MissionTeam list when one exists. A new list
+                // is only created when the property is null.
+                List<ForcedTeamData> missionTeam = a.MissionTeam;
+                List<ForcedTeamData> list = missionTeam;
+                if (missionTeam == null)
+                {
+                    missionTeam = new List<ForcedTeamData>();
+                }
+                int fieldNumber = b.FieldNumber;
+                do
+                {
+                    List<ForcedTeamData> collection = missionTeam;
+                    ForcedTeamData value = null;
+                    global::ProtoBuf.SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(b);
+                    ForcedTeamData item = Read(value, b);
+                    global::ProtoBuf.ProtoReader.EndSubItem(token, b);
+                    collection.Add(item);
+                }
+                while (b.TryReadFieldHeader(fieldNumber));
+                list = (((object)list == missionTeam) ? null : missionTeam);
+                if (list != null)
+                {
+                    a.MissionTeam = list;
+                }
+            }
+        }
+        if (a != null)
+        {
+            return a;
+        }
+        global::HrNetwork.GetMissionTeamsRes val3 = new global::HrNetwork.GetMissionTeamsRes();
+        global::ProtoBuf.ProtoReader.NoteObject(val3, b);
+        return val3;
+    }
+}

@@ -1,0 +1,544 @@
+using System;
+using System.Collections.Generic;
+
+using ProtoBuf;
+using ProtoBuf.Compiler;
+using ProtoBuf.Meta;
+
+/// <summary>
+/// 序列化器类。
+/// 每次增减了所要修改的协议文件后都要重新生成替换。
+/// </summary>
+sealed public partial class ProtoSerializer : TypeModel
+{
+	// 初始化类。
+	static ProtoSerializer()
+	{
+		// Capacity 483 is the highest index assigned below (482) plus one. It is only a presizing
+		// hint: the map holds more than 483 entries because every request and response shares one
+		// index, so it grows past this size. Adding a type never requires changing this number for
+		// correctness.
+		knownTypes = new Dictionary<Type, Int32>(483);
+		// Every request and response type maps to 353, the same index as Protocol further down.
+		// They are serialized through the common Protocol message rather than through a serializer
+		// of their own. A new Req or Res type needs an entry here with 353, or it is not a known
+		// type.
+		knownTypes.Add(typeof(AchievementListReq), 353);
+		// Several Type keys mapping to the same Int32 is allowed. Only the key side of the
+		// Dictionary must be unique, so a repeated typeof(...) throws ArgumentException from Add
+		// inside the static constructor. That leaves the type initializer failed and the class
+		// unusable for the rest of the process.
+		knownTypes.Add(typeof(HandShakeReq), 353);
+		knownTypes.Add(typeof(HandShakeRes), 353);
+		knownTypes.Add(typeof(RegisterReq), 353);
+		knownTypes.Add(typeof(RegisterRes), 353);
+		knownTypes.Add(typeof(AuthReq), 353);
+		knownTypes.Add(typeof(AuthRes), 353);
+		knownTypes.Add(typeof(AliveReq), 353);
+		knownTypes.Add(typeof(AliveRes), 353);
+		knownTypes.Add(typeof(ErrorStringReq), 353);
+		knownTypes.Add(typeof(ErrorStringRes), 353);
+		knownTypes.Add(typeof(GcmRegisterReq), 353);
+		knownTypes.Add(typeof(GcmRegisterRes), 353);
+		knownTypes.Add(typeof(GcmUnregisterReq), 353);
+		knownTypes.Add(typeof(GcmUnregisterRes), 353);
+		knownTypes.Add(typeof(ApnsRegisterReq), 353);
+		knownTypes.Add(typeof(ApnsRegisterRes), 353);
+		knownTypes.Add(typeof(GetPatchListReq), 353);
+		knownTypes.Add(typeof(GetPatchListRes), 353);
+		knownTypes.Add(typeof(BillingBalanceReq), 353);
+		knownTypes.Add(typeof(BillingBalanceRes), 353);
+		knownTypes.Add(typeof(BillingCheckReq), 353);
+		knownTypes.Add(typeof(BillingCheckRes), 353);
+		knownTypes.Add(typeof(BillingChargeReq), 353);
+		knownTypes.Add(typeof(BillingChargeRes), 353);
+		knownTypes.Add(typeof(BillingGoodsReq), 353);
+		knownTypes.Add(typeof(BillingGoodsRes), 353);
+		knownTypes.Add(typeof(BillingApplyReq), 353);
+		knownTypes.Add(typeof(BillingApplyRes), 353);
+		knownTypes.Add(typeof(BillingBirthReq), 353);
+		knownTypes.Add(typeof(BillingBirthRes), 353);
+		knownTypes.Add(typeof(TotalChargedBonusReq), 353);
+		knownTypes.Add(typeof(TotalChargedBonusRes), 353);
+		knownTypes.Add(typeof(StartGameReq), 353);
+		knownTypes.Add(typeof(StartGameRes), 353);
+		knownTypes.Add(typeof(ChangePlayerNameReq), 353);
+		knownTypes.Add(typeof(ChangePlayerNameRes), 353);
+		knownTypes.Add(typeof(PersonalityReq), 353);
+		knownTypes.Add(typeof(PersonalityRes), 353);
+		knownTypes.Add(typeof(UpdateTeamPreparedReq), 353);
+		knownTypes.Add(typeof(UpdateTeamPreparedRes), 353);
+		knownTypes.Add(typeof(UpdateTeamListReq), 353);
+		knownTypes.Add(typeof(UpdateTeamListRes), 353);
+		knownTypes.Add(typeof(UpdateTeamSkillReq), 353);
+		knownTypes.Add(typeof(UpdateTeamSkillRes), 353);
+		knownTypes.Add(typeof(GetTeamReq), 353);
+		knownTypes.Add(typeof(GetTeamRes), 353);
+		knownTypes.Add(typeof(UpdatePartyTypeReq), 353);
+		knownTypes.Add(typeof(UpdatePartyTypeRes), 353);
+		knownTypes.Add(typeof(UpdateFriendWeaponTypeReq), 353);
+		knownTypes.Add(typeof(UpdateFriendWeaponTypeRes), 353);
+		knownTypes.Add(typeof(UpdatePartyNameReq), 353);
+		knownTypes.Add(typeof(UpdatePartyNameRes), 353);
+		knownTypes.Add(typeof(UnitEvolutionReq), 353);
+		knownTypes.Add(typeof(UnitEvolutionRes), 353);
+		knownTypes.Add(typeof(UnitLevelRaiseReq), 353);
+		knownTypes.Add(typeof(UnitLevelRaiseRes), 353);
+		knownTypes.Add(typeof(UnitBreakReq), 353);
+		knownTypes.Add(typeof(UnitBreakRes), 353);
+		knownTypes.Add(typeof(UnitLockReq), 353);
+		knownTypes.Add(typeof(UnitLockRes), 353);
+		knownTypes.Add(typeof(UnitSuccessionReq), 353);
+		knownTypes.Add(typeof(UnitSuccessionRes), 353);
+		knownTypes.Add(typeof(UnitRecruitPaidReq), 353);
+		knownTypes.Add(typeof(UnitRecruitPaidRes), 353);
+		knownTypes.Add(typeof(UpdateUnitImageReq), 353);
+		knownTypes.Add(typeof(UpdateUnitImageRes), 353);
+		knownTypes.Add(typeof(UpdatePartnerReq), 353);
+		knownTypes.Add(typeof(UpdatePartnerRes), 353);
+		knownTypes.Add(typeof(UnitRecruitPaidUnlockReq), 353);
+		knownTypes.Add(typeof(UnitRecruitPaidUnlockRes), 353);
+		knownTypes.Add(typeof(GetUnitReq), 353);
+		knownTypes.Add(typeof(GetUnitRes), 353);
+		knownTypes.Add(typeof(UnitPerkUpdateReq), 353);
+		knownTypes.Add(typeof(UnitPerkUpdateRes), 353);
+		knownTypes.Add(typeof(UnitPerkListReq), 353);
+		knownTypes.Add(typeof(UnitPerkListRes), 353);
+		knownTypes.Add(typeof(UnitPerkPosUpdateReq), 353);
+		knownTypes.Add(typeof(UnitPerkPosUpdateRes), 353);
+		knownTypes.Add(typeof(UnitKeepInReq), 353);
+		knownTypes.Add(typeof(UnitKeepInRes), 353);
+		knownTypes.Add(typeof(UnitKeepOutReq), 353);
+		knownTypes.Add(typeof(UnitKeepOutRes), 353);
+		knownTypes.Add(typeof(PartsLockReq), 353);
+		knownTypes.Add(typeof(PartsLockRes), 353);
+		knownTypes.Add(typeof(PartsDestructionReq), 353);
+		knownTypes.Add(typeof(PartsDestructionRes), 353);
+		knownTypes.Add(typeof(PartsDevelopReq), 353);
+		knownTypes.Add(typeof(PartsDevelopRes), 353);
+		knownTypes.Add(typeof(PartsUpgradeReq), 353);
+		knownTypes.Add(typeof(PartsUpgradeRes), 353);
+		knownTypes.Add(typeof(PartsColorReq), 353);
+		knownTypes.Add(typeof(PartsColorRes), 353);
+		knownTypes.Add(typeof(PartsKeepInReq), 353);
+		knownTypes.Add(typeof(PartsKeepInRes), 353);
+		knownTypes.Add(typeof(PartsKeepOutReq), 353);
+		knownTypes.Add(typeof(PartsKeepOutRes), 353);
+		knownTypes.Add(typeof(GetGrowthObjectReq), 353);
+		knownTypes.Add(typeof(GetGrowthObjectRes), 353);
+		knownTypes.Add(typeof(GrowthObjectUpgradeReq), 353);
+		knownTypes.Add(typeof(GrowthObjectUpgradeRes), 353);
+		knownTypes.Add(typeof(QuestListReq), 353);
+		knownTypes.Add(typeof(QuestListRes), 353);
+		knownTypes.Add(typeof(QuestRewardReq), 353);
+		knownTypes.Add(typeof(QuestRewardRes), 353);
+		// AchievementListRes is listed here, apart from AchievementListReq at the top. Entry order
+		// has no effect on lookup, so the value, not the position, is what matters.
+		knownTypes.Add(typeof(AchievementListRes), 353);
+		knownTypes.Add(typeof(AchievementRewardReq), 353);
+		knownTypes.Add(typeof(AchievementRewardRes), 353);
+		knownTypes.Add(typeof(FriendListReq), 353);
+		knownTypes.Add(typeof(FriendListRes), 353);
+		knownTypes.Add(typeof(FriendInvitationsReq), 353);
+		knownTypes.Add(typeof(FriendInvitationsRes), 353);
+		knownTypes.Add(typeof(FriendRequestReq), 353);
+		knownTypes.Add(typeof(FriendRequestRes), 353);
+		knownTypes.Add(typeof(FriendRequestsReq), 353);
+		knownTypes.Add(typeof(FriendRequestsRes), 353);
+		knownTypes.Add(typeof(FriendAllowReq), 353);
+		knownTypes.Add(typeof(FriendAllowRes), 353);
+		knownTypes.Add(typeof(FriendRejectReq), 353);
+		knownTypes.Add(typeof(FriendRejectRes), 353);
+		knownTypes.Add(typeof(FriendRejectAllReq), 353);
+		knownTypes.Add(typeof(FriendRejectAllRes), 353);
+		knownTypes.Add(typeof(FriendDeleteReq), 353);
+		knownTypes.Add(typeof(FriendDeleteRes), 353);
+		knownTypes.Add(typeof(FriendSearchReq), 353);
+		knownTypes.Add(typeof(FriendSearchRes), 353);
+		knownTypes.Add(typeof(FriendRandomReq), 353);
+		knownTypes.Add(typeof(FriendRandomRes), 353);
+		knownTypes.Add(typeof(FriendDetailDataReq), 353);
+		knownTypes.Add(typeof(FriendDetailDataRes), 353);
+		knownTypes.Add(typeof(ShopItemBuyReq), 353);
+		knownTypes.Add(typeof(ShopItemBuyRes), 353);
+		knownTypes.Add(typeof(EventBuffSkillReq), 353);
+		knownTypes.Add(typeof(EventBuffSkillRes), 353);
+		knownTypes.Add(typeof(CheckShopBuyCountReq), 353);
+		knownTypes.Add(typeof(CheckShopBuyCountRes), 353);
+		knownTypes.Add(typeof(BonusGatyaGroupListReq), 353);
+		knownTypes.Add(typeof(BonusGatyaGroupListRes), 353);
+		knownTypes.Add(typeof(BonusGatyaListReq), 353);
+		knownTypes.Add(typeof(BonusGatyaListRes), 353);
+		knownTypes.Add(typeof(BonusGatyaLevelListReq), 353);
+		knownTypes.Add(typeof(BonusGatyaLevelListRes), 353);
+		// Several mission update requests come before their responses instead of alternating. As
+		// with every entry at 353, order within this block has no effect.
+		knownTypes.Add(typeof(UpdateMissionReq), 353);
+		knownTypes.Add(typeof(UpdateStoryMissionReq), 353);
+		knownTypes.Add(typeof(UpdateRaidMissionReq), 353);
+		knownTypes.Add(typeof(UpdateDailyMissionReq), 353);
+		knownTypes.Add(typeof(UpdateEventMission2Req), 353);
+		knownTypes.Add(typeof(UpdateSpecialMissionReq), 353);
+		knownTypes.Add(typeof(UpdateMissionRes), 353);
+		knownTypes.Add(typeof(UpdateStoryMissionRes), 353);
+		knownTypes.Add(typeof(UpdateRaidMissionRes), 353);
+		knownTypes.Add(typeof(UpdateDailyMissionRes), 353);
+		knownTypes.Add(typeof(UpdateEventMission2Res), 353);
+		knownTypes.Add(typeof(UpdateSpecialMissionRes), 353);
+		knownTypes.Add(typeof(DropObjectReq), 353);
+		knownTypes.Add(typeof(DropObjectRes), 353);
+		knownTypes.Add(typeof(UpdateMissionFailedReq), 353);
+		knownTypes.Add(typeof(UpdateRaidMissionFailedReq), 353);
+		knownTypes.Add(typeof(UpdateMissionFailedRes), 353);
+		knownTypes.Add(typeof(UpdateRaidMissionFailedRes), 353);
+		knownTypes.Add(typeof(UpdateRaidGhostReq), 353);
+		knownTypes.Add(typeof(UpdateRaidGhostRes), 353);
+		knownTypes.Add(typeof(GetStoryMissionsReq), 353);
+		knownTypes.Add(typeof(GetStoryMissionsRes), 353);
+		knownTypes.Add(typeof(GetEventMissionsReq), 353);
+		knownTypes.Add(typeof(GetEventMissionsRes), 353);
+		knownTypes.Add(typeof(GetSpecialMissionsReq), 353);
+		knownTypes.Add(typeof(GetSpecialMissionsRes), 353);
+		knownTypes.Add(typeof(GetDailyMissionsReq), 353);
+		knownTypes.Add(typeof(GetDailyMissionsRes), 353);
+		knownTypes.Add(typeof(GetMissionTeamsReq), 353);
+		knownTypes.Add(typeof(GetMissionTeamsRes), 353);
+		knownTypes.Add(typeof(DailyMissionUnlockReq), 353);
+		knownTypes.Add(typeof(DailyMissionUnlockRes), 353);
+		knownTypes.Add(typeof(GetEventMissionBannerReq), 353);
+		knownTypes.Add(typeof(GetEventMissionBannerRes), 353);
+		knownTypes.Add(typeof(MaterialFeverReq), 353);
+		knownTypes.Add(typeof(MaterialFeverRes), 353);
+		knownTypes.Add(typeof(ChangeAdjutantReq), 353);
+		knownTypes.Add(typeof(ChangeAdjutantRes), 353);
+		knownTypes.Add(typeof(TitleListReq), 353);
+		knownTypes.Add(typeof(TitleListRes), 353);
+		knownTypes.Add(typeof(TitleChangeReq), 353);
+		knownTypes.Add(typeof(TitleChangeRes), 353);
+		knownTypes.Add(typeof(StartStoryMissionReq), 353);
+		knownTypes.Add(typeof(StartStoryMissionRes), 353);
+		knownTypes.Add(typeof(StartEventMissionReq), 353);
+		knownTypes.Add(typeof(StartEventMissionRes), 353);
+		knownTypes.Add(typeof(StartSpecialMissionReq), 353);
+		knownTypes.Add(typeof(StartSpecialMissionRes), 353);
+		knownTypes.Add(typeof(StartRaidMissionReq), 353);
+		knownTypes.Add(typeof(StartRaidMissionRes), 353);
+		knownTypes.Add(typeof(StartDailyMissionReq), 353);
+		knownTypes.Add(typeof(StartDailyMissionRes), 353);
+		knownTypes.Add(typeof(GetFuelReq), 353);
+		knownTypes.Add(typeof(GetFuelRes), 353);
+		knownTypes.Add(typeof(GetRepeatBaseInfoReq), 353);
+		knownTypes.Add(typeof(GetRepeatBaseInfoRes), 353);
+		knownTypes.Add(typeof(MailBoxListReq), 353);
+		knownTypes.Add(typeof(MailBoxListRes), 353);
+		knownTypes.Add(typeof(MailBoxReceiveAllReq), 353);
+		knownTypes.Add(typeof(MailBoxReceiveAllRes), 353);
+		knownTypes.Add(typeof(MailBoxReceiveResourceReq), 353);
+		knownTypes.Add(typeof(MailBoxReceiveResourceRes), 353);
+		knownTypes.Add(typeof(MailBoxReceiveSelectedReq), 353);
+		knownTypes.Add(typeof(MailBoxReceiveSelectedRes), 353);
+		knownTypes.Add(typeof(MailBoxCountReq), 353);
+		knownTypes.Add(typeof(MailBoxCountRes), 353);
+		knownTypes.Add(typeof(TrainingGetUnitsReq), 353);
+		knownTypes.Add(typeof(TrainingGetUnitsRes), 353);
+		knownTypes.Add(typeof(TrainingUnlockReq), 353);
+		knownTypes.Add(typeof(TrainingUnlockRes), 353);
+		knownTypes.Add(typeof(TrainingAddUnitReq), 353);
+		knownTypes.Add(typeof(TrainingAddUnitRes), 353);
+		knownTypes.Add(typeof(TrainingRemoveUnitReq), 353);
+		knownTypes.Add(typeof(TrainingRemoveUnitRes), 353);
+		knownTypes.Add(typeof(GetItemSlotReq), 353);
+		knownTypes.Add(typeof(GetItemSlotRes), 353);
+		knownTypes.Add(typeof(ItemSlotUpdateReq), 353);
+		knownTypes.Add(typeof(ItemSlotUpdateRes), 353);
+		knownTypes.Add(typeof(UseItemUnitReq), 353);
+		knownTypes.Add(typeof(UseItemUnitRes), 353);
+		knownTypes.Add(typeof(UseItemBattleReq), 353);
+		knownTypes.Add(typeof(UseItemBattleRes), 353);
+		knownTypes.Add(typeof(ItemSlotUnlockReq), 353);
+		knownTypes.Add(typeof(ItemSlotUnlockRes), 353);
+		knownTypes.Add(typeof(PartySlotUnlockReq), 353);
+		knownTypes.Add(typeof(PartySlotUnlockRes), 353);
+		knownTypes.Add(typeof(UseItemReq), 353);
+		knownTypes.Add(typeof(UseItemRes), 353);
+		knownTypes.Add(typeof(BaseListReq), 353);
+		knownTypes.Add(typeof(BaseListRes), 353);
+		knownTypes.Add(typeof(BaseUpdateReq), 353);
+		knownTypes.Add(typeof(BaseUpdateRes), 353);
+		knownTypes.Add(typeof(NoticeListReq), 353);
+		knownTypes.Add(typeof(NoticeListRes), 353);
+		knownTypes.Add(typeof(BannerListReq), 353);
+		knownTypes.Add(typeof(BannerListRes), 353);
+		knownTypes.Add(typeof(LiveNoticeReq), 353);
+		knownTypes.Add(typeof(LiveNoticeRes), 353);
+		knownTypes.Add(typeof(NewNoticeCountReq), 353);
+		knownTypes.Add(typeof(NewNoticeCountRes), 353);
+		knownTypes.Add(typeof(EventAnnounceReq), 353);
+		knownTypes.Add(typeof(EventAnnounceRes), 353);
+		knownTypes.Add(typeof(SetLastEventAnnounceReq), 353);
+		knownTypes.Add(typeof(SetLastEventAnnounceRes), 353);
+		knownTypes.Add(typeof(AdjutantNoticeReq), 353);
+		knownTypes.Add(typeof(AdjutantNoticeRes), 353);
+		knownTypes.Add(typeof(RankWeeklyReq), 353);
+		knownTypes.Add(typeof(RankWeeklyRes), 353);
+		knownTypes.Add(typeof(GetInventoryListReq), 353);
+		knownTypes.Add(typeof(GetInventoryListRes), 353);
+		knownTypes.Add(typeof(UpdateTutorialReq), 353);
+		knownTypes.Add(typeof(UpdateTutorialRes), 353);
+		knownTypes.Add(typeof(GetTutorialReq), 353);
+		knownTypes.Add(typeof(GetTutorialRes), 353);
+		knownTypes.Add(typeof(UpdateTutorialSequenceReq), 353);
+		knownTypes.Add(typeof(UpdateTutorialSequenceRes), 353);
+		knownTypes.Add(typeof(UpdateTutorialUiReq), 353);
+		knownTypes.Add(typeof(UpdateTutorialUiRes), 353);
+		knownTypes.Add(typeof(UpdateTutorialBattleReq), 353);
+		knownTypes.Add(typeof(UpdateTutorialBattleRes), 353);
+		knownTypes.Add(typeof(UpdateSawDramaReq), 353);
+		knownTypes.Add(typeof(UpdateSawDramaRes), 353);
+		knownTypes.Add(typeof(GetLoginBonusReq), 353);
+		knownTypes.Add(typeof(GetLoginBonusRes), 353);
+		knownTypes.Add(typeof(BattleContinueReq), 353);
+		knownTypes.Add(typeof(BattleContinueRes), 353);
+		knownTypes.Add(typeof(FuelTankUseReq), 353);
+		knownTypes.Add(typeof(FuelTankUseRes), 353);
+		knownTypes.Add(typeof(GetBattleFriendListReq), 353);
+		knownTypes.Add(typeof(GetBattleFriendListRes), 353);
+		knownTypes.Add(typeof(GetGalleryListReq), 353);
+		knownTypes.Add(typeof(GetGalleryListRes), 353);
+		knownTypes.Add(typeof(GetGalleryUnitFlagReq), 353);
+		knownTypes.Add(typeof(GetGalleryUnitFlagRes), 353);
+		knownTypes.Add(typeof(ServerTimeReq), 353);
+		knownTypes.Add(typeof(ServerTimeRes), 353);
+		knownTypes.Add(typeof(RaidInviteListReq), 353);
+		knownTypes.Add(typeof(RaidInviteListRes), 353);
+		knownTypes.Add(typeof(RaidMyInfoReq), 353);
+		knownTypes.Add(typeof(RaidMyInfoRes), 353);
+		knownTypes.Add(typeof(RaidMissionRewardReq), 353);
+		knownTypes.Add(typeof(RaidMissionRewardRes), 353);
+		knownTypes.Add(typeof(RaidMissionNoticeReq), 353);
+		knownTypes.Add(typeof(RaidMissionNoticeRes), 353);
+		knownTypes.Add(typeof(RaidInviteReq), 353);
+		knownTypes.Add(typeof(RaidInviteRes), 353);
+		knownTypes.Add(typeof(GetRaidMissionInfoReq), 353);
+		knownTypes.Add(typeof(GetRaidMissionInfoRes), 353);
+		knownTypes.Add(typeof(RaidJoinListReq), 353);
+		knownTypes.Add(typeof(RaidJoinListRes), 353);
+		knownTypes.Add(typeof(SetRaidChatReq), 353);
+		knownTypes.Add(typeof(SetRaidChatRes), 353);
+		knownTypes.Add(typeof(GetRaidChatReq), 353);
+		knownTypes.Add(typeof(GetRaidChatRes), 353);
+		knownTypes.Add(typeof(GetRaidMissionsReq), 353);
+		knownTypes.Add(typeof(GetRaidMissionsRes), 353);
+		knownTypes.Add(typeof(GetRaidGhostsReq), 353);
+		knownTypes.Add(typeof(GetRaidGhostsRes), 353);
+		knownTypes.Add(typeof(FGatyaListReq), 353);
+		knownTypes.Add(typeof(FGatyaListRes), 353);
+		knownTypes.Add(typeof(FGatyaReq), 353);
+		knownTypes.Add(typeof(FGatyaRes), 353);
+		knownTypes.Add(typeof(GetGatyaSetting2Req), 353);
+		knownTypes.Add(typeof(GetGatyaSetting2Res), 353);
+		knownTypes.Add(typeof(UnitRecruitPaid2Req), 353);
+		knownTypes.Add(typeof(UnitRecruitPaid2Res), 353);
+		knownTypes.Add(typeof(UseItemUnit2Req), 353);
+		knownTypes.Add(typeof(UseItemUnit2Res), 353);
+		knownTypes.Add(typeof(UnitLevelRaise2Req), 353);
+		knownTypes.Add(typeof(UnitLevelRaise2Res), 353);
+		knownTypes.Add(typeof(LegionCreateReq), 353);
+		knownTypes.Add(typeof(LegionCreateRes), 353);
+		knownTypes.Add(typeof(LegionInfoReq), 353);
+		knownTypes.Add(typeof(LegionInfoRes), 353);
+		knownTypes.Add(typeof(LegionListReq), 353);
+		knownTypes.Add(typeof(LegionListRes), 353);
+		knownTypes.Add(typeof(LegionSearchReq), 353);
+		knownTypes.Add(typeof(LegionSearchRes), 353);
+		knownTypes.Add(typeof(LegionDetailInfoReq), 353);
+		knownTypes.Add(typeof(LegionDetailInfoRes), 353);
+		knownTypes.Add(typeof(LegionJoinReq), 353);
+		knownTypes.Add(typeof(LegionJoinRes), 353);
+		knownTypes.Add(typeof(LegionScoutReq), 353);
+		knownTypes.Add(typeof(LegionScoutRes), 353);
+		knownTypes.Add(typeof(LegionAcceptReq), 353);
+		knownTypes.Add(typeof(LegionAcceptRes), 353);
+		knownTypes.Add(typeof(LegionRefuseReq), 353);
+		knownTypes.Add(typeof(LegionRefuseRes), 353);
+		knownTypes.Add(typeof(LegionRejectReq), 353);
+		knownTypes.Add(typeof(LegionRejectRes), 353);
+		knownTypes.Add(typeof(LegionMemberReq), 353);
+		knownTypes.Add(typeof(LegionMemberRes), 353);
+		knownTypes.Add(typeof(LegionJoinListReq), 353);
+		knownTypes.Add(typeof(LegionJoinListRes), 353);
+		knownTypes.Add(typeof(LegionBreakReq), 353);
+		knownTypes.Add(typeof(LegionBreakRes), 353);
+		knownTypes.Add(typeof(LegionPositionReq), 353);
+		knownTypes.Add(typeof(LegionPositionRes), 353);
+		knownTypes.Add(typeof(LegionJoinConditionReq), 353);
+		knownTypes.Add(typeof(LegionJoinConditionRes), 353);
+		knownTypes.Add(typeof(LegionNameReq), 353);
+		knownTypes.Add(typeof(LegionNameRes), 353);
+		knownTypes.Add(typeof(LegionIntroReq), 353);
+		knownTypes.Add(typeof(LegionIntroRes), 353);
+		knownTypes.Add(typeof(LegionMaterialReq), 353);
+		knownTypes.Add(typeof(LegionMaterialRes), 353);
+		knownTypes.Add(typeof(LegionRankingReq), 353);
+		knownTypes.Add(typeof(LegionRankingRes), 353);
+		knownTypes.Add(typeof(LegionChatReq), 353);
+		knownTypes.Add(typeof(LegionChatRes), 353);
+		// From here each data and enum type gets its own index, one per line, counting up from
+		// 352. AchievementData takes 352, one below the shared message index, so that Protocol at
+		// 353 falls inside the run without a gap.
+		knownTypes.Add(typeof(AchievementData), 352);
+		// Protocol holds 353 itself, and every Req and Res above reuses that value. Renumbering
+		// Protocol means renumbering all of them to the same value, or they stop resolving to the
+		// shared message.
+		knownTypes.Add(typeof(Protocol), 353);
+		// The indices from here on must stay contiguous and unique. Inserting a type in the middle
+		// shifts every later number by one. The model code that switches on these indices has to
+		// be regenerated with them, which is what the class summary asks for after each protocol
+		// change.
+		knownTypes.Add(typeof(AdjutantNoticeData), 354);
+		knownTypes.Add(typeof(BannerData), 355);
+		knownTypes.Add(typeof(BaseData), 356);
+		knownTypes.Add(typeof(BaseFacilityData), 357);
+		knownTypes.Add(typeof(BaseGrowthData), 358);
+		knownTypes.Add(typeof(BattleFriendDetailData), 359);
+		knownTypes.Add(typeof(BattleItem), 360);
+		knownTypes.Add(typeof(BonusGatyaData), 361);
+		knownTypes.Add(typeof(BonusGatyaGroupData), 362);
+		knownTypes.Add(typeof(BonusGatyaLevelData), 363);
+		knownTypes.Add(typeof(BuffData), 364);
+		knownTypes.Add(typeof(BuyCountData), 365);
+		knownTypes.Add(typeof(CardData), 366);
+		knownTypes.Add(typeof(CardExpData), 367);
+		knownTypes.Add(typeof(CardKindData), 368);
+		knownTypes.Add(typeof(DailyMissionData), 369);
+		knownTypes.Add(typeof(DropItemData), 370);
+		knownTypes.Add(typeof(DropObjectData), 371);
+		knownTypes.Add(typeof(DroppedItemData), 372);
+		knownTypes.Add(typeof(EventAnnounceData), 373);
+		knownTypes.Add(typeof(EventBuffData), 374);
+		knownTypes.Add(typeof(EventBuffValue), 375);
+		knownTypes.Add(typeof(EventLoginRewardData), 376);
+		knownTypes.Add(typeof(EventMissionData), 377);
+		knownTypes.Add(typeof(ExpendItemData), 378);
+		knownTypes.Add(typeof(FGatyaData), 379);
+		knownTypes.Add(typeof(FGatyaResultData), 380);
+		knownTypes.Add(typeof(ForcedTeamData), 381);
+		knownTypes.Add(typeof(FreeMissionData), 382);
+		knownTypes.Add(typeof(FriendData), 383);
+		knownTypes.Add(typeof(FriendDetailData), 384);
+		knownTypes.Add(typeof(FriendFameData), 385);
+		knownTypes.Add(typeof(FriendUnitData), 386);
+		knownTypes.Add(typeof(FuelData), 387);
+		knownTypes.Add(typeof(GainProbability), 388);
+		knownTypes.Add(typeof(GatyaDetailData), 389);
+		knownTypes.Add(typeof(GatyaSetting2), 390);
+		knownTypes.Add(typeof(GatyaSettingServer), 391);
+		knownTypes.Add(typeof(GatyaUnlockFlag), 392);
+		knownTypes.Add(typeof(GlobalNoticeData), 393);
+		knownTypes.Add(typeof(GMBuffDiffList), 394);
+		knownTypes.Add(typeof(GMEventBuffData), 395);
+		knownTypes.Add(typeof(GoodsData), 396);
+		knownTypes.Add(typeof(GoodsInfo), 397);
+		knownTypes.Add(typeof(HeadlineItemData), 398);
+		knownTypes.Add(typeof(HeadlineLinkData), 399);
+		// PatchListReq and PatchListRes get their own indices, 422 and 423, instead of 353. They
+		// are treated as data types even though their names end like messages. They are not the
+		// same types as GetPatchListReq and GetPatchListRes, which share 353.
+		knownTypes.Add(typeof(InventoryData), 400);
+		knownTypes.Add(typeof(ItemEffectData), 401);
+		knownTypes.Add(typeof(ItemSlotData), 402);
+		knownTypes.Add(typeof(LegionChatData), 403);
+		knownTypes.Add(typeof(LegionData), 404);
+		knownTypes.Add(typeof(LegionDetailData), 405);
+		knownTypes.Add(typeof(LegionJoinData), 406);
+		knownTypes.Add(typeof(LegionMemberData), 407);
+		// ProtocolReq and ProtocolRes take separate indices, 430 and 431, apart from Protocol's
+		// 353. Only Protocol is the shared index the request and response types use.
+		knownTypes.Add(typeof(LevelRaise), 408);
+		knownTypes.Add(typeof(LibraryData), 409);
+		knownTypes.Add(typeof(LoginRewardData), 410);
+		knownTypes.Add(typeof(MailBoxData), 411);
+		knownTypes.Add(typeof(MissionCardData), 412);
+		knownTypes.Add(typeof(MissionData), 413);
+		knownTypes.Add(typeof(MissionDropItemData), 414);
+		knownTypes.Add(typeof(MissionEventData), 415);
+		knownTypes.Add(typeof(MissionRewardData), 416);
+		knownTypes.Add(typeof(NoticeData), 417);
+		knownTypes.Add(typeof(ObjectData), 418);
+		knownTypes.Add(typeof(PartsData), 419);
+		knownTypes.Add(typeof(PartyData), 420);
+		// RaidMissionOccurRes has its own index, 443, rather than 353. It is registered here as a
+		// data type despite the Res suffix.
+		knownTypes.Add(typeof(PatchFileInfo), 421);
+		knownTypes.Add(typeof(PatchListReq), 422);
+		knownTypes.Add(typeof(PatchListRes), 423);
+		knownTypes.Add(typeof(PaymentData), 424);
+		knownTypes.Add(typeof(PaymentType), 425);
+		knownTypes.Add(typeof(Player), 426);
+		knownTypes.Add(typeof(PremiumData), 427);
+		knownTypes.Add(typeof(PremiumFlag), 428);
+		knownTypes.Add(typeof(PropertyData), 429);
+		knownTypes.Add(typeof(ProtocolReq), 430);
+		knownTypes.Add(typeof(ProtocolRes), 431);
+		knownTypes.Add(typeof(QuestData), 432);
+		knownTypes.Add(typeof(QuestListData), 433);
+		knownTypes.Add(typeof(RaidChat), 434);
+		knownTypes.Add(typeof(RaidGhostData), 435);
+		knownTypes.Add(typeof(RaidMissionChat), 436);
+		knownTypes.Add(typeof(RaidMissionData), 437);
+		knownTypes.Add(typeof(RaidMissionEnemyData), 438);
+		knownTypes.Add(typeof(RaidMissionFirst), 439);
+		knownTypes.Add(typeof(RaidMissionInfoData), 440);
+		knownTypes.Add(typeof(RaidMissionListData), 441);
+		knownTypes.Add(typeof(RaidMissionNoticeInfo), 442);
+		knownTypes.Add(typeof(RaidMissionOccurRes), 443);
+		knownTypes.Add(typeof(RaidUnitedFriendData), 444);
+		knownTypes.Add(typeof(RaidUnitedFriendListData), 445);
+		knownTypes.Add(typeof(RankData), 446);
+		knownTypes.Add(typeof(ResultGainItem), 447);
+		knownTypes.Add(typeof(ResultPlayer), 448);
+		knownTypes.Add(typeof(ResultUnit), 449);
+		knownTypes.Add(typeof(ResultUnit2), 450);
+		knownTypes.Add(typeof(RewardObjectData), 451);
+		knownTypes.Add(typeof(SaleData), 452);
+		knownTypes.Add(typeof(ShopData), 453);
+		knownTypes.Add(typeof(SlotExtensionData), 454);
+		knownTypes.Add(typeof(TeamData), 455);
+		knownTypes.Add(typeof(TeamResultData), 456);
+		knownTypes.Add(typeof(TeamSkill), 457);
+		knownTypes.Add(typeof(TitleData), 458);
+		knownTypes.Add(typeof(TrainingData), 459);
+		knownTypes.Add(typeof(TrainingResultUnit), 460);
+		knownTypes.Add(typeof(TrainingUnit), 461);
+		knownTypes.Add(typeof(TrainingUnitData), 462);
+		knownTypes.Add(typeof(TutorialData), 463);
+		knownTypes.Add(typeof(UnitData), 464);
+		knownTypes.Add(typeof(UnitLevelData), 465);
+		knownTypes.Add(typeof(UnitPerkData), 466);
+		knownTypes.Add(typeof(UnitSuccessionData), 467);
+		knownTypes.Add(typeof(UnlockSetting), 468);
+		knownTypes.Add(typeof(UnverifiedGoodsData), 469);
+		// Enum types start here, at 470, after the last data type, 469, and they receive indices
+		// like any other known type.
+		knownTypes.Add(typeof(AchievementState), 470);
+		knownTypes.Add(typeof(ProtocolID), 471);
+		knownTypes.Add(typeof(DeviceOS), 472);
+		knownTypes.Add(typeof(Market), 473);
+		knownTypes.Add(typeof(Personality), 474);
+		// Closed generic KeyValuePair types are registered as distinct keys. KeyValuePair<int,int>
+		// and KeyValuePair<sbyte,List<MissionData>> are different Type objects, so each needs its
+		// own entry and index.
+		knownTypes.Add(typeof(KeyValuePair<int,int>), 475);
+		knownTypes.Add(typeof(MissionFailType), 476);
+		// This is a separate registration from KeyValuePair<int,int> at 475. Any other type
+		// arguments form yet another Type that has no entry here.
+		knownTypes.Add(typeof(KeyValuePair<sbyte,List<MissionData>>), 477);
+		knownTypes.Add(typeof(LiveNoticeType), 478);
+		knownTypes.Add(typeof(E_TutorialType), 479);
+		knownTypes.Add(typeof(UnitType), 480);
+		knownTypes.Add(typeof(ItemSlotState), 481);
+		// QuestState at 482 is the highest index. It must stay one less than the capacity hint on
+		// the first line only if that presizing is to stay exact; lookups do not depend on it.
+		knownTypes.Add(typeof(QuestState), 482);
+	}
+}
