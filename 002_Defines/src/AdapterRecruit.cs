@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 
-using Protocol;
 
 /// <summary>
 /// Shuttle adapter for the main banner list; cells are pooled and refilled by position.

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 
-using Protocol;
 
 /// <summary>
 /// Shuttle adapter for the top row of banner thumbnails; six pooled cells of width 170 cycle over

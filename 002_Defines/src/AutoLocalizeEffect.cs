@@ -1,5 +1,4 @@
 using UnityEngine;
-using Table;
 public class AutoLocalizeEffect : MonoBehaviour
 {
     public Sprite curSprite_Kor;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
-using TblData;
 using Defines;
 
 public class BaseAdjutant : NUIGameScene

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using Protocol;
 
 /// <summary>
 /// Left half of the home screen: the promo-banner strip with its page dots and the

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System;
 using ga.util;
 using UnityEngine.UI;
-using TableData;
 
 public class BattleTankManager : SingletonMono<BattleTankManager>{
     const float TIME_REPEAT = 0.6f;

@@ -1,15 +1,11 @@
 using ga.util;
 using System;
 using System.Collections.Generic;
-using System.Ext;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using UnityEngine.EventSystems;
-using Protocol;
 
-using TableInfo;
-using ProtoSerializer;
 
 /// <summary>
 /// Normal Attack Scene(BattleUI)

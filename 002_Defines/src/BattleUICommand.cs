@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ga;
-using Protocol;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using ga.util;
-using Shared.Battle;
 using System;
 using System.Collections;
 using System.Collections.Generic;

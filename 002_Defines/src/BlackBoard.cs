@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using Defines;
 using System.Text.RegularExpressions;
-using protocol.game;
 
 /// <summary>
 /// Screen that shows one mission map loaded from the mission asset bundle, with a button per

@@ -3,7 +3,6 @@ using System;
 using System.Diagnostics;
 using UnityEngine.UI;
 using ga.util;
-using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// Runs in the editor as well, so Start shows the first frame without entering play mode.

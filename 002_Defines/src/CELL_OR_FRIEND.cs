@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Table;
-using Protocol;
 using ProtoBuf;
 
 public class CELL_OR_FRIEND : NUIObject

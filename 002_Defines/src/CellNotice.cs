@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using ga;
-using TNetSdk;
 
 /// <summary>
 /// Notice cell with two layouts. Image group 0 shows the single title bar (_goGrp1); groups 1 and 2

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Defines;
-using Table;
 using UnityEngine.UI;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
 
-using Protocol;
 
 public class CellRecruit : MonoBehaviour 
 {

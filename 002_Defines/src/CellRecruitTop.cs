@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
 
-using Protocol;
 
 /// <summary>
 /// Thumbnail cell; the static fields track the single selected cell and its data across all pooled

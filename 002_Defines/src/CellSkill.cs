@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Defines;
-using Protocol;
 
 /// <summary>
 /// Skill card showing cost, full name and description. Its background and used marker reflect the

@@ -3,9 +3,7 @@ using System.IO;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using Holoville.HOTween;
 using Defines;
-using Protocol_Cache_Data;
 
 public class CellTeam : MonoBehaviour
 {

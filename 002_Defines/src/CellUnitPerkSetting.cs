@@ -1,8 +1,5 @@
-using Protocol;
-using Table;
 using UnityEngine;
 using UnityEngine.UI;
-using Cyvenia.Tala.WPFramework;
 
 public class CellUnitPerkSetting : NUIObject
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using SkillDBData;
 
 /// <summary>
 /// Order menu for the selected tank or selected group: four toggles T0..T3, each with an on/off

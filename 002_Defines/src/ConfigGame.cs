@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using ga.core.util;
 using ga.util;
 using UnityEngine.UI;
 

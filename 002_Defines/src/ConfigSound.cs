@@ -1,5 +1,4 @@
 using UnityEngine;
-using ga.core.util;
 using ga.util;
 using UnityEngine.UI;
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using ga.util;
 using System;
-using DG.Tweening;
 
 public class DramaMenu : NUIBaseScene
 {

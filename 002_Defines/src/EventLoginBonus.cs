@@ -3,9 +3,6 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 using ga;
-using PortalProtocol;
-using TNetSdk;
-using S2L_MSG;
 
 public class EventLoginBonus : NUIPopupScene
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Defines;
-using Protocol;
 
 /// <summary>
 /// Sub-scene listing five helper categories. Picking one asks the server for that category's battle

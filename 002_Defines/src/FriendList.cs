@@ -3,9 +3,7 @@ using UnityEngine.UI;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Holoville.HOTween;
 using Defines;
-using Protocol;
 
 /// <summary>
 /// Helper-friend picker. It lists battle friends for the current mission category, pins the friend

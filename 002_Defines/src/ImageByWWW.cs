@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Protocol;
 using System.IO;
 using System.Collections.Generic;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Table;
 
 /// <summary>
 /// Two-column toggle placed by its index, with a label picked from a text table by its type.

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using SimpleJSON;
-using CommonUtils;
 
 /// <summary>
 /// Pairs a cell's RectTransform with a stored position.

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using Defines;
-using Protocol;
 
 public class MapView : MonoBehaviour
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 
-using Drarenor;
 using Defines;
 using System.Collections.Generic;
 

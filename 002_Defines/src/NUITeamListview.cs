@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using UnityEngine.Rendering;
 using UnityEngine.Events;
 using Defines;
-using Protocol;
 
 //리스트 게임 오브젝트에 붙이는 클래스
 [RequireComponent(typeof(Image))]

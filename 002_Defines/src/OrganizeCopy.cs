@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Protocol;
 
 /// <summary>
 /// Static clipboard for pasting one party's team setup onto another, keeping backups of what was

@@ -2,9 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using TNetSdk;
 using ga;
-using PortalProtocol;
 
 public class PopFriendPoint : NUIPopupScene
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using ga.util;
 using UnityEngine.UI;
-using Protocol;
 using Defines;
 
 public class PopupFriendShipUp : NUIPopupScene

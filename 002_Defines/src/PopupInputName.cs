@@ -1,5 +1,4 @@
 using UnityEngine;
-using PD.Common;
 using UnityEngine.UI;
 
 public class PopupInputName : NUIPopupScene 

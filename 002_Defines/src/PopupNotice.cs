@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using Cs;
 
 /// <summary>
 /// Adjutant notice popup listing announcement rows, mail, quest, friend and achievement counts, and

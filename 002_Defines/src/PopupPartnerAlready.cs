@@ -1,6 +1,5 @@
 using UnityEngine;
 using ga.util;
-using Protocol;
 using Defines;
 
 public class PopupPartnerAlready : NUIPopupScene

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Linq;
 using Defines;
-using Protocol;
 
 public class PopupPartyComment : NUIPopupScene
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
-using ga.scene;
 using ga.util;
-using ga.net;
 using UnityEngine.EventSystems;
 
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Cs;
 
 /// <summary>
 /// Confirmation popup for using an event buff item, shown only when the buff exists and the player

@@ -2,12 +2,8 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Text.RegularExpressions;
-using ga.UI;
-using ga.resource;
 using ga.util;
 using System;
-using ga.network;
-using Protocol;
 
 public class PopupSortUnit : NUIBaseScene
 {

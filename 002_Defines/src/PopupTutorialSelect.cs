@@ -1,4 +1,3 @@
-using ga.resource;
 using UnityEngine;
 using UnityEngine.UI;
 

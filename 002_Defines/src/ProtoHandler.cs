@@ -15,24 +15,18 @@ using System.Reflection;
 
 using UnityEngine;
 
-using ga.ui.popup;
-
-using ga.effect;
 
 
-using ga.sound;
+
 
 using ga;
 
-using ga.scenario;
 
-using ga.llas;
 
 using ga.util;
 
 using Defines;
 
-using Stores;
 
 #endregion//USING
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ga.table;
 using ProtoBuf;
 using UnityEngine.UI;
 using System.Collections;

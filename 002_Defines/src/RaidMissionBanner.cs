@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ga.table;
 using System.Collections;
 using System.Collections.Generic;
-using Protocol;
 
 /// <summary>
 /// Raid mission side panel. It shows the player's event points, the gap to the next reward tier and

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using ga.table;
 
 /// <summary>
 /// Raid boss alert: it plays the ready music, shows the boss, level and description, then animates

@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
-using Protocol;
-using ga.table;
 
 /// <summary>
 /// Raid result view. It ranks the participants, fills three top slots plus the player's own slot,

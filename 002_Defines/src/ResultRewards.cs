@@ -1,4 +1,3 @@
-using ga.bundle;
 using ga.util;
 using System;
 using System.Collections;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using ga.core.util;
 using ga.util;
 using System.Collections.Generic;
 using UnityEngine.UI;

@@ -3,12 +3,10 @@ using ga.util;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Protocol;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Defines;
-using TeamData;
 using System.Linq;
 
 public class SMaterialFever : NUIBaseScene

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Defines;
-using Table;
 using UnityEngine.UI;
 
 /// <summary>

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Defines;
-using Table;
-using Protocol;
 using System.Text.RegularExpressions;
 
 ///	\file SPartsManage.cs

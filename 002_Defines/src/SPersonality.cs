@@ -1,5 +1,4 @@
 using System.Collections;
-using PD.Common;
 using System.Collections.Generic;
 using ga.util;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Cs;
 
 /// <summary>
 /// Player info scene with four tabs (info, item, title, event buff); exactly one tab panel is

@@ -3,7 +3,6 @@ using System.Collections;
 using System;
 using UnityEngine.UI;
 using UnityEngine;
-using Network.Game;
 
 public class SRandomFriendTeam : NUIGameScene
 {

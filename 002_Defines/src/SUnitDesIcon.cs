@@ -2,8 +2,6 @@ using UnityEngine;
 using ga.util;
 
 using UnityEngine.UI;
-using Protocol;
-using System.Runtime.Remoting.Contexts;
 
 public class SUnitDesIcon : NUIBase
 {

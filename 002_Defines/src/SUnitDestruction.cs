@@ -3,10 +3,8 @@ using System.Collections;
 using ga.util;
 
 using UnityEngine.UI;
-using Protocol;
 using System.Collections.Generic;
 using Defines;
-using Protocol;
 
 
 public class SUnitDestruction : NUIBaseScene

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using ga;
 using Defines;
-using Protocol;
 
 /// <summary>
 /// 유닛 정보 보기 씬

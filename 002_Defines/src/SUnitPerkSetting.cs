@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using Protocol;
 
 /// <summary>
 /// Screen for equipping perks into one slot of a unit and reordering the unit's perk list. It has

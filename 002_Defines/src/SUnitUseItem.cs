@@ -4,7 +4,6 @@ using System.Collections;
 
 using Defines;
 using ProtoBuf;
-using Prosocial.ChartResourceEnum;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Table;
 
 /// <summary>
 /// シーケンスを管理

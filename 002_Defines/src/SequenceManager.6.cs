@@ -1,11 +1,9 @@
 using UnityEngine;
-using UnityDebug;
 using ga;
 using ga.util;
 using System;
 using System.Collections.Generic;
 using Defines;
-using Scene;
 	
 public partial class SequenceManager : ga.util.Singleton<SequenceManager>
 {

@@ -1,12 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Master;
-using GameDataEnum;
-using Catalog;
-using CommonCalc;
-using Serializable;
-using Cute;
 
 //---------------------------------------------------------------
 // シーケンス管理

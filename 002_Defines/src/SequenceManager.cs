@@ -1,5 +1,3 @@
-using Protocol;
-using ga.View;
 using ga.util;
 using System.Collections.Generic;
 using System.Linq;

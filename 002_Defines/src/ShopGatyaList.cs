@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using Protocol;
 
 /// <summary>
 /// Lists the lottery bonuses of one group, chosen in ShopGatyaTab2. Tapping a bonus requests its

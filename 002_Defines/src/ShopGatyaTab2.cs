@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using Protocol;
 
 /// <summary>
 /// Top level list of lottery bonus groups in the shop. It slides out of view in place of

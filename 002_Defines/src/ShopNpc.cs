@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using Protocol;
 
 /// <summary>
 /// Shop character that blinks, moves its mouth while a line plays, shows a speech balloon, and

@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ga.message;
 using ga.util;
-using ga.consts;
-using ga.sound;
 
 using Defines;
-using Protocol;
 
 public partial class SkillPerk
 {

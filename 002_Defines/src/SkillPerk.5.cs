@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using ga.util;
-using Table;
 
 public partial class SkillPerk
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using ga.util;
-using ga.animation;
 
 public partial class SkillPerk
 {

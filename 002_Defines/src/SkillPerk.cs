@@ -1,4 +1,3 @@
-using ga.protocol;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

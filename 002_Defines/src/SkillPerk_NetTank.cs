@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol;
 
 public class SkillPerk_NetTank : SkillPerk
 {

@@ -1,5 +1,3 @@
-using ga.data;
-using ga.csv;
 using ga.util;
 
 using UnityEngine;

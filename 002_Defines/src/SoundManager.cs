@@ -4,7 +4,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.Audio;
-using tu.sound;
 
 public class SoundManager : SingletonMono<SoundManager>
 {

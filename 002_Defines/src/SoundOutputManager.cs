@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol;
 
 /// <summary>
 /// Static front end over SoundManager. Init must run before any lookup, because Find(string) does

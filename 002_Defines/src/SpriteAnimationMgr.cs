@@ -5,7 +5,6 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 
-using Table;
 
 public class SpriteAnimationMgr
 {

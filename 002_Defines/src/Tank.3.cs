@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Protocol;
 using ga.util;
 
 public partial class Tank : BaseMonoBehaviour {

@@ -2,17 +2,12 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using ga.util;
-using ga.scenemanager;
-using ga.Grid;
 
 using Defines;
-using Table;
-using Proto;
 
 using SBA = SBBattleAnimation;
 using TankPartsKey = Defines.Define.TankPartsKey;
 using BindPartsKey = Defines.Define.BindPartsKey;
-using UnityDebug;
 using BrokenTypeData = Defines.TankData.Param.BrokenTypeData;
 using SoundUnitData = Defines.TankData.Param.SoundUnitData;
 

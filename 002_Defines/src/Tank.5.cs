@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using ga.util;
-using ga.perfab;
 using Defines;
 
 public partial class Tank : BaseMonoBehaviour

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using ga.util;
 using Defines;
-using HierarchyEx;
 
 public partial class Tank : BaseMonoBehaviour
 {

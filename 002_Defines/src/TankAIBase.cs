@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using WPMF;
 using System;
 using ga;
-using Module.Log;
 
 [RequireComponent(typeof(Tank))]
 public class TankAIBase

@@ -2,9 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using ga.util;
 using Defines;
-using user_data;
-using ga.nimble;
-using App;
 
 public class TankAIController
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Defines;
-using ProtocolDef;
 
 [RequireComponent(typeof(Tank))]
 public class TankPhysics : BaseMonoBehaviour {

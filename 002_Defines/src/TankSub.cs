@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using ga.util;
-using ga.effect;
 
 public class TankSub : BaseMonoBehaviour {
 	public Tank _tankParent;

@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using ga.core;
 
 public class UnitDetailVoiceList : MonoBehaviour
 {

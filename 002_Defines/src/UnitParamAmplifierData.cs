@@ -1,4 +1,3 @@
-using Table;
 using Defines;
 using ga.util;
 using UnityEngine;

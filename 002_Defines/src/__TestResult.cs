@@ -1,11 +1,9 @@
 using UnityEngine;
-using UnityDebug;
 using System.Collections.Generic;
 using System.Collections;
 using Defines;
 using ICSharpCode.SharpZipLib.Zip;
 using UnityEngine.UI;
-using Tables;
 
 /// <summary>
 /// Result 씬 테스트를 위해서 만든 클래스

@@ -1,7 +1,6 @@
-using Protocol;
 using ga;
 using UnityEngine;
-using EventLoginBonus.EfficientAdapter;
+using static EventLoginBonus.EfficientAdapter;
 using UnityEngine.UI;
 
 /// <summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using MaskScrollParty.EfficientAdapter;
+using static MaskScrollParty.EfficientAdapter;
 
 /// <summary>
 /// Party list cell. Shows the party number and composition type, and reflects the lock and check

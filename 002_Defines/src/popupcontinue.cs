@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using Defines;
-using Protocol;
 
 /// <summary>
 /// Continue popup shown after a lost battle; the owner calls one of FreeContinue/PayContinue and

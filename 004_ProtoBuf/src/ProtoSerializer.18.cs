@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ProtoBuf;
-using HrNetwork;
 /// <summary>
 /// Hand-written protobuf-net serializer. Every Read takes an existing instance or null and returns
 /// the populated instance. It creates one lazily on the first field it sees, and creates one at the

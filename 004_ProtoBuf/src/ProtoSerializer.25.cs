@@ -1,4 +1,3 @@
-using Protocol;
 using ProtoBuf.Meta;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
-using Protocol;
 
 #pragma warning disable 1591, 0612, 3021
 public sealed partial class ProtoSerializer : TypeModel

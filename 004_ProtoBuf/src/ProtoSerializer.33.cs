@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
-using Protocol;
 
 public sealed partial class ProtoSerializer : TypeModel {
     private static void Write(DailyMissionData obj, ProtoWriter writer) {

@@ -1,4 +1,3 @@
-using Protocol;
 using ProtoBuf;
 using ProtoBuf.Meta;
 using System;

@@ -1,6 +1,5 @@
 using ProtoBuf;
 using ProtoBuf.Meta;
-using model;
 
 public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 {

@@ -1,6 +1,5 @@
 using ProtoBuf;
 using ProtoBuf.Meta;
-using Serializer;
 using ProtocolID = ProtocolEnums.ProtocolID;
 using DeviceOS = ProtocolEnums.DeviceOS;
 using Market = ProtocolEnums.Market;

@@ -1,20 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ga.serializedData;
-using uecommon.serializedData;
-using Soomla;
-using ga.util.json;
 using ga.util;
-using Entity;
-using Scene;
-using ga.display;
-using UI;
-using Protocol.response;
-using Protocol;
-using ProtoModel;
-using ga.network;
-using GameDev;
-using Monobit;
 
 // ＊＊＊＊＊　Defines　＊＊＊＊＊ 
 namespace Defines{

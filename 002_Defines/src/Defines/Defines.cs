@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using ProtoDefine;
-using TableID;
-using DALROLIA_UTIL;
 
 namespace Defines
 {

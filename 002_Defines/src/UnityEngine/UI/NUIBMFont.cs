@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Profiling;
 using System;
-using KoreanTextMeshPro;
 
 namespace UnityEngine.UI
 {
