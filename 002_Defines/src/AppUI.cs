@@ -503,6 +503,10 @@ public class AppUI{
 		tr.SetSiblingIndex(iIdx);
 	}
 
+	// The value callers pass for an axis the setters below leave unchanged.
+	public const float INVALID_SETVAL = float.NaN;
+	public const float X_UNTOUCH = float.NaN;
+
 	/// <summary>
 	/// NaN means "leave this axis unchanged". The previous value is returned so the caller can
 	/// restore it. The same pattern is used for the setters below.
@@ -635,7 +639,7 @@ public class AppUI{
 		image.color = color;
 	}
 	
-	public static void SetColorA( MaskableGraphic image, float fA ){
+	public static void SetColorA( MaskableGraphic image, float fA = 1.0f ){
 		Color color = image.color;
 		color.a = fA;
 		image.color = color;
@@ -688,7 +692,7 @@ public class AppUI{
 		image.color = color;
 	}
 
-	public static void SetMaterial( MaskableGraphic image, string strShader ){
+	public static void SetMaterial( MaskableGraphic image, string strShader = null ){
 		// A null or empty name clears the material, so the graphic falls back to its default.
 		if (string.IsNullOrEmpty(strShader)) {
 			image.material = null;

@@ -137,7 +137,7 @@ public class AutoOrganize : NUIGameScene {
 
 	#endregion
 
-	public void ChangeBalloonText(string strBalloonText, float fPosX, float fPosY, bool IsBigBalloon, bool IsLockBtnOn)
+	public void ChangeBalloonText(string strBalloonText, float fPosX, float fPosY, bool IsBigBalloon = false, bool IsLockBtnOn = false)
 	{
 		// Both start together. The text change shrinks the balloon over 0.25 s, while
 		// coScaleToBalloon waits TWEEN_TIME before growing it back.

@@ -14,7 +14,7 @@ public class BaseAdjutant : NUIGameScene
 	public			Text				_textItemCount	;
 	public			Button				_btnNoticeCount	= null;
 
-	public			Adjutant_Motion		_motion			;
+	public			UnitRecruitFameAdjutant		_motion			;
 
 	private			GameObject			_goBodyParts	= null;
 

@@ -263,7 +263,7 @@ public class BattleBossCutIn : MonoBehaviour
 	public void EndBossCutIn()
 	{
 		// ゲーム内再生速度の再設定
-		SharedData.ChangeBattleSpeedLevel(SBattle._iBattleSpeed, bForceApply:true);
+		SharedData.ChangeBattleSpeedLevel(SBattle._iBattleSpeed, bReflectToGameSpeed:true);
 
 
 		//カットイン終了なのでプレイヤーの指の表示/4人の戦闘AIの表示可

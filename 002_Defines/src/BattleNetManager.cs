@@ -415,7 +415,7 @@ public class BattleNetManager : Singleton<BattleNetManager>
 
 	public void UpdateBattleNetManager(float fDeltaTime)
 	{
-		if(SBattle._this._eBattleState < SBattle.eBATTLE_STATE.eRunning)
+		if(SBattle._this._eBattleState < SBattle.E_BATTLE_STATE.ATTACK)
 			return;
 		
 		if(false == _bIsActive)

@@ -566,7 +566,7 @@ public class BattlePrefabCutIn : MonoBehaviour
         _bIsEnd = true;
 
         // ゲーム内Speed再設定
-        SharedData.ChangeBattleSpeedLevel(SBattle._iBattleSpeed, bForceApply:true);
+        SharedData.ChangeBattleSpeedLevel(SBattle._iBattleSpeed, bReflectToGameSpeed:true);
 
         _goSkipButtonGroup.SetActive( false );
 

@@ -483,14 +483,14 @@ public class BattleTankManager : SingletonMono<BattleTankManager>{
 
             if (fieldObjectInfo.fieldObject._eSide == Defines.E_TANK_SIDE.PLAYER)
             {
-                if (fieldObjectInfo.fieldObject.CurState == FieldObject.eFieldObjectState.die)
+                if (fieldObjectInfo.fieldObject.CurState == FieldObject.eFieldObjectState.eDead)
                 {
                     removeTank = true;
                 }
             }
             else if (fieldObjectInfo.fieldObject._eSide == Defines.E_TANK_SIDE.ENEMY)
             {
-                if (fieldObjectInfo.fieldObject.CurState == FieldObject.eFieldObjectState.die)
+                if (fieldObjectInfo.fieldObject.CurState == FieldObject.eFieldObjectState.eDead)
                 {
                     removeEnemy = true;
                 }
@@ -1023,13 +1023,13 @@ public class BattleTankManager : SingletonMono<BattleTankManager>{
     }
 
     /// <summary>
-    /// Load counts as complete once every tank has reached BallonEnter or a later state.
+    /// Load counts as complete once every tank has reached MAIN or a later state.
     /// </summary>
     public bool IsTankLoadCompleted()
     {
         foreach (var elem in _listTank)
         {
-            if ((int)elem.tank._eState < (int)Tank.eState.BallonEnter)
+            if ((int)elem.tank._eState < (int)Tank.E_TANK_STATE.MAIN)
             {
                 return false;
             }

@@ -497,7 +497,7 @@ public class BattleUIAttack : NUIGameScene
             iSpeed = 1;
         }   
         SetSpeed(iSpeed);
-        SharedData.ChangeBattleSpeedLevel(iSpeed);
+        SharedData.ChangeBattleSpeedLevel(iSpeed, true);
     }
     protected void __changeCameraTypeImage()
     {
@@ -550,7 +550,7 @@ public class BattleUIAttack : NUIGameScene
     public void OnClickItemBag()
     {
         // The bag cannot be toggled before the battle is past READY.
-        if(SBattle._this._eBattleState <= E_BATTLE_STATE.READY)
+        if(SBattle._this._eBattleState <= SBattle.E_BATTLE_STATE.READY)
         {
             return;
         }
@@ -670,7 +670,7 @@ public class BattleUIAttack : NUIGameScene
         {
             return;
         }
-        Singleton<BattleNetManager>.instance.AddLog_MoveNStopData(SBattle._this._SelectTank, true);
+        Singleton<BattleNetManager>.instance.AddLog_MoveNStopData(SBattle._this._SelectTank, true, true);
         SBattle._this._SelectTank._tankPhysics.StopTankMoving_Include_WayPoint();
         SBattle._this._uiCommand.ClearUnitRoutePoint(SBattle._this._SelectTank._iTankId);
 

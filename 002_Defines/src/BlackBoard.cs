@@ -156,9 +156,9 @@ public class BlackBoard : NUIBaseScene
 		Debug.LogGreen( "fHeight  " + fHeight );
 		RectTransform rtScroll = _lv.GetComponent<RectTransform>( );
 		float fContentHeight = rtScroll.sizeDelta.y * 0.5f;
-		AppUI.SetAnchoredPos( _lv._rtContent, anchoredPositionY: fContentHeight );
+		AppUI.SetAnchoredPos( _lv._rtContent, y: fContentHeight );
 
-		AppUI.SetSizeDelta( _lv._rtContent, sizeDeltaY: fHeight );
+		AppUI.SetSizeDelta( _lv._rtContent, y: fHeight );
 	}
 
 	public void OnClickMap( Button btn )

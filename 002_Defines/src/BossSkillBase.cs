@@ -500,7 +500,7 @@ public class BossSkillBase
 			}
 			if (bulletEffect.iTerrainHitEffectSlot < 0)
 			{
-				bulletEffect.iTerrainHitEffectSlot = SingletonMono<EffectManager>.instance.PlayEffect(_bossSkillData._strRTTerrainRayHitEffectName, bLoop: false, bulletEffect.bulletCol._vTerrainHitPos, _bossSkillData._fRTTerrainRayHitEffectScale);
+				bulletEffect.iTerrainHitEffectSlot = SingletonMono<EffectManager>.instance.PlayEffect(_bossSkillData._strRTTerrainRayHitEffectName, bForceLooping: false, bulletEffect.bulletCol._vTerrainHitPos, _bossSkillData._fRTTerrainRayHitEffectScale);
 				continue;
 			}
 			GameObject effectGameObject = effectManager.GetEffectGameObject(bulletEffect.iTerrainHitEffectSlot);
@@ -583,7 +583,7 @@ public class BossSkillBase
 			_fCurTimeCountDown = Mathf.Max(0f, _fCurTimeCountDown);
 			if (_fCurTimeCountDown <= 0f)
 			{
-				SBattle._this._uiAttack.OnOffBossCountDown(show: false);
+				SBattle._this._uiAttack.OnOffBossCountDown(bIsOn: false);
 			}
 			else
 			{
@@ -655,7 +655,7 @@ public class BossSkillBase
 				_fCurTimeCountDown = actionValue.iValue1;
 				if (actionValue.iValue2 == 1)
 				{
-					SBattle._this._uiAttack.OnOffBossCountDown(show: true);
+					SBattle._this._uiAttack.OnOffBossCountDown(bIsOn: true);
 					SBattle._this._uiAttack.SetNumber_BossCountDown(actionValue.iValue1);
 					SBattle._this._uiAttack.SetText_BossCountDown(actionValue.iValue3);
 				}
@@ -731,7 +731,7 @@ public class BossSkillBase
 				}
 				else
 				{
-					_skillMgr._tank._AiController.ChangeAIAttackType_BySkill((TankAIController.AIAttackType)actionValue.iValue1, _skillMgr._tank._AiController.CurTargetingPattern, bOverride: true);
+					_skillMgr._tank._AiController.ChangeAIAttackType_BySkill((TankAIController.AIAttackType)actionValue.iValue1, _skillMgr._tank._AiController.CurTargetingPattern, bIsImmediateUpdate: true);
 				}
 				break;
 			case BossSkillMgr.KeyWord.Using_Skill:
@@ -825,7 +825,7 @@ public class BossSkillBase
 				__playSound_On_Target(actionValue);
 				break;
 			case BossSkillMgr.KeyWord.TimeCountDown_Cancel:
-				SBattle._this._uiAttack.OnOffBossCountDown(show: false);
+				SBattle._this._uiAttack.OnOffBossCountDown(bIsOn: false);
 				_fCurTimeCountDown = 0f;
 				break;
 			case BossSkillMgr.KeyWord.Stop_Sound:
@@ -898,17 +898,17 @@ public class BossSkillBase
 		SingletonMono<SoundManager>.instance.Play(_bossSkillData._iRTHitSound, tank.SubLeg.gameObject);
 		Tank.DamageType bulletDamageType = __getBulletDamageType(_bossSkillData._iBulletDamageType);
 		int buletDamage = __getBuletDamage();
-		tank.SetDamage(buletDamage, 1, bDead: false, 0f, _skillMgr._tank, null, bulletDamageType, bRunAway: false);
+		tank.SetDamage(buletDamage, 1, bIsCritical: false, 0f, _skillMgr._tank, null, bulletDamageType, bIsDestroy: false);
 	}
 
 	protected void __playAnimation(string strName, bool bLoop)
 	{
-		_skillMgr._tank.PlayAnime(strName, bLoop, bIsInSkipRenderingState: true);
+		_skillMgr._tank.PlayAnime(strName, bLoop, bRestart: true);
 	}
 
 	protected void __playEffect(Vector3 vPos, string strEffectName, float fScale, bool bIsBullet, int iSide)
 	{
-		int iEffectSlot = SingletonMono<EffectManager>.instance.PlayEffect(strEffectName, bLoop: false, vPos, fScale, bIsBullet, StopEffectFunc);
+		int iEffectSlot = SingletonMono<EffectManager>.instance.PlayEffect(strEffectName, bForceLooping: false, vPos, fScale, bIsBullet, StopEffectFunc);
 		__addEffectPlayList(iEffectSlot);
 		if (bIsBullet)
 		{
@@ -924,7 +924,7 @@ public class BossSkillBase
 	{
 		int iEffectSlot = 0;
 		GameObject node_GameObject = tank.GetNode_GameObject(nodeType);
-		iEffectSlot = ((!(node_GameObject == null)) ? SingletonMono<EffectManager>.instance.PlayEffect(strEffectName, bLoop: false, node_GameObject, fScale, qRot, bIsLocalRot, bIsBullet, StopEffectFunc) : SingletonMono<EffectManager>.instance.PlayEffect(strEffectName, bLoop: false, tank.transform.position, fScale, qRot, bIsLocalRot, bIsBullet, StopEffectFunc));
+		iEffectSlot = ((!(node_GameObject == null)) ? SingletonMono<EffectManager>.instance.PlayEffect(strEffectName, bForceLooping: false, node_GameObject, fScale, qRot, bIsLocalRot, bIsBullet, StopEffectFunc) : SingletonMono<EffectManager>.instance.PlayEffect(strEffectName, bForceLooping: false, tank.transform.position, fScale, qRot, bIsLocalRot, bIsBullet, StopEffectFunc));
 		__addEffectPlayList(iEffectSlot);
 		if (bIsBullet)
 		{
@@ -985,7 +985,7 @@ public class BossSkillBase
 			position = node_GameObject.transform.position;
 		}
 		bool bIsBullet = actionValue.iValue5 == 1;
-		int iEffectSlot = SingletonMono<EffectManager>.instance.PlayEffect(actionValue.strName, bLoop: false, position, actionValue.iValue1, qRot, bIsLocalRot: true, bIsBullet, StopEffectFunc);
+		int iEffectSlot = SingletonMono<EffectManager>.instance.PlayEffect(actionValue.strName, bForceLooping: false, position, actionValue.iValue1, qRot, bIsLocalRot: true, bIsBullet, StopEffectFunc);
 		__addEffectPlayList(iEffectSlot);
 		if (bIsBullet)
 		{
@@ -1073,7 +1073,7 @@ public class BossSkillBase
 				tank = hitList[j];
 				Tank.DamageType bulletDamageType = __getBulletDamageType(_bossSkillData._iBulletDamageType);
 				iDamage = __getBuletDamage();
-				tank.SetDamage(iDamage, 1, bDead: false, 0f, _skillMgr._tank, null, bulletDamageType, bRunAway: false);
+				tank.SetDamage(iDamage, 1, bIsCritical: false, 0f, _skillMgr._tank, null, bulletDamageType, bIsDestroy: false);
 			}
 		}
 	}
@@ -1109,7 +1109,7 @@ public class BossSkillBase
 				iDamage = _iDamged * actionValue.iValue2 / 100;
 			}
 			Tank.DamageType bulletDamageType = __getBulletDamageType(actionValue.iValue3);
-			tank.SetDamage(iDamage, 1, bDead: false, 0f, _skillMgr._tank, null, bulletDamageType, bRunAway: false);
+			tank.SetDamage(iDamage, 1, bIsCritical: false, 0f, _skillMgr._tank, null, bulletDamageType, bIsDestroy: false);
 			iCount++;
 		}
 		return iCount;
@@ -1316,7 +1316,7 @@ public class BossSkillBase
 			{
 				return;
 			}
-			if (_bossSkillData._targetPosType == BossSkillData.eTargetPosType.Default)
+			if (_bossSkillData._targetPosType == BossSkillData.eTargetPosType.None)
 			{
 				Tank tank = null;
 				int listCount = targetList.Count;
@@ -1405,7 +1405,7 @@ public class BossSkillBase
 	/// </summary>
 	protected void __setTarget()
 	{
-		if (_bossSkillData._targetType_For_Target == BossSkillData.eTargetType_For_Target.AttackerTank && _bossSkillData._targetType == BossSkillData.eTargetType.Default && _bossSkillData._iTargetCount > 0)
+		if (_bossSkillData._targetType_For_Target == BossSkillData.eTargetType_For_Target.AttackerTank && _bossSkillData._targetType == BossSkillData.eTargetType.None && _bossSkillData._iTargetCount > 0)
 		{
 			_targetTankList.Add(_attackerTank);
 		}
@@ -1744,9 +1744,9 @@ public class BossSkillBase
 		}
 		cmSign.fXSize = 0f;
 		cmSign.fZSize = 0f;
-		// Width and height types take precedence when either is not Default; only when both are
-		// Default does the combined size type apply.
-		if (_bossSkillData._cmWidthSizeType == BossSkillData.eCMSignSize_Width_Type.Default && _bossSkillData._cmHeightSizeType == BossSkillData.eCMSignSize_Height_Type.Default)
+		// Width and height types take precedence when either is not None; only when both are
+		// None does the combined size type apply.
+		if (_bossSkillData._cmWidthSizeType == BossSkillData.eCMSignSize_Width_Type.None && _bossSkillData._cmHeightSizeType == BossSkillData.eCMSignSize_Height_Type.None)
 		{
 			if (_bossSkillData._cmSizeType == BossSkillData.eCMSignSizeType.Value)
 			{
@@ -1784,7 +1784,7 @@ public class BossSkillBase
 		cmSign.vForward = vForward;
 		cmSign.vPos = vCenterPos;
 		unitIcon._bEnableSetActive = true;
-		unitIcon.SetActive(isOn: true);
+		unitIcon.SetActive(bActive: true);
 	}
 
 	protected void __show_CMSign()
@@ -1838,7 +1838,7 @@ public class BossSkillBase
 		for (int i = 0; i < _cmSignList.Count; i++)
 		{
 			_cmSignList[i].icon._bEnableSetActive = false;
-			_cmSignList[i].icon.SetActive(isOn: false);
+			_cmSignList[i].icon.SetActive(bActive: false);
 		}
 	}
 

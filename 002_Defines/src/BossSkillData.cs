@@ -40,6 +40,7 @@ public class BossSkillData
 
 		Boss_To_TargetPos_Plus, // 보스에서 타겟지점까지의 사이즈에서 특정 피벗 위쪽으로 남은 pixel를 더해준다.
 								// 외곽선을 포함하기 위해서
+		Value,
 	}
 
 	public enum eCMSignSize_Width_Type

@@ -102,7 +102,7 @@ public class BoxNameAndFuel : MonoBehaviour
 		// 현재 가지고 있는 연료 아이템과, 보유 수량 체크.
 		if( SharedData.stFuel.iRestFuel >= SharedData.stFuel.iMaxFuel )
 		{
-			STText stText = TextManager.Get( - 1802, TextManager.E_TYPE.ERROR_PROTOCOL );
+			TextManager.Data stText = TextManager.Get( - 1802, TextManager.E_TYPE.ERROR_PROTOCOL );
 			AppUI.Toast( stText.strText, 3f );
 			return;
 		}
@@ -115,7 +115,7 @@ public class BoxNameAndFuel : MonoBehaviour
 			for( int i = 0, count = listItem.Count; i < count; ++i )
 			{
 				STInventory param = listItem[ i ];
-				Defines.STItem itemParam = ItemManager.instance.Get( param.iItemId );
+				ItemByteData.Param itemParam = ItemManager.instance.Get( param.iItemId );
 				switch( itemParam.eEffectType )
 				{
 				case E_ITEM_EFFECT_TYPE.VALUE:

@@ -301,7 +301,7 @@ public class CardFrameMgr : NUIBase
     /// </summary>
     void UpdateZoomIn()
     {
-        AppUI.SetLocalPosition(_rt, Mathf.NaN, 23, Mathf.NaN);
+        AppUI.SetLocalPosition(_rt, float.NaN, 23, float.NaN);
         #region 가로 및 회전
 
         if (_rt.localPosition.x < _v2DestPos.x)
@@ -385,7 +385,7 @@ public class CardFrameMgr : NUIBase
     /// </summary>
     void UpdateZoomOut()
     {
-        AppUI.SetLocalPosition(_rt, Mathf.NaN, 0, Mathf.NaN);
+        AppUI.SetLocalPosition(_rt, float.NaN, 0, float.NaN);
         #region 가로 및 회전
 
         if (_rt.localPosition.x > _v2OriginPos.x)

@@ -177,7 +177,7 @@ public class CellOrganizeUnit : MonoBehaviour
             iType = 0;
             if (stData.stUnit.bTraining == true) {
                 _btnCell.interactable = false;
-            } else if (!_stData.IsEquiped && E_UNIT_JOB.NONE == stData.eUnitJob) {
+            } else if (!_stData.IsEquiped && E_UNIT_TYPE.NONE == stData.eUnitJob) {
                 _btnCell.interactable = true;
             }
             if (stData.IsUsedLock_WhenEmptyTeam == true) {
@@ -208,11 +208,11 @@ public class CellOrganizeUnit : MonoBehaviour
         // Text is only set while SOrganizeUnit is open. Priority runs candidate (prefixed with
         // "*"), job, training, other team, same group, and otherwise the text is cleared.
         if (null != SOrganizeUnit._this) {
-            if (E_UNIT_CANDIDATE.NONE != _stData.eCandidate) {
+            if (E_UNIT_TYPE.NONE != _stData.eCandidate) {
                 // Candidate and job labels share one text id range starting at 2012, offset by the
                 // enum's int value. For example, a value of 3 reads text 2015.
                 AppUI.SetText(_textEquip, "*" + TextManager.Get(2012 + (int)_stData.eCandidate, TextManager.E_TYPE.TEXT).strText);
-            } else if (E_UNIT_JOB.NONE != _stData.eUnitJob) {
+            } else if (E_UNIT_TYPE.NONE != _stData.eUnitJob) {
                 AppUI.SetText(_textEquip, TextManager.Get(2012 + (int)_stData.eUnitJob, TextManager.E_TYPE.TEXT).strText);
             } else if (_stData.stUnit.bTraining == true) {
                 AppUI.SetText(_textEquip, TextManager.Get(2532, TextManager.E_TYPE.TEXT));

@@ -11,24 +11,24 @@ public class CenterHPUIManager : MonoBehaviour
     public CenterHPUI _rightHP;
 
     /// <summary>
-    /// Answers for the bar on the opposite side: a CUR_TANK_HP type asks the right bar, every other
+    /// Answers for the bar on the opposite side: a Left type asks the right bar, every other
     /// type asks the left bar.
     /// </summary>
     public bool IsOtherHPUI_ActiveHPUI(CenterHPUI.CenterHPUIType type)
     {
-        if (type == CenterHPUI.CenterHPUIType.CUR_TANK_HP)
+        if (type == CenterHPUI.CenterHPUIType.Left)
             return _rightHP.IsActiveHPUI();
         else
             return _leftHP.IsActiveHPUI();
     }
 
     /// <summary>
-    /// Same side mapping as IsOtherHPUI_ActiveHPUI: CUR_TANK_HP queries the right bar, anything
+    /// Same side mapping as IsOtherHPUI_ActiveHPUI: Left queries the right bar, anything
     /// else the left.
     /// </summary>
     public bool IsOtherHPUI_ShowingHideing(CenterHPUI.CenterHPUIType type)
     {
-        if (type == CenterHPUI.CenterHPUIType.CUR_TANK_HP)
+        if (type == CenterHPUI.CenterHPUIType.Left)
             return _rightHP.IsShowingHideing();
         else
             return _leftHP.IsShowingHideing();
@@ -40,9 +40,9 @@ public class CenterHPUIManager : MonoBehaviour
     /// <param name="type"></param>
     public void ChangeGaugeBar_OtherHPUI(CenterHPUI.CenterHPUIType type)
     {
-        // Switches the opposite bar's gauge into eChange, using the same CUR_TANK_HP-to-right
+        // Switches the opposite bar's gauge into eChange, using the same Left-to-right
         // mapping.
-        if (type == CenterHPUI.CenterHPUIType.CUR_TANK_HP)
+        if (type == CenterHPUI.CenterHPUIType.Left)
             _rightHP.ChangeGaugeBarState(CenterHPUI.eGaugeBarState.eChange);
         else
             _leftHP.ChangeGaugeBarState(CenterHPUI.eGaugeBarState.eChange);

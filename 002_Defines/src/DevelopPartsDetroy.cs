@@ -297,7 +297,7 @@ public class DevelopPartsDetroy : NUIGameScene
             {
                 Defines.TankParts  tank_parts = TeamDatabase.tableParts.Find(_partsData.iPartsId);
 
-                if (Defines.E_RARITY_RANK.UNIQUE <= tank_parts.eRarity || 4 <= tank_parts.iGrade)
+                if (Defines.E_PARTS_RARITY.UNIQUE <= tank_parts.eRarity || 4 <= tank_parts.iGrade)
                 {
                     isHighRarity = true;
                     break;

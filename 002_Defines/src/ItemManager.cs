@@ -97,13 +97,13 @@ public class ItemManager : ga.util.Singleton<ItemManager>
 
 
 	//!< 배틀 가방 아이템 슬롯 state 표시 및 예외 처리용도로 쓰이는 함수.
-	public void SetBattleBagSlotInfo(ItemSlotData data, bool bIsUsingItem)
+	public void SetBattleBagSlotInfo(ItemSlotData data, bool bIsUsingItem = false)
 	{
 
         // A positive id loads the item and fills the remaining count from iUsage. If the id is not
         // in the table, itemData and the count keep their earlier values.
         _battleBagSlotItemInfo[0].iItemDataIndex = data.ItemSlot1;
-        _battleBagSlotItemInfo[0].curState = data.ItemSlotState1;
+        _battleBagSlotItemInfo[0].curState = (BattleBagSlotInfo.E_BagSlotState)data.ItemSlotState1;
         if (data.ItemSlot1 > 0)
         {
             _battleBagSlotItemInfo[0].itemData = Get(data.ItemSlot1);
@@ -126,7 +126,7 @@ public class ItemManager : ga.util.Singleton<ItemManager>
         }
 
         _battleBagSlotItemInfo[1].iItemDataIndex = data.ItemSlot2;
-        _battleBagSlotItemInfo[1].curState = data.ItemSlotState2;
+        _battleBagSlotItemInfo[1].curState = (BattleBagSlotInfo.E_BagSlotState)data.ItemSlotState2;
         if (data.ItemSlot2 > 0)
         {
             _battleBagSlotItemInfo[1].itemData = Get(data.ItemSlot2);
@@ -147,7 +147,7 @@ public class ItemManager : ga.util.Singleton<ItemManager>
         }
 
         _battleBagSlotItemInfo[2].iItemDataIndex = data.ItemSlot3;
-        _battleBagSlotItemInfo[2].curState = data.ItemSlotState3;
+        _battleBagSlotItemInfo[2].curState = (BattleBagSlotInfo.E_BagSlotState)data.ItemSlotState3;
         if (data.ItemSlot3 > 0)
         {
             _battleBagSlotItemInfo[2].itemData = Get(data.ItemSlot3);
@@ -168,7 +168,7 @@ public class ItemManager : ga.util.Singleton<ItemManager>
         }
 
         _battleBagSlotItemInfo[3].iItemDataIndex = data.ItemSlot4;
-        _battleBagSlotItemInfo[3].curState = data.ItemSlotState4;
+        _battleBagSlotItemInfo[3].curState = (BattleBagSlotInfo.E_BagSlotState)data.ItemSlotState4;
         if (data.ItemSlot4 > 0)
         {
             _battleBagSlotItemInfo[3].itemData = Get(data.ItemSlot4);
@@ -189,7 +189,7 @@ public class ItemManager : ga.util.Singleton<ItemManager>
         }
 
         _battleBagSlotItemInfo[4].iItemDataIndex = data.ItemSlot5;
-        _battleBagSlotItemInfo[4].curState = data.ItemSlotState5;
+        _battleBagSlotItemInfo[4].curState = (BattleBagSlotInfo.E_BagSlotState)data.ItemSlotState5;
         if (data.ItemSlot5 > 0)
         {
             _battleBagSlotItemInfo[4].itemData = Get(data.ItemSlot5);

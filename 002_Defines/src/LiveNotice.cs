@@ -74,7 +74,7 @@ public class LiveNotice : MonoBehaviour
                 switch (notice.eNoticeType)
                 {
                     // 버전 체크하는 쪽으로.
-                    case LiveNoticeType._92:
+                    case LiveNoticeType.Notice_Patch:
                         if (null == SBattle._this && null == SBattleResult._this) 
                         {
                             // Expects "message|revision"; a missing or non-numeric second part
@@ -97,7 +97,7 @@ public class LiveNotice : MonoBehaviour
                             _listNotice.RemoveAt( i );
                         }
                         break;
-                    case LiveNoticeType._93:
+                    case LiveNoticeType.Notice_Update:
                         if (null == SBattle._this && null == SBattleResult._this)
                         {
                             SRoot._this.StartNotice();

@@ -9,6 +9,13 @@ using System.IO;
 
 public class LoginBonusData
 {
+	// The login category of a row (iLoginCategory).
+	public enum E_CATEGORY
+	{
+		eSpecial,
+		eDaily,
+	}
+
 	/// <summary>
 	/// Loads "DataLoginBonus" into both a list and an id dictionary. A missing key shows a popup,
 	/// and both collections stay empty.

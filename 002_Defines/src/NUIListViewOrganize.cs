@@ -1,6 +1,5 @@
 using UnityEngine;
 using ga.util;
-using Shuttle = NUIBaseListView.Shuttle;
 
 [RequireComponent( typeof( UnityEngine.UI.ScrollRect ), typeof( UnityEngine.UI.Mask ), typeof( UnityEngine.UI.Image )  )]
 public class NUIListViewOrganize : NUIBaseListView 

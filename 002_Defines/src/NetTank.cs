@@ -226,12 +226,12 @@ public class NetTank : Tank
             // Pitch-like factor grows slowly with damage. For example, 1670 damage gives (1 + 100)
             // / 100 = 1.01, and 0 damage gives 1.0.
             float fPercent = ((float)data._iDamage / 1670f + 100.0f) / 100.0f;
-            _subLeg.PlayHitEffectSound(paramSoundEffectSet.strEffect4, paramSoundEffectSet.iSound4, data._fPlayTime, false, fPercent, data._bIsFront);
+            _subLeg.PlayHitEffectSound(paramSoundEffectSet.strEffect4, paramSoundEffectSet.iSound4, data._fPlayTime, false, fPercent, data._bIsFront, null);
         }
 
         if (true == data._bIsCritical)
         {
-            _subLeg.PlayCriticalHitSound(data._fPlayTime);
+            _subLeg.PlayCriticalHitSound(data._fPlayTime, null);
         }
 
         // Zero damage still shows the number. Negative damage skips the animation and damage UI.
@@ -328,7 +328,7 @@ public class NetTank : Tank
         {
             return ;
         }
-        if(NetTank_AttackState.eAttackState.eSetupComplete == data._attackState)
+        if(NetTank_AttackState.eAttackState.eNone == data._attackState)
         {
             if (null != _subWeapon)
             {

@@ -123,7 +123,7 @@ public class PersonalityMain : NUIGameScene
 
 
 
-		_lwfQuestion = LWFObjectEx.AddComponentEx<LWFPersonality>(gameObject, "LwfMain", new object[]{
+		_lwfQuestion = (LWFPersonality)LWFObjectEx.AddComponentEx<LWFPersonality>(gameObject, "LwfMain", new object[]{
 			stDrama.strName1,
 			Defines.PATHS.PATH_DRAMA_IMAGE, _camera, true,
 			LWFObjectEx.E_OPTION.USE_MULTI_TEXTUE, 

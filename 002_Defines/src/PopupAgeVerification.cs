@@ -33,7 +33,7 @@ using Defines;
 		
 		public static PopupAgeVerification InstantiatePopup(GameObject goParent, string strText, string strGoName, E_SHOP_TAB eShopToggle, bool bIgnoreBackbutton = false, E_POPUP ePopup = E_POPUP.YES_NO)
 		{
-			GameObject goPopup = App.sceneManager.AddPopup(goParent, "PopupAgeVerification", strGoName, bIgnoreBackbutton, new object[] { eShopToggle });
+			GameObject goPopup = App.sceneManager.AddPopup(goParent, "PopupAgeVerification", strGoName, bIgnoreBackbutton, new object[] { eShopToggle }).gameObject;
 
 			PopupAgeVerification popup = goPopup.GetComponent<PopupAgeVerification>();
 			return popup;

@@ -16,7 +16,7 @@ using Defines;
 		
 		public static PopupChargeBonus InstantiatePopup(GameObject goParent, string strText, string strGoName, STInventory stItem, bool bIgnoreBackbutton = false, E_POPUP ePopup = E_POPUP.YES_NO)
 		{
-			GameObject goPopup = App.sceneManager.AddPopup(goParent, "PopupChargeBonus", strGoName, bIgnoreBackbutton, new object[]{ stItem } );
+			GameObject goPopup = App.sceneManager.AddPopup(goParent, "PopupChargeBonus", strGoName, bIgnoreBackbutton, new object[]{ stItem } ).gameObject;
 
 			PopupChargeBonus popup = goPopup.GetComponent<PopupChargeBonus>();
 			return popup;

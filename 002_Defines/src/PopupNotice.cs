@@ -512,7 +512,7 @@ public class PopupNotice : NUIPopupScene
         {
             switch (stDraw.stNotice.eNoticeType)
             {
-                case NoticeType.NoticeType1:
+                case NoticeType.GlobalNotice:
                     {
                         UniWebView uniWebView = SWebview._this.OpenWebView(SWebview.E_TYPE.Notice, TextManager.Get(902, TextManager.E_TYPE.TEXT).strText, null);
                         if (null != uniWebView)

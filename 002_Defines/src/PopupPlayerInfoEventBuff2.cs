@@ -22,7 +22,7 @@ public class PopupPlayerInfoEventBuff2 : NUIPopupScene
     /// </summary>
     public static PopupShop ShowPopup(GameObject goParent, CellPlayerItem cell, bool bIgnoreBackbutton = false)
     {
-        GameObject goPop = App.sceneManager.AddPopup(goParent, "PopupPlayerInfoEventBuff2", null, bIgnoreBackbutton, cell);
+        GameObject goPop = App.sceneManager.AddPopup(goParent, "PopupPlayerInfoEventBuff2", null, bIgnoreBackbutton, cell).gameObject;
         return (goPop.GetComponent<PopupShop>());
     }
 

@@ -44,7 +44,7 @@ using Defines;
 		/// stShopData travels as parameter 0 and is read in PreStart.
 		/// </summary>
 		public static PopupShop ShowPopup(GameObject goParent, ShopByteData.Param stShopData, bool bIgnoreBackbutton = false){
-			GameObject go = App.sceneManager.AddPopup(goParent, "PopupShop", null, bIgnoreBackbutton, new object[] { stShopData });
+			GameObject go = App.sceneManager.AddPopup(goParent, "PopupShop", null, bIgnoreBackbutton, new object[] { stShopData }).gameObject;
 			return go.GetComponent<PopupShop>();
 		}
 		public static void ClosePopup(){

@@ -17,7 +17,7 @@ public class PopupTraining : NUIPopupScene
                                   bool bIgnoreBackbutton = false,
                                   params System.Object[] aoParam)
     {
-		NUIScene prefab = App.sceneManager.AddPopup(goParent, "PopupTraining", null, bIgnoreBackbutton, new System.Object[] { aoParam });
+		NUIBaseScene prefab = App.sceneManager.AddPopup(goParent, "PopupTraining", null, bIgnoreBackbutton, new System.Object[] { aoParam });
 		return prefab.GetComponent<PopupTraining>();
     }
 

@@ -19,7 +19,7 @@ public class PopupTutorialSelect : NUIPopupScene
     /// </summary>
     new public static PopupTutorialSelect InstantiatePopup(GameObject goParent, string strGoName = null, bool bIgnoreBackbutton = false, int iPrefab = 0, int iGroup = 0, params object[] aoParam)
     {
-        GameObject go = App.sceneManager.AddPopup(goParent, "PopupTutorialSelect", strGoName, bIgnoreBackbutton, new object[] { iPrefab, iGroup, aoParam });
+        GameObject go = App.sceneManager.AddPopup(goParent, "PopupTutorialSelect", strGoName, bIgnoreBackbutton, new object[] { iPrefab, iGroup, aoParam }).gameObject;
         return go.GetComponent<PopupTutorialSelect>();
     }
 

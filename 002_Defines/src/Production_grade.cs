@@ -421,7 +421,7 @@ public class Production_grade : MonoBehaviour
     /// A null part skips the wait and the detail and only goes back. In both cases the top bar is
     /// redrawn, the overlay is rescued, and this screen is destroyed.
     /// </summary>
-    public IEnumerator coDestroy(bool bShowDetail, Defines.TankParts tankParts)
+    public IEnumerator coDestroy(bool bShowDetail, Defines.TankParts tankParts = null)
     {
         if (null != tankParts)
         {

@@ -106,251 +106,251 @@ public class ProtoHandler : MonoBehaviour, Obsanor.ProtoWebClientHandler {
 			// case here and a matching Res method.
 			switch( SResponse.ProtocolID ) {
 //// COMMON
-			case ProtocolID.ALIVE:	// 공통	상시 확인 프로토콜 유지
+			case ProtocolID.Alive:	// 공통	상시 확인 프로토콜 유지
 				// Keep-alive. ResAlive uses the reply to ask for live notices while a game screen
 				// is open.
 				ResAlive( result,(AliveReq)QRequest,(AliveRes)SResponse );
 				break;
 
-			case ProtocolID.BILLING_BALANCE:	this.ResBillingBalance( result,(BillingBalanceReq)QRequest,(BillingBalanceRes)SResponse );	break;
-			case ProtocolID.BILLING_CHECK:		this.ResBillingCheck( result,(BillingCheckReq)QRequest,(BillingCheckRes)SResponse );	break;
-			case ProtocolID.BILLING_CHARGE:		this.ResBillingCharge( result,(BillingChargeReq)QRequest,(BillingChargeRes)SResponse );	break;
-			case ProtocolID.BILLING_GOODS:		this.ResBillingGoods( result,(BillingGoodsReq)QRequest,(BillingGoodsRes)SResponse );	break;
-			case ProtocolID.HAND_SHAKE:			this.ResHandShake( result,(HandShakeReq)QRequest,(HandShakeRes)SResponse );	break;
-			case ProtocolID.REGISTER:			this.ResRegister( result,(RegisterReq)QRequest,(RegisterRes)SResponse );	break;
-			case ProtocolID.AUTH:				this.ResAuth( result,(AuthReq)QRequest,(AuthRes)SResponse );	break;
-			case ProtocolID.ERROR_STRING:		this.ResErrorString( result,(ErrorStringReq)QRequest,(ErrorStringRes)SResponse );	break;
+			case ProtocolID.BillingBalance:	this.ResBillingBalance( result,(BillingBalanceReq)QRequest,(BillingBalanceRes)SResponse );	break;
+			case ProtocolID.BillingCheck:		this.ResBillingCheck( result,(BillingCheckReq)QRequest,(BillingCheckRes)SResponse );	break;
+			case ProtocolID.BillingCharge:		this.ResBillingCharge( result,(BillingChargeReq)QRequest,(BillingChargeRes)SResponse );	break;
+			case ProtocolID.BillingGoods:		this.ResBillingGoods( result,(BillingGoodsReq)QRequest,(BillingGoodsRes)SResponse );	break;
+			case ProtocolID.HandShake:			this.ResHandShake( result,(HandShakeReq)QRequest,(HandShakeRes)SResponse );	break;
+			case ProtocolID.Register:			this.ResRegister( result,(RegisterReq)QRequest,(RegisterRes)SResponse );	break;
+			case ProtocolID.Auth:				this.ResAuth( result,(AuthReq)QRequest,(AuthRes)SResponse );	break;
+			case ProtocolID.ErrorString:		this.ResErrorString( result,(ErrorStringReq)QRequest,(ErrorStringRes)SResponse );	break;
 
-			case ProtocolID.GCM_REGISTER:    this.ResGcmRegister( result, (GcmRegisterReq)QRequest, (GcmRegisterRes)SResponse ); break;
-			case ProtocolID.GCM_UNREGISTER:  this.ResGcmUnregister( result, (GcmUnregisterReq)QRequest, (GcmUnregisterRes)SResponse ); break;
-			case ProtocolID.APNS_REGISTER:  this.ResApnsRegister( result, (ApnsRegisterReq)QRequest, (ApnsRegisterRes)SResponse ); break;
+			case ProtocolID.GcmRegister:    this.ResGcmRegister( result, (GcmRegisterReq)QRequest, (GcmRegisterRes)SResponse ); break;
+			case ProtocolID.GcmUnregister:  this.ResGcmUnregister( result, (GcmUnregisterReq)QRequest, (GcmUnregisterRes)SResponse ); break;
+			case ProtocolID.ApnsRegister:  this.ResApnsRegister( result, (ApnsRegisterReq)QRequest, (ApnsRegisterRes)SResponse ); break;
 
-			case ProtocolID.GET_PATCH_LIST: this.ResGetPatchList( result, (GetPatchListReq)QRequest, (GetPatchListRes)SResponse ); break;
+			case ProtocolID.GetPatchList: this.ResGetPatchList( result, (GetPatchListReq)QRequest, (GetPatchListRes)SResponse ); break;
 
 //// TAMAHAGANE
-			case ProtocolID.BILLING_BIRTH:		this.ResBillingBirth( result,(BillingBirthReq)QRequest,(BillingBirthRes)SResponse );	break;	
+			case ProtocolID.BillingBirth:		this.ResBillingBirth( result,(BillingBirthReq)QRequest,(BillingBirthRes)SResponse );	break;	
 			// The method is named ResTotalChargedBonus while the protocol is TOTAL_CHARGE_BONUS;
 			// the request and response types follow the method's spelling.
-			case ProtocolID.TOTAL_CHARGE_BONUS:		ResTotalChargedBonus( result,(TotalChargedBonusReq)QRequest,(TotalChargedBonusRes)SResponse );	break;	
+			case ProtocolID.TotalChargedBonus:		ResTotalChargedBonus( result,(TotalChargedBonusReq)QRequest,(TotalChargedBonusRes)SResponse );	break;	
 
 //// PLAYER
-			case ProtocolID.START_GAME:				ResStartGame( result,(StartGameReq)QRequest,(StartGameRes)SResponse );	break;
-			case ProtocolID.CHANGE_PLAYER_NAME:		ResChangePlayerName( result,(ChangePlayerNameReq)QRequest,(ChangePlayerNameRes)SResponse );	break;
+			case ProtocolID.StartGame:				ResStartGame( result,(StartGameReq)QRequest,(StartGameRes)SResponse );	break;
+			case ProtocolID.ChangePlayerName:		ResChangePlayerName( result,(ChangePlayerNameReq)QRequest,(ChangePlayerNameRes)SResponse );	break;
 
 // PERSONALITY
-			case ProtocolID.PERSONALITY: ResPersonality( result,(PersonalityReq)QRequest,(PersonalityRes)SResponse );	break;
+			case ProtocolID.Personality: ResPersonality( result,(PersonalityReq)QRequest,(PersonalityRes)SResponse );	break;
 
 //// ORGANIZE
-			case ProtocolID.UPDATE_TEAM_PREPARED:	ResUpdateTeamPrepared( result,(UpdateTeamPreparedReq)QRequest,(UpdateTeamPreparedRes)SResponse );	break;
-			case ProtocolID.UPDATE_TEAM_LIST:		ResUpdateTeamList( result,(UpdateTeamListReq)QRequest,(UpdateTeamListRes)SResponse );	break;
-			case ProtocolID.UPDATE_TEAM_SKILL:		ResUpdateTeamSkill( result,(UpdateTeamSkillReq)QRequest,(UpdateTeamSkillRes)SResponse );	break;
-			case ProtocolID.GET_TEAM:				ResGetTeam( result,(GetTeamReq)QRequest,(GetTeamRes)SResponse );	break;
-			case ProtocolID.UPDATE_PARTY_TYPE: 		ResUpdatePartyType( result, (UpdatePartyTypeReq)QRequest, (UpdatePartyTypeRes)SResponse ); break;
-			case ProtocolID.UPDATE_FRIEND_WEAPON_TYPE: ResUpdateFriendWeaponType( result, (UpdateFriendWeaponTypeReq)QRequest, (UpdateFriendWeaponTypeRes)SResponse ); break;
+			case ProtocolID.UpdateTeamPrepared:	ResUpdateTeamPrepared( result,(UpdateTeamPreparedReq)QRequest,(UpdateTeamPreparedRes)SResponse );	break;
+			case ProtocolID.UpdateTeamList:		ResUpdateTeamList( result,(UpdateTeamListReq)QRequest,(UpdateTeamListRes)SResponse );	break;
+			case ProtocolID.UpdateTeamSkill:		ResUpdateTeamSkill( result,(UpdateTeamSkillReq)QRequest,(UpdateTeamSkillRes)SResponse );	break;
+			case ProtocolID.GetTeam:				ResGetTeam( result,(GetTeamReq)QRequest,(GetTeamRes)SResponse );	break;
+			case ProtocolID.UpdatePartyType: 		ResUpdatePartyType( result, (UpdatePartyTypeReq)QRequest, (UpdatePartyTypeRes)SResponse ); break;
+			case ProtocolID.UpdateFriendWeaponType: ResUpdateFriendWeaponType( result, (UpdateFriendWeaponTypeReq)QRequest, (UpdateFriendWeaponTypeRes)SResponse ); break;
 
-			case ProtocolID.UPDATE_PARTY_NAME:	 		ResUpdatePartyName( result, (UpdatePartyNameReq)QRequest, (UpdatePartyNameRes)SResponse ); break;
+			case ProtocolID.UpdatePartyName:	 		ResUpdatePartyName( result, (UpdatePartyNameReq)QRequest, (UpdatePartyNameRes)SResponse ); break;
 
 // UNIT
-			case ProtocolID.UNIT_EVOLUTION:		ResUnitEvolution( result,(UnitEvolutionReq)QRequest,(UnitEvolutionRes)SResponse );	break;
-			case ProtocolID.UNIT_LEVEL_RAISE:		ResUnitLevelRaise( result,(UnitLevelRaiseReq)QRequest,(UnitLevelRaiseRes)SResponse );	break;
-			case ProtocolID.UNIT_BREAK:			ResUnitBreak( result,(UnitBreakReq)QRequest,(UnitBreakRes)SResponse );	break;
-			case ProtocolID.UNIT_LOCK:			ResUnitLock( result,(UnitLockReq)QRequest,(UnitLockRes)SResponse );	break;
-			case ProtocolID.UNIT_SUCCESSION:		ResUnitSuccession( result,(UnitSuccessionReq)QRequest,(UnitSuccessionRes)SResponse );	break;
-			case ProtocolID.UNIT_RECRUIT_PAID:		this.ResUnitRecruitPaid( result,(UnitRecruitPaidReq)QRequest,(UnitRecruitPaidRes)SResponse );	break;
-			case ProtocolID.UPDATE_UNIT_IMAGE:		ResUpdateUnitImage( result,(UpdateUnitImageReq)QRequest,(UpdateUnitImageRes)SResponse );	break;
-            case ProtocolID.UPDATE_PARTNER: ResUpdatePartner(result, (UpdatePartnerReq)QRequest, (UpdatePartnerRes)SResponse); break;
-			case ProtocolID.UNIT_RECRUIT_PAID_UNLOCK:	this.ResUnitRecruitPaidUnlock( result,(UnitRecruitPaidUnlockReq)QRequest,(UnitRecruitPaidUnlockRes)SResponse );	break;
-			case ProtocolID.GET_UNIT:	this.ResGetUnit( result, (GetUnitReq)QRequest, (GetUnitRes)SResponse ); break;
-			case ProtocolID.UNIT_PERK_UPDATE: ResUnitPerkUpdate( result, (UnitPerkUpdateReq)QRequest, (UnitPerkUpdateRes)SResponse ); break;
-			case ProtocolID.UNIT_PERK_LIST: ResUnitPerkList( result, (UnitPerkListReq)QRequest, (UnitPerkListRes)SResponse ); break;
-			case ProtocolID.UNIT_PERK_POS_UPDATE: ResUnitPerkPosUpdate( result, (UnitPerkPosUpdateReq)QRequest, (UnitPerkPosUpdateRes)SResponse ); break;
-			case ProtocolID.UNIT_KEEP_IN: ResUnitKeepIn( result, (UnitKeepInReq)QRequest, (UnitKeepInRes)SResponse ); break;
-			case ProtocolID.UNIT_KEEP_OUT: ResUnitKeepOut( result, (UnitKeepOutReq)QRequest, (UnitKeepOutRes)SResponse ); break;
+			case ProtocolID.UnitEvolution:		ResUnitEvolution( result,(UnitEvolutionReq)QRequest,(UnitEvolutionRes)SResponse );	break;
+			case ProtocolID.UnitLevelRaise:		ResUnitLevelRaise( result,(UnitLevelRaiseReq)QRequest,(UnitLevelRaiseRes)SResponse );	break;
+			case ProtocolID.UnitBreak:			ResUnitBreak( result,(UnitBreakReq)QRequest,(UnitBreakRes)SResponse );	break;
+			case ProtocolID.UnitLock:			ResUnitLock( result,(UnitLockReq)QRequest,(UnitLockRes)SResponse );	break;
+			case ProtocolID.UnitSuccession:		ResUnitSuccession( result,(UnitSuccessionReq)QRequest,(UnitSuccessionRes)SResponse );	break;
+			case ProtocolID.UnitRecruitPaid:		this.ResUnitRecruitPaid( result,(UnitRecruitPaidReq)QRequest,(UnitRecruitPaidRes)SResponse );	break;
+			case ProtocolID.UpdateUnitImage:		ResUpdateUnitImage( result,(UpdateUnitImageReq)QRequest,(UpdateUnitImageRes)SResponse );	break;
+            case ProtocolID.UpdatePartner: ResUpdatePartner(result, (UpdatePartnerReq)QRequest, (UpdatePartnerRes)SResponse); break;
+			case ProtocolID.UnitRecruitPaidUnlock:	this.ResUnitRecruitPaidUnlock( result,(UnitRecruitPaidUnlockReq)QRequest,(UnitRecruitPaidUnlockRes)SResponse );	break;
+			case ProtocolID.GetUnit:	this.ResGetUnit( result, (GetUnitReq)QRequest, (GetUnitRes)SResponse ); break;
+			case ProtocolID.UnitPerkUpdate: ResUnitPerkUpdate( result, (UnitPerkUpdateReq)QRequest, (UnitPerkUpdateRes)SResponse ); break;
+			case ProtocolID.UnitPerkList: ResUnitPerkList( result, (UnitPerkListReq)QRequest, (UnitPerkListRes)SResponse ); break;
+			case ProtocolID.UnitPerkPosUpdate: ResUnitPerkPosUpdate( result, (UnitPerkPosUpdateReq)QRequest, (UnitPerkPosUpdateRes)SResponse ); break;
+			case ProtocolID.UnitKeepIn: ResUnitKeepIn( result, (UnitKeepInReq)QRequest, (UnitKeepInRes)SResponse ); break;
+			case ProtocolID.UnitKeepOut: ResUnitKeepOut( result, (UnitKeepOutReq)QRequest, (UnitKeepOutRes)SResponse ); break;
 
 // PARTS
-			case ProtocolID.PARTS_LOCK:		ResPartsLock( result,(PartsLockReq)QRequest,(PartsLockRes)SResponse );	break;
-			case ProtocolID.PARTS_DESTRUCTION:	ResPartsDestruction( result,(PartsDestructionReq)QRequest,(PartsDestructionRes)SResponse );	break;
-			case ProtocolID.PARTS_DEVELOP:		ResPartsDevelop( result,(PartsDevelopReq)QRequest,(PartsDevelopRes)SResponse );	break;
-			case ProtocolID.PARTS_UPGRADE:		ResPartsUpgrade( result,(PartsUpgradeReq)QRequest,(PartsUpgradeRes)SResponse );	break;
-			case ProtocolID.PARTS_COLOR:			ResPartsColor( result,(PartsColorReq)QRequest,(PartsColorRes)SResponse );	break;
-			case ProtocolID.PARTS_KEEP_IN: ResPartsKeepIn( result, (PartsKeepInReq)QRequest, (PartsKeepInRes)SResponse ); break;
-			case ProtocolID.PARTS_KEEP_OUT: ResPartsKeepOut( result, (PartsKeepOutReq)QRequest, (PartsKeepOutRes)SResponse ); break;
+			case ProtocolID.PartsLock:		ResPartsLock( result,(PartsLockReq)QRequest,(PartsLockRes)SResponse );	break;
+			case ProtocolID.PartsDestruction:	ResPartsDestruction( result,(PartsDestructionReq)QRequest,(PartsDestructionRes)SResponse );	break;
+			case ProtocolID.PartsDevelop:		ResPartsDevelop( result,(PartsDevelopReq)QRequest,(PartsDevelopRes)SResponse );	break;
+			case ProtocolID.PartsUpgrade:		ResPartsUpgrade( result,(PartsUpgradeReq)QRequest,(PartsUpgradeRes)SResponse );	break;
+			case ProtocolID.PartsColor:			ResPartsColor( result,(PartsColorReq)QRequest,(PartsColorRes)SResponse );	break;
+			case ProtocolID.PartsKeepIn: ResPartsKeepIn( result, (PartsKeepInReq)QRequest, (PartsKeepInRes)SResponse ); break;
+			case ProtocolID.PartsKeepOut: ResPartsKeepOut( result, (PartsKeepOutReq)QRequest, (PartsKeepOutRes)SResponse ); break;
 
 // GROWTH
-			case ProtocolID.GET_GROWTH_OBJECT: ResGetGrowthObject( result, (GetGrowthObjectReq)QRequest, (GetGrowthObjectRes)SResponse ); break;
-			case ProtocolID.GROWTH_OBJECT_UPGRADE: ResGrowthObjectUpgrade( result, (GrowthObjectUpgradeReq)QRequest, (GrowthObjectUpgradeRes)SResponse ); break;
+			case ProtocolID.GetGrowthObject: ResGetGrowthObject( result, (GetGrowthObjectReq)QRequest, (GetGrowthObjectRes)SResponse ); break;
+			case ProtocolID.GrowthObjectUpgrade: ResGrowthObjectUpgrade( result, (GrowthObjectUpgradeReq)QRequest, (GrowthObjectUpgradeRes)SResponse ); break;
 
 // QUEST
-			case ProtocolID.QUEST_LIST:	ResQuestList( result,(QuestListReq)QRequest,(QuestListRes)SResponse );	break;
-			case ProtocolID.QUEST_REWARD:	ResQuestReward( result,(QuestRewardReq)QRequest,(QuestRewardRes)SResponse );	break;
-			case ProtocolID.ACHIEVEMENT_LIST: ResAchievementList( result, (AchievementListReq)QRequest, (AchievementListRes)SResponse ); break;
-			case ProtocolID.ACHIEVEMENT_REWARD: ResAchievementReward( result, (AchievementRewardReq)QRequest, (AchievementRewardRes)SResponse ); break;
+			case ProtocolID.QuestList:	ResQuestList( result,(QuestListReq)QRequest,(QuestListRes)SResponse );	break;
+			case ProtocolID.QuestReward:	ResQuestReward( result,(QuestRewardReq)QRequest,(QuestRewardRes)SResponse );	break;
+			case ProtocolID.AchievementList: ResAchievementList( result, (AchievementListReq)QRequest, (AchievementListRes)SResponse ); break;
+			case ProtocolID.AchievementReward: ResAchievementReward( result, (AchievementRewardReq)QRequest, (AchievementRewardRes)SResponse ); break;
 
 // FRIEND
-			case ProtocolID.FRIEND_LIST:		ResFriendList( result,(FriendListReq)QRequest,(FriendListRes)SResponse );	break;
-			case ProtocolID.FRIEND_INVITATIONS:	ResFriendInvitations( result,(FriendInvitationsReq)QRequest,(FriendInvitationsRes)SResponse );	break;
-			case ProtocolID.FRIEND_REQUEST:		ResFriendRequest( result,(FriendRequestReq)QRequest,(FriendRequestRes)SResponse );	break;
-			case ProtocolID.FRIEND_REQUESTS:		ResFriendRequests( result,(FriendRequestsReq)QRequest,(FriendRequestsRes)SResponse );	break;
-			case ProtocolID.FRIEND_ALLOW:		ResFriendAllow( result,(FriendAllowReq)QRequest,(FriendAllowRes)SResponse );	break;
-			case ProtocolID.FRIEND_REJECT:		ResFriendReject( result,(FriendRejectReq)QRequest,(FriendRejectRes)SResponse );	break;
-			case ProtocolID.FRIEND_REJECT_ALL:	ResFriendRejectAll( result,(FriendRejectAllReq)QRequest,(FriendRejectAllRes)SResponse );	break;
-			case ProtocolID.FRIEND_DELETE:		ResFriendDelete( result,(FriendDeleteReq)QRequest,(FriendDeleteRes)SResponse );	break;
-			case ProtocolID.FRIEND_SEARCH:		ResFriendSearch( result,(FriendSearchReq)QRequest,(FriendSearchRes)SResponse );	break;
-			case ProtocolID.FRIEND_RANDOM:		ResFriendRandom( result,(FriendRandomReq)QRequest,(FriendRandomRes)SResponse );	break;
-			case ProtocolID.FRIEND_DETAIL_DATA:	ResFriendDetailData( result,(FriendDetailDataReq)QRequest,(FriendDetailDataRes)SResponse );	break;
+			case ProtocolID.FriendList:		ResFriendList( result,(FriendListReq)QRequest,(FriendListRes)SResponse );	break;
+			case ProtocolID.FriendInvitations:	ResFriendInvitations( result,(FriendInvitationsReq)QRequest,(FriendInvitationsRes)SResponse );	break;
+			case ProtocolID.FriendRequest:		ResFriendRequest( result,(FriendRequestReq)QRequest,(FriendRequestRes)SResponse );	break;
+			case ProtocolID.FriendRequests:		ResFriendRequests( result,(FriendRequestsReq)QRequest,(FriendRequestsRes)SResponse );	break;
+			case ProtocolID.FriendAllow:		ResFriendAllow( result,(FriendAllowReq)QRequest,(FriendAllowRes)SResponse );	break;
+			case ProtocolID.FriendReject:		ResFriendReject( result,(FriendRejectReq)QRequest,(FriendRejectRes)SResponse );	break;
+			case ProtocolID.FriendRejectAll:	ResFriendRejectAll( result,(FriendRejectAllReq)QRequest,(FriendRejectAllRes)SResponse );	break;
+			case ProtocolID.FriendDelete:		ResFriendDelete( result,(FriendDeleteReq)QRequest,(FriendDeleteRes)SResponse );	break;
+			case ProtocolID.FriendSearch:		ResFriendSearch( result,(FriendSearchReq)QRequest,(FriendSearchRes)SResponse );	break;
+			case ProtocolID.FriendRandom:		ResFriendRandom( result,(FriendRandomReq)QRequest,(FriendRandomRes)SResponse );	break;
+			case ProtocolID.FriendDetailData:	ResFriendDetailData( result,(FriendDetailDataReq)QRequest,(FriendDetailDataRes)SResponse );	break;
 
 // SHOP
-			case ProtocolID.SHOP_ITEM_BUY:		this.ResShopItemBuy( result,(ShopItemBuyReq)QRequest,(ShopItemBuyRes)SResponse );	break;
-			case ProtocolID.EVENT_BUFF_SKILL:		ResEventBuffSkill( result,(EventBuffSkillReq)QRequest,(EventBuffSkillRes)SResponse );	break;
-			case ProtocolID.CHECK_SHOP_BUY_COUNT: ResCheckShopBuyCount( result, (CheckShopBuyCountReq)QRequest, (CheckShopBuyCountRes)SResponse ); break;
-			case ProtocolID.BONUS_GATYA_GROUP_LIST: ResBonusGatyaGroupList(result, (BonusGatyaGroupListReq)QRequest, (BonusGatyaGroupListRes)SResponse); break;
-			case ProtocolID.BONUS_GATYA_LIST: ResBonusGatyaList(result, (BonusGatyaListReq)QRequest, (BonusGatyaListRes)SResponse); break;
-			case ProtocolID.BONUS_GATYA_LEVE_LIST: ResBonusGatyaLevelList(result, (BonusGatyaLevelListReq)QRequest, (BonusGatyaLevelListRes)SResponse); break;
+			case ProtocolID.ShopItemBuy:		this.ResShopItemBuy( result,(ShopItemBuyReq)QRequest,(ShopItemBuyRes)SResponse );	break;
+			case ProtocolID.EventBuffSkill:		ResEventBuffSkill( result,(EventBuffSkillReq)QRequest,(EventBuffSkillRes)SResponse );	break;
+			case ProtocolID.CheckShopBuyCount: ResCheckShopBuyCount( result, (CheckShopBuyCountReq)QRequest, (CheckShopBuyCountRes)SResponse ); break;
+			case ProtocolID.BonusGatyaGroupList: ResBonusGatyaGroupList(result, (BonusGatyaGroupListReq)QRequest, (BonusGatyaGroupListRes)SResponse); break;
+			case ProtocolID.BonusGatyaList: ResBonusGatyaList(result, (BonusGatyaListReq)QRequest, (BonusGatyaListRes)SResponse); break;
+			case ProtocolID.BonusGatyaLevelList: ResBonusGatyaLevelList(result, (BonusGatyaLevelListReq)QRequest, (BonusGatyaLevelListRes)SResponse); break;
 
 // BATTLE
-			case ProtocolID.UPDATE_MISSION:			ResUpdateMission( result,(UpdateMissionReq)QRequest,(UpdateMissionRes)SResponse );	break;
+			case ProtocolID.UpdateMission:			ResUpdateMission( result,(UpdateMissionReq)QRequest,(UpdateMissionRes)SResponse );	break;
 			// The case calls ResUpdateStoryMission. The similarly named ResGetUpdateStoryMission
 			// further down is not reached from this switch.
-			case ProtocolID.UPDATE_STORY_MISSION:		ResUpdateStoryMission( result,(UpdateStoryMissionReq)QRequest,(UpdateStoryMissionRes)SResponse );	break;
-			case ProtocolID.UPDATE_SPECIAL_MISSION:	ResUpdateSpecialMission( result,(UpdateSpecialMissionReq)QRequest,(UpdateSpecialMissionRes)SResponse );	break;
-			case ProtocolID.UPDATE_RAID_MISSION:		ResUpdateRaidMission( result,(UpdateRaidMissionReq)QRequest,(UpdateRaidMissionRes)SResponse );	break;
-			case ProtocolID.DROP_OBJECT:				ResDropObject( result,(DropObjectReq)QRequest,(DropObjectRes)SResponse );	break;
-			case ProtocolID.UPDATE_MISSION_FAILED:	ResUpdateMissionFailed( result,(UpdateMissionFailedReq)QRequest,(UpdateMissionFailedRes)SResponse );	break;
-			case ProtocolID.UPDATE_RAID_GHOST:		ResUpdateRaidGhost( result, (UpdateRaidGhostReq)QRequest, (UpdateRaidGhostRes)SResponse );	break;
-			case ProtocolID.UPDATE_DAILY_MISSION:		ResUpdateDailyMission( result,(UpdateDailyMissionReq)QRequest, (UpdateDailyMissionRes)SResponse );	break;
-			case ProtocolID.UPDATE_RAID_MISSION_FAILED: ResUpdateRaidMissionFailed( result, (UpdateRaidMissionFailedReq)QRequest, (UpdateRaidMissionFailedRes)SResponse ); break;
+			case ProtocolID.UpdateStoryMission:		ResUpdateStoryMission( result,(UpdateStoryMissionReq)QRequest,(UpdateStoryMissionRes)SResponse );	break;
+			case ProtocolID.UpdateSpecialMission:	ResUpdateSpecialMission( result,(UpdateSpecialMissionReq)QRequest,(UpdateSpecialMissionRes)SResponse );	break;
+			case ProtocolID.UpdateRaidMission:		ResUpdateRaidMission( result,(UpdateRaidMissionReq)QRequest,(UpdateRaidMissionRes)SResponse );	break;
+			case ProtocolID.DropObject:				ResDropObject( result,(DropObjectReq)QRequest,(DropObjectRes)SResponse );	break;
+			case ProtocolID.UpdateMissionFailed:	ResUpdateMissionFailed( result,(UpdateMissionFailedReq)QRequest,(UpdateMissionFailedRes)SResponse );	break;
+			case ProtocolID.UpdateRaidGhost:		ResUpdateRaidGhost( result, (UpdateRaidGhostReq)QRequest, (UpdateRaidGhostRes)SResponse );	break;
+			case ProtocolID.UpdateDailyMission:		ResUpdateDailyMission( result,(UpdateDailyMissionReq)QRequest, (UpdateDailyMissionRes)SResponse );	break;
+			case ProtocolID.UpdateRaidMissionFailed: ResUpdateRaidMissionFailed( result, (UpdateRaidMissionFailedReq)QRequest, (UpdateRaidMissionFailedRes)SResponse ); break;
 
 // MISSION
-			case ProtocolID.GET_STORY_MISSIONS:		ResGetStoryMissions( result,(GetStoryMissionsReq)QRequest,(GetStoryMissionsRes)SResponse );	break;
-			case ProtocolID.GET_EVENT_MISSIONS:		ResGetEventMissions( result,(GetEventMissionsReq)QRequest,(GetEventMissionsRes)SResponse );	break;
-			case ProtocolID.GET_SPECIAL_MISSIONS:	ResGetSpecialMissions( result,(GetSpecialMissionsReq)QRequest,(GetSpecialMissionsRes)SResponse );	break;
-			case ProtocolID.GET_DAILY_MISSIONS:		ResGetDailyMissions( result,(GetDailyMissionsReq)QRequest,(GetDailyMissionsRes)SResponse );	break;
-			case ProtocolID.GET_MISSION_TEAMS:	    ResGetMissionTeams( result,(GetMissionTeamsReq)QRequest,(GetMissionTeamsRes)SResponse );    break;
-			case ProtocolID.DAILY_MISSION_UNLOCK:	ResDailyMissionUnlock( result,(DailyMissionUnlockReq)QRequest,(DailyMissionUnlockRes)SResponse );	break;
-			case ProtocolID.GET_EVENTMISSIONBANNER: ResGetEventMissionBanner( result, (GetEventMissionBannerReq)QRequest, (GetEventMissionBannerRes)SResponse ); break;
+			case ProtocolID.GetStoryMissions:		ResGetStoryMissions( result,(GetStoryMissionsReq)QRequest,(GetStoryMissionsRes)SResponse );	break;
+			case ProtocolID.GetEventMissions:		ResGetEventMissions( result,(GetEventMissionsReq)QRequest,(GetEventMissionsRes)SResponse );	break;
+			case ProtocolID.GetSpecialMissions:	ResGetSpecialMissions( result,(GetSpecialMissionsReq)QRequest,(GetSpecialMissionsRes)SResponse );	break;
+			case ProtocolID.GetDailyMissions:		ResGetDailyMissions( result,(GetDailyMissionsReq)QRequest,(GetDailyMissionsRes)SResponse );	break;
+			case ProtocolID.GetMissionTeams:	    ResGetMissionTeams( result,(GetMissionTeamsReq)QRequest,(GetMissionTeamsRes)SResponse );    break;
+			case ProtocolID.DailyMissionUnlock:	ResDailyMissionUnlock( result,(DailyMissionUnlockReq)QRequest,(DailyMissionUnlockRes)SResponse );	break;
+			case ProtocolID.GetEventMissionBanner: ResGetEventMissionBanner( result, (GetEventMissionBannerReq)QRequest, (GetEventMissionBannerRes)SResponse ); break;
 
 //// MATERIAL
-		case ProtocolID.MATERIAL_FEVER:		ResMaterialFever( result,(MaterialFeverReq)QRequest,(MaterialFeverRes)SResponse );	break;
+		case ProtocolID.MaterialFever:		ResMaterialFever( result,(MaterialFeverReq)QRequest,(MaterialFeverRes)SResponse );	break;
 
 // ADJUTANT기타
-			case ProtocolID.CHANGE_ADJUTANT:		ResChangeAdjutant( result,(ChangeAdjutantReq)QRequest,(ChangeAdjutantRes)SResponse );	break;
+			case ProtocolID.ChangeAdjutant:		ResChangeAdjutant( result,(ChangeAdjutantReq)QRequest,(ChangeAdjutantRes)SResponse );	break;
 
 // BASE
-			case ProtocolID.BASE_LIST:			ResBaseList( result,(BaseListReq)QRequest,(BaseListRes)SResponse );	break;
-			case ProtocolID.BASE_UPDATE:			ResBaseUpdate( result,(BaseUpdateReq)QRequest,(BaseUpdateRes)SResponse );	break;
+			case ProtocolID.BaseList:			ResBaseList( result,(BaseListReq)QRequest,(BaseListRes)SResponse );	break;
+			case ProtocolID.BaseUpdate:			ResBaseUpdate( result,(BaseUpdateReq)QRequest,(BaseUpdateRes)SResponse );	break;
 
 // TITLE
-			case ProtocolID.TITLE_LIST:			ResTitleList( result,(TitleListReq)QRequest,(TitleListRes)SResponse );	break;
-			case ProtocolID.TITLE_CHANGE:			ResTitleChange( result,(TitleChangeReq)QRequest,(TitleChangeRes)SResponse );	break;
+			case ProtocolID.TitleList:			ResTitleList( result,(TitleListReq)QRequest,(TitleListRes)SResponse );	break;
+			case ProtocolID.TitleChange:			ResTitleChange( result,(TitleChangeReq)QRequest,(TitleChangeRes)SResponse );	break;
 
 //// BATTLE
-			case ProtocolID.START_STORY_MISSION:	ResStartStoryMission( result,(StartStoryMissionReq)QRequest,(StartStoryMissionRes)SResponse );	break;
-			case ProtocolID.START_EVENT_MISSION:	ResStartEventMission( result,(StartEventMissionReq)QRequest,(StartEventMissionRes)SResponse );	break;
-			case ProtocolID.START_SPECIAL_MISSION:	ResStartSpecialMission( result,(StartSpecialMissionReq)QRequest,(StartSpecialMissionRes)SResponse );	break;
-			case ProtocolID.START_RAID_MISSION:		ResStartRaidMission( result,(StartRaidMissionReq)QRequest,(StartRaidMissionRes)SResponse );	break;
-			case ProtocolID.START_DAILY_MISSION:	ResStartDailyMission( result,(StartDailyMissionReq)QRequest,(StartDailyMissionRes)SResponse );	break;
+			case ProtocolID.StartStoryMission:	ResStartStoryMission( result,(StartStoryMissionReq)QRequest,(StartStoryMissionRes)SResponse );	break;
+			case ProtocolID.StartEventMission:	ResStartEventMission( result,(StartEventMissionReq)QRequest,(StartEventMissionRes)SResponse );	break;
+			case ProtocolID.StartSpecialMission:	ResStartSpecialMission( result,(StartSpecialMissionReq)QRequest,(StartSpecialMissionRes)SResponse );	break;
+			case ProtocolID.StartRaidMission:		ResStartRaidMission( result,(StartRaidMissionReq)QRequest,(StartRaidMissionRes)SResponse );	break;
+			case ProtocolID.StartDailyMission:	ResStartDailyMission( result,(StartDailyMissionReq)QRequest,(StartDailyMissionRes)SResponse );	break;
 
 //// FUEL
-		case ProtocolID.GET_FUEL:				ResGetFuel( result,(GetFuelReq)QRequest,(GetFuelRes)SResponse );	break;
-		case ProtocolID.GET_REPEAT_BASE_INFO:	ResGetRepeatBaseInfo( result,(GetRepeatBaseInfoReq)QRequest,(GetRepeatBaseInfoRes)SResponse );	break;
+		case ProtocolID.GetFuel:				ResGetFuel( result,(GetFuelReq)QRequest,(GetFuelRes)SResponse );	break;
+		case ProtocolID.GetRepeatBaseInfo:	ResGetRepeatBaseInfo( result,(GetRepeatBaseInfoReq)QRequest,(GetRepeatBaseInfoRes)SResponse );	break;
 
 // MAILBOX
-			case ProtocolID.MAILBOX_LIST:				ResMailBoxList( result,(MailBoxListReq)QRequest,(MailBoxListRes)SResponse );	break;
-			case ProtocolID.MAILBOX_RECEIVE_ALL:		ResMailBoxReceiveAll( result,(MailBoxReceiveAllReq)QRequest,(MailBoxReceiveAllRes)SResponse );	break;
-			case ProtocolID.MAILBOX_RECEIVE_RESOURCE:	ResMailBoxReceiveResource( result,(MailBoxReceiveResourceReq)QRequest,(MailBoxReceiveResourceRes)SResponse );	break;
-			case ProtocolID.MAILBOX_RECEIVE_SELECTED:	ResMailBoxReceiveSelected( result,(MailBoxReceiveSelectedReq)QRequest,(MailBoxReceiveSelectedRes)SResponse );	break;
-			case ProtocolID.MAILBOX_COUNT:				ResMailBoxCount( result,(MailBoxCountReq)QRequest,(MailBoxCountRes)SResponse );	break;
+			case ProtocolID.MailBoxList:				ResMailBoxList( result,(MailBoxListReq)QRequest,(MailBoxListRes)SResponse );	break;
+			case ProtocolID.MailBoxReceiveAll:		ResMailBoxReceiveAll( result,(MailBoxReceiveAllReq)QRequest,(MailBoxReceiveAllRes)SResponse );	break;
+			case ProtocolID.MailBoxReceiveResource:	ResMailBoxReceiveResource( result,(MailBoxReceiveResourceReq)QRequest,(MailBoxReceiveResourceRes)SResponse );	break;
+			case ProtocolID.MailBoxReceiveSelected:	ResMailBoxReceiveSelected( result,(MailBoxReceiveSelectedReq)QRequest,(MailBoxReceiveSelectedRes)SResponse );	break;
+			case ProtocolID.MailBoxCount:				ResMailBoxCount( result,(MailBoxCountReq)QRequest,(MailBoxCountRes)SResponse );	break;
 
 // TRAINING
-			case ProtocolID.TRAINING_GET_UNITS:	ResTrainingGetUnits( result,(TrainingGetUnitsReq)QRequest,(TrainingGetUnitsRes)SResponse );	break;
-			case ProtocolID.TRAINING_UNLOCK:		ResTrainingUnlock( result,(TrainingUnlockReq)QRequest,(TrainingUnlockRes)SResponse );	break;
-			case ProtocolID.TRAINING_ADD_UNIT:	ResTrainingAddUnit( result,(TrainingAddUnitReq)QRequest,(TrainingAddUnitRes)SResponse );	break;
-			case ProtocolID.TRAINING_REMOVE_UNIT:	ResTrainingRemoveUnit( result,(TrainingRemoveUnitReq)QRequest,(TrainingRemoveUnitRes)SResponse );	break;
+			case ProtocolID.TrainingGetUnits:	ResTrainingGetUnits( result,(TrainingGetUnitsReq)QRequest,(TrainingGetUnitsRes)SResponse );	break;
+			case ProtocolID.TrainingUnlock:		ResTrainingUnlock( result,(TrainingUnlockReq)QRequest,(TrainingUnlockRes)SResponse );	break;
+			case ProtocolID.TrainingAddUnit:	ResTrainingAddUnit( result,(TrainingAddUnitReq)QRequest,(TrainingAddUnitRes)SResponse );	break;
+			case ProtocolID.TrainingRemoveUnit:	ResTrainingRemoveUnit( result,(TrainingRemoveUnitReq)QRequest,(TrainingRemoveUnitRes)SResponse );	break;
 
 // ITEM
-			case ProtocolID.GET_ITEM_SLOT:		ResGetItemSlot( result,(GetItemSlotReq)QRequest,(GetItemSlotRes)SResponse );	break;
-			case ProtocolID.ITEM_SLOT_UPDATE:	ResItemSlotUpdate( result,(ItemSlotUpdateReq)QRequest,(ItemSlotUpdateRes)SResponse );	break;
-			case ProtocolID.USE_ITEM_UNIT:		ResUseItemUnit( result,(UseItemUnitReq)QRequest,(UseItemUnitRes)SResponse );	break;
-			case ProtocolID.USE_ITEM_BATTLE:		ResUseItemBattle( result,(UseItemBattleReq)QRequest,(UseItemBattleRes)SResponse );	break;
-			case ProtocolID.ITEM_SLOT_UNLOCK:	ResItemSlotUnlock( result,(ItemSlotUnlockReq)QRequest,(ItemSlotUnlockRes)SResponse );	break;
-			case ProtocolID.PARTY_SLOT_UNLOCK:	ResPartySlotUnlock( result,(PartySlotUnlockReq)QRequest,(PartySlotUnlockRes)SResponse );	break;
-			case ProtocolID.USE_ITEM:	ResUseItem( result, (UseItemReq)QRequest, (UseItemRes)SResponse ); break;
+			case ProtocolID.GetItemSlot:		ResGetItemSlot( result,(GetItemSlotReq)QRequest,(GetItemSlotRes)SResponse );	break;
+			case ProtocolID.ItemSlotUpdate:	ResItemSlotUpdate( result,(ItemSlotUpdateReq)QRequest,(ItemSlotUpdateRes)SResponse );	break;
+			case ProtocolID.UseItemUnit:		ResUseItemUnit( result,(UseItemUnitReq)QRequest,(UseItemUnitRes)SResponse );	break;
+			case ProtocolID.UseItemBattle:		ResUseItemBattle( result,(UseItemBattleReq)QRequest,(UseItemBattleRes)SResponse );	break;
+			case ProtocolID.ItemSlotUnlock:	ResItemSlotUnlock( result,(ItemSlotUnlockReq)QRequest,(ItemSlotUnlockRes)SResponse );	break;
+			case ProtocolID.PartySlotUnlock:	ResPartySlotUnlock( result,(PartySlotUnlockReq)QRequest,(PartySlotUnlockRes)SResponse );	break;
+			case ProtocolID.UseItem:	ResUseItem( result, (UseItemReq)QRequest, (UseItemRes)SResponse ); break;
 
 // MISC
-			case ProtocolID.GET_INVENTORY_LIST:	ResGetInventoryList( result,(GetInventoryListReq)QRequest,(GetInventoryListRes)SResponse );	break;
-			case ProtocolID.NOTICE_LIST: ResNoticeList( result,(NoticeListReq)QRequest,(NoticeListRes)SResponse ); break;
-			case ProtocolID.BANNER_LIST: ResBannerList( result, (BannerListReq)QRequest, (BannerListRes)SResponse ); break;
-			case ProtocolID.LIVE_NOTICE: ResLiveNotice( result, (LiveNoticeReq)QRequest, (LiveNoticeRes)SResponse ); break;
-			case ProtocolID.NEW_NOTICE_COUNT: ResNewNoticeCount(result, (NewNoticeCountReq)QRequest, (NewNoticeCountRes)SResponse); break;
-			case ProtocolID.EVENT_ANNOUNCE: ResEventAnnounce( result, (EventAnnounceReq)QRequest, (EventAnnounceRes)SResponse ); break;
-			case ProtocolID.SET_LASTEVENT_ANNOUNCE: ResSetLastEventAnnounce( result, (SetLastEventAnnounceReq)QRequest, (SetLastEventAnnounceRes)SResponse ); break;
-			case ProtocolID.ADJUTANTNOTICE: ResAdjutantNotice( result, (AdjutantNoticeReq)QRequest, (AdjutantNoticeRes)SResponse ); break;
-			case ProtocolID.RANKWEEK: ResRankWeekly( result, (RankWeeklyReq)QRequest, (RankWeeklyRes)SResponse ); break;
-			case ProtocolID.GALLERY_LIST:	ResGetGalleryList( result,(GetGalleryListReq)QRequest,(GetGalleryListRes)SResponse );	break;
-			case ProtocolID.GALLERY_UNIT_FLAG: ResGetGalleryUnitFlag( result, (GetGalleryUnitFlagReq)QRequest, (GetGalleryUnitFlagRes)SResponse ); break;
-			case ProtocolID.SERVER_TIME: ResServerTime( result, (ServerTimeReq)QRequest, (ServerTimeRes)SResponse ); break;
+			case ProtocolID.GetInventoryList:	ResGetInventoryList( result,(GetInventoryListReq)QRequest,(GetInventoryListRes)SResponse );	break;
+			case ProtocolID.NoticeList: ResNoticeList( result,(NoticeListReq)QRequest,(NoticeListRes)SResponse ); break;
+			case ProtocolID.BannerList: ResBannerList( result, (BannerListReq)QRequest, (BannerListRes)SResponse ); break;
+			case ProtocolID.LiveNotice: ResLiveNotice( result, (LiveNoticeReq)QRequest, (LiveNoticeRes)SResponse ); break;
+			case ProtocolID.NewNoticeCount: ResNewNoticeCount(result, (NewNoticeCountReq)QRequest, (NewNoticeCountRes)SResponse); break;
+			case ProtocolID.EventAnnounce: ResEventAnnounce( result, (EventAnnounceReq)QRequest, (EventAnnounceRes)SResponse ); break;
+			case ProtocolID.SetLastEventAnnounce: ResSetLastEventAnnounce( result, (SetLastEventAnnounceReq)QRequest, (SetLastEventAnnounceRes)SResponse ); break;
+			case ProtocolID.AdjutantNotice: ResAdjutantNotice( result, (AdjutantNoticeReq)QRequest, (AdjutantNoticeRes)SResponse ); break;
+			case ProtocolID.RankWeekly: ResRankWeekly( result, (RankWeeklyReq)QRequest, (RankWeeklyRes)SResponse ); break;
+			case ProtocolID.GetGalleryList:	ResGetGalleryList( result,(GetGalleryListReq)QRequest,(GetGalleryListRes)SResponse );	break;
+			case ProtocolID.GetGalleryUnitFlag: ResGetGalleryUnitFlag( result, (GetGalleryUnitFlagReq)QRequest, (GetGalleryUnitFlagRes)SResponse ); break;
+			case ProtocolID.ServerTime: ResServerTime( result, (ServerTimeReq)QRequest, (ServerTimeRes)SResponse ); break;
 
 //// TUTORIAL
-			case ProtocolID.UPDATE_TUTORIAL:	ResUpdateTutorial( result, (UpdateTutorialReq)QRequest, (UpdateTutorialRes)SResponse );break;
-			case ProtocolID.GET_TUTORIAL:		ResGetTutorial( result, (GetTutorialReq)QRequest, (GetTutorialRes)SResponse );break;
-			case ProtocolID.UPDATE_TUTORIAL_SEQUENCE:	ResUpdateTutorialSequence( result, (UpdateTutorialSequenceReq)QRequest, (UpdateTutorialSequenceRes)SResponse );break;
-			case ProtocolID.UPDATE_TUTORIAL_UI:			ResUpdateTutorialUi( result, (UpdateTutorialUiReq)QRequest, (UpdateTutorialUiRes)SResponse ); break;
-			case ProtocolID.UPDATE_TUTORIAL_BATTLE:		ResUpdateTutorialBattle( result, (UpdateTutorialBattleReq)QRequest, (UpdateTutorialBattleRes)SResponse );break;
-			case ProtocolID.UPDATE_SAW_DRAMA:		ResUpdateSawDrama( result,(UpdateSawDramaReq)QRequest,(UpdateSawDramaRes)SResponse );	break;
+			case ProtocolID.UpdateTutorial:	ResUpdateTutorial( result, (UpdateTutorialReq)QRequest, (UpdateTutorialRes)SResponse );break;
+			case ProtocolID.GetTutorial:		ResGetTutorial( result, (GetTutorialReq)QRequest, (GetTutorialRes)SResponse );break;
+			case ProtocolID.UpdateTutorialSequence:	ResUpdateTutorialSequence( result, (UpdateTutorialSequenceReq)QRequest, (UpdateTutorialSequenceRes)SResponse );break;
+			case ProtocolID.UpdateTutorialUi:			ResUpdateTutorialUi( result, (UpdateTutorialUiReq)QRequest, (UpdateTutorialUiRes)SResponse ); break;
+			case ProtocolID.UpdateTutorialBattle:		ResUpdateTutorialBattle( result, (UpdateTutorialBattleReq)QRequest, (UpdateTutorialBattleRes)SResponse );break;
+			case ProtocolID.UpdateSawDrama:		ResUpdateSawDrama( result,(UpdateSawDramaReq)QRequest,(UpdateSawDramaRes)SResponse );	break;
 
 // 매일매일보상
-			case ProtocolID.GET_LOGIN_BONUS: ResGetLoginBonus( result, (GetLoginBonusReq)QRequest, (GetLoginBonusRes)SResponse ); break;
+			case ProtocolID.GetLoginBonus: ResGetLoginBonus( result, (GetLoginBonusReq)QRequest, (GetLoginBonusRes)SResponse ); break;
 
 // 결투
-			case ProtocolID.BATTLE_CONTINUE:		ResBattleContinue( result,(BattleContinueReq)QRequest,(BattleContinueRes)SResponse );	break;
+			case ProtocolID.BattleContinue:		ResBattleContinue( result,(BattleContinueReq)QRequest,(BattleContinueRes)SResponse );	break;
 
 // FUEL
-			case ProtocolID.FUELTANK_USE:		ResFuelTankUse( result, (FuelTankUseReq)QRequest, (FuelTankUseRes)SResponse );break;
+			case ProtocolID.FuelTankUse:		ResFuelTankUse( result, (FuelTankUseReq)QRequest, (FuelTankUseRes)SResponse );break;
 
 // 전투 친구 리스트
-			case ProtocolID.BATTLEFRIENDLIST:	ResGetBattleFriendList( result, (GetBattleFriendListReq)QRequest, (GetBattleFriendListRes)SResponse );break;
+			case ProtocolID.GetBattleFriendList:	ResGetBattleFriendList( result, (GetBattleFriendListReq)QRequest, (GetBattleFriendListRes)SResponse );break;
 
 // RAID MISSION
-			case ProtocolID.RAID_INVITE_LIST:	ResRaidInviteList( result,(RaidInviteListReq)QRequest,(RaidInviteListRes)SResponse );	break;
-			case ProtocolID.RAID_JOIN_LIST:		ResRaidJoinList( result,(RaidJoinListReq)QRequest,(RaidJoinListRes)SResponse );	break;
-			case ProtocolID.GET_RAID_MISSIONS:	ResGetRaidMissions( result,(GetRaidMissionsReq)QRequest,(GetRaidMissionsRes)SResponse );	break;
-			case ProtocolID.GET_RAID_INFO:		ResGetRaidMissionInfo( result,(GetRaidMissionInfoReq)QRequest,(GetRaidMissionInfoRes)SResponse );	break;
-			case ProtocolID.GET_RAID_GHOSTS:	ResGetRaidGhosts( result,(GetRaidGhostsReq)QRequest,(GetRaidGhostsRes)SResponse );	break;
-			case ProtocolID.RAID_IN_INFO:		ResRaidMyInfo( result, (RaidMyInfoReq)QRequest, (RaidMyInfoRes)SResponse );	break;
-			case ProtocolID.RAID_MISSION_REWARD: ResRaidMissionReward( result, (RaidMissionRewardReq)QRequest, (RaidMissionRewardRes)SResponse );	break;
-			case ProtocolID.RAID_MISSION_NOTICE: ResRaidMissionNotice( result, (RaidMissionNoticeReq)QRequest, (RaidMissionNoticeRes)SResponse ); break;
-			case ProtocolID.RAID_INVITE:		ResRaidInvite( result, (RaidInviteReq)QRequest, (RaidInviteRes)SResponse );break;
-			case ProtocolID.GET_RAID_CHAT:		ResGetRaidChat( result, (GetRaidChatReq)QRequest, (GetRaidChatRes)SResponse );break;
-			case ProtocolID.SET_RAID_CHAT:		ResSetRaidChat( result, (SetRaidChatReq)QRequest, (SetRaidChatRes)SResponse );break;
+			case ProtocolID.RaidInviteList:	ResRaidInviteList( result,(RaidInviteListReq)QRequest,(RaidInviteListRes)SResponse );	break;
+			case ProtocolID.RaidJoinList:		ResRaidJoinList( result,(RaidJoinListReq)QRequest,(RaidJoinListRes)SResponse );	break;
+			case ProtocolID.GetRaidMissions:	ResGetRaidMissions( result,(GetRaidMissionsReq)QRequest,(GetRaidMissionsRes)SResponse );	break;
+			case ProtocolID.GetRaidMissionInfo:		ResGetRaidMissionInfo( result,(GetRaidMissionInfoReq)QRequest,(GetRaidMissionInfoRes)SResponse );	break;
+			case ProtocolID.GetRaidGhosts:	ResGetRaidGhosts( result,(GetRaidGhostsReq)QRequest,(GetRaidGhostsRes)SResponse );	break;
+			case ProtocolID.RaidMyInfo:		ResRaidMyInfo( result, (RaidMyInfoReq)QRequest, (RaidMyInfoRes)SResponse );	break;
+			case ProtocolID.RaidMissionReward: ResRaidMissionReward( result, (RaidMissionRewardReq)QRequest, (RaidMissionRewardRes)SResponse );	break;
+			case ProtocolID.RaidMissionNotice: ResRaidMissionNotice( result, (RaidMissionNoticeReq)QRequest, (RaidMissionNoticeRes)SResponse ); break;
+			case ProtocolID.RaidInvite:		ResRaidInvite( result, (RaidInviteReq)QRequest, (RaidInviteRes)SResponse );break;
+			case ProtocolID.GetRaidChat:		ResGetRaidChat( result, (GetRaidChatReq)QRequest, (GetRaidChatRes)SResponse );break;
+			case ProtocolID.SetRaidChat:		ResSetRaidChat( result, (SetRaidChatReq)QRequest, (SetRaidChatRes)SResponse );break;
 
 // ETC
-			case ProtocolID.UPDATE_EVENT_MISSION2: ResUpdateEventMission2( result, (UpdateEventMission2Req)QRequest, (UpdateEventMission2Res)SResponse ); break;
+			case ProtocolID.UpdateEventMission2: ResUpdateEventMission2( result, (UpdateEventMission2Req)QRequest, (UpdateEventMission2Res)SResponse ); break;
 			// Routed to ResGetGatyaSetting2, which forwards the reply to the recruit screen.
 			// ResGatyaSetting2, with the same signature, is not called from here.
-			case ProtocolID.GET_GATYA_SETTING2: ResGetGatyaSetting2( result, (GetGatyaSetting2Req)QRequest, (GetGatyaSetting2Res)SResponse ); break;
-			case ProtocolID.USE_ITEM_UNIT2: ResUseItemUnit2( result, (UseItemUnit2Req)QRequest, (UseItemUnit2Res)SResponse ); break;
-			case ProtocolID.UNIT_LEVEL_RAISE2: ResUnitLevelRaise2( result, (UnitLevelRaise2Req)QRequest, (UnitLevelRaise2Res)SResponse ); break;
-			case ProtocolID.UNIT_RECRUIT_PAID2: ResUnitRecruitPaid2( result, (UnitRecruitPaid2Req)QRequest, (UnitRecruitPaid2Res)SResponse ); break;
-			case ProtocolID.FAME_GATYA_LIST: ResFGatyaList( result, (FGatyaListReq)QRequest, (FGatyaListRes)SResponse ); break;
-			case ProtocolID.FAME_GATYA: ResFGatya( result, (FGatyaReq)QRequest, (FGatyaRes)SResponse ); break;
+			case ProtocolID.GetGatyaSetting2: ResGetGatyaSetting2( result, (GetGatyaSetting2Req)QRequest, (GetGatyaSetting2Res)SResponse ); break;
+			case ProtocolID.UseItemUnit2: ResUseItemUnit2( result, (UseItemUnit2Req)QRequest, (UseItemUnit2Res)SResponse ); break;
+			case ProtocolID.UnitLevelRaise2: ResUnitLevelRaise2( result, (UnitLevelRaise2Req)QRequest, (UnitLevelRaise2Res)SResponse ); break;
+			case ProtocolID.UnitRecruitPaid2: ResUnitRecruitPaid2( result, (UnitRecruitPaid2Req)QRequest, (UnitRecruitPaid2Res)SResponse ); break;
+			case ProtocolID.FGatyaList: ResFGatyaList( result, (FGatyaListReq)QRequest, (FGatyaListRes)SResponse ); break;
+			case ProtocolID.FGatya: ResFGatya( result, (FGatyaReq)QRequest, (FGatyaRes)SResponse ); break;
 
 // LEGION
-			case ProtocolID.LEGION_CREATE:			this.ResLegionCreate( result, (LegionCreateReq)QRequest, (LegionCreateRes)SResponse ); break;
-			case ProtocolID.LEGION_INFO:			this.ResLegionInfo( result, (LegionInfoReq)QRequest, (LegionInfoRes)SResponse ); break;
-			case ProtocolID.LEGION_SEARCH:			this.ResLegionSearch( result, (LegionSearchReq)QRequest, (LegionSearchRes)SResponse ); break;
-			case ProtocolID.LEGION_JOIN:			this.ResLegionJoin( result, (LegionJoinReq)QRequest, (LegionJoinRes)SResponse ); break;
-			case ProtocolID.LEGION_REFUSE:			this.ResLegionRefuse( result, (LegionRefuseReq)QRequest, (LegionRefuseRes)SResponse ); break;
-			case ProtocolID.LEGION_REJECT:			this.ResLegionReject( result, (LegionRejectReq)QRequest, (LegionRejectRes)SResponse ); break;
-			case ProtocolID.LEGION_CHAT:			this.ResLegionChat( result, (LegionChatReq)QRequest, (LegionChatRes)SResponse ); break;
-			case ProtocolID.LEGION_MEMBER:			this.ResLegionMember( result, (LegionMemberReq)QRequest, (LegionMemberRes)SResponse ); break;
-			case ProtocolID.LEGION_JOINLIST:		this.ResLegionJoinList( result, (LegionJoinListReq)QRequest, (LegionJoinListRes)SResponse ); break;
-			case ProtocolID.LEGION_BREAK:			this.ResLegionBreak( result, (LegionBreakReq)QRequest, (LegionBreakRes)SResponse ); break;
-			case ProtocolID.LEGION_POSITION:		this.ResLegionPosition( result, (LegionPositionReq)QRequest, (LegionPositionRes)SResponse ); break;
-			case ProtocolID.LEGION_JOINCONDITION:	this.ResLegionJoinCondition( result, (LegionJoinConditionReq)QRequest, (LegionJoinConditionRes)SResponse ); break;
-			case ProtocolID.LEGION_NAME:			this.ResLegionName( result, (LegionNameReq)QRequest, (LegionNameRes)SResponse ); break;
-			case ProtocolID.LEGION_INTRO:			this.ResLegionIntro( result, (LegionIntroReq)QRequest, (LegionIntroRes)SResponse ); break;
-			case ProtocolID.LEGION_MATERIAL:		this.ResLegionMaterial( result, (LegionMaterialReq)QRequest, (LegionMaterialRes)SResponse ); break;
-			case ProtocolID.LEGION_RANKING:			ResLegionRanking( result, (LegionRankingReq)QRequest, (LegionRankingRes)SResponse ); break;
+			case ProtocolID.LegionCreate:			this.ResLegionCreate( result, (LegionCreateReq)QRequest, (LegionCreateRes)SResponse ); break;
+			case ProtocolID.LegionInfo:			this.ResLegionInfo( result, (LegionInfoReq)QRequest, (LegionInfoRes)SResponse ); break;
+			case ProtocolID.LegionSearch:			this.ResLegionSearch( result, (LegionSearchReq)QRequest, (LegionSearchRes)SResponse ); break;
+			case ProtocolID.LegionJoin:			this.ResLegionJoin( result, (LegionJoinReq)QRequest, (LegionJoinRes)SResponse ); break;
+			case ProtocolID.LegionRefuse:			this.ResLegionRefuse( result, (LegionRefuseReq)QRequest, (LegionRefuseRes)SResponse ); break;
+			case ProtocolID.LegionReject:			this.ResLegionReject( result, (LegionRejectReq)QRequest, (LegionRejectRes)SResponse ); break;
+			case ProtocolID.LegionChat:			this.ResLegionChat( result, (LegionChatReq)QRequest, (LegionChatRes)SResponse ); break;
+			case ProtocolID.LegionMember:			this.ResLegionMember( result, (LegionMemberReq)QRequest, (LegionMemberRes)SResponse ); break;
+			case ProtocolID.LegionJoinList:		this.ResLegionJoinList( result, (LegionJoinListReq)QRequest, (LegionJoinListRes)SResponse ); break;
+			case ProtocolID.LegionBreak:			this.ResLegionBreak( result, (LegionBreakReq)QRequest, (LegionBreakRes)SResponse ); break;
+			case ProtocolID.LegionPosition:		this.ResLegionPosition( result, (LegionPositionReq)QRequest, (LegionPositionRes)SResponse ); break;
+			case ProtocolID.LegionJoinCondition:	this.ResLegionJoinCondition( result, (LegionJoinConditionReq)QRequest, (LegionJoinConditionRes)SResponse ); break;
+			case ProtocolID.LegionName:			this.ResLegionName( result, (LegionNameReq)QRequest, (LegionNameRes)SResponse ); break;
+			case ProtocolID.LegionIntro:			this.ResLegionIntro( result, (LegionIntroReq)QRequest, (LegionIntroRes)SResponse ); break;
+			case ProtocolID.LegionMaterial:		this.ResLegionMaterial( result, (LegionMaterialReq)QRequest, (LegionMaterialRes)SResponse ); break;
+			case ProtocolID.LegionRanking:			ResLegionRanking( result, (LegionRankingReq)QRequest, (LegionRankingRes)SResponse ); break;
 			}
 		} catch( Exception e ) {
 			// Logs only. No popup is shown and the spinner is not hidden, so a screen that waits
@@ -2167,7 +2167,7 @@ public class ProtoHandler : MonoBehaviour, Obsanor.ProtoWebClientHandler {
 			if( null != battleManager ) {
 				if( SBattle._this._bIsShowedDisconnectedRaidMissionLog ) {
 					battleManager.SetRealTimeLogDelayTime();
-					battleManager.PlayNetAnnounce( BattleNetManager.eNetAnnounceType.Connect_RealLog );
+					battleManager.PlayNetAnnounce( BattleNetManager.eNetAnnounceType.Connect_RealLog, string.Empty, string.Empty, 0 );
 					SBattle._this._bIsShowedDisconnectedRaidMissionLog = false;
 				}
 			}
@@ -3396,9 +3396,9 @@ public class ProtoHandler : MonoBehaviour, Obsanor.ProtoWebClientHandler {
         NoticeListReq up = new NoticeListReq();
         up.Hash = Hash;
         // Korean and any unlisted language map to 1, Japanese to 2 and English to 3.
-        if(App.language.Get() == ga.Language.E_LANGUAGE.KOR) up.CountryType = 1;
-		else if(App.language.Get() == ga.Language.E_LANGUAGE.JPN) up.CountryType = 2;
-		else if(App.language.Get() == ga.Language.E_LANGUAGE.ENG) up.CountryType = 3;
+        if(App.language.Get() == Language.E_LANGUAGE.KOR) up.CountryType = 1;
+		else if(App.language.Get() == Language.E_LANGUAGE.JPN) up.CountryType = 2;
+		else if(App.language.Get() == Language.E_LANGUAGE.ENG) up.CountryType = 3;
 		else up.CountryType = 1;
         client.Request(up);
     }

@@ -264,7 +264,7 @@ public class RaidStamp : MonoBehaviour
 	public void OnClickRaidStampBtn(bool bApplyButtonActiveTime)
 	{
 		// 파티컬 선택을 할 수 있는 상황부터 열도록하자
-		if( ( int )SBattle._this._eBattleState <= ( int )Defines.E_BATTLE_STATE.BATTLE_READY )
+		if( ( int )SBattle._this._eBattleState <= ( int )SBattle.E_BATTLE_STATE.BATTLE_READY )
 			return;
 
 		// Opening is refused while 3D objects are all paused. Closing is not checked, so a picker

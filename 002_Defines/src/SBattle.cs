@@ -56,6 +56,10 @@ public class SBattle : NUIGameScene {
 		NONE,
 		CONNECTING,
 		LOADING,
+		READY,
+		BATTLE_READY,
+		SEE_FIRST_BATTLE_TANK,
+		WAIT_START_INPUT,
 		FADE_IN,
 		ATTACK,
 		SKILL_CUTIN,
@@ -67,6 +71,18 @@ public class SBattle : NUIGameScene {
 	};
 
 	[HideInInspector] public E_BATTLE_STATE _eBattleState;
+
+	// FadeOutStart's result type: 0 success, 1 failed, 2 leave the battle (BattleFadeOut).
+	public enum BATTLE_SCENE_STATE
+	{
+		F_OUT_EXIT = 2,
+	};
+
+	// aTeamSorie slots: own teams 0-2, companions from 3.
+	public enum E_SLOT_INDEX
+	{
+		COMPANION_1 = 3,
+	};
 
 	public enum E_ATTACK_COMMAND
 	{
@@ -1975,7 +1991,7 @@ public class SBattle : NUIGameScene {
 			if(tTank.IsFlag(Tank.E_TANK_FLAG.ALWAYS_VISIBLE) == true) {
 				bIsContain = true;
 			} else {
-				Skill_Perk perk = tTank.GetSkillPerk();
+				SkillPerk perk = tTank.GetSkillPerk();
 				if(perk != null && perk.IsMarking() == true) {
 					bIsContain = true;
 				} else {

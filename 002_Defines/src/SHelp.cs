@@ -20,7 +20,7 @@ public class CellHelp : MonoBehaviour
 		// Odd indices tilt by -3 degrees and even ones lie flat. For example, index 5 gives -3 and
 		// index 4 gives 0.
 		float z = -3 * (param.iIdx % 2);
-		AppUI.SetLocalRotation(transform, nvAngleZ:z);
+		AppUI.SetLocalRotation(transform, z:z);
 		AppUI.SetText(_textHelp, param.strText);
 		if (_iSelectedId == _data.iIdx)
 		{
@@ -239,7 +239,7 @@ public class SHelp : NUIBaseScene
 	private void TweenIn()
 	{
 		_fOriginLeftX = AppUI.SetLocalPosition(_goLeft.transform, -500f).x;
-		_fOriginRightY = AppUI.SetLocalPosition(_goRight.transform, nvY:650f).y;
+		_fOriginRightY = AppUI.SetLocalPosition(_goRight.transform, y:650f).y;
 
 		iTween.ColorTo(_goBG, iTween.Hash("color", Color.white, "time", 1f));
 		iTween.MoveTo(_goLeft, iTween.Hash("x", _fOriginLeftX, "easeType", iTween.EaseType.easeInQuart, "time", TWEEN_TIME_08));
@@ -358,8 +358,8 @@ public class SHelp : NUIBaseScene
 				// preferredHeight가 정확하지 않은 것 같음.
 				// 다음 프레임에 height가 change되는데, 이것을 보정
 				float fHeight = text.preferredHeight;
-				AppUI.SetSizeDelta(rtCell, nvY:fHeight);
-				AppUI.SetPivot(rtCell, nvY:1f);
+				AppUI.SetSizeDelta(rtCell, y:fHeight);
+				AppUI.SetPivot(rtCell, y:1f);
 				
 				fSize += text.preferredHeight;
 				
@@ -383,7 +383,7 @@ public class SHelp : NUIBaseScene
 				RectTransform rt1 = goPref.GetComponent<RectTransform>();
 				
 				fSize += rt1.sizeDelta.y;
-				AppUI.SetPivot(rt1, nvY:1f);
+				AppUI.SetPivot(rt1, y:1f);
 				
 				_listRT.Add(rt1);
 				
@@ -399,7 +399,7 @@ public class SHelp : NUIBaseScene
 			float fHeight = fSize / 2f;
 			// Pieces are stacked downward from half the total height, each with its pivot at the
 			// top. Heights 100, 50 and 150 give a total of 300 and positions 150, 50 and 0.
-			AppUI.SetAnchoredPos(rtCell, nvY:fHeight + fSumY);
+			AppUI.SetAnchoredPos(rtCell, y:fHeight + fSumY);
 			fSumY += -rtCell.sizeDelta.y;
 		} /* for */
 		
@@ -411,18 +411,18 @@ public class SHelp : NUIBaseScene
 
 		RectTransform rt = _scrollRectLeft.GetComponent<RectTransform>();
 		float fHalf = rt.sizeDelta.y * 0.5f;
-		AppUI.SetAnchoredPos(_scrollRectLeft.content, nvY:fHalf);
+		AppUI.SetAnchoredPos(_scrollRectLeft.content, y:fHalf);
 
-		AppUI.SetSizeDelta(_scrollRectLeft.content, nvY:fDentanHeight + fSize);
+		AppUI.SetSizeDelta(_scrollRectLeft.content, y:fDentanHeight + fSize);
 		RectTransform rtText = _textContentLeft.rectTransform;
-		AppUI.SetSizeDelta(rtText, nvY:fDentanHeight + fSize);
+		AppUI.SetSizeDelta(rtText, y:fDentanHeight + fSize);
 		
 		_imgDentan.gameObject.SetActive(bDentan);
 		if (bDentan)
 		{
 			// The intro image is placed at the bottom edge of the intro text.
 			float fHeight =rtText.anchoredPosition.y - (_textContentLeft.preferredHeight * 0.5f);
-			AppUI.SetAnchoredPos(_imgDentan.rectTransform, nvY:fHeight);
+			AppUI.SetAnchoredPos(_imgDentan.rectTransform, y:fHeight);
 		} /* if */
 		
 		if (1 < _listRT.Count)

@@ -44,7 +44,7 @@ public class SMaterialFever : NUIBaseScene
     public int                      _iPartyNum              = 0;
     public STBaseMission            _stCurrentMission       = null;
     public List<ResultUnit>         _listUnitValue          = null;
-    public List<TeamData.TeamData>  _listTeam               = null;             // 승리한 팀 (이긴 팀원들의 티어,Sn 정보 확인용)
+    public List<TeamData>  _listTeam               = null;             // 승리한 팀 (이긴 팀원들의 티어,Sn 정보 확인용)
     public List<long>               _listFriendSns          = null;             // 승리한 팀 리스트에 포함된 친구 Sn들.
     public STResultPlayer           _stResultPlayer         = null;
     public STRaidMission            _stRaidMission          = null;
@@ -185,7 +185,7 @@ public class SMaterialFever : NUIBaseScene
         _listMaterials = new List<STMaterials>();
         _listSaveMaterials = new List<STMaterials>();
 
-        _listTeam = new List<TeamData.TeamData>();
+        _listTeam = new List<TeamData>();
         _listFriendSns = new List<long>();
 
         _goMaterialEffect = new GameObject[FITMENT_COUNT];
@@ -256,7 +256,7 @@ public class SMaterialFever : NUIBaseScene
             _iRankScore         = (int)aoParam[5];
             _ResultGainItem     = (List<ResultGainItem>)aoParam[6];
 
-            _listTeam           = (List<TeamData.TeamData>) aoParam[7];
+            _listTeam           = (List<TeamData>) aoParam[7];
             _listFriendSns      = (List<long>) aoParam[8];
             _stRaidMission      = (STRaidMission) aoParam[9];
 
@@ -379,7 +379,7 @@ public class SMaterialFever : NUIBaseScene
     private IEnumerator coStart()
     {
         Tank feverTank = BattleTankManager.instance.GetMaterialFeverTank();
-        while (feverTank._eState < TDefine.E_TANK_STATE.EXISTENCE)
+        while (feverTank._eState < Tank.E_TANK_STATE.MAIN)
         {
             yield return new WaitForSeconds(TWEEN_DELAY);
         }

@@ -943,7 +943,7 @@ public class SMission3 : NUIGameScene
 				{
 					Defines.STInventory stInventory = ListInventory[i];
 
-					ItemData.Param itemData = ga.util.Singleton<ItemManager>.instance.Get(stInventory.iItemId);
+					ItemByteData.Param itemData = ga.util.Singleton<ItemManager>.instance.Get(stInventory.iItemId);
 
 					// Only VALUE and PERCENT effect items count as fuel items. One of them is
 					// enough to offer the fuel list instead of the shop prompt.

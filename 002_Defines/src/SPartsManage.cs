@@ -515,17 +515,17 @@ public class SPartsManage : NUIBaseScene
 
             // The filter bitmasks place rarity N at bit N-1, so rarity 1 tests 0x1 and rarity 3
             // tests 0x4; a rarity or genre of 0 would shift by -1, which C# masks to bit 31.
-            if ((stSort.eRarity & (E_QUALITY_BIT)(1 << ((int)eRarity - 1))) == 0)
+            if ((stSort.eRarity & (E_SORT_PARTS_RARITY)(1 << ((int)eRarity - 1))) == 0)
                 continue;
 
             // Weapon genre uses the same layout as rarity: genre 2 checks bit 1 (0x2) of the
             // category mask.
-            if ((stSort.eCategory & (E_WEAPON_BIT)(1 << (iGenre - 1))) == 0)
+            if ((stSort.eCategory & (E_SORT_WEAPON_CATEGORY)(1 << (iGenre - 1))) == 0)
                 continue;
 
             // Ammo type N is tested against bit N-1 of the ammo mask, so ammo type 1 passes only
             // when bit 0 is set.
-            if ((stSort.eAmmo & (E_AMMO_BIT)(1 << ((int)eAmmo - 1))) == 0)
+            if ((stSort.eAmmo & (E_SORT_WEAPON_AMMO)(1 << ((int)eAmmo - 1))) == 0)
                 continue;
 
             // Set parts enter every type list, so this split decides whether they show beside
@@ -581,10 +581,10 @@ public class SPartsManage : NUIBaseScene
             int iGenre = stTopData.iGenre;
             E_SORT_TOP_SEARCH eSearch = stTopData.GetSearchType();
 
-            if ((stSort.eRarity & (E_QUALITY_BIT)(1 << ((int)eRarity - 1))) == 0)
+            if ((stSort.eRarity & (E_SORT_PARTS_RARITY)(1 << ((int)eRarity - 1))) == 0)
                 continue;
 
-            if ((stSort.eCategory & (E_TOP_BIT)(1 << (iGenre - 1))) == 0)
+            if ((stSort.eCategory & (E_SORT_TOP_CATEGORY)(1 << (iGenre - 1))) == 0)
                 continue;
 
             switch (stSort.eSearch)
@@ -657,10 +657,10 @@ public class SPartsManage : NUIBaseScene
             E_PARTS_RARITY eRarity = stLegData.eRarity;
             int iGenre = stLegData.iGenre;
 
-            if ((stSort.eRarity & (E_QUALITY_BIT)(1 << ((int)eRarity - 1))) == 0)
+            if ((stSort.eRarity & (E_SORT_PARTS_RARITY)(1 << ((int)eRarity - 1))) == 0)
                 continue;
 
-            if ((stSort.eCategory & (E_LEG_BIT)(1 << (iGenre - 1))) == 0)
+            if ((stSort.eCategory & (E_SORT_LEG_CATEGORY)(1 << (iGenre - 1))) == 0)
                 continue;
 
             switch (stSort.eSetHagane)

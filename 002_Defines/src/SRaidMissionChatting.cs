@@ -628,7 +628,7 @@ public class SRaidMissionChatting : NUIGameScene
 	}
 
 	//-------------------------------------------------------------------------
-	public void ResSetRaidChat(Protocol.SetRaidChatRes res)
+	public void ResSetRaidChat(SetRaidChatRes res)
 	{
 		TweenOut();
 		base.OnClickBack();
@@ -651,7 +651,7 @@ public class SRaidMissionChatting : NUIGameScene
     }
 
     //-------------------------------------------------------------------------
-    public void ResGetRaidChat(Protocol.GetRaidChatRes res)
+    public void ResGetRaidChat(GetRaidChatRes res)
 	{
 		if (res == null)
 		{

@@ -1289,7 +1289,7 @@ public class SSortie : NUIGameScene
         Loading.ShowSpin();
         _baseTopbar.TweenOut();
 
-        App.sceneManager.BackScene2(next: true, param: new object[] { _ePrevMissionType });
+        App.sceneManager.BackScene2(true, new object[] { _ePrevMissionType });
     }
 
     public void OnClickButton(RectTransform rt)

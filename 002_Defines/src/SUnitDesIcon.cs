@@ -2,6 +2,7 @@ using UnityEngine;
 using ga.util;
 
 using UnityEngine.UI;
+using Defines;
 
 public class SUnitDesIcon : NUIBase
 {

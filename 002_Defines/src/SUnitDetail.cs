@@ -297,8 +297,8 @@ public class SUnitDetail : NUIBaseScene
                     if (trChild.name == "skill")
                         continue;
 
-                    Vector3 vec3Pos = trChild.localPosition;
-                    float fY = vec3Pos.y - (25 * (iLineCounter - 3));
+                    Vector3 vec3ChildPos = trChild.localPosition;
+                    float fY = vec3ChildPos.y - (25 * (iLineCounter - 3));
                     AppUI.SetLocalPosition(trChild, AppUI.INVALID_SETVAL, fY);
 
                     // This resize sits inside the per-child loop, so the explanation height grows

@@ -155,7 +155,7 @@ public class SUnitSuccession : NUIBaseScene
                     {
                         // _iPerkIdx is 1-based here, so it must be at least 1 whenever a perk is
                         // selected.
-                        ga.SkillGroupData.Param skillGroupData = ga.util.Singleton<ga.SkillManager>.instance.GetSkillGroupData(_stBaseUnit.aiPerkId[_iPerkIdx - 1]);
+                        SkillGroupData.Param skillGroupData = ga.util.Singleton<SkillManager>.instance.GetSkillGroupData(_stBaseUnit.aiPerkId[_iPerkIdx - 1]);
 
                         // Example: base perk success 60 plus item bonus 50 gives 110, which is
                         // shown as 100%. This path does not add the player bonus.
@@ -677,7 +677,7 @@ public class SUnitSuccession : NUIBaseScene
             // Only a real material perk (id above 0) has a skill group to add to.
             if(_stLastStuffPerkData.iPerkId > 0)
             {
-                ga.SkillGroupData.Param skillGroupData = ga.util.Singleton<ga.SkillManager>.instance.GetSkillGroupData(_stLastStuffPerkData.iPerkId);
+                SkillGroupData.Param skillGroupData = ga.util.Singleton<SkillManager>.instance.GetSkillGroupData(_stLastStuffPerkData.iPerkId);
                 _iSuccessionRate = skillGroupData.iSuccession + stInven.GetItem().iEffSuccessionProbability + SharedData.stPlayer.iAddSuccessionRate;
             }
         }
@@ -1270,7 +1270,7 @@ public class SUnitSuccession : NUIBaseScene
         {
             UnityEngine.UI.Text txtFailedRate = _goCenter.transform.FindChild("frame/center/percentage").GetComponent<UnityEngine.UI.Text>();
             UnityEngine.UI.Text txtSuccessionRate = _goCenter.transform.FindChild("frame/center/successionrate").GetComponent<UnityEngine.UI.Text>();
-            ga.SkillGroupData.Param skillGroupData = ga.util.Singleton<ga.SkillManager>.instance.GetSkillGroupData(_stLastStuffPerkData.iPerkId);
+            SkillGroupData.Param skillGroupData = ga.util.Singleton<SkillManager>.instance.GetSkillGroupData(_stLastStuffPerkData.iPerkId);
             _iSuccessionRate = skillGroupData.iSuccession + SharedData.stPlayer.iAddSuccessionRate;
 
             if(true == _bSelectPerk)
@@ -1479,7 +1479,7 @@ public class SUnitSuccession : NUIBaseScene
                             break;
                         }
                     }
-                    ga.SkillGroupData.Param skillGroupData = ga.util.Singleton<ga.SkillManager>.instance.GetSkillGroupData(iStuffPerkId);
+                    SkillGroupData.Param skillGroupData = ga.util.Singleton<SkillManager>.instance.GetSkillGroupData(iStuffPerkId);
                     _iUnitBreakRate = 0;
 
                     int iSuccessRate = 0;
@@ -1553,7 +1553,7 @@ public class SUnitSuccession : NUIBaseScene
                 if(_bSelectBase)
                 {
                     int iSuccessRate = 0;
-                    ga.SkillGroupData.Param skillGroupData = ga.util.Singleton<ga.SkillManager>.instance.GetSkillGroupData(cell._stData.iPerkId);
+                    SkillGroupData.Param skillGroupData = ga.util.Singleton<SkillManager>.instance.GetSkillGroupData(cell._stData.iPerkId);
 
                     if (cell._stData.bCheck == true)
                     {

@@ -234,7 +234,7 @@ public class SUnitUseItem : NUIGameScene {
 
 		for (int i = 0; i < iItemCount; i++)
 		{
-			if (listInven[i].GetItem().itemCategory == (Prosocial.ChartEnum.ItemCategory)iCategory)
+			if (listInven[i].GetItem().itemCategory == (ItemByteData.ItemCategory)iCategory)
 			{
 				EfficientAdapter.STData stData = new EfficientAdapter.STData();
 				stData.stInventory = listInven[i];
@@ -1087,7 +1087,7 @@ public class SUnitUseItem : NUIGameScene {
 
 		for (int i = 0; i < iItemCount; i++)
 		{
-			if (listInven[i].GetItem().itemCategory == (Prosocial.ChartEnum.ItemCategory)iCategory)
+			if (listInven[i].GetItem().itemCategory == (ItemByteData.ItemCategory)iCategory)
 			{
 				EfficientAdapter.STData stData = new EfficientAdapter.STData();
 				stData.stInventory = listInven[i];

@@ -157,7 +157,7 @@ public class SceneManager
 		_listScene.Add(new STScene(strName));
 	}
 
-    public void ChangeScene(string strSceneName, bool bIgnoreBackbutton, params object[] objParam)
+    public void ChangeScene(string strSceneName, bool bIgnoreBackbutton = false, params object[] objParam)
     {
         // A "Notice" link that leads to a screen blocked by the tutorial shows a toast and stops
         // without changing screen. Any exception here hides the spinner, and the change still goes
@@ -298,7 +298,7 @@ public class SceneManager
 	/// has already been destroyed. When bLockBackbutton is true, entries flagged bIgnoreBackbutton
 	/// stop the back action.
 	/// </summary>
-	public void BackSceneImmediate(bool bLockBackbutton, params object[] aParam)
+	public void BackSceneImmediate(bool bLockBackbutton = false, params object[] aParam)
 	{
 		bool bBeforeScene = true;
 		if (0 != _listSubScene.Count)
@@ -484,7 +484,7 @@ public class SceneManager
     /// The coroutine runs synchronously up to its first yield, so _baseScene already refers to the
     /// new sub-screen when this returns.
     /// </summary>
-    public NUIBaseScene AddSubScene(GameObject goParent, string strSceneName, bool bChildScene, bool bIgnoreBackbutton, params object[] objParam)
+    public NUIBaseScene AddSubScene(GameObject goParent, string strSceneName, bool bChildScene = true, bool bIgnoreBackbutton = false, params object[] objParam)
     {
         _moParent.StartCoroutine(CoAddSubScene(goParent, strSceneName, bChildScene, bIgnoreBackbutton, false, objParam));
         return (_baseScene);

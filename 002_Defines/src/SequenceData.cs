@@ -14,6 +14,16 @@ public class SequenceData
 
 	#endregion
 
+	// SET_ADDSKILL_IN_AREA_* commands: the iAddType of SkillPerk.AddUnitSkillGroupPerk.
+	public class AddSkill_InArea
+	{
+		public enum eTYPE
+		{
+			UNIQUE = 1,		// added only while the group is not held
+			LOOP = 2,		// added again once none of the group's effects is active
+		}
+	}
+
 	#region Property.
 	public	int 				ContinueChartBlockIndex
 	{

@@ -425,7 +425,7 @@ public partial class SequenceManager : ga.util.Singleton<SequenceManager>
 					{
 						// Only the int value of false turns the area off. Any other value turns it
 						// on.
-						bool isOn = ( param.iParam2 == Defines.GetIntFromBool(false) )? false : true;
+						bool isOn = ( param.iParam2 == Defines.Define.GetIntFromBool(false) )? false : true;
 						tiggerArea.SetTriggerOnOff(isOn);
 					}
 					++_listSequence[ iCheckChartGroupIndex ].iCurrentChart;

@@ -401,33 +401,6 @@ public partial class SequenceManager : ga.util.Singleton<SequenceManager>
 	}
 
 	//---------------------------------------------------------------
-	// エリア侵入時のボススキル発動状況を格納するクラス
-	//---------------------------------------------------------------
-	public class AreaStartSkillData
-	{
-		public bool bCheckStartSkill;
-		public bool bIsStartSkill;
-	};
-
-	//---------------------------------------------------------------
-	// アイテム使用状況を格納するクラス
-	//---------------------------------------------------------------
-	public class UsedItemData
-	{
-		public bool bCheckUsedItem;
-		public bool bIsUsedItem;
-	};
-
-	//---------------------------------------------------------------
-	// 指定戦車が一回の攻撃で受けたダメージの最大値を格納するクラス
-	//---------------------------------------------------------------
-	public class TankMaxDamage
-	{
-		public bool bCheckTankMaxDamage;
-		public int iTankMaxDamage;
-	};
-
-	//---------------------------------------------------------------
 	// CommandMap上の移動ポイント無効化
 	//---------------------------------------------------------------
 	protected bool SetCommandMap_TapPoint_Off( int iIndex, int iLabel, int iGotoLabel )

@@ -19,35 +19,6 @@ public partial class SequenceManager : Singleton<SequenceManager>
 	//========================== public - Methods ===========================
 	#region public - Methods
 
-	//! \brief 미션 종류
-	protected enum MissionType
-	{
-		None = -1,
-		Enemy_Defeat,
-		Goto_Area,
-		Object_Defense,
-		Object_Destroy,
-		Enemy_n_Destroy,
-		Boss_n_Destroy,
-	}
-
-	//! \brief 전차 생성 종류
-	public enum eCteateTankType
-	{
-		Normal_Tank,
-		Enemy_Tank,
-		BonusEnemy_Tank,
-		Skill_Tank,
-	}
-
-	//! \brief 오브젝트 생성 종류
-	public enum eCteateFieldObjectType
-	{
-		Player_FieldObject,
-		Enemy_FieldObject,
-		Skill_FieldObject,
-	}
-	
 	//! \brief 미션 정보
 	protected MissionType _curMissionType;		//!< \brief 현재 미션 종류
 	protected int		  _curMissionDetailTextID;			//!< \brief 현재 미션 상세 텍스트 ID
@@ -114,34 +85,6 @@ public partial class SequenceManager : Singleton<SequenceManager>
 		return (text + step);
 	}
 	
-	//! \class ChartGroup
-	public partial class ChartGroup
-	{
-		public bool iIsEnd;					//!< \brief 시퀀스 차트 종료 체크
-		public int iChartBegin;				//!< \brief 시퀀스 차트 시작 인덱스
-		public int iChartEnd;				//!< \brief 시퀀스 차트 종료 인덱스
-		public int iCurrentChart;			//!< \brief 시퀀스 차트
-		public float iLimitWaitTime;			//!< \brief 시퀀스 차트 대기 시간
-		public float iCurrentWaitTime;		//!< \brief 현재 대기 시간
-		public float iLimitWaitTime_CM;		//!< \brief 시퀀스 차트 대기 시간. 명령모드 중에도 체크
-		public float iCurrentWaitTime_CM;	//!< \brief 현재 대기 시간. 명령모드 중에도 체크
-		public bool bIsPause;
-	
-		//! \brief
-		public ChartGroup(int iStart, int iEnd)
-		{
-			iChartBegin = iStart;
-			iChartEnd = iEnd;
-			
-			iIsEnd = false;
-			iCurrentChart = iChartBegin;
-			iLimitWaitTime = 0;
-			iCurrentWaitTime = 0;
-			iLimitWaitTime_CM = 0;
-			iCurrentWaitTime_CM = 0;
-			bIsPause = false;
-		}
-	}
 	//! \brief 시퀀스 체크 리스트
 	public List<ChartGroup> _listSequence = new List<ChartGroup>();
 	
@@ -156,23 +99,10 @@ public partial class SequenceManager : Singleton<SequenceManager>
 	//! \brief 시퀀스 정보 담당 class
 	public SequenceData _stSequenceData;				//!< \brief 시퀀스 정보
 
-	//! \clas Counter
-	public class Counter
-	{
-		public int Id;
-		public int iLimit;
-		public int iCurrent;
-		public int iPrev;
-	}
 	
 	//! \brief Counter 명령어에서 count 1을 count 일정 비율로 보내줄때 저장하는 리스트
 	public List<Counter>	_listCounter	= new List<Counter>();
 	
-	public class CurrentAppId
-	{
-		public int iTankId;
-		public int iAid;
-	}
 	
 	//! \brief 지금 등장해있는 전차 arealog 리스트
 	public List<CurrentAppId>	_listCurrentAppId	= new List<CurrentAppId>();
@@ -745,7 +675,7 @@ public partial class SequenceManager : Singleton<SequenceManager>
 	{
 		GameObject goTank = new GameObject();
 
-		if(type == eCteateTankType.Normal_Tank)
+		if(type == eCteateTankType.NPC_Tank)
 		{
 			goTank.name = "TankN" + iTankID;
 		}
@@ -1074,7 +1004,7 @@ public partial class SequenceManager : Singleton<SequenceManager>
 			// searched.
 			int index = _stSequenceData.param.FindIndex(chartBegin, chartEnd - chartBegin + 1, delegate (SequenceData.Param item) { return item.iLabel == _iGotoLabel; });
 			if(index < 0)
-				Debuger.LogError ("label not find : " + index);
+				Debug.LogError ("label not find : " + index);
 			
 			// If no label matched, index is -1 and is stored as is.
 			_listSequence[_iIndex].iCurrentChart = index;

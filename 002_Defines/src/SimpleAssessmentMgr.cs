@@ -51,7 +51,7 @@ public class SimpleAssessmentMgr : ga.util.Singleton<SimpleAssessmentMgr>
 		return value;
 	}
 
-	public void SetSimpleAssessmentString(Text txt, int iCoefficient, StatsValues.eSimpleParameterCategories eCategories, string addString)
+	public void SetSimpleAssessmentString(Text txt, int iCoefficient, StatsValues.eSimpleParameterCategories eCategories, string addString = "")
 	{
 		string strString = string.Empty;
 		DetermindString(ref strString, eCategories, addString, iCoefficient);

@@ -602,12 +602,12 @@ public partial class SkillPerk
 			}
 		}
 		else if (eff.skillData.iWhenType == 25 || eff.skillData.iWhenType == 26) {	// 강제 Moving 상태로 스위칭
-			if (eff.ownerTank._eMoveState != Tank.MoveState.Stop) {
+			if (eff.ownerTank._eMoveState != Tank.E_MOVE_STATE.STOP) {
 				return true;
 			}
 		}
 		else if (eff.skillData.iWhenType == 27 || eff.skillData.iWhenType == 28) {			// 강제 Stop 상태로 스위칭
-			if (eff.ownerTank._eMoveState == Tank.MoveState.Stop) {
+			if (eff.ownerTank._eMoveState == Tank.E_MOVE_STATE.STOP) {
 				return true;
 			}
 		}
@@ -1032,7 +1032,7 @@ public partial class SkillPerk
 			
 			// Perks 640 and 643 end their skill group as soon as the owner moves. 643 also gives
 			// its summoned tanks and field objects 0.1 s to live.
-			if (eff.ownerTank._eMoveState != Tank.MoveState.Stop) {
+			if (eff.ownerTank._eMoveState != Tank.E_MOVE_STATE.STOP) {
 				if (eff.iSkillPerkIndex == 640) {		// wh on move ...
 					__releaseSkillGroup (eff);
 				}
@@ -1082,7 +1082,7 @@ public partial class SkillPerk
 			if (eff.iSkillPerkIndex == 44) {
 				// Perk 44 holds while moving. Stopping with the bonus applied clears the flag and
 				// asks for a rebuild, which removes the bonus.
-				if (eff.ownerTank._eMoveState == Tank.MoveState.Stop &&
+				if (eff.ownerTank._eMoveState == Tank.E_MOVE_STATE.STOP &&
 					eff.iCurValue1 == 1) {
 					bRebuildCapa = true;
 					
@@ -1090,7 +1090,7 @@ public partial class SkillPerk
 				}
 			}
 			else if (eff.iSkillPerkIndex == 45) {
-				if (eff.ownerTank._eMoveState != Tank.MoveState.Stop &&
+				if (eff.ownerTank._eMoveState != Tank.E_MOVE_STATE.STOP &&
 					eff.iCurValue1 == 1) {
 					bRebuildCapa = true;
 
@@ -1121,7 +1121,7 @@ public partial class SkillPerk
 		
 			// **** 터렛 발포 지연 퍼크 조건 충족 체크 용도 ****
 			if (eff.iSkillPerkIndex == 44) {
-				if (eff.ownerTank._eMoveState != Tank.MoveState.Stop &&
+				if (eff.ownerTank._eMoveState != Tank.E_MOVE_STATE.STOP &&
 					eff.iCurValue1 == 0) {
 			
 					__add_Capa (eff.iValue1, Defines.TankCapability.eValueType.Percentage, eff.iValue2, true);
@@ -1130,7 +1130,7 @@ public partial class SkillPerk
 				}
 			}
 			else if (eff.iSkillPerkIndex == 45) {
-				if (eff.ownerTank._eMoveState == Tank.MoveState.Stop &&
+				if (eff.ownerTank._eMoveState == Tank.E_MOVE_STATE.STOP &&
 					eff.iCurValue1 == 0) {
 			
 					__add_Capa (eff.iValue1, Defines.TankCapability.eValueType.Percentage, eff.iValue2, true);

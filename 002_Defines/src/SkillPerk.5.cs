@@ -96,7 +96,7 @@ public partial class SkillPerk
     }
     protected void __playerChangeOrder(BattleUICommand.OrderType orderType, SkillPerkEff eff)
     {
-        if (orderType == BattleUICommand.OrderType.ASK_FIRE)
+        if (orderType == BattleUICommand.OrderType.MOVE_ATTACK)
         {
             if (eff.iSkillPerkIndex == 32)
             {
@@ -801,10 +801,10 @@ public partial class SkillPerk
                     // Counter damage comes from the owner's own weapon attack plus weight, scaled
                     // by the attack coefficient and then by iValue1 percent. It is not based on
                     // the incoming damage.
-                    int iAddDamage      = (int)((iWeapon + iWeight) * Singleton<CoefficientDataMgr>.instance.Attack);
-                    iAddDamage          = iAddDamage * pSkillPerkEff.iValue1 / 100;
+                    int iCounterDamage      = (int)((iWeapon + iWeight) * Singleton<CoefficientDataMgr>.instance.Attack);
+                    iCounterDamage          = iCounterDamage * pSkillPerkEff.iValue1 / 100;
                     // 420 always deals Common damage, while 421 keeps the incoming type.
-                    tankAttacker.SetDamage(iAddDamage, 1, false, 0.0f, _ownerTank, null, Tank.DamageType.Common, false, 0);
+                    tankAttacker.SetDamage(iCounterDamage, 1, false, 0.0f, _ownerTank, null, Tank.DamageType.Common, false, 0);
                     // The counterattack counts as an attack for the owner's limited-use effects.
                     __SetAddCounting_At_IfSkillPerkEff(_ownerTank);   // 카운팅 버프가 있다면 처리
                 }
@@ -825,9 +825,9 @@ public partial class SkillPerk
                     {
                         int iWeapon = _ownerTank.GetAttack__For_SkillPerk(_ownerTank, true);
                         int iParts = _ownerTank._stTopData.iWeight + _ownerTank._stWeaponData.iWeight;
-                        int iAddDamage = (int)((iWeapon + iParts) * Singleton<CoefficientDataMgr>.instance.Attack);
-                        iAddDamage = iAddDamage * pSkillPerkEff.iValue1 / 100;
-                        tankAttacker.SetDamage(iAddDamage, 1, false, 0.0f, _ownerTank, null, eDamageType, false, 0);
+                        int iCounterDamage = (int)((iWeapon + iParts) * Singleton<CoefficientDataMgr>.instance.Attack);
+                        iCounterDamage = iCounterDamage * pSkillPerkEff.iValue1 / 100;
+                        tankAttacker.SetDamage(iCounterDamage, 1, false, 0.0f, _ownerTank, null, eDamageType, false, 0);
                         __SetAddCounting_At_IfSkillPerkEff(_ownerTank);   // 카운팅 버프가 있다면 처리
                     }
                 }

@@ -321,7 +321,7 @@ public partial class SkillPerk
 			}
 			else if(unitSkillPerkData.skillData.iWhenType == (int)eSkillPerk_When.State_Stop)
 			{
-				if(_ownerTank._eMoveState == Tank.eMoveState.eStop)
+				if(_ownerTank._eMoveState == Tank.E_MOVE_STATE.STOP)
 				{
 					__testWhen(unitSkillPerkData, true, eApplyWhatType.All);
 					unitSkillPerkData.bUpdateEnable = false;
@@ -329,7 +329,7 @@ public partial class SkillPerk
 			}
 			else if(unitSkillPerkData.skillData.iWhenType == (int)eSkillPerk_When.State_Stop_Interval)
 			{
-				if(_ownerTank._eMoveState == Tank.eMoveState.eStop)
+				if(_ownerTank._eMoveState == Tank.E_MOVE_STATE.STOP)
 				{
 					// The age grows only while stopped; __onMoving_When resets it to 0 when the
 					// tank moves, so the interval needs continuous time standing still. Without
@@ -350,7 +350,7 @@ public partial class SkillPerk
 			}
 			else if(unitSkillPerkData.skillData.iWhenType == (int)eSkillPerk_When.State_Move)
 			{
-				if(_ownerTank._eMoveState != Tank.eMoveState.eStop)
+				if(_ownerTank._eMoveState != Tank.E_MOVE_STATE.STOP)
 				{
 					__testWhen(unitSkillPerkData, true, eApplyWhatType.All);
 					unitSkillPerkData.bUpdateEnable = false;
@@ -358,7 +358,7 @@ public partial class SkillPerk
 			}
 			else if(unitSkillPerkData.skillData.iWhenType == (int)eSkillPerk_When.State_Move_Interval)
 			{
-				if(_ownerTank._eMoveState != Tank.eMoveState.eStop)
+				if(_ownerTank._eMoveState != Tank.E_MOVE_STATE.STOP)
 				{
 					unitSkillPerkData.fAge += fDeltaTime;
 
@@ -822,7 +822,7 @@ public partial class SkillPerk
 			if(unitSkillPerkData.skillData.iWhenType == (int)eSkillPerk_When.State_Stop)
 			{
 				if( (unitSkillPerkData.bUpdateEnable == false) &&
-					(_ownerTank._eMoveState != Tank.eMoveState.eStop) )
+					(_ownerTank._eMoveState != Tank.E_MOVE_STATE.STOP) )
 				{
 					unitSkillPerkData.bUpdateEnable = true;
 					unitSkillPerkData.fAge = 0f;
@@ -830,7 +830,7 @@ public partial class SkillPerk
 			}
 			else if(unitSkillPerkData.skillData.iWhenType == (int)eSkillPerk_When.State_Stop_Interval)
 			{
-				if(_ownerTank._eMoveState != Tank.eMoveState.eStop)
+				if(_ownerTank._eMoveState != Tank.E_MOVE_STATE.STOP)
 				{
 					unitSkillPerkData.fAge = 0f;
 				}
@@ -840,7 +840,7 @@ public partial class SkillPerk
 			else if(unitSkillPerkData.skillData.iWhenType == (int)eSkillPerk_When.State_Move)
 			{
 				if( (unitSkillPerkData.bUpdateEnable == false) &&
-					(_ownerTank._eMoveState == Tank.eMoveState.eStop) )
+					(_ownerTank._eMoveState == Tank.E_MOVE_STATE.STOP) )
 				{
 					unitSkillPerkData.bUpdateEnable = true;
 					unitSkillPerkData.fAge = 0f;
@@ -848,7 +848,7 @@ public partial class SkillPerk
 			}
 			else if(unitSkillPerkData.skillData.iWhenType == (int)eSkillPerk_When.State_Move_Interval)
 			{
-				if(_ownerTank._eMoveState == Tank.eMoveState.eStop)
+				if(_ownerTank._eMoveState == Tank.E_MOVE_STATE.STOP)
 				{
 					unitSkillPerkData.fAge = 0f;
 				}

@@ -821,6 +821,7 @@ public partial class SkillPerk {
 
     public class UnitSkillPerkData {
         public enum eType {
+            None = -1,
             UnitPerk = 0,
             Passive, 
             PassiveItem, 

@@ -101,6 +101,41 @@ public partial class SkillPerk
 		Player_Friend_Guest_TankDestroyed = 40,	// none
 
 		Episode_Type = 42,
+
+		// Unit skill perks (SkillPerk.6.cs): when types 60 to 100 (SkillPerk.4.cs, __isAbleToRemoveEff_By_Die).
+		Instant = 60,
+		Repeat = 61,
+		HP_High = 62,
+		HP_Low = 63,
+		State_Stop = 64,
+		State_Stop_Interval = 65,
+		State_Move = 66,
+		State_Move_Interval = 67,
+		OutOfRange = 68,
+		OutOfRange_Interval = 69,
+		LastTank = 70,
+		LastTank_Interval = 71,
+		LastDefence = 72,
+		MapType = 73,
+		WhenMissionTypeIsObey = 74,
+		WhenMissionTimeZoneIs = 75,
+		When_EpisodeType_is_Defense_or_Battle = 76,
+		Hit = 77,
+		KillTarget_When_I_Dies = 78,
+		KillTarget_When_My_TeamMate_Dies = 79,
+		KillTarget_When_EpisodeBoss_Dies = 80,
+		KillTarget_When_Guildmate_Dies = 81,
+		KillTarget_When_Guest_Dies = 82,
+		KillTarget_When_Friend_Any_Dies = 83,
+		KillTarget_When_Companion = 84,
+		Kill = 85,
+		Kill_ByTeam = 86,
+		Kill_Any = 87,
+		KillTarget_When_I_or_MyTeamMate_Dies = 88,
+		Reinforcement = 89,
+		WhenMissionTypeIs = 90,
+		WhenItemIs = 91,
+		WhenBossSkillIs = 92,
 	}
 
 	public enum eSkillPerkEffectType

@@ -3,7 +3,7 @@ using UnityEngine;
 using ga.util;
 
 public partial class Tank : BaseMonoBehaviour {
-    public virtual int SetDamage(int iDamage, int iRounds, bool bIsCritical, float fPlayTime, Tank tankAttacker, FieldObject fieldObjectAttacker, DamageType eDamageType = DamageType.NomarlDamage, bool bIsDestroy = false, int iDamageApplyType = 0 )
+    public virtual int SetDamage(int iDamage, int iRounds, bool bIsCritical, float fPlayTime, Tank tankAttacker, FieldObject fieldObjectAttacker, DamageType eDamageType = DamageType.Common, bool bIsDestroy = false, int iDamageApplyType = 0 )
     {
         if (Singleton<SequenceManager>.instance.IsEnd || Singleton<SequenceManager>.instance.IsFailed)
         {
@@ -31,7 +31,7 @@ public partial class Tank : BaseMonoBehaviour {
         else if (eDamageType == DamageType.SequenceDamage)
         {
         }
-        else if (eDamageType != DamageType.NomarlDamage)
+        else if (eDamageType != DamageType.Common)
         {
             
             // Non-normal damage is checked only against the avoid perk. Hit-stop, part break and
@@ -195,7 +195,7 @@ public partial class Tank : BaseMonoBehaviour {
         vToAttacker.y = 0.0f;
         bool bIsFront = Vector3.Dot(vToAttacker.normalized, vDir.normalized) < 0 ? true : false;
 
-        if (eDamageType == DamageType.NomarlDamage)
+        if (eDamageType == DamageType.Common)
         {
             // Only normal damage reaches here, and that path requires a tank attacker, so
             // tankAttacker is non-null.
@@ -285,7 +285,7 @@ public partial class Tank : BaseMonoBehaviour {
             netDamaged._bIsDamageAni = bNeedAnim;
             netDamaged._bIsCritical = bIsCritical;
             // Any damage type other than normal is logged as forced.
-            netDamaged._bIsForce = eDamageType == DamageType.NomarlDamage ? false : true;
+            netDamaged._bIsForce = eDamageType == DamageType.Common ? false : true;
             netDamaged._bIsDestroy = bIsDestroy;
             netDamaged._bIsFront = bIsFront;
         }

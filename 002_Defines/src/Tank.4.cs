@@ -5,11 +5,6 @@ using ga.util;
 
 using Defines;
 
-using SBA = SBBattleAnimation;
-using TankPartsKey = Defines.Define.TankPartsKey;
-using BindPartsKey = Defines.Define.BindPartsKey;
-using BrokenTypeData = Defines.TankData.Param.BrokenTypeData;
-using SoundUnitData = Defines.TankData.Param.SoundUnitData;
 
 public partial class Tank : BaseMonoBehaviour
 {
@@ -771,6 +766,8 @@ public partial class Tank : BaseMonoBehaviour
         this._capaList[17] = this._accuracy;
         this._skillRange = new Capa_SkillRange();
         this._capaList[18] = this._skillRange;
+        for (int i = 0; i < this._capaList.Length; i++)
+            this._capaList[i]._ownerTank = this;
 
         // 어빌리티, 공격명중 수치
         this._iAvoidance = 0;

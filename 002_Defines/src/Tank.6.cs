@@ -709,11 +709,11 @@ public partial class Tank : BaseMonoBehaviour
                 tank = listTank[i];
                 if (tank._AiController.GetReserveTarget_Tank() == this)
                 {
-                    tank._AiController.SetReserveTarget();
+                    tank._AiController.SetReserveTarget(null, null);
 
                     if (SBattle._this._SelectTank == tank)
                     {
-                        SBattle._this._uiAttack.SetTarget();
+                        SBattle._this._uiAttack.SetTarget(null, null);
                     }
                 }
             }

@@ -5,6 +5,7 @@ public partial class Tank : BaseMonoBehaviour
 {
 	public enum E_ANIM_ACTION
 	{
+		INVALID = -1,	// no action chosen yet
 		NONE,
 		
 		IDLE,
@@ -79,6 +80,8 @@ public partial class Tank : BaseMonoBehaviour
 	
 	public enum E_TANK_FLAG
 	{
+		NONE = 0,
+		
 		INVINCIBLE = 1,			// 무적. 100%회피의 의미와 다를 바가 없다. (ex : 사망은 없다.)
 		// 이지스 쉴드가 여기에 해당.
 		
@@ -398,16 +401,6 @@ public partial class Tank : BaseMonoBehaviour
 
 	}
 	
-	enum eDieState
-	{
-		None,
-		Count,
-		BonusEnemy,
-		FadeOut,		
-		Disappear,
-		End,
-	}
-	
 	// 죽을 때 폭파 딜레이 시간이 존재한다. - 업데이트.
 	protected void UpdateDead_Damage()
 	{
@@ -574,6 +567,8 @@ public partial class Tank : BaseMonoBehaviour
 		LOADING ,
 		
 		INITIALIZE,
+		
+		ACTIVE,			// IsActive: the states after this one
 		
 		MAIN,
 		

@@ -156,7 +156,7 @@ public partial class Tank : BaseMonoBehaviour
 	[HideInInspector]
 	public E_MOVE_STATE				_eMoveState;							//!< 今の戦車の移動の状態
 	
-	protected E_ATTACK_STATE		_eAttackState	= E_ATTACK_STATE.INTERVAL;				//!< 攻撃の状態
+	protected E_ATTACK_STATE		_eAttackState	= E_ATTACK_STATE.NONE;				//!< 攻撃の状態
 	
 	[HideInInspector]
 	public Tank						_tankAttackTarget;		// 攻撃対象(戦車).
@@ -187,6 +187,8 @@ public partial class Tank : BaseMonoBehaviour
 	// 撃破時の細かいタイミングを指定する.
 	private enum eDieState
 	{
+		None,
+		Count,
 		eLeg_Bombing,	// 足のボンバー演出.
 		eLeg_Smoke,		// 足の煙演出.
 		eLeg_PartsOff,	// 足パーツ消す演出.
@@ -194,7 +196,11 @@ public partial class Tank : BaseMonoBehaviour
 		eTop_Smoke,		// 砲塔煙りならし演出.
 		eTop_PartsOff,	// 砲塔パーツ消し演出.
 		eWeapon_Smoke,	// 砲身煙ならし演出.
-		eWeapon_PartsOff// 砲身パーツ消し演出.
+		eWeapon_PartsOff,// 砲身パーツ消し演出.
+		BonusEnemy,
+		FadeOut,
+		Disappear,
+		End,
 	};
 	
 	//== 現在の細かい撃破シーケンスの設定.==//
@@ -265,12 +271,6 @@ public partial class Tank : BaseMonoBehaviour
 	protected List<BulletData>	_bulletList				= new List<BulletData>();
 
 
-	protected enum eAttackSubState
-	{
-		afterIdleStart,		// 攻撃アニメーションを切り替えた直後.
-		midIdleAnim,		// 腕が上がり終わったアニメーションの最中.
-		beforeIdleEnd,		// IdleAnimからPreliminaryAnimに移行する前.
-	};
 	
 	protected eAttackSubState	_curAttackSubState;
 	protected StartAttackSub	_startAttackSubState;		// 攻撃サブステート開始処理.
@@ -315,11 +315,6 @@ public partial class Tank : BaseMonoBehaviour
 	[HideInInspector]
 	public TankBuffGroup	_tankBuffGroup;				// BuffGroup管理クラス.
 
-	public class MissedAttackData
-	{
-		public bool _bIsAlreadyHit;						// 当たったかどうかのフラグ
-		public int _iIsAlreadyHitBonusEnemy_HPByte;		// ボーナスHPを持っているかどうかのチェック
-	}
 
 	//--対戦相手も使用するので追加（バトル終了時に減算する用途）--
 	[HideInInspector]

@@ -317,7 +317,7 @@ public class TankAIController
 			return;
 		}
 		
-		if( order == BattleUICommand.OrderType.MOVE_AND_ATTACK){
+		if( order == BattleUICommand.OrderType.MOVE_ATTACK){
 			_setMoveAIType =AIMoveType.eMoveToWayPoint;
 			_setAttackAIType =AIAttackType.eMovingAttack;
 		}
@@ -345,7 +345,7 @@ public class TankAIController
 	/// the skill restores the most recent base settings rather than the ones in place when the
 	/// skill started.
 	/// </summary>
-	public void ChangeAI(AIMoveType moveType, int iMovingValue, int iMovingPoint, AIAttackType attackType, TargetingPattern targetPatternType, int itargetPatternValue, bool bIsImmediateUpdate)
+	public void ChangeAI(AIMoveType moveType, int iMovingValue, int iMovingPoint, AIAttackType attackType, TargetingPattern targetPatternType, int itargetPatternValue, bool bIsImmediateUpdate = false)
 	{
 		_moveAITypeBackUp = moveType;
 		_iMoveAITypeValueBackUp = iMovingValue;

@@ -419,7 +419,7 @@ public class TankSubLeg : TankSub {
 			PlaySound(eLegSoundID.Idle, _data.iSound1);
 		}
 		
-		if(GetComponent<Animation>().IsPlaying(Tank.ANIME_NAME[(int)Tank.ANIME_TYPE.TURNSTART])) {		
+		if(GetComponent<Animation>().IsPlaying(Tank.ANIME_NAME[(int)Tank.E_ANIME_ID.MOVE_START])) {		
 			// (F) -> Start
 			if (_data != null) {
 				StopSound(eLegSoundID.Move);
@@ -427,11 +427,11 @@ public class TankSubLeg : TankSub {
 				PlaySound(eLegSoundID.MoveStart, _data.iSound2);			
 			}
 		}
-		else if(GetComponent<Animation>().IsPlaying(Tank.ANIME_NAME[(int)Tank.ANIME_TYPE.FORWARD])) {
+		else if(GetComponent<Animation>().IsPlaying(Tank.ANIME_NAME[(int)Tank.E_ANIME_ID.MOVE])) {
 			// (F) -> 0-F
 			if (_data != null) PlaySound(eLegSoundID.Move, _data.iSound3);
 		}
-		else if(GetComponent<Animation>().IsPlaying(Tank.ANIME_NAME[(int)Tank.ANIME_TYPE.TURNEND])) {			
+		else if(GetComponent<Animation>().IsPlaying(Tank.ANIME_NAME[(int)Tank.E_ANIME_ID.MOVE_STOP])) {			
 			// (F) -> Stop
 			if (_data != null) {
 				StopSound(eLegSoundID.MoveStart);
@@ -459,17 +459,17 @@ public class TankSubLeg : TankSub {
 			StopEffect(eLegEffectID.EffL);
 			StopEffect(eLegEffectID.EffR);
 		}
-		else if(GetComponent<Animation>().IsPlaying(Tank.ANIME_NAME[(int)Tank.ANIME_TYPE.TURNSTART])
-			|| GetComponent<Animation>().IsPlaying(Tank.ANIME_NAME[(int)Tank.ANIME_TYPE.FORWARD]) 
-		    || GetComponent<Animation>().IsPlaying(Tank.ANIME_NAME[(int)Tank.ANIME_TYPE.TURNEND]) 
+		else if(GetComponent<Animation>().IsPlaying(Tank.ANIME_NAME[(int)Tank.E_ANIME_ID.MOVE_START])
+			|| GetComponent<Animation>().IsPlaying(Tank.ANIME_NAME[(int)Tank.E_ANIME_ID.MOVE]) 
+		    || GetComponent<Animation>().IsPlaying(Tank.ANIME_NAME[(int)Tank.E_ANIME_ID.MOVE_STOP]) 
 		) {
 			float fAttackSpeed = 1.0f;
-			if(GetComponent<Animation>().IsPlaying(Tank.ANIME_NAME[(int)Tank.ANIME_TYPE.FORWARD])) {
-				fAttackSpeed = GetComponent<Animation>()[Tank.ANIME_NAME[(int)Tank.ANIME_TYPE.FORWARD]].speed;
+			if(GetComponent<Animation>().IsPlaying(Tank.ANIME_NAME[(int)Tank.E_ANIME_ID.MOVE])) {
+				fAttackSpeed = GetComponent<Animation>()[Tank.ANIME_NAME[(int)Tank.E_ANIME_ID.MOVE]].speed;
 			}
 			
 			if (null != _goNodeCaterpillar) {
-				if(!GetComponent<Animation>().IsPlaying(Tank.ANIME_NAME[(int)Tank.ANIME_TYPE.TURNEND])) {
+				if(!GetComponent<Animation>().IsPlaying(Tank.ANIME_NAME[(int)Tank.E_ANIME_ID.MOVE_STOP])) {
 					// The track texture scrolls with time, scaled by the forward animation speed,
 					// and is held still while the stop animation plays.
 					_goNodeCaterpillar.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(Time.time*-0.5f*fAttackSpeed,0.0f);
@@ -507,7 +507,7 @@ public class TankSubLeg : TankSub {
 			PlaySound(eLegSoundID.Idle, _data.iSound1);
 		}
 		
-		if(GetComponent<Animation>().IsPlaying(Tank.ANIME_NAME[(int)Tank.ANIME_TYPE.TURNSTART])) {
+		if(GetComponent<Animation>().IsPlaying(Tank.ANIME_NAME[(int)Tank.E_ANIME_ID.MOVE_START])) {
 			// (F) -> Start
 			if (_data != null) {
 				StopSound(eLegSoundID.Move);
@@ -515,11 +515,11 @@ public class TankSubLeg : TankSub {
 				PlaySound(eLegSoundID.MoveStart, _data.iSound2);
 			}
 		}
-		else if(GetComponent<Animation>().IsPlaying(Tank.ANIME_NAME[(int)Tank.ANIME_TYPE.FORWARD])) {
+		else if(GetComponent<Animation>().IsPlaying(Tank.ANIME_NAME[(int)Tank.E_ANIME_ID.MOVE])) {
 			// (F) -> 0-F
 			if (_data != null && _stTankLegAniTypeData != null) {
 				// _stTankLegAniTypeData->(Possible Null)
-				AnimationState eState = GetComponent<Animation>()[Tank.ANIME_NAME[(int)Tank.ANIME_TYPE.FORWARD]];
+				AnimationState eState = GetComponent<Animation>()[Tank.ANIME_NAME[(int)Tank.E_ANIME_ID.MOVE]];
 				
 				// Animation time is converted to frames at 30 per second. Example: a 1.2 s clip at
 				// time 2.5 is at frame (2.5 % 1.2) * 30 = 3, out of 36 frames.
@@ -579,7 +579,7 @@ public class TankSubLeg : TankSub {
 				_iPreAniFrame = iFrame;
 			}
 		}
-		else if(GetComponent<Animation>().IsPlaying(Tank.ANIME_NAME[(int)Tank.ANIME_TYPE.TURNEND])) {			
+		else if(GetComponent<Animation>().IsPlaying(Tank.ANIME_NAME[(int)Tank.E_ANIME_ID.MOVE_STOP])) {			
 			// (F) -> Stop 
 			if (_data != null) {
 				StopSound(eLegSoundID.MoveStart);

@@ -94,7 +94,7 @@ public class UnitManageProductions : NUIBaseScene
 			_baseCard.SetCard(_stPrevBaseUnit, _stPrevBaseUnit.eRarity, false, false, 0.2f);
 			// The card starts edge-on at 90 degrees so coEvolutionStart can turn it to face the
 			// player.
-			AppUI.SetLocalRotation(_baseCard.transform, localAngleY: 90);
+			AppUI.SetLocalRotation(_baseCard.transform, y: 90);
 
 			// The white squares start at twice their size and shrink to just past the card frame,
 			// which gives a closing-in ring.

@@ -18,7 +18,7 @@ public class UnitManageTopBar : MonoBehaviour {
 	void Start () 
 	{
         _this = this;
-		AppUI.SetAnchoredPos(gameObject.GetComponent<RectTransform>(), activePosY: 350);
+		AppUI.SetAnchoredPos(gameObject.GetComponent<RectTransform>(), y: 350);
 		SetProperty();
     }
 

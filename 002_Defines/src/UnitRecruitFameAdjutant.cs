@@ -12,7 +12,7 @@ public class UnitRecruitFameAdjutant : MonoBehaviour
 {
 	private const float SCALE = 1f;
 
-	private Button _btnChar;
+	[HideInInspector] public Button _btnChar;
 	public Image _imgCharacter;
 	private bool _bTouchDrag;
 
@@ -37,7 +37,7 @@ public class UnitRecruitFameAdjutant : MonoBehaviour
 		AppUI.SetLocalScale(_imgCharacter.transform, 1f + offset * 0.01f, 1f + offset * 0.01f, 1f);
 	}
 
-	void SetImage(Sprite sprite)
+	public void SetImage(Sprite sprite)
 	{
 		_imgCharacter.sprite = sprite;
 		_imgCharacter.SetNativeSize();

@@ -10,7 +10,7 @@ public class AchievementRewardReq : Protocol
     public int AchievementId { get; set; }
 
     public AchievementRewardReq() 
-      : base(ProtocolID.AchievementRewardReq)
+      : base(ProtocolID.AchievementReward)
     {
     }
 }

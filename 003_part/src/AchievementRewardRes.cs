@@ -17,7 +17,7 @@ public class AchievementRewardRes : Protocol
     public int TitleId { get; set; }
 
     public AchievementRewardRes() 
-      : base(ProtocolID.AchievementRewardRes)
+      : base(ProtocolID.AchievementReward)
     {
     }
 }

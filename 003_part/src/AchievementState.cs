@@ -9,4 +9,11 @@ public enum AchievementState : sbyte
     InProgress = 0,
     Completed = 1,
     Received = 2,
+
+    // The screens' names. CellAchieve indexes three sprites by the value, so they stay 0 to 2.
+    INCOMPLETE = InProgress,
+    CHALLENGE = InProgress,
+    COMPLETED = Completed,
+    FAIL = Completed,
+    COMPLETE = Received,
 }

@@ -13,7 +13,7 @@ public class AdjutantNoticeReq : Protocol
 		get;
 		set;
 	}
-	public AdjutantNoticeReq() : base(ProtocolID.PID_ADJUTANT_NOTICE) { }
+	public AdjutantNoticeReq() : base(ProtocolID.AdjutantNotice) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class AdjutantNoticeRes : Protocol
@@ -24,5 +24,5 @@ public class AdjutantNoticeRes : Protocol
 		get;
 		set;
 	}
-	public AdjutantNoticeRes() : base(ProtocolID.PID_ADJUTANT_NOTICE) { }
+	public AdjutantNoticeRes() : base(ProtocolID.AdjutantNotice) { }
 }

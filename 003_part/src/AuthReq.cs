@@ -63,5 +63,5 @@ public class AuthReq : Protocol
     /// <summary>
     /// Routed by the AuthReq id.
     /// </summary>
-    public AuthReq() : base(ProtocolID.AuthReq) {}
+    public AuthReq() : base(ProtocolID.Auth) {}
 }

@@ -46,5 +46,5 @@ public class AuthRes : Protocol
     /// <summary>
     /// Shares the AuthReq id with the login request.
     /// </summary>
-    public AuthRes() : base(ProtocolID.AuthReq) {}
+    public AuthRes() : base(ProtocolID.Auth) {}
 }

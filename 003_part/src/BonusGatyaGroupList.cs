@@ -6,7 +6,7 @@ using ProtoBuf;
 [ProtoBuf.ProtoContractAttribute]
 public class BonusGatyaGroupListReq : Protocol
 {
-	public BonusGatyaGroupListReq() : base(ProtocolID.PID_BONUS_GATYA_GROUP_LIST) { }
+	public BonusGatyaGroupListReq() : base(ProtocolID.BonusGatyaGroupList) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class BonusGatyaGroupListRes : Protocol
@@ -17,7 +17,7 @@ public class BonusGatyaGroupListRes : Protocol
 		get;
 		set;
 	}
-	public BonusGatyaGroupListRes() : base(ProtocolID.PID_BONUS_GATYA_GROUP_LIST) { }
+	public BonusGatyaGroupListRes() : base(ProtocolID.BonusGatyaGroupList) { }
 }
 /// <summary>
 /// Tags 1 to 3 fix the wire layout; renumbering a tag breaks peers built against the old numbers.

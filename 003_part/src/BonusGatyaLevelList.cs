@@ -9,7 +9,7 @@ public class BonusGatyaLevelListReq : Protocol
 		get;
 		set;
 	}
-	public BonusGatyaLevelListReq() : base(ProtocolID.PID_BONUS_GATYA_LEVEL_LIST) { }
+	public BonusGatyaLevelListReq() : base(ProtocolID.BonusGatyaLevelList) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class BonusGatyaLevelListRes : Protocol
@@ -20,7 +20,7 @@ public class BonusGatyaLevelListRes : Protocol
 		get;
 		set;
 	}
-	public BonusGatyaLevelListRes() : base(ProtocolID.PID_BONUS_GATYA_LEVEL_LIST) { }
+	public BonusGatyaLevelListRes() : base(ProtocolID.BonusGatyaLevelList) { }
 }
 /// <summary>
 /// One entry per level of the draw chosen by BonusGatyaId in the request.

@@ -9,7 +9,7 @@ public class BonusGatyaListReq : Protocol
 		get;
 		set;
 	}
-	public BonusGatyaListReq() : base(ProtocolID.PID_BONUS_GATYA_LIST) { }
+	public BonusGatyaListReq() : base(ProtocolID.BonusGatyaList) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class BonusGatyaListRes : Protocol
@@ -20,7 +20,7 @@ public class BonusGatyaListRes : Protocol
 		get;
 		set;
 	}
-	public BonusGatyaListRes() : base(ProtocolID.PID_BONUS_GATYA_LIST) { }
+	public BonusGatyaListRes() : base(ProtocolID.BonusGatyaList) { }
 }
 /// <summary>
 /// The same tag layout as BonusGatyaGroupData, but the IDs here are draw IDs, not group IDs.

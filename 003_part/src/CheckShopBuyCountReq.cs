@@ -9,5 +9,5 @@ public class CheckShopBuyCountReq : Protocol
 	/// <summary>
 	/// Routed by the CheckShopBuyCountReq id.
 	/// </summary>
-	public CheckShopBuyCountReq() : base(ProtocolID.CheckShopBuyCountReq) {}
+	public CheckShopBuyCountReq() : base(ProtocolID.CheckShopBuyCount) {}
 }

@@ -16,5 +16,5 @@ public class CheckShopBuyCountRes : Protocol
 	/// <summary>
 	/// Shares the CheckShopBuyCountReq id with the request.
 	/// </summary>
-	public CheckShopBuyCountRes() : base(ProtocolID.CheckShopBuyCountReq) {}
+	public CheckShopBuyCountRes() : base(ProtocolID.CheckShopBuyCount) {}
 }

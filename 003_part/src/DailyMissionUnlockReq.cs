@@ -11,7 +11,7 @@ public class DailyMissionUnlockReq : Protocol
 	/// back by those numbers.
 	/// </summary>
 	public DailyMissionUnlockReq()
-		: base(ProtocolID.Daily_MissionUnlock)
+		: base(ProtocolID.DailyMissionUnlock)
     { }
 
 	/// <summary>

@@ -11,6 +11,6 @@ public class DailyMissionUnlockRes : Protocol
 	/// request.
 	/// </summary>
 	public DailyMissionUnlockRes()
-		: base(ProtocolID.Daily_MissionUnlock)
+		: base(ProtocolID.DailyMissionUnlock)
 	{ }
 }

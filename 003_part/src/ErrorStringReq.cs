@@ -11,7 +11,7 @@ public class ErrorStringReq : Protocol
 	/// This message sends an error number together with its text to the server.
 	/// </summary>
 	public ErrorStringReq()
-		: base(ProtocolID.Error_message)
+		: base(ProtocolID.ErrorString)
     { }
 
 	/// <summary>

@@ -10,6 +10,6 @@ public class ErrorStringRes : Protocol
 	/// The reply has no fields; it only confirms receipt under the same ProtocolID as the request.
 	/// </summary>
 	public ErrorStringRes()
-		: base(ProtocolID.Error_message)
+		: base(ProtocolID.ErrorString)
 	{ }
 }

@@ -12,7 +12,7 @@ public class EventAnnounceReq : Protocol
 		get;
 		set;
 	}
-	public EventAnnounceReq() : base(ProtocolID.PID_EVENT_ANNOUNCE) { }
+	public EventAnnounceReq() : base(ProtocolID.EventAnnounce) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class EventAnnounceRes : Protocol
@@ -23,5 +23,5 @@ public class EventAnnounceRes : Protocol
 		get;
 		set;
 	}
-	public EventAnnounceRes() : base(ProtocolID.PID_EVENT_ANNOUNCE) { }
+	public EventAnnounceRes() : base(ProtocolID.EventAnnounce) { }
 }

@@ -9,5 +9,5 @@ public class EventBuffSkillReq : Protocol
 	/// <summary>
 	/// Routed by the EventBuffSkillReq id.
 	/// </summary>
-	public EventBuffSkillReq() : base(ProtocolID.EventBuffSkillReq) { }
+	public EventBuffSkillReq() : base(ProtocolID.EventBuffSkill) { }
 }

@@ -15,5 +15,5 @@ public class EventBuffSkillRes : Protocol
 	/// <summary>
 	/// Shares the EventBuffSkillReq id with the request.
 	/// </summary>
-	public EventBuffSkillRes() : base(ProtocolID.EventBuffSkillReq) {}
+	public EventBuffSkillRes() : base(ProtocolID.EventBuffSkill) {}
 }

@@ -18,7 +18,7 @@ public class FGatyaReq : Protocol
 		get;
 		set;
 	}
-	public FGatyaReq() : base(ProtocolID.PID_FGATYA) { }
+	public FGatyaReq() : base(ProtocolID.FGatya) { }
 }
 /// <summary>
 /// The result lists can come back unset, so a receiver has to handle null lists as well as empty
@@ -75,7 +75,7 @@ public class FGatyaRes : Protocol
 		get;
 		set;
 	}
-	public FGatyaRes() : base(ProtocolID.PID_FGATYA) { }
+	public FGatyaRes() : base(ProtocolID.FGatya) { }
 }
 /// <summary>
 /// FGatyaListReq and FGatyaListRes use PID_FGATYA_LIST, an identifier separate from the draw
@@ -84,7 +84,7 @@ public class FGatyaRes : Protocol
 [ProtoBuf.ProtoContractAttribute]
 public class FGatyaListReq : Protocol
 {
-	public FGatyaListReq() : base(ProtocolID.PID_FGATYA_LIST) { }
+	public FGatyaListReq() : base(ProtocolID.FGatyaList) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class FGatyaListRes : Protocol
@@ -95,5 +95,5 @@ public class FGatyaListRes : Protocol
 		get;
 		set;
 	}
-	public FGatyaListRes() : base(ProtocolID.PID_FGATYA_LIST) { }
+	public FGatyaListRes() : base(ProtocolID.FGatyaList) { }
 }

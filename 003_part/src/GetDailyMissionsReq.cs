@@ -10,5 +10,5 @@ public class GetDailyMissionsReq : Protocol
 	/// <summary>
 	/// Routed by the GetDailyMissionsReq id.
 	/// </summary>
-	public GetDailyMissionsReq() : base(ProtocolID.GetDailyMissionsReq) {}
+	public GetDailyMissionsReq() : base(ProtocolID.GetDailyMissions) {}
 }

@@ -29,5 +29,5 @@ public class GetDailyMissionsRes : Protocol
 	/// <summary>
 	/// Shares the GetDailyMissionsReq id with the request.
 	/// </summary>
-	public GetDailyMissionsRes() : base(ProtocolID.GetDailyMissionsReq) {}
+	public GetDailyMissionsRes() : base(ProtocolID.GetDailyMissions) {}
 }

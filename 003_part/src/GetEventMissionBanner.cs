@@ -6,7 +6,7 @@ using ProtoBuf;
 [ProtoBuf.ProtoContractAttribute]
 public class GetEventMissionBannerReq : Protocol
 {
-	public GetEventMissionBannerReq() : base(ProtocolID.PID_GET_EVENT_MISSION_BANNER) { }
+	public GetEventMissionBannerReq() : base(ProtocolID.GetEventMissionBanner) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class GetEventMissionBannerRes : Protocol
@@ -17,5 +17,5 @@ public class GetEventMissionBannerRes : Protocol
 		get;
 		set;
 	}
-	public GetEventMissionBannerRes() : base(ProtocolID.PID_GET_EVENT_MISSION_BANNER) { }
+	public GetEventMissionBannerRes() : base(ProtocolID.GetEventMissionBanner) { }
 }

@@ -11,7 +11,7 @@ public class GetEventMissionsReq : Protocol
 		public byte EpisodeType { get; set; }
 
 	public GetEventMissionsReq()
-		: base(ProtocolID.GetEventMissionsReq)
+		: base(ProtocolID.GetEventMissions)
 	{
 	}
 }

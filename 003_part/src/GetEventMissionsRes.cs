@@ -12,7 +12,7 @@ public class GetEventMissionsRes : Protocol
     public List<EventMissionData> Missions { get; set; }
 
 	public GetEventMissionsRes()
-		: base(ProtocolID.GetEventMissionsRes)	
+		: base(ProtocolID.GetEventMissions)	
 	{		
 	}	
 }

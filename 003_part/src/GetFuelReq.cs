@@ -7,7 +7,7 @@ using ProtoBuf;
 public class GetFuelReq : Protocol
 {
     public GetFuelReq()
-        : base(ProtocolID.GetFuelReq)
+        : base(ProtocolID.GetFuel)
     {
     }
 }

@@ -23,7 +23,7 @@ public class GetFuelRes : Protocol
     public byte FuelChargeMinute { get; set; }  // 自然回復時間
 
     public GetFuelRes()
-        : base(ProtocolID.GetFuelRes)
+        : base(ProtocolID.GetFuel)
     {
 
     }

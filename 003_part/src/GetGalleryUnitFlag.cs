@@ -8,7 +8,7 @@ public class GetGalleryUnitFlagReq : Protocol
 		get;
 		set;
 	}
-	public GetGalleryUnitFlagReq() : base(ProtocolID.PID_GET_GALLERY_UNIT_FLAG) { }
+	public GetGalleryUnitFlagReq() : base(ProtocolID.GetGalleryUnitFlag) { }
 }
 /// <summary>
 /// Four independent flags for the unit named by UnitId in the request.
@@ -40,5 +40,5 @@ public class GetGalleryUnitFlagRes : Protocol
 		get;
 		set;
 	}
-	public GetGalleryUnitFlagRes() : base(ProtocolID.PID_GET_GALLERY_UNIT_FLAG) { }
+	public GetGalleryUnitFlagRes() : base(ProtocolID.GetGalleryUnitFlag) { }
 }

@@ -9,5 +9,5 @@ public class GetGatyaSetting2Req : Protocol
 	/// <summary>
 	/// Routed by the GetGatyaSetting2Req id.
 	/// </summary>
-	public GetGatyaSetting2Req() : base(ProtocolID.GetGatyaSetting2Req) {}
+	public GetGatyaSetting2Req() : base(ProtocolID.GetGatyaSetting2) {}
 }

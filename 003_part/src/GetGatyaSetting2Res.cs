@@ -34,5 +34,5 @@ public class GetGatyaSetting2Res : Protocol
 	/// <summary>
 	/// Shares the GetGatyaSetting2Req id with the request.
 	/// </summary>
-	public GetGatyaSetting2Res() : base(ProtocolID.GetGatyaSetting2Req) { }
+	public GetGatyaSetting2Res() : base(ProtocolID.GetGatyaSetting2) { }
 }

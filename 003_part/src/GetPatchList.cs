@@ -55,7 +55,7 @@ public class GetPatchListReq : Protocol
 		get;
 		set;
 	}
-	public GetPatchListReq() : base(ProtocolID.PID_GET_PATCH_LIST) { }
+	public GetPatchListReq() : base(ProtocolID.GetPatchList) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class GetPatchListRes : Protocol
@@ -66,5 +66,5 @@ public class GetPatchListRes : Protocol
 		get;
 		set;
 	}
-	public GetPatchListRes() : base(ProtocolID.PID_GET_PATCH_LIST) { }
+	public GetPatchListRes() : base(ProtocolID.GetPatchList) { }
 }

@@ -15,5 +15,5 @@ public class GetRaidGhostsReq : Protocol
 	/// <summary>
 	/// Routed by the GetRaidGhostsReq id.
 	/// </summary>
-	public GetRaidGhostsReq() : base(ProtocolID.GetRaidGhostsReq) {}
+	public GetRaidGhostsReq() : base(ProtocolID.GetRaidGhosts) {}
 }

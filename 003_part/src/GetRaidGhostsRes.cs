@@ -17,5 +17,5 @@ public class GetRaidGhostsRes : Protocol
 	/// <summary>
 	/// Shares the GetRaidGhostsReq id with the request.
 	/// </summary>
-	public GetRaidGhostsRes() : base(ProtocolID.GetRaidGhostsReq) {}
+	public GetRaidGhostsRes() : base(ProtocolID.GetRaidGhosts) {}
 }

@@ -15,5 +15,5 @@ public class GetRaidMissionInfoReq : Protocol
 	/// <summary>
 	/// Routed by the GetRaidMissionInfoReq id.
 	/// </summary>
-	public GetRaidMissionInfoReq() : base(ProtocolID.GetRaidMissionInfoReq) {}
+	public GetRaidMissionInfoReq() : base(ProtocolID.GetRaidMissionInfo) {}
 }

@@ -15,5 +15,5 @@ public class GetRaidMissionInfoRes : Protocol
 	/// <summary>
 	/// Shares the GetRaidMissionInfoReq id with the request.
 	/// </summary>
-	public GetRaidMissionInfoRes() : base(ProtocolID.GetRaidMissionInfoReq) {}
+	public GetRaidMissionInfoRes() : base(ProtocolID.GetRaidMissionInfo) {}
 }

@@ -9,5 +9,5 @@ public class GetRaidMissionsReq : Protocol
 	/// <summary>
 	/// Routed by the GetRaidMissionsReq id.
 	/// </summary>
-	public GetRaidMissionsReq() : base(ProtocolID.GetRaidMissionsReq) {}
+	public GetRaidMissionsReq() : base(ProtocolID.GetRaidMissions) {}
 }

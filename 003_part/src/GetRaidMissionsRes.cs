@@ -24,5 +24,5 @@ public class GetRaidMissionsRes : Protocol
 	/// <summary>
 	/// Shares the GetRaidMissionsReq id with the request.
 	/// </summary>
-	public GetRaidMissionsRes() : base(ProtocolID.GetRaidMissionsReq) {}
+	public GetRaidMissionsRes() : base(ProtocolID.GetRaidMissions) {}
 }

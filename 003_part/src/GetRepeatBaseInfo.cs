@@ -4,7 +4,7 @@ using ProtoBuf;
 [ProtoBuf.ProtoContractAttribute]
 public class GetRepeatBaseInfoReq : Protocol
 {
-	public GetRepeatBaseInfoReq() : base(ProtocolID.PID_GET_REPEAT_BASE_INFO) { }
+	public GetRepeatBaseInfoReq() : base(ProtocolID.GetRepeatBaseInfo) { }
 }
 /// <summary>
 /// The slot counts are shorts, so each is capped at 32767.
@@ -66,7 +66,7 @@ public class GetRepeatBaseInfoRes : Protocol
 		get;
 		set;
 	}
-	public GetRepeatBaseInfoRes() : base(ProtocolID.PID_GET_REPEAT_BASE_INFO) { }
+	public GetRepeatBaseInfoRes() : base(ProtocolID.GetRepeatBaseInfo) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class PremiumFlag

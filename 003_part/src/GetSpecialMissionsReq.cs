@@ -8,7 +8,7 @@ public class GetSpecialMissionsReq : Protocol
 	/// This request has no fields.
 	/// </summary>
 	public GetSpecialMissionsReq()
-		: base(ProtocolID.GetSpecialMissionsReq)
+		: base(ProtocolID.GetSpecialMissions)
 	{
 
 	}

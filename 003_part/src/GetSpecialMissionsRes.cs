@@ -11,7 +11,7 @@ public class GetSpecialMissionsRes : Protocol
     public List<EventMissionData> Missions { get; set; }
 
     public GetSpecialMissionsRes()
-        : base(ProtocolID.GetSpecialMissionsRes)
+        : base(ProtocolID.GetSpecialMissions)
     {
     }
 }

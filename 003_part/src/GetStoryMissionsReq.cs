@@ -7,7 +7,7 @@ public class GetStoryMissionsReq : Protocol
     /// This request has no fields.
     /// </summary>
     public GetStoryMissionsReq()
-        : base(ProtocolID.GetStoryMissionsReq)
+        : base(ProtocolID.GetStoryMissions)
     {
 
     }

@@ -15,7 +15,7 @@ public class GetStoryMissionsRes : Protocol
     public bool VeryHardFlag { get; set; }
 
     public GetStoryMissionsRes()
-        : base(ProtocolID.GetStoryMissionsRes)
+        : base(ProtocolID.GetStoryMissions)
     {
 
     }

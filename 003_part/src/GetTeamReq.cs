@@ -16,5 +16,5 @@ public class GetTeamReq : Protocol
 	/// <summary>
 	/// Routed by the GetTeamReq id.
 	/// </summary>
-	public GetTeamReq() : base(ProtocolID.GetTeamReq) {}
+	public GetTeamReq() : base(ProtocolID.GetTeam) {}
 }

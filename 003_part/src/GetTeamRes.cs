@@ -28,5 +28,5 @@ public class GetTeamRes : Protocol
 	/// <summary>
 	/// Shares the GetTeamReq id with the request.
 	/// </summary>
-	public GetTeamRes() : base(ProtocolID.GetTeamReq) {}
+	public GetTeamRes() : base(ProtocolID.GetTeam) {}
 }

@@ -9,5 +9,5 @@ public class GetTutorialReq : Protocol
 	/// <summary>
 	/// Routed by the GetTutorialReq id.
 	/// </summary>
-	public GetTutorialReq() : base(ProtocolID.GetTutorialReq) { }
+	public GetTutorialReq() : base(ProtocolID.GetTutorial) { }
 }

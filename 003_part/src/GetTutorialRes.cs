@@ -35,5 +35,5 @@ public class GetTutorialRes : Protocol
 	/// <summary>
 	/// Shares the GetTutorialReq id with the request.
 	/// </summary>
-	public GetTutorialRes() : base(ProtocolID.GetTutorialReq) {}
+	public GetTutorialRes() : base(ProtocolID.GetTutorial) {}
 }

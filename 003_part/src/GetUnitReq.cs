@@ -15,5 +15,5 @@ public class GetUnitReq : Protocol
 	/// <summary>
 	/// Routed by the GetUnitReq id.
 	/// </summary>
-	public GetUnitReq() : base(ProtocolID.GetUnitReq) {}
+	public GetUnitReq() : base(ProtocolID.GetUnit) {}
 }

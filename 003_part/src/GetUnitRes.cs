@@ -15,5 +15,5 @@ public class GetUnitRes : Protocol
 	/// <summary>
 	/// Shares the GetUnitReq id with the request.
 	/// </summary>
-	public GetUnitRes() : base(ProtocolID.GetUnitReq) {}
+	public GetUnitRes() : base(ProtocolID.GetUnit) {}
 }

@@ -22,5 +22,5 @@ public class HandShakeReq : Protocol
     /// <summary>
     /// Routed by the HandShakeReq id.
     /// </summary>
-    public HandShakeReq() : base(ProtocolID.HandShakeReq) {}
+    public HandShakeReq() : base(ProtocolID.HandShake) {}
 }

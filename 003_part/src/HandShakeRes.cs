@@ -39,5 +39,5 @@ public class HandShakeRes : Protocol
     /// <summary>
     /// Shares the HandShakeReq id with the request.
     /// </summary>
-    public HandShakeRes() : base(ProtocolID.HandShakeReq) {}
+    public HandShakeRes() : base(ProtocolID.HandShake) {}
 }

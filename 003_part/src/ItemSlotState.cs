@@ -4,7 +4,7 @@
 public enum ItemSlotState : byte
 {
     Empty = 0,
-    Used = 1,
-    Exist = 2,
-    Always = 3,
+    Lock = 1,
+    UnUsed = 2,
+    Exist = 3,
 }

@@ -17,10 +17,10 @@ public class LegionAcceptReq : Protocol
 		get;
 		set;
 	}
-	public LegionAcceptReq() : base(ProtocolID.PID_LEGION_ACCEPT) { }
+	public LegionAcceptReq() : base(ProtocolID.LegionAccept) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class LegionAcceptRes : Protocol
 {
-	public LegionAcceptRes() : base(ProtocolID.PID_LEGION_ACCEPT) { }
+	public LegionAcceptRes() : base(ProtocolID.LegionAccept) { }
 }

@@ -5,10 +5,10 @@ using ProtoBuf;
 [ProtoBuf.ProtoContractAttribute]
 public class LegionBreakReq : Protocol
 {
-	public LegionBreakReq() : base(ProtocolID.PID_LEGION_BREAK) { }
+	public LegionBreakReq() : base(ProtocolID.LegionBreak) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class LegionBreakRes : Protocol
 {
-	public LegionBreakRes() : base(ProtocolID.PID_LEGION_BREAK) { }
+	public LegionBreakRes() : base(ProtocolID.LegionBreak) { }
 }

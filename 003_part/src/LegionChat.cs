@@ -12,7 +12,7 @@ public class LegionChatReq : Protocol
 		get;
 		set;
 	}
-	public LegionChatReq() : base(ProtocolID.PID_LEGION_CHAT) { }
+	public LegionChatReq() : base(ProtocolID.LegionChat) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class LegionChatRes : Protocol
@@ -23,5 +23,5 @@ public class LegionChatRes : Protocol
 		get;
 		set;
 	}
-	public LegionChatRes() : base(ProtocolID.PID_LEGION_CHAT) { }
+	public LegionChatRes() : base(ProtocolID.LegionChat) { }
 }

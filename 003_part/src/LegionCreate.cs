@@ -8,10 +8,10 @@ public class LegionCreateReq : Protocol
 		get;
 		set;
 	}
-	public LegionCreateReq() : base(ProtocolID.PID_LEGION_CREATE) { }
+	public LegionCreateReq() : base(ProtocolID.LegionCreate) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class LegionCreateRes : Protocol
 {
-	public LegionCreateRes() : base(ProtocolID.PID_LEGION_CREATE) { }
+	public LegionCreateRes() : base(ProtocolID.LegionCreate) { }
 }

@@ -11,7 +11,7 @@ public class LegionDetailInfoReq : Protocol
 		get;
 		set;
 	}
-	public LegionDetailInfoReq() : base(ProtocolID.PID_LEGION_DETAIL_INFO) { }
+	public LegionDetailInfoReq() : base(ProtocolID.LegionDetailInfo) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class LegionDetailInfoRes : Protocol
@@ -22,5 +22,5 @@ public class LegionDetailInfoRes : Protocol
 		get;
 		set;
 	}
-	public LegionDetailInfoRes() : base(ProtocolID.PID_LEGION_DETAIL_INFO) { }
+	public LegionDetailInfoRes() : base(ProtocolID.LegionDetailInfo) { }
 }

@@ -2,7 +2,7 @@ using ProtoBuf;
 [ProtoBuf.ProtoContractAttribute]
 public class LegionInfoReq : Protocol
 {
-	public LegionInfoReq() : base(ProtocolID.PID_LEGION_INFO) { }
+	public LegionInfoReq() : base(ProtocolID.LegionInfo) { }
 }
 /// <summary>
 /// Sixteen tags; add new fields at tag 17 or later and never reuse an old tag.
@@ -109,5 +109,5 @@ public class LegionInfoRes : Protocol
 		get;
 		set;
 	}
-	public LegionInfoRes() : base(ProtocolID.PID_LEGION_INFO) { }
+	public LegionInfoRes() : base(ProtocolID.LegionInfo) { }
 }

@@ -8,10 +8,10 @@ public class LegionIntroReq : Protocol
 		get;
 		set;
 	}
-	public LegionIntroReq() : base(ProtocolID.PID_LEGION_INTRO) { }
+	public LegionIntroReq() : base(ProtocolID.LegionIntro) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class LegionIntroRes : Protocol
 {
-	public LegionIntroRes() : base(ProtocolID.PID_LEGION_INTRO) { }
+	public LegionIntroRes() : base(ProtocolID.LegionIntro) { }
 }

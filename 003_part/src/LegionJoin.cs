@@ -8,10 +8,10 @@ public class LegionJoinReq : Protocol
 		get;
 		set;
 	}
-	public LegionJoinReq() : base(ProtocolID.PID_LEGION_JOIN) { }
+	public LegionJoinReq() : base(ProtocolID.LegionJoin) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class LegionJoinRes : Protocol
 {
-	public LegionJoinRes() : base(ProtocolID.PID_LEGION_JOIN) { }
+	public LegionJoinRes() : base(ProtocolID.LegionJoin) { }
 }

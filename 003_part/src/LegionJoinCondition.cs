@@ -23,10 +23,10 @@ public class LegionJoinConditionReq : Protocol
 		get;
 		set;
 	}
-	public LegionJoinConditionReq() : base(ProtocolID.PID_LEGION_JOIN_CONDITION) { }
+	public LegionJoinConditionReq() : base(ProtocolID.LegionJoinCondition) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class LegionJoinConditionRes : Protocol
 {
-	public LegionJoinConditionRes() : base(ProtocolID.PID_LEGION_JOIN_CONDITION) { }
+	public LegionJoinConditionRes() : base(ProtocolID.LegionJoinCondition) { }
 }

@@ -3,7 +3,7 @@ using ProtoBuf;
 [ProtoBuf.ProtoContractAttribute]
 public class LegionJoinListReq : Protocol
 {
-	public LegionJoinListReq() : base(ProtocolID.PID_LEGION_JOIN_LIST) { }
+	public LegionJoinListReq() : base(ProtocolID.LegionJoinList) { }
 }
 /// <summary>
 /// Both lists reuse FriendData for the people they hold.
@@ -23,5 +23,5 @@ public class LegionJoinListRes : Protocol
 		get;
 		set;
 	}
-	public LegionJoinListRes() : base(ProtocolID.PID_LEGION_JOIN_LIST) { }
+	public LegionJoinListRes() : base(ProtocolID.LegionJoinList) { }
 }

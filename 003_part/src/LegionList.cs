@@ -3,7 +3,7 @@ using ProtoBuf;
 [ProtoBuf.ProtoContractAttribute]
 public class LegionListReq : Protocol
 {
-	public LegionListReq() : base(ProtocolID.PID_LEGION_LIST) { }
+	public LegionListReq() : base(ProtocolID.LegionList) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class LegionListRes : Protocol
@@ -14,5 +14,5 @@ public class LegionListRes : Protocol
 		get;
 		set;
 	}
-	public LegionListRes() : base(ProtocolID.PID_LEGION_LIST) { }
+	public LegionListRes() : base(ProtocolID.LegionList) { }
 }

@@ -11,7 +11,7 @@ public class LegionMaterialReq : Protocol
 		get;
 		set;
 	}
-	public LegionMaterialReq() : base(ProtocolID.PID_LEGION_MATERIAL) { }
+	public LegionMaterialReq() : base(ProtocolID.LegionMaterial) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class LegionMaterialRes : Protocol
@@ -28,5 +28,5 @@ public class LegionMaterialRes : Protocol
 		get;
 		set;
 	}
-	public LegionMaterialRes() : base(ProtocolID.PID_LEGION_MATERIAL) { }
+	public LegionMaterialRes() : base(ProtocolID.LegionMaterial) { }
 }

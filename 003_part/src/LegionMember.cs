@@ -3,7 +3,7 @@ using ProtoBuf;
 [ProtoBuf.ProtoContractAttribute]
 public class LegionMemberReq : Protocol
 {
-	public LegionMemberReq() : base(ProtocolID.PID_LEGION_MEMBER) { }
+	public LegionMemberReq() : base(ProtocolID.LegionMember) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class LegionMemberRes : Protocol
@@ -14,5 +14,5 @@ public class LegionMemberRes : Protocol
 		get;
 		set;
 	}
-	public LegionMemberRes() : base(ProtocolID.PID_LEGION_MEMBER) { }
+	public LegionMemberRes() : base(ProtocolID.LegionMember) { }
 }

@@ -8,10 +8,10 @@ public class LegionNameReq : Protocol
 		get;
 		set;
 	}
-	public LegionNameReq() : base(ProtocolID.PID_LEGION_NAME) { }
+	public LegionNameReq() : base(ProtocolID.LegionName) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class LegionNameRes : Protocol
 {
-	public LegionNameRes() : base(ProtocolID.PID_LEGION_NAME) { }
+	public LegionNameRes() : base(ProtocolID.LegionName) { }
 }

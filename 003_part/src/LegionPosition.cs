@@ -17,10 +17,10 @@ public class LegionPositionReq : Protocol
 		get;
 		set;
 	}
-	public LegionPositionReq() : base(ProtocolID.PID_LEGION_POSITION) { }
+	public LegionPositionReq() : base(ProtocolID.LegionPosition) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class LegionPositionRes : Protocol
 {
-	public LegionPositionRes() : base(ProtocolID.PID_LEGION_POSITION) { }
+	public LegionPositionRes() : base(ProtocolID.LegionPosition) { }
 }

@@ -5,10 +5,10 @@ using ProtoBuf;
 [ProtoBuf.ProtoContractAttribute]
 public class LegionRankingReq : Protocol
 {
-	public LegionRankingReq() : base(ProtocolID.PID_LEGION_RANKING) { }
+	public LegionRankingReq() : base(ProtocolID.LegionRanking) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class LegionRankingRes : Protocol
 {
-	public LegionRankingRes() : base(ProtocolID.PID_LEGION_RANKING) { }
+	public LegionRankingRes() : base(ProtocolID.LegionRanking) { }
 }

@@ -8,10 +8,10 @@ public class LegionRefuseReq : Protocol
 		get;
 		set;
 	}
-	public LegionRefuseReq() : base(ProtocolID.PID_LEGION_REFUSE) { }
+	public LegionRefuseReq() : base(ProtocolID.LegionRefuse) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class LegionRefuseRes : Protocol
 {
-	public LegionRefuseRes() : base(ProtocolID.PID_LEGION_REFUSE) { }
+	public LegionRefuseRes() : base(ProtocolID.LegionRefuse) { }
 }

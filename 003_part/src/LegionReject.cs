@@ -14,10 +14,10 @@ public class LegionRejectReq : Protocol
 		get;
 		set;
 	}
-	public LegionRejectReq() : base(ProtocolID.PID_LEGION_REJECT) { }
+	public LegionRejectReq() : base(ProtocolID.LegionReject) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class LegionRejectRes : Protocol
 {
-	public LegionRejectRes() : base(ProtocolID.PID_LEGION_REJECT) { }
+	public LegionRejectRes() : base(ProtocolID.LegionReject) { }
 }

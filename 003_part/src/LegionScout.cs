@@ -11,10 +11,10 @@ public class LegionScoutReq : Protocol
 		get;
 		set;
 	}
-	public LegionScoutReq() : base(ProtocolID.PID_LEGION_SCOUT) { }
+	public LegionScoutReq() : base(ProtocolID.LegionScout) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class LegionScoutRes : Protocol
 {
-	public LegionScoutRes() : base(ProtocolID.PID_LEGION_SCOUT) { }
+	public LegionScoutRes() : base(ProtocolID.LegionScout) { }
 }

@@ -21,7 +21,7 @@ public class LegionSearchReq : Protocol
 		get;
 		set;
 	}
-	public LegionSearchReq() : base(ProtocolID.PID_LEGION_SEARCH) { }
+	public LegionSearchReq() : base(ProtocolID.LegionSearch) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class LegionSearchRes : Protocol
@@ -32,5 +32,5 @@ public class LegionSearchRes : Protocol
 		get;
 		set;
 	}
-	public LegionSearchRes() : base(ProtocolID.PID_LEGION_SEARCH) { }
+	public LegionSearchRes() : base(ProtocolID.LegionSearch) { }
 }

@@ -1,15 +1,15 @@
 using ProtoBuf;
 
 /// <summary>
-/// Fixed costs: 1 FP and 6000 Fame in every instance.
+/// Costs: 1 FP and 6000 Fame unless the server sends others.
 /// </summary>
 [ProtoContract]
 public class LevelRaise
 {
     [ProtoMember(1)]
-    public readonly int ConsumeFP = 1;
+    public int ConsumeFP = 1;
 
     [ProtoMember(2)]
-    public readonly int ConsumeFame = 6000;
+    public int ConsumeFame = 6000;
 
 }

@@ -15,5 +15,5 @@ public class LiveNoticeReq : Protocol
 	/// <summary>
 	/// Routed by the LiveNoticeReq id.
 	/// </summary>
-	public LiveNoticeReq() : base(ProtocolID.LiveNoticeReq) { }
+	public LiveNoticeReq() : base(ProtocolID.LiveNotice) { }
 }

@@ -27,5 +27,5 @@ public class LiveNoticeRes : Protocol
 	/// <summary>
 	/// Shares the LiveNoticeReq id with the request.
 	/// </summary>
-	public LiveNoticeRes() : base(ProtocolID.LiveNoticeReq) { }
+	public LiveNoticeRes() : base(ProtocolID.LiveNotice) { }
 }

@@ -1,8 +1,14 @@
 /// <summary>
-/// GiveUp is 0, the default, so an unset fail type reads as GiveUp.
+/// GiveUp is 0, the default, so an unset fail type reads as GiveUp. The serializer names 0 None
+/// and 1 Retry; the battle names them Aborted and Error.
 /// </summary>
 public enum MissionFailType : byte
 {
     GiveUp = 0,
     Failed = 1,
+
+    None = GiveUp,
+    Retry = Failed,
+    Aborted = GiveUp,
+    Error = Failed,
 }

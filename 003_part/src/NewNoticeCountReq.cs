@@ -9,5 +9,5 @@ public class NewNoticeCountReq : Protocol
 	/// <summary>
 	/// Routed by the NewNoticeCountReq id.
 	/// </summary>
-	public NewNoticeCountReq() : base(ProtocolID.NewNoticeCountReq) {}
+	public NewNoticeCountReq() : base(ProtocolID.NewNoticeCount) {}
 }

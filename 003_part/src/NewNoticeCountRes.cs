@@ -15,5 +15,5 @@ public class NewNoticeCountRes : Protocol
 	/// <summary>
 	/// Shares the NewNoticeCountReq id with the request.
 	/// </summary>
-	public NewNoticeCountRes() : base(ProtocolID.NewNoticeCountReq) {}
+	public NewNoticeCountRes() : base(ProtocolID.NewNoticeCount) {}
 }

@@ -20,5 +20,5 @@ public class PartsColorReq : Protocol
     /// <summary>
     /// Routed by the PartsColorReq id.
     /// </summary>
-    public PartsColorReq() : base(ProtocolID.PartsColorReq) {}
+    public PartsColorReq() : base(ProtocolID.PartsColor) {}
 }

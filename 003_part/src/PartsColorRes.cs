@@ -21,5 +21,5 @@ public class PartsColorRes : Protocol
     /// <summary>
     /// Shares the PartsColorReq id with the request.
     /// </summary>
-    public PartsColorRes() : base(ProtocolID.PartsColorReq) {}
+    public PartsColorRes() : base(ProtocolID.PartsColor) {}
 }

@@ -12,10 +12,10 @@ public class PartsKeepInReq : Protocol
 		get;
 		set;
 	}
-	public PartsKeepInReq() : base(ProtocolID.PID_PARTS_KEEP_IN) { }
+	public PartsKeepInReq() : base(ProtocolID.PartsKeepIn) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class PartsKeepInRes : Protocol
 {
-	public PartsKeepInRes() : base(ProtocolID.PID_PARTS_KEEP_IN) { }
+	public PartsKeepInRes() : base(ProtocolID.PartsKeepIn) { }
 }

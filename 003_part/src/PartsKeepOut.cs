@@ -9,10 +9,10 @@ public class PartsKeepOutReq : Protocol
 		get;
 		set;
 	}
-	public PartsKeepOutReq() : base(ProtocolID.PID_PARTS_KEEP_OUT) { }
+	public PartsKeepOutReq() : base(ProtocolID.PartsKeepOut) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class PartsKeepOutRes : Protocol
 {
-	public PartsKeepOutRes() : base(ProtocolID.PID_PARTS_KEEP_OUT) { }
+	public PartsKeepOutRes() : base(ProtocolID.PartsKeepOut) { }
 }

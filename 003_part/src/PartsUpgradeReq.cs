@@ -20,5 +20,5 @@ public class PartsUpgradeReq : Protocol
     /// <summary>
     /// Routed by the PartsUpgradeReq id.
     /// </summary>
-    public PartsUpgradeReq() : base(ProtocolID.PartsUpgradeReq) {}
+    public PartsUpgradeReq() : base(ProtocolID.PartsUpgrade) {}
 }

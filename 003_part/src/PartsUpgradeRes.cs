@@ -21,5 +21,5 @@ public class PartsUpgradeRes : Protocol
     /// <summary>
     /// Shares the PartsUpgradeReq id with the request.
     /// </summary>
-    public PartsUpgradeRes() : base(ProtocolID.PartsUpgradeReq) {}
+    public PartsUpgradeRes() : base(ProtocolID.PartsUpgrade) {}
 }

@@ -15,5 +15,5 @@ public class PartySlotUnlockReq : Protocol
 	/// <summary>
 	/// Routed by the PartySlotUnlockReq id.
 	/// </summary>
-	public PartySlotUnlockReq() : base(ProtocolID.PartySlotUnlockReq) {}
+	public PartySlotUnlockReq() : base(ProtocolID.PartySlotUnlock) {}
 }

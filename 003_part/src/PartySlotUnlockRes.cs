@@ -33,5 +33,5 @@ public class PartySlotUnlockRes : Protocol
 	/// <summary>
 	/// Shares the PartySlotUnlockReq id with the request.
 	/// </summary>
-	public PartySlotUnlockRes() : base(ProtocolID.PartySlotUnlockReq) {}
+	public PartySlotUnlockRes() : base(ProtocolID.PartySlotUnlock) {}
 }

@@ -1,10 +1,10 @@
 using ProtoBuf;
 /// <summary>
-/// PatchListReq and PatchListRes pass no ProtocolID to the base constructor, unlike every other
-/// message here.
+/// PatchListReq and PatchListRes are plain records, not messages: the serializer gives them their
+/// own keys and no ProtocolID.
 /// </summary>
 [ProtoBuf.ProtoContractAttribute]
-public class PatchListReq : Protocol
+public class PatchListReq
 {
 	[ProtoBuf.ProtoMemberAttribute(1)]
 	public int PatchVersion
@@ -14,7 +14,7 @@ public class PatchListReq : Protocol
 	}
 }
 [ProtoBuf.ProtoContractAttribute]
-public class PatchListRes : Protocol
+public class PatchListRes
 {
 	[ProtoBuf.ProtoMemberAttribute(1)]
 	public long Suid

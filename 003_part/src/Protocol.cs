@@ -7,7 +7,7 @@ using ProtoBuf;
 [ProtoContract]
 public class BillingChargeReq : Protocol
 {
-    public BillingChargeReq() : base(ProtocolID.billing_charge)
+    public BillingChargeReq() : base(ProtocolID.BillingCharge)
     {
     }
     [ProtoMember(1)]
@@ -24,7 +24,7 @@ public class BillingChargeReq : Protocol
 [ProtoContract]
 public class BillingChargeRes : Protocol
 {
-    public BillingChargeRes() : base(ProtocolID.billing_charge)
+    public BillingChargeRes() : base(ProtocolID.BillingCharge)
     {
     }
     [ProtoMember(1)]
@@ -47,7 +47,7 @@ public class BillingChargeRes : Protocol
 [ProtoContract]
 public class BillingCheckReq : Protocol
 {
-    public BillingCheckReq() : base(ProtocolID.billing_check)
+    public BillingCheckReq() : base(ProtocolID.BillingCheck)
     {
     }
     [ProtoMember(1)]
@@ -60,7 +60,7 @@ public class BillingCheckReq : Protocol
 [ProtoContract]
 public class BillingCheckRes : Protocol
 {
-    public BillingCheckRes() : base(ProtocolID.billing_check)
+    public BillingCheckRes() : base(ProtocolID.BillingCheck)
     {
     }
     [ProtoMember(1)]
@@ -73,7 +73,7 @@ public class BillingCheckRes : Protocol
 [ProtoContract]
 public class BillingGoodsReq : Protocol
 {
-    public BillingGoodsReq() : base(ProtocolID.billing_goods)
+    public BillingGoodsReq() : base(ProtocolID.BillingGoods)
     {
     }
 }
@@ -81,7 +81,7 @@ public class BillingGoodsReq : Protocol
 [ProtoContract]
 public class BillingGoodsRes : Protocol
 {
-    public BillingGoodsRes() : base(ProtocolID.billing_goods)
+    public BillingGoodsRes() : base(ProtocolID.BillingGoods)
     {
     }
     [ProtoMember(1)]
@@ -92,7 +92,7 @@ public class BillingGoodsRes : Protocol
 [ProtoContract]
 public class RegisterReq : Protocol
 {
-    public RegisterReq() : base(ProtocolID.register)
+    public RegisterReq() : base(ProtocolID.Register)
     {
     }
     [ProtoMember(1)]
@@ -103,7 +103,7 @@ public class RegisterReq : Protocol
 [ProtoContract]
 public class RegisterRes : Protocol
 {
-    public RegisterRes() : base(ProtocolID.register)
+    public RegisterRes() : base(ProtocolID.Register)
     {
     }
     [ProtoMember(1)]
@@ -126,7 +126,7 @@ public class RegisterRes : Protocol
 [ProtoContract]
 public class StartGameReq : Protocol
 {
-    public StartGameReq() : base(ProtocolID.start_game)
+    public StartGameReq() : base(ProtocolID.StartGame)
     {
     }
 }
@@ -134,7 +134,7 @@ public class StartGameReq : Protocol
 [ProtoContract]
 public class StartGameRes : Protocol
 {
-    public StartGameRes() : base(ProtocolID.start_game)
+    public StartGameRes() : base(ProtocolID.StartGame)
     {
     }
     [ProtoMember(1)]
@@ -183,7 +183,7 @@ public class StartGameRes : Protocol
 [ProtoContract]
 public class BillingApplyReq : Protocol
 {
-    public BillingApplyReq() : base(ProtocolID.billing_apply)
+    public BillingApplyReq() : base(ProtocolID.BillingApply)
     {
     }
     [ProtoMember(1)]
@@ -200,7 +200,7 @@ public class BillingApplyReq : Protocol
 [ProtoContract]
 public class BillingApplyRes : Protocol
 {
-    public BillingApplyRes() : base(ProtocolID.billing_apply)
+    public BillingApplyRes() : base(ProtocolID.BillingApply)
     {
     }
     [ProtoMember(1)]
@@ -217,7 +217,7 @@ public class BillingApplyRes : Protocol
 [ProtoContract]
 public class ChangeAdjutantReq : Protocol
 {
-    public ChangeAdjutantReq() : base(ProtocolID.change_adjutant)
+    public ChangeAdjutantReq() : base(ProtocolID.ChangeAdjutant)
     {
     }
     [ProtoMember(1)]
@@ -228,7 +228,7 @@ public class ChangeAdjutantReq : Protocol
 [ProtoContract]
 public class ChangeAdjutantRes : Protocol
 {
-    public ChangeAdjutantRes() : base(ProtocolID.change_adjutant)
+    public ChangeAdjutantRes() : base(ProtocolID.ChangeAdjutant)
     {
     }
 }
@@ -236,7 +236,7 @@ public class ChangeAdjutantRes : Protocol
 [ProtoContract]
 public class ChangePlayerNameReq : Protocol
 {
-    public ChangePlayerNameReq() : base(ProtocolID.change_player_name)
+    public ChangePlayerNameReq() : base(ProtocolID.ChangePlayerName)
     {
     }
     [ProtoMember(1)]
@@ -247,7 +247,7 @@ public class ChangePlayerNameReq : Protocol
 [ProtoContract]
 public class ChangePlayerNameRes : Protocol
 {
-    public ChangePlayerNameRes() : base(ProtocolID.change_player_name)
+    public ChangePlayerNameRes() : base(ProtocolID.ChangePlayerName)
     {
     }
 }
@@ -255,7 +255,7 @@ public class ChangePlayerNameRes : Protocol
 [ProtoContract]
 public class FriendListReq : Protocol
 {
-    public FriendListReq() : base(ProtocolID.friend_list)
+    public FriendListReq() : base(ProtocolID.FriendList)
     {
     }
 }
@@ -263,7 +263,7 @@ public class FriendListReq : Protocol
 [ProtoContract]
 public class FriendListRes : Protocol
 {
-    public FriendListRes() : base(ProtocolID.friend_list)
+    public FriendListRes() : base(ProtocolID.FriendList)
     {
     }
     [ProtoMember(1)]
@@ -274,7 +274,7 @@ public class FriendListRes : Protocol
 [ProtoContract]
 public class FriendRequestReq : Protocol
 {
-    public FriendRequestReq() : base(ProtocolID.friend_request)
+    public FriendRequestReq() : base(ProtocolID.FriendRequest)
     {
     }
     [ProtoMember(1)]
@@ -285,7 +285,7 @@ public class FriendRequestReq : Protocol
 [ProtoContract]
 public class FriendRequestRes : Protocol
 {
-    public FriendRequestRes() : base(ProtocolID.friend_request)
+    public FriendRequestRes() : base(ProtocolID.FriendRequest)
     {
     }
     [ProtoMember(1)]
@@ -296,7 +296,7 @@ public class FriendRequestRes : Protocol
 [ProtoContract]
 public class FriendSearchReq : Protocol
 {
-    public FriendSearchReq() : base(ProtocolID.friend_search)
+    public FriendSearchReq() : base(ProtocolID.FriendSearch)
     {
     }
     [ProtoMember(1)]
@@ -310,7 +310,7 @@ public class FriendSearchReq : Protocol
 [ProtoContract]
 public class FriendSearchRes : Protocol
 {
-    public FriendSearchRes() : base(ProtocolID.friend_search)
+    public FriendSearchRes() : base(ProtocolID.FriendSearch)
     {
     }
     [ProtoMember(1)]
@@ -321,7 +321,7 @@ public class FriendSearchRes : Protocol
 [ProtoContract]
 public class GetGrowthObjectReq : Protocol
 {
-    public GetGrowthObjectReq() : base(ProtocolID.get_growth_object)
+    public GetGrowthObjectReq() : base(ProtocolID.GetGrowthObject)
     {
     }
     [ProtoMember(1)]
@@ -332,7 +332,7 @@ public class GetGrowthObjectReq : Protocol
 [ProtoContract]
 public class GetGrowthObjectRes : Protocol
 {
-    public GetGrowthObjectRes() : base(ProtocolID.get_growth_object)
+    public GetGrowthObjectRes() : base(ProtocolID.GetGrowthObject)
     {
     }
     [ProtoMember(1)]
@@ -343,7 +343,7 @@ public class GetGrowthObjectRes : Protocol
 [ProtoContract]
 public class GrowthObjectUpgradeReq : Protocol
 {
-    public GrowthObjectUpgradeReq() : base(ProtocolID.growth_object_upgrade)
+    public GrowthObjectUpgradeReq() : base(ProtocolID.GrowthObjectUpgrade)
     {
     }
     [ProtoMember(1)]
@@ -359,7 +359,7 @@ public class GrowthObjectUpgradeReq : Protocol
 [ProtoContract]
 public class GrowthObjectUpgradeRes : Protocol
 {
-    public GrowthObjectUpgradeRes() : base(ProtocolID.growth_object_upgrade)
+    public GrowthObjectUpgradeRes() : base(ProtocolID.GrowthObjectUpgrade)
     {
     }
     [ProtoMember(1)]
@@ -370,7 +370,7 @@ public class GrowthObjectUpgradeRes : Protocol
 [ProtoContract]
 public class MaterialFeverReq : Protocol
 {
-    public MaterialFeverReq() : base(ProtocolID.material_fever)
+    public MaterialFeverReq() : base(ProtocolID.MaterialFever)
     {
     }
     [ProtoMember(1)]
@@ -390,7 +390,7 @@ public class MaterialFeverReq : Protocol
 [ProtoContract]
 public class MaterialFeverRes : Protocol
 {
-    public MaterialFeverRes() : base(ProtocolID.material_fever)
+    public MaterialFeverRes() : base(ProtocolID.MaterialFever)
     {
     }
     [ProtoMember(1)]
@@ -403,7 +403,7 @@ public class MaterialFeverRes : Protocol
 [ProtoContract]
 public class PartsDestructionReq : Protocol
 {
-    public PartsDestructionReq() : base(ProtocolID.parts_destruction)
+    public PartsDestructionReq() : base(ProtocolID.PartsDestruction)
     {
     }
     [ProtoMember(1)]
@@ -414,7 +414,7 @@ public class PartsDestructionReq : Protocol
 [ProtoContract]
 public class PartsDestructionRes : Protocol
 {
-    public PartsDestructionRes() : base(ProtocolID.parts_destruction)
+    public PartsDestructionRes() : base(ProtocolID.PartsDestruction)
     {
     }
     [ProtoMember(1)]
@@ -427,7 +427,7 @@ public class PartsDestructionRes : Protocol
 [ProtoContract]
 public class PartsDevelopReq : Protocol
 {
-    public PartsDevelopReq() : base(ProtocolID.parts_develop)
+    public PartsDevelopReq() : base(ProtocolID.PartsDevelop)
     {
     }
     [ProtoMember(1)]
@@ -444,7 +444,7 @@ public class PartsDevelopReq : Protocol
 [ProtoContract]
 public class PartsDevelopRes : Protocol
 {
-    public PartsDevelopRes() : base(ProtocolID.parts_develop)
+    public PartsDevelopRes() : base(ProtocolID.PartsDevelop)
     {
     }
     [ProtoMember(1)]
@@ -455,7 +455,7 @@ public class PartsDevelopRes : Protocol
 [ProtoContract]
 public class PartsLockReq : Protocol
 {
-    public PartsLockReq() : base(ProtocolID.parts_lock)
+    public PartsLockReq() : base(ProtocolID.PartsLock)
     {
     }
     [ProtoMember(1)]
@@ -468,7 +468,7 @@ public class PartsLockReq : Protocol
 [ProtoContract]
 public class PartsLockRes : Protocol
 {
-    public PartsLockRes() : base(ProtocolID.parts_lock)
+    public PartsLockRes() : base(ProtocolID.PartsLock)
     {
     }
     [ProtoMember(1)]
@@ -481,7 +481,7 @@ public class PartsLockRes : Protocol
 [ProtoContract]
 public class PersonalityReq : Protocol
 {
-    public PersonalityReq() : base(ProtocolID.personality)
+    public PersonalityReq() : base(ProtocolID.Personality)
     {
     }
     [ProtoMember(1)]
@@ -492,7 +492,7 @@ public class PersonalityReq : Protocol
 [ProtoContract]
 public class PersonalityRes : Protocol
 {
-    public PersonalityRes() : base(ProtocolID.personality)
+    public PersonalityRes() : base(ProtocolID.Personality)
     {
     }
     [ProtoMember(1)]
@@ -505,7 +505,7 @@ public class PersonalityRes : Protocol
 [ProtoContract]
 public class StartStoryMissionReq : Protocol
 {
-    public StartStoryMissionReq() : base(ProtocolID.start_story_mission)
+    public StartStoryMissionReq() : base(ProtocolID.StartStoryMission)
     {
     }
     [ProtoMember(1)]
@@ -524,7 +524,7 @@ public class StartStoryMissionReq : Protocol
 [ProtoContract]
 public class StartStoryMissionRes : Protocol
 {
-    public StartStoryMissionRes() : base(ProtocolID.start_story_mission)
+    public StartStoryMissionRes() : base(ProtocolID.StartStoryMission)
     {
     }
     [ProtoMember(1)]
@@ -545,7 +545,7 @@ public class StartStoryMissionRes : Protocol
 [ProtoContract]
 public class StartEventMissionReq : Protocol
 {
-    public StartEventMissionReq() : base(ProtocolID.start_event_mission)
+    public StartEventMissionReq() : base(ProtocolID.StartEventMission)
     {
     }
     [ProtoMember(1)]
@@ -564,7 +564,7 @@ public class StartEventMissionReq : Protocol
 [ProtoContract]
 public class StartEventMissionRes : Protocol
 {
-    public StartEventMissionRes() : base(ProtocolID.start_event_mission)
+    public StartEventMissionRes() : base(ProtocolID.StartEventMission)
     {
     }
     [ProtoMember(1)]
@@ -585,7 +585,7 @@ public class StartEventMissionRes : Protocol
 [ProtoContract]
 public class StartSpecialMissionReq : Protocol
 {
-    public StartSpecialMissionReq() : base(ProtocolID.start_special_mission)
+    public StartSpecialMissionReq() : base(ProtocolID.StartSpecialMission)
     {
     }
     [ProtoMember(1)]
@@ -604,7 +604,7 @@ public class StartSpecialMissionReq : Protocol
 [ProtoContract]
 public class StartSpecialMissionRes : Protocol
 {
-    public StartSpecialMissionRes() : base(ProtocolID.start_special_mission)
+    public StartSpecialMissionRes() : base(ProtocolID.StartSpecialMission)
     {
     }
     [ProtoMember(1)]
@@ -625,7 +625,7 @@ public class StartSpecialMissionRes : Protocol
 [ProtoContract]
 public class UnitBreakReq : Protocol
 {
-    public UnitBreakReq() : base(ProtocolID.unit_break)
+    public UnitBreakReq() : base(ProtocolID.UnitBreak)
     {
     }
     [ProtoMember(1)]
@@ -636,7 +636,7 @@ public class UnitBreakReq : Protocol
 [ProtoContract]
 public class UnitBreakRes : Protocol
 {
-    public UnitBreakRes() : base(ProtocolID.unit_break)
+    public UnitBreakRes() : base(ProtocolID.UnitBreak)
     {
     }
     [ProtoMember(1)]
@@ -651,7 +651,7 @@ public class UnitBreakRes : Protocol
 [ProtoContract]
 public class UnitEvolutionReq : Protocol
 {
-    public UnitEvolutionReq() : base(ProtocolID.unit_evolution)
+    public UnitEvolutionReq() : base(ProtocolID.UnitEvolution)
     {
     }
     [ProtoMember(1)]
@@ -664,7 +664,7 @@ public class UnitEvolutionReq : Protocol
 [ProtoContract]
 public class UnitEvolutionRes : Protocol
 {
-    public UnitEvolutionRes() : base(ProtocolID.unit_evolution)
+    public UnitEvolutionRes() : base(ProtocolID.UnitEvolution)
     {
     }
     [ProtoMember(1)]
@@ -677,7 +677,7 @@ public class UnitEvolutionRes : Protocol
 [ProtoContract]
 public class UnitLevelRaiseReq : Protocol
 {
-    public UnitLevelRaiseReq() : base(ProtocolID.unit_level_raise)
+    public UnitLevelRaiseReq() : base(ProtocolID.UnitLevelRaise)
     {
     }
     [ProtoMember(1)]
@@ -690,7 +690,7 @@ public class UnitLevelRaiseReq : Protocol
 [ProtoContract]
 public class UnitLevelRaiseRes : Protocol
 {
-    public UnitLevelRaiseRes() : base(ProtocolID.unit_level_raise)
+    public UnitLevelRaiseRes() : base(ProtocolID.UnitLevelRaise)
     {
     }
     [ProtoMember(1)]
@@ -705,7 +705,7 @@ public class UnitLevelRaiseRes : Protocol
 [ProtoContract]
 public class UnitLockReq : Protocol
 {
-    public UnitLockReq() : base(ProtocolID.unit_lock)
+    public UnitLockReq() : base(ProtocolID.UnitLock)
     {
     }
     [ProtoMember(1)]
@@ -718,7 +718,7 @@ public class UnitLockReq : Protocol
 [ProtoContract]
 public class UnitLockRes : Protocol
 {
-    public UnitLockRes() : base(ProtocolID.unit_lock)
+    public UnitLockRes() : base(ProtocolID.UnitLock)
     {
     }
     [ProtoMember(1)]
@@ -731,7 +731,7 @@ public class UnitLockRes : Protocol
 [ProtoContract]
 public class UnitSuccessionReq : Protocol
 {
-    public UnitSuccessionReq() : base(ProtocolID.unit_succession)
+    public UnitSuccessionReq() : base(ProtocolID.UnitSuccession)
     {
     }
     [ProtoMember(1)]
@@ -746,7 +746,7 @@ public class UnitSuccessionReq : Protocol
 [ProtoContract]
 public class UnitSuccessionRes : Protocol
 {
-    public UnitSuccessionRes() : base(ProtocolID.unit_succession)
+    public UnitSuccessionRes() : base(ProtocolID.UnitSuccession)
     {
     }
     [ProtoMember(1)]
@@ -764,7 +764,7 @@ public class UnitSuccessionRes : Protocol
 [ProtoContract]
 public class UpdateSpecialMissionReq : UpdateMissionReq
 {
-    public UpdateSpecialMissionReq() : base(ProtocolID.update_special_mission)
+    public UpdateSpecialMissionReq() : base(ProtocolID.UpdateSpecialMission)
     {
     }
     [ProtoMember(4)]
@@ -785,7 +785,7 @@ public class UpdateSpecialMissionReq : UpdateMissionReq
 [ProtoContract]
 public class UpdateSpecialMissionRes : UpdateMissionRes
 {
-    public UpdateSpecialMissionRes() : base(ProtocolID.update_special_mission)
+    public UpdateSpecialMissionRes() : base(ProtocolID.UpdateSpecialMission)
     {
     }
     [ProtoMember(8)]
@@ -827,7 +827,7 @@ public class UpdateSpecialMissionRes : UpdateMissionRes
 [ProtoInclude(14041,typeof(UpdateRaidMissionReq))]
 public class UpdateStoryMissionReq : UpdateMissionReq
 {
-    public UpdateStoryMissionReq() : base(ProtocolID.update_story_mission)
+    public UpdateStoryMissionReq() : base(ProtocolID.UpdateStoryMission)
     {
     }
     public UpdateStoryMissionReq(ProtocolID protocolId) : base(protocolId)

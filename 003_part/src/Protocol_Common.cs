@@ -385,7 +385,7 @@ public class UpdateMissionReq : Protocol
 	/// tags the plain base as MissionUpdate.
 	/// </summary>
 	public UpdateMissionReq()
-		: base(ProtocolID.MissionUpdate)
+		: base(ProtocolID.UpdateMission)
 	{
 	}
 
@@ -420,7 +420,7 @@ public class UpdateMissionRes : Protocol
 	}
 
 	public UpdateMissionRes()
-		: base(ProtocolID.MissionUpdate)
+		: base(ProtocolID.UpdateMission)
 	{
 	}
 

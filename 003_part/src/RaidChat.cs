@@ -43,17 +43,17 @@ public class SetRaidChatReq : Protocol
 		get;
 		set;
 	}
-	public SetRaidChatReq() : base(ProtocolID.PID_SET_RAID_CHAT) { }
+	public SetRaidChatReq() : base(ProtocolID.SetRaidChat) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class SetRaidChatRes : Protocol
 {
-	public SetRaidChatRes() : base(ProtocolID.PID_SET_RAID_CHAT) { }
+	public SetRaidChatRes() : base(ProtocolID.SetRaidChat) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class GetRaidChatReq : Protocol
 {
-	public GetRaidChatReq() : base(ProtocolID.PID_GET_RAID_CHAT) { }
+	public GetRaidChatReq() : base(ProtocolID.GetRaidChat) { }
 }
 /// <summary>
 /// Returns the chat list along with the unit serial and ID that Set sends.
@@ -79,5 +79,5 @@ public class GetRaidChatRes : Protocol
 		get;
 		set;
 	}
-	public GetRaidChatRes() : base(ProtocolID.PID_GET_RAID_CHAT) { }
+	public GetRaidChatRes() : base(ProtocolID.GetRaidChat) { }
 }

@@ -15,5 +15,5 @@ public class RaidInviteListReq : Protocol
 	/// <summary>
 	/// Routed by the RaidInviteListReq id.
 	/// </summary>
-	public RaidInviteListReq() : base(ProtocolID.RaidInviteListReq) {}
+	public RaidInviteListReq() : base(ProtocolID.RaidInviteList) {}
 }

@@ -22,5 +22,5 @@ public class RaidInviteListRes : Protocol
 	/// <summary>
 	/// Shares the RaidInviteListReq id with the request.
 	/// </summary>
-	public RaidInviteListRes() : base(ProtocolID.RaidInviteListReq) {}
+	public RaidInviteListRes() : base(ProtocolID.RaidInviteList) {}
 }

@@ -21,5 +21,5 @@ public class RaidInviteReq : Protocol
 	/// <summary>
 	/// Routed by the RaidInviteReq id.
 	/// </summary>
-	public RaidInviteReq() : base(ProtocolID.RaidInviteReq) {}
+	public RaidInviteReq() : base(ProtocolID.RaidInvite) {}
 }

@@ -16,5 +16,5 @@ public class RaidInviteRes : Protocol
 	/// <summary>
 	/// Shares the RaidInviteReq id with the request.
 	/// </summary>
-	public RaidInviteRes() : base(ProtocolID.RaidInviteReq) {}
+	public RaidInviteRes() : base(ProtocolID.RaidInvite) {}
 }

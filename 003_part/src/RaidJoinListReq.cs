@@ -15,5 +15,5 @@ public class RaidJoinListReq : Protocol
 	/// <summary>
 	/// Routed by the RaidJoinListReq id.
 	/// </summary>
-	public RaidJoinListReq() : base(ProtocolID.RaidJoinListReq) {}
+	public RaidJoinListReq() : base(ProtocolID.RaidJoinList) {}
 }

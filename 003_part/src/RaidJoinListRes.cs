@@ -16,5 +16,5 @@ public class RaidJoinListRes : Protocol
 	/// <summary>
 	/// Shares the RaidJoinListReq id so the reply pairs with the request.
 	/// </summary>
-	public RaidJoinListRes() : base(ProtocolID.RaidJoinListReq) {}
+	public RaidJoinListRes() : base(ProtocolID.RaidJoinList) {}
 }

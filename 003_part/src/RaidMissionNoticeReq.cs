@@ -21,5 +21,5 @@ public class RaidMissionNoticeReq : Protocol
 	/// <summary>
 	/// Routed by the RaidMissionNoticeReq id.
 	/// </summary>
-	public RaidMissionNoticeReq() : base(ProtocolID.RaidMissionNoticeReq) {}
+	public RaidMissionNoticeReq() : base(ProtocolID.RaidMissionNotice) {}
 }

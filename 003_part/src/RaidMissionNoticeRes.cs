@@ -21,5 +21,5 @@ public class RaidMissionNoticeRes : Protocol
 	/// <summary>
 	/// Shares the RaidMissionNoticeReq id with the request.
 	/// </summary>
-	public RaidMissionNoticeRes() : base(ProtocolID.RaidMissionNoticeReq) {}
+	public RaidMissionNoticeRes() : base(ProtocolID.RaidMissionNotice) {}
 }

@@ -15,5 +15,5 @@ public class RaidMissionRewardReq : Protocol
 	/// <summary>
 	/// Routed by the RaidMissionRewardReq id.
 	/// </summary>
-	public RaidMissionRewardReq() : base(ProtocolID.RaidMissionRewardReq) {}
+	public RaidMissionRewardReq() : base(ProtocolID.RaidMissionReward) {}
 }

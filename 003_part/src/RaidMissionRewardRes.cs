@@ -27,5 +27,5 @@ public class RaidMissionRewardRes : Protocol
 	/// <summary>
 	/// Shares the RaidMissionRewardReq id with the request.
 	/// </summary>
-	public RaidMissionRewardRes() : base(ProtocolID.RaidMissionRewardReq) {}
+	public RaidMissionRewardRes() : base(ProtocolID.RaidMissionReward) {}
 }

@@ -9,5 +9,5 @@ public class RaidMyInfoReq : Protocol
 	/// <summary>
 	/// Routed by the RaidMyInfoReq id.
 	/// </summary>
-	public RaidMyInfoReq() : base(ProtocolID.RaidMyInfoReq) {}
+	public RaidMyInfoReq() : base(ProtocolID.RaidMyInfo) {}
 }

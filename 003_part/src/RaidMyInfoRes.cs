@@ -35,5 +35,5 @@ public class RaidMyInfoRes : Protocol
 	/// <summary>
 	/// Shares the RaidMyInfoReq id with the request.
 	/// </summary>
-	public RaidMyInfoRes() : base(ProtocolID.RaidMyInfoReq) {}
+	public RaidMyInfoRes() : base(ProtocolID.RaidMyInfo) {}
 }

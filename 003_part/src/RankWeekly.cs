@@ -3,7 +3,7 @@ using ProtoBuf;
 [ProtoBuf.ProtoContractAttribute]
 public class RankWeeklyReq : Protocol
 {
-	public RankWeeklyReq() : base(ProtocolID.PID_RANK_WEEKLY) { }
+	public RankWeeklyReq() : base(ProtocolID.RankWeekly) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class RankWeeklyRes : Protocol
@@ -42,7 +42,7 @@ public class RankWeeklyRes : Protocol
 		get;
 		set;
 	}
-	public RankWeeklyRes() : base(ProtocolID.PID_RANK_WEEKLY) { }
+	public RankWeeklyRes() : base(ProtocolID.RankWeekly) { }
 }
 /// <summary>
 /// Each entry can appear in either the clear-time or the clear-count ranking list.

@@ -11,10 +11,10 @@ public class SetLastEventAnnounceReq : Protocol
 		get;
 		set;
 	}
-	public SetLastEventAnnounceReq() : base(ProtocolID.PID_SET_LAST_EVENT_ANNOUNCE) { }
+	public SetLastEventAnnounceReq() : base(ProtocolID.SetLastEventAnnounce) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class SetLastEventAnnounceRes : Protocol
 {
-	public SetLastEventAnnounceRes() : base(ProtocolID.PID_SET_LAST_EVENT_ANNOUNCE) { }
+	public SetLastEventAnnounceRes() : base(ProtocolID.SetLastEventAnnounce) { }
 }

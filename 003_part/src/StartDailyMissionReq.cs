@@ -39,5 +39,5 @@ public class StartDailyMissionReq : Protocol
 	/// <summary>
 	/// Routed by the StartDailyMissionReq id.
 	/// </summary>
-	public StartDailyMissionReq() : base(ProtocolID.StartDailyMissionReq) {}
+	public StartDailyMissionReq() : base(ProtocolID.StartDailyMission) {}
 }

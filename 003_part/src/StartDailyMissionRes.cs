@@ -47,5 +47,5 @@ public class StartDailyMissionRes : Protocol
 	/// <summary>
 	/// Shares the StartDailyMissionReq id with the request.
 	/// </summary>
-	public StartDailyMissionRes() : base(ProtocolID.StartDailyMissionReq) {}
+	public StartDailyMissionRes() : base(ProtocolID.StartDailyMission) {}
 }

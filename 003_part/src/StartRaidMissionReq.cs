@@ -38,5 +38,5 @@ public class StartRaidMissionReq : Protocol
 	/// <summary>
 	/// Routed by the StartRaidMissionReq id.
 	/// </summary>
-	public StartRaidMissionReq() : base(ProtocolID.StartRaidMissionReq) {}
+	public StartRaidMissionReq() : base(ProtocolID.StartRaidMission) {}
 }

@@ -96,5 +96,5 @@ public class StartRaidMissionRes : Protocol
 	/// <summary>
 	/// Shares the StartRaidMissionReq id with the request.
 	/// </summary>
-	public StartRaidMissionRes() : base(ProtocolID.StartRaidMissionReq) {}
+	public StartRaidMissionRes() : base(ProtocolID.StartRaidMission) {}
 }

@@ -10,6 +10,6 @@ public class TotalChargedBonusReq : Protocol
     /// This request has no fields of its own; sending it is enough to ask for the bonus state.
     /// </summary>
     public TotalChargedBonusReq()
-        : base(ProtocolID.Payment_TotalChargedBonus)
+        : base(ProtocolID.TotalChargedBonus)
     { }
 }

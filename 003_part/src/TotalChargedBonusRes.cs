@@ -12,7 +12,7 @@ public class TotalChargedBonusRes : Protocol
     /// read. TotalUsedCash is Int32.
     /// </summary>
     public TotalChargedBonusRes()
-        : base(ProtocolID.Payment_TotalChargedBonus)
+        : base(ProtocolID.TotalChargedBonus)
     { }
 
     /// <summary>

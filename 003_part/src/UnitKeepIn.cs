@@ -12,10 +12,10 @@ public class UnitKeepInReq : Protocol
 		get;
 		set;
 	}
-	public UnitKeepInReq() : base(ProtocolID.PID_UNIT_KEEP_IN) { }
+	public UnitKeepInReq() : base(ProtocolID.UnitKeepIn) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class UnitKeepInRes : Protocol
 {
-	public UnitKeepInRes() : base(ProtocolID.PID_UNIT_KEEP_IN) { }
+	public UnitKeepInRes() : base(ProtocolID.UnitKeepIn) { }
 }

@@ -12,10 +12,10 @@ public class UnitKeepOutReq : Protocol
 		get;
 		set;
 	}
-	public UnitKeepOutReq() : base(ProtocolID.PID_UNIT_KEEP_OUT) { }
+	public UnitKeepOutReq() : base(ProtocolID.UnitKeepOut) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class UnitKeepOutRes : Protocol
 {
-	public UnitKeepOutRes() : base(ProtocolID.PID_UNIT_KEEP_OUT) { }
+	public UnitKeepOutRes() : base(ProtocolID.UnitKeepOut) { }
 }

@@ -15,5 +15,5 @@ public class UnitLevelRaise2Req : Protocol
 	/// <summary>
 	/// Routed by the UnitLevelRaise2Req id.
 	/// </summary>
-	public UnitLevelRaise2Req() : base(ProtocolID.UnitLevelRaise2Req) { }
+	public UnitLevelRaise2Req() : base(ProtocolID.UnitLevelRaise2) { }
 }

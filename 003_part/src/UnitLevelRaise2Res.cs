@@ -22,5 +22,5 @@ public class UnitLevelRaise2Res : Protocol
 	/// <summary>
 	/// Shares the UnitLevelRaise2Req id with the request.
 	/// </summary>
-	public UnitLevelRaise2Res() : base(ProtocolID.UnitLevelRaise2Req) { }
+	public UnitLevelRaise2Res() : base(ProtocolID.UnitLevelRaise2) { }
 }

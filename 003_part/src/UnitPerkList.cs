@@ -9,7 +9,7 @@ public class UnitPerkListReq : Protocol
 		get;
 		set;
 	}
-	public UnitPerkListReq() : base(ProtocolID.PID_UNIT_PERK_LIST) { }
+	public UnitPerkListReq() : base(ProtocolID.UnitPerkList) { }
 }
 [ProtoBuf.ProtoContractAttribute]
 public class UnitPerkListRes : Protocol
@@ -23,5 +23,5 @@ public class UnitPerkListRes : Protocol
 		get;
 		set;
 	}
-	public UnitPerkListRes() : base(ProtocolID.PID_UNIT_PERK_LIST) { }
+	public UnitPerkListRes() : base(ProtocolID.UnitPerkList) { }
 }

@@ -22,5 +22,5 @@ public class UnitPerkPosUpdateReq : Protocol
     /// <summary>
     /// Every contract passes its own ProtocolID to the base so the message can be routed.
     /// </summary>
-    public UnitPerkPosUpdateReq() : base(ProtocolID.UnitPerkPosUpdateReq) {}
+    public UnitPerkPosUpdateReq() : base(ProtocolID.UnitPerkPosUpdate) {}
 }

@@ -17,5 +17,5 @@ public class UnitPerkPosUpdateRes : Protocol
     /// <summary>
     /// Replies reuse the request's ProtocolID, so a response is matched to its request by that id.
     /// </summary>
-    public UnitPerkPosUpdateRes() : base(ProtocolID.UnitPerkPosUpdateReq) {}
+    public UnitPerkPosUpdateRes() : base(ProtocolID.UnitPerkPosUpdate) {}
 }

@@ -22,5 +22,5 @@ public class UnitPerkUpdateReq : Protocol
     /// <summary>
     /// Routed by the UnitPerkUpdateReq id.
     /// </summary>
-    public UnitPerkUpdateReq() : base(ProtocolID.UnitPerkUpdateReq) {}
+    public UnitPerkUpdateReq() : base(ProtocolID.UnitPerkUpdate) {}
 }

@@ -15,5 +15,5 @@ public class UnitPerkUpdateRes : Protocol
     /// <summary>
     /// Shares the request's ProtocolID, as every reply here does.
     /// </summary>
-    public UnitPerkUpdateRes() : base(ProtocolID.UnitPerkUpdateReq) {}
+    public UnitPerkUpdateRes() : base(ProtocolID.UnitPerkUpdate) {}
 }

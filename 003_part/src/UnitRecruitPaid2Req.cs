@@ -21,5 +21,5 @@ public class UnitRecruitPaid2Req : Protocol
 	/// <summary>
 	/// Routed by the UnitRecruitPaid2Req id.
 	/// </summary>
-	public UnitRecruitPaid2Req() : base(ProtocolID.UnitRecruitPaid2Req) { }
+	public UnitRecruitPaid2Req() : base(ProtocolID.UnitRecruitPaid2) { }
 }

@@ -77,5 +77,5 @@ public class UnitRecruitPaid2Res : Protocol
 	/// <summary>
 	/// Shares the UnitRecruitPaid2Req id with the request.
 	/// </summary>
-	public UnitRecruitPaid2Res() : base(ProtocolID.UnitRecruitPaid2Req) { }
+	public UnitRecruitPaid2Res() : base(ProtocolID.UnitRecruitPaid2) { }
 }

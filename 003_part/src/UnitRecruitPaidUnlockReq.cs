@@ -11,7 +11,7 @@ public class UnitRecruitPaidUnlockReq : Protocol
 	/// it.
 	/// </summary>
 	public UnitRecruitPaidUnlockReq()
-		: base(ProtocolID.Gatya_RecruitPaidUnlock)
+		: base(ProtocolID.UnitRecruitPaidUnlock)
     { }
 
 	/// <summary>

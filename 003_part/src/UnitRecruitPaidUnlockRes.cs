@@ -11,7 +11,7 @@ public class UnitRecruitPaidUnlockRes : Protocol
 	/// RemainedCount is a Byte, so the remaining purchase count sent back can only be 0 to 255.
 	/// </summary>
 	public UnitRecruitPaidUnlockRes()
-		: base(ProtocolID.Gatya_RecruitPaidUnlock)
+		: base(ProtocolID.UnitRecruitPaidUnlock)
 	{ }
 
 	/// <summary>

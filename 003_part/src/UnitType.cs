@@ -1,10 +1,15 @@
 /// <summary>
-/// Unknown (0) is the default; 1 to 3 match Personality's 1 to 3.
+/// Commander (0) is the default; 0 to 3 are the numbers the serializer writes. TANK marks a
+/// skill that no unit owns.
 /// </summary>
 public enum UnitType : byte
 {
-    Unknown = 0,
-    Commander = 1,
-    Attacker = 2,
-    Driver = 3,
+    Commander = 0,
+    Attacker = 1,
+    Driver = 2,
+    Enemy = 3,
+    TANK = 4,
+
+    COMMANDER = Commander,
+    ATTACKER = Attacker,
 }

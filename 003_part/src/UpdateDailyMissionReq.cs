@@ -13,7 +13,7 @@ public class UpdateDailyMissionReq : UpdateMissionReq
 	/// subclass reusing one would clash with it.
 	/// </summary>
 	public UpdateDailyMissionReq()
-		: base(ProtocolID.Daily_Mission)
+		: base(ProtocolID.UpdateDailyMission)
     { }
 
 	/// <summary>

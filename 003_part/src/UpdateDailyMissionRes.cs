@@ -14,7 +14,7 @@ public class UpdateDailyMissionRes : UpdateMissionRes
 	/// MaxFuel, UnitSlot and PartsSlot are Int16, so each is capped at 32767.
 	/// </summary>
 	public UpdateDailyMissionRes()
-		: base(ProtocolID.Daily_Mission)
+		: base(ProtocolID.UpdateDailyMission)
 	{ }
 
 	/// <summary>

@@ -11,7 +11,7 @@ public class UpdateFriendWeaponTypeReq : Protocol
     /// nothing back.
     /// </summary>
     public UpdateFriendWeaponTypeReq()
-        : base(ProtocolID.Friend_UpdateFriendWeaponType)
+        : base(ProtocolID.UpdateFriendWeaponType)
     { }
 
     /// <summary>

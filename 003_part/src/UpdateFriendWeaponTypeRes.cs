@@ -11,6 +11,6 @@ public class UpdateFriendWeaponTypeRes : Protocol
     /// request.
     /// </summary>
     public UpdateFriendWeaponTypeRes()
-        : base(ProtocolID.Friend_UpdateFriendWeaponType)
+        : base(ProtocolID.UpdateFriendWeaponType)
     { }
 }

@@ -12,7 +12,7 @@ public class UpdatePartnerReq : Protocol
     /// leaves the wire format unchanged.
     /// </summary>
     public UpdatePartnerReq()
-		: base(ProtocolID.Team_UpdatePartner)
+		: base(ProtocolID.UpdatePartner)
     { }
 
 	/// <summary>

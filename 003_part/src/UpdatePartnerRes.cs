@@ -11,6 +11,6 @@ public class UpdatePartnerRes : Protocol
     /// request.
     /// </summary>
     public UpdatePartnerRes()
-		: base(ProtocolID.Team_UpdatePartner)
+		: base(ProtocolID.UpdatePartner)
 	{ }
 }

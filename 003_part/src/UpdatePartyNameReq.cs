@@ -21,5 +21,5 @@ public class UpdatePartyNameReq : Protocol
 	/// <summary>
 	/// Routed by the UpdatePartyNameReq id.
 	/// </summary>
-	public UpdatePartyNameReq() : base(ProtocolID.UpdatePartyNameReq) {}
+	public UpdatePartyNameReq() : base(ProtocolID.UpdatePartyName) {}
 }

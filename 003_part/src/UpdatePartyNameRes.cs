@@ -10,5 +10,5 @@ public class UpdatePartyNameRes : Protocol
 	/// <summary>
 	/// Carries the request's ProtocolID to pair it with the rename request.
 	/// </summary>
-	public UpdatePartyNameRes() : base(ProtocolID.UpdatePartyNameReq) {}
+	public UpdatePartyNameRes() : base(ProtocolID.UpdatePartyName) {}
 }

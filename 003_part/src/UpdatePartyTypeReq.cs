@@ -33,5 +33,5 @@ public class UpdatePartyTypeReq : Protocol
 	/// <summary>
 	/// Routed by the UpdatePartyTypeReq id.
 	/// </summary>
-	public UpdatePartyTypeReq() : base(ProtocolID.UpdatePartyTypeReq) {}
+	public UpdatePartyTypeReq() : base(ProtocolID.UpdatePartyType) {}
 }

@@ -11,5 +11,5 @@ public class UpdatePartyTypeRes : Protocol
 	/// <summary>
 	/// Carries the request's ProtocolID so the reply pairs with it.
 	/// </summary>
-	public UpdatePartyTypeRes() : base(ProtocolID.UpdatePartyTypeReq) {}
+	public UpdatePartyTypeRes() : base(ProtocolID.UpdatePartyType) {}
 }

@@ -11,7 +11,7 @@ public class UpdateRaidGhostReq : Protocol
 	/// of the message entirely.
 	/// </summary>
 	public UpdateRaidGhostReq()
-		: base(ProtocolID.Raid_Ghost)
+		: base(ProtocolID.UpdateRaidGhost)
     { }
 
 	/// <summary>

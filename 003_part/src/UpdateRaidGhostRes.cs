@@ -10,6 +10,6 @@ public class UpdateRaidGhostRes : Protocol
 	/// The reply has no fields; it only confirms the save under the same ProtocolID as the request.
 	/// </summary>
 	public UpdateRaidGhostRes()
-		: base(ProtocolID.Raid_Ghost)
+		: base(ProtocolID.UpdateRaidGhost)
 	{ }
 }

@@ -13,7 +13,7 @@ public class UpdateRaidMissionFailedReq : UpdateMissionFailedReq
 	/// that.
 	/// </summary>
 	public UpdateRaidMissionFailedReq()
-		: base(ProtocolID.Raid_MissionFailed)
+		: base(ProtocolID.UpdateRaidMissionFailed)
     { }
 
 	/// <summary>

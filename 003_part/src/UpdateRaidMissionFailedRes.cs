@@ -12,7 +12,7 @@ public class UpdateRaidMissionFailedRes : UpdateMissionFailedRes
 	/// UpdateMissionFailedRes uses.
 	/// </summary>
 	public UpdateRaidMissionFailedRes()
-		: base(ProtocolID.Raid_MissionFailed)
+		: base(ProtocolID.UpdateRaidMissionFailed)
 	{ }
 
 	/// <summary>

@@ -13,7 +13,7 @@ public class UpdateRaidMissionReq : UpdateStoryMissionReq
 	/// TargetDamage is a map from TargetId to Damage.
 	/// </summary>
 	public UpdateRaidMissionReq()
-		: base(ProtocolID.Raid_Mission)
+		: base(ProtocolID.UpdateRaidMission)
     { }
 
 	/// <summary>

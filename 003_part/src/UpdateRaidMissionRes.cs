@@ -12,7 +12,7 @@ public class UpdateRaidMissionRes : UpdateStoryMissionRes
 	/// UpdateStoryMissionRes. AttackHP and RemainHP are Int32.
 	/// </summary>
 	public UpdateRaidMissionRes()
-		: base(ProtocolID.Raid_Mission)
+		: base(ProtocolID.UpdateRaidMission)
 	{ }
 
 	/// <summary>

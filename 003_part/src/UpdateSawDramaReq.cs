@@ -11,7 +11,7 @@ public class UpdateSawDramaReq : Protocol
 	/// SawDrama carries the flag information as raw bytes in protobuf field 1.
 	/// </summary>
 	public UpdateSawDramaReq()
-		: base(ProtocolID.Tutorial_SawDrama)
+		: base(ProtocolID.UpdateSawDrama)
     { }
 
 	/// <summary>

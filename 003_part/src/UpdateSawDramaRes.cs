@@ -11,6 +11,6 @@ public class UpdateSawDramaRes : Protocol
 	/// request.
 	/// </summary>
 	public UpdateSawDramaRes()
-		: base(ProtocolID.Tutorial_SawDrama)
+		: base(ProtocolID.UpdateSawDrama)
 	{ }
 }

@@ -60,7 +60,7 @@ public class UpdateStoryMissionRes : UpdateMissionRes
     public byte Rank { get; set; }
 
     public UpdateStoryMissionRes()
-        : base(ProtocolID.UpdateStoryMissionRes)
+        : base(ProtocolID.UpdateStoryMission)
     {
     }
 

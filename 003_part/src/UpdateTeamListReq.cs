@@ -17,7 +17,7 @@ public class UpdateTeamListReq : Protocol
     public byte PartyType { get; set; }
 
     public UpdateTeamListReq()
-        : base(ProtocolID.UpdateTeamListReq)
+        : base(ProtocolID.UpdateTeamList)
     {
     }
 }

@@ -14,7 +14,7 @@ public class UpdateTeamListRes : Protocol
     public PartyData Party { get; set; }
 
     public UpdateTeamListRes()
-        : base(ProtocolID.UpdateTeamListRes)
+        : base(ProtocolID.UpdateTeamList)
     {
     }
 }

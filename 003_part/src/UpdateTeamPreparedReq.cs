@@ -12,7 +12,7 @@ public class UpdateTeamPreparedReq : Protocol
     /// team to open or select.
     /// </summary>
     public UpdateTeamPreparedReq()
-		: base(ProtocolID.Team_UpdateTeamPrepared)
+		: base(ProtocolID.UpdateTeamPrepared)
     { }
 
 	/// <summary>

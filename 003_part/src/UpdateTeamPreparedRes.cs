@@ -11,6 +11,6 @@ public class UpdateTeamPreparedRes : Protocol
     /// request.
     /// </summary>
     public UpdateTeamPreparedRes()
-		: base(ProtocolID.Team_UpdateTeamPrepared)
+		: base(ProtocolID.UpdateTeamPrepared)
 	{ }
 }

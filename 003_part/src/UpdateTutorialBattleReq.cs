@@ -10,7 +10,7 @@ public class UpdateTutorialBattleReq : Protocol
 	/// Battle holds the battle information as an opaque byte array in protobuf field 1.
 	/// </summary>
 	public UpdateTutorialBattleReq()
-		: base(ProtocolID.Tutorial_UpdateBattle)
+		: base(ProtocolID.UpdateTutorialBattle)
     { }
 
 	/// <summary>

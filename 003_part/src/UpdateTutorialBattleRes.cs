@@ -11,6 +11,6 @@ public class UpdateTutorialBattleRes : Protocol
 	/// request.
 	/// </summary>
 	public UpdateTutorialBattleRes()
-		: base(ProtocolID.Tutorial_UpdateBattle)
+		: base(ProtocolID.UpdateTutorialBattle)
 	{ }
 }

@@ -10,7 +10,7 @@ public class UpdateTutorialReq : Protocol
 	/// Flag true turns tutorial use on and false turns it off, as the field's own comment says.
 	/// </summary>
 	public UpdateTutorialReq()
-		: base(ProtocolID.Tutorial_Update)
+		: base(ProtocolID.UpdateTutorial)
     { }
 
 	/// <summary>

@@ -11,6 +11,6 @@ public class UpdateTutorialRes : Protocol
 	/// request.
 	/// </summary>
 	public UpdateTutorialRes()
-		: base(ProtocolID.Tutorial_Update)
+		: base(ProtocolID.UpdateTutorial)
 	{ }
 }

@@ -10,7 +10,7 @@ public class UpdateTutorialSequenceReq : Protocol
 	/// Sequence is the tutorial sequence, sent as a plain Int32 in protobuf field 1.
 	/// </summary>
 	public UpdateTutorialSequenceReq()
-		: base(ProtocolID.Tutorial_UpdateSequence)
+		: base(ProtocolID.UpdateTutorialSequence)
     { }
 
 	/// <summary>

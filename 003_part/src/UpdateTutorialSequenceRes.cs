@@ -11,6 +11,6 @@ public class UpdateTutorialSequenceRes : Protocol
 	/// request.
 	/// </summary>
 	public UpdateTutorialSequenceRes()
-		: base(ProtocolID.Tutorial_UpdateSequence)
+		: base(ProtocolID.UpdateTutorialSequence)
 	{ }
 }

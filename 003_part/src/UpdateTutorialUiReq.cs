@@ -10,7 +10,7 @@ public class UpdateTutorialUiReq : Protocol
 	/// Ui holds the UI operation as an opaque byte array in protobuf field 1.
 	/// </summary>
 	public UpdateTutorialUiReq()
-		: base(ProtocolID.Tutorial_UpdateUi)
+		: base(ProtocolID.UpdateTutorialUi)
     { }
 
 	/// <summary>

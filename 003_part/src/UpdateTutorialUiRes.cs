@@ -11,6 +11,6 @@ public class UpdateTutorialUiRes : Protocol
 	/// request.
 	/// </summary>
 	public UpdateTutorialUiRes()
-		: base(ProtocolID.Tutorial_UpdateUi)
+		: base(ProtocolID.UpdateTutorialUi)
 	{ }
 }

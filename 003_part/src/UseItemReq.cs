@@ -11,7 +11,7 @@ public class UseItemReq : Protocol
 	/// InventorySn names which held item to use.
 	/// </summary>
 	public UseItemReq()
-		: base(ProtocolID.Battle_UseItem)
+		: base(ProtocolID.UseItem)
     { }
 
 	/// <summary>

@@ -13,7 +13,7 @@ public class UseItemRes : Protocol
 	/// apply.
 	/// </summary>
 	public UseItemRes()
-		: base(ProtocolID.Battle_UseItem)
+		: base(ProtocolID.UseItem)
 	{ }
 
 	/// <summary>

@@ -16,7 +16,7 @@ public class UseItemUnitReq : Protocol
     public int ItemCount { get; set; }
 
     public UseItemUnitReq()
-      : base(ProtocolID.UseItemUnitReq)
+      : base(ProtocolID.UseItemUnit)
     {
     }
 }

@@ -16,7 +16,7 @@ public class UseItemUnitRes : Protocol
     public int ItemCount { get; set; }
 
     public UseItemUnitRes()
-      : base(ProtocolID.UseItemUnitRes)
+      : base(ProtocolID.UseItemUnit)
     {
     }
 }

@@ -11,4 +11,10 @@ public enum UserType : int
     Guest = 1,
     Google = 2,
     Ios = 3,
+
+    GUEST = Guest,
+    GOOGLE = Google,
+    IOS = Ios,
+    SNS_PLATFORM_GOOGLE = Google,
+    SNS_PLATFORM_GAMECENTER = Ios,
 }

@@ -166,7 +166,7 @@ public sealed partial class ProtoSerializer : TypeModel
 		// at its constructed value, so a zero round-trips only if that value is also zero.
 		if (num != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, source);
+			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, source);
 			ProtoWriter.WriteInt64(num, source);
 		}
 	}
@@ -208,7 +208,7 @@ public sealed partial class ProtoSerializer : TypeModel
 		long num = instance.FriendSn;
 		if (num != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, source);
+			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, source);
 			ProtoWriter.WriteInt64(num, source);
 		}
 		// RejectType is signed. A negative value is sign-extended to a 64-bit varint, so for
@@ -216,7 +216,7 @@ public sealed partial class ProtoSerializer : TypeModel
 		sbyte num2 = instance.RejectType;
 		if (num2 != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, source);
+			ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, source);
 			// Field numbers 1 and 2 must match the peer's schema. The writer emits them in
 			// ascending order, but the reader accepts them in any order.
 			ProtoWriter.WriteSByte(num2, source);
@@ -270,7 +270,7 @@ public sealed partial class ProtoSerializer : TypeModel
 		// to the receiver.
 		if (num != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, source);
+			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, source);
 			ProtoWriter.WriteSByte(num, source);
 		}
 	}
@@ -312,7 +312,7 @@ public sealed partial class ProtoSerializer : TypeModel
 		long num = instance.FriendSn;
 		if (num != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, source);
+			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, source);
 			ProtoWriter.WriteInt64(num, source);
 		}
 	}
@@ -363,7 +363,7 @@ public sealed partial class ProtoSerializer : TypeModel
 		byte num = instance.SearchType;
 		if (num != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, source);
+			ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, source);
 			ProtoWriter.WriteByte(num, source);
 		}
 	}
@@ -508,13 +508,13 @@ public sealed partial class ProtoSerializer : TypeModel
 		long num = instance.FriendSuid;
 		if (num != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, source);
+			ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, source);
 			ProtoWriter.WriteInt64(num, source);
 		}
 		byte num2 = instance.PartyType;
 		if (num2 != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, source);
+			ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, source);
 			ProtoWriter.WriteByte(num2, source);
 		}
 	}
@@ -593,7 +593,7 @@ public sealed partial class ProtoSerializer : TypeModel
 		int num = instance.Count;
 		if (num != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, source);
+			ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, source);
 			ProtoWriter.WriteInt32(num, source);
 		}
 		// A BonusGatyaId of zero is not sent, so the receiver cannot tell zero apart from "no
@@ -601,13 +601,13 @@ public sealed partial class ProtoSerializer : TypeModel
 		int num2 = instance.BonusGatyaId;
 		if (num2 != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, source);
+			ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, source);
 			ProtoWriter.WriteInt32(num2, source);
 		}
 		int num3 = instance.DevelopLevel;
 		if (num3 != 0)
 		{
-			ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, source);
+			ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, source);
 			ProtoWriter.WriteInt32(num3, source);
 		}
 	}

@@ -60,7 +60,7 @@ public sealed partial class ProtoSerializer : TypeModel
           else
           {
             SubItemToken token = ProtoReader.StartSubItem(reader);
-            while (ProtoReader.HasSubValue(WireType.Varint, reader))
+            while (ProtoReader.HasSubValue(WireType.Variant, reader))
               dropSns1.Add(reader.ReadInt64());
             ProtoReader.EndSubItem(token, reader);
           }
@@ -129,7 +129,7 @@ public sealed partial class ProtoSerializer : TypeModel
           else
           {
             SubItemToken token = ProtoReader.StartSubItem(reader);
-            while (ProtoReader.HasSubValue(WireType.Varint, reader))
+            while (ProtoReader.HasSubValue(WireType.Variant, reader))
               bonusSns1.Add(reader.ReadInt32());
             ProtoReader.EndSubItem(token, reader);
           }
@@ -247,7 +247,7 @@ public sealed partial class ProtoSerializer : TypeModel
       // property as it was.
       foreach (long num in dropSns)
       {
-        ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
         ProtoWriter.WriteInt64(num, writer);
       }
     }
@@ -269,7 +269,7 @@ public sealed partial class ProtoSerializer : TypeModel
     {
       foreach (int num in bonusSns)
       {
-        ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
         ProtoWriter.WriteInt32(num, writer);
       }
     }
@@ -289,7 +289,7 @@ public sealed partial class ProtoSerializer : TypeModel
     // at 0; a negative value as Int32 varint takes ten bytes.
     if (playTime != 0)
     {
-      ProtoWriter.WriteFieldHeader(8, WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
       ProtoWriter.WriteInt32(playTime, writer);
     }
     List<TeamResultData> episodeResult = obj.EpisodeResult;
@@ -340,7 +340,7 @@ public sealed partial class ProtoSerializer : TypeModel
           else
           {
             SubItemToken token = ProtoReader.StartSubItem(reader);
-            while (ProtoReader.HasSubValue(WireType.Varint, reader))
+            while (ProtoReader.HasSubValue(WireType.Variant, reader))
               dropSns1.Add(reader.ReadInt64());
             ProtoReader.EndSubItem(token, reader);
           }
@@ -402,7 +402,7 @@ public sealed partial class ProtoSerializer : TypeModel
           else
           {
             SubItemToken token = ProtoReader.StartSubItem(reader);
-            while (ProtoReader.HasSubValue(WireType.Varint, reader))
+            while (ProtoReader.HasSubValue(WireType.Variant, reader))
               bonusSns1.Add(reader.ReadInt32());
             ProtoReader.EndSubItem(token, reader);
           }
@@ -514,7 +514,7 @@ public sealed partial class ProtoSerializer : TypeModel
     {
       foreach (long num in dropSns)
       {
-        ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
         ProtoWriter.WriteInt64(num, writer);
       }
     }
@@ -534,7 +534,7 @@ public sealed partial class ProtoSerializer : TypeModel
     {
       foreach (int num in bonusSns)
       {
-        ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
         ProtoWriter.WriteInt32(num, writer);
       }
     }
@@ -552,7 +552,7 @@ public sealed partial class ProtoSerializer : TypeModel
     int playTime = obj.PlayTime;
     if (playTime != 0)
     {
-      ProtoWriter.WriteFieldHeader(8, WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
       ProtoWriter.WriteInt32(playTime, writer);
     }
     List<TeamResultData> episodeResult = obj.EpisodeResult;
@@ -601,7 +601,7 @@ public sealed partial class ProtoSerializer : TypeModel
           else
           {
             SubItemToken token = ProtoReader.StartSubItem(reader);
-            while (ProtoReader.HasSubValue(WireType.Varint, reader))
+            while (ProtoReader.HasSubValue(WireType.Variant, reader))
               dropSns1.Add(reader.ReadInt64());
             ProtoReader.EndSubItem(token, reader);
           }
@@ -663,7 +663,7 @@ public sealed partial class ProtoSerializer : TypeModel
           else
           {
             SubItemToken token = ProtoReader.StartSubItem(reader);
-            while (ProtoReader.HasSubValue(WireType.Varint, reader))
+            while (ProtoReader.HasSubValue(WireType.Variant, reader))
               bonusSns1.Add(reader.ReadInt32());
             ProtoReader.EndSubItem(token, reader);
           }

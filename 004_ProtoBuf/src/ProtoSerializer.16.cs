@@ -53,36 +53,36 @@ public sealed partial class ProtoSerializer : TypeModel {
         // a field that is absent.
         int cEU = obj.CharacterExpUp;
         if (cEU != 0) {
-            ProtoWriter.WriteFieldHeader(11, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(11, WireType.Variant, writer);
             // Written as a varint, so small counts stay short. For example, 300 takes two bytes
             // after the header.
             ProtoWriter.WriteInt32(cEU, writer);
         }
         int pEU = obj.PlayerExpUp;
         if (pEU != 0) {
-            ProtoWriter.WriteFieldHeader(12, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(12, WireType.Variant, writer);
             ProtoWriter.WriteInt32(pEU, writer);
         }
         int mU = obj.MaterialUp;
         if (mU != 0) {
-            ProtoWriter.WriteFieldHeader(13, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(13, WireType.Variant, writer);
             ProtoWriter.WriteInt32(mU, writer);
         }
         int gM = obj.GainMaterial;
         if (gM != 0) {
-            ProtoWriter.WriteFieldHeader(14, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(14, WireType.Variant, writer);
             ProtoWriter.WriteInt32(gM, writer);
         }
         // The short values use the Varint wire type too. Read must decode them with ReadInt16 so
         // the value keeps its range.
         short rf = obj.RestFuel;
         if (rf != 0) {
-            ProtoWriter.WriteFieldHeader(15, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(15, WireType.Variant, writer);
             ProtoWriter.WriteInt16(rf, writer);
         }
         short mf = obj.MaxFuel;
         if (mf != 0) {
-            ProtoWriter.WriteFieldHeader(16, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(16, WireType.Variant, writer);
             ProtoWriter.WriteInt16(mf, writer);
         }
         // NextCharge has no default check and is written on every call, even when it is the
@@ -93,19 +93,19 @@ public sealed partial class ProtoSerializer : TypeModel {
         BclHelpers.WriteDateTime(nC, writer);
         short uS = obj.UnitSlot;
         if (uS != 0) {
-            ProtoWriter.WriteFieldHeader(18, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(18, WireType.Variant, writer);
             ProtoWriter.WriteInt16(uS, writer);
         }
         short pS = obj.PartsSlot;
         if (pS != 0) {
-            ProtoWriter.WriteFieldHeader(19, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(19, WireType.Variant, writer);
             ProtoWriter.WriteInt16(pS, writer);
         }
         // A bool is written only when true. A false flag is never sent, so a reader filling an
         // existing object keeps its earlier value.
         bool oMF = obj.OccurMaterialFever;
         if (oMF) {
-            ProtoWriter.WriteFieldHeader(20, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(20, WireType.Variant, writer);
             ProtoWriter.WriteBoolean(oMF, writer);
         }
         List<RewardObjectData> rOs = obj.RewardObject;
@@ -120,7 +120,7 @@ public sealed partial class ProtoSerializer : TypeModel {
         // Rank is a byte, so only values 0 to 255 fit. 0 is never written.
         byte r = obj.Rank;
         if (r != 0) {
-            ProtoWriter.WriteFieldHeader(22, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(22, WireType.Variant, writer);
             ProtoWriter.WriteByte(r, writer);
         }
     }
@@ -413,32 +413,32 @@ public sealed partial class ProtoSerializer : TypeModel {
         }
         int cEU = obj.CharacterExpUp;
         if (cEU != 0) {
-            ProtoWriter.WriteFieldHeader(11, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(11, WireType.Variant, writer);
             ProtoWriter.WriteInt32(cEU, writer);
         }
         int pEU = obj.PlayerExpUp;
         if (pEU != 0) {
-            ProtoWriter.WriteFieldHeader(12, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(12, WireType.Variant, writer);
             ProtoWriter.WriteInt32(pEU, writer);
         }
         int mU = obj.MaterialUp;
         if (mU != 0) {
-            ProtoWriter.WriteFieldHeader(13, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(13, WireType.Variant, writer);
             ProtoWriter.WriteInt32(mU, writer);
         }
         int gM = obj.GainMaterial;
         if (gM != 0) {
-            ProtoWriter.WriteFieldHeader(14, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(14, WireType.Variant, writer);
             ProtoWriter.WriteInt32(gM, writer);
         }
         short rf = obj.RestFuel;
         if (rf != 0) {
-            ProtoWriter.WriteFieldHeader(15, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(15, WireType.Variant, writer);
             ProtoWriter.WriteInt16(rf, writer);
         }
         short mf = obj.MaxFuel;
         if (mf != 0) {
-            ProtoWriter.WriteFieldHeader(16, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(16, WireType.Variant, writer);
             ProtoWriter.WriteInt16(mf, writer);
         }
         // Always written, as in the event writer, even for the default DateTime.
@@ -447,17 +447,17 @@ public sealed partial class ProtoSerializer : TypeModel {
         BclHelpers.WriteDateTime(nC, writer);
         short uS = obj.UnitSlot;
         if (uS != 0) {
-            ProtoWriter.WriteFieldHeader(18, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(18, WireType.Variant, writer);
             ProtoWriter.WriteInt16(uS, writer);
         }
         short pS = obj.PartsSlot;
         if (pS != 0) {
-            ProtoWriter.WriteFieldHeader(19, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(19, WireType.Variant, writer);
             ProtoWriter.WriteInt16(pS, writer);
         }
         bool oMF = obj.OccurMaterialFever;
         if (oMF) {
-            ProtoWriter.WriteFieldHeader(20, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(20, WireType.Variant, writer);
             ProtoWriter.WriteBoolean(oMF, writer);
         }
         List<RewardObjectData> rOs = obj.RewardObject;
@@ -472,7 +472,7 @@ public sealed partial class ProtoSerializer : TypeModel {
         // A byte keeps Rank within 0 to 255, and 0 is omitted.
         byte r = obj.Rank;
         if (r != 0) {
-            ProtoWriter.WriteFieldHeader(22, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(22, WireType.Variant, writer);
             ProtoWriter.WriteByte(r, writer);
         }
     }

@@ -356,14 +356,14 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 		int episodeId = obj.EpisodeId;
 		if (episodeId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(episodeId, writer);
 		}
 		short difficulty = obj.Difficulty;
 		// Difficulty 0 is never written, so a receiver cannot tell 0 apart from absent.
 		if (difficulty != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			ProtoWriter.WriteInt16(difficulty, writer);
 		}
 		List<TeamData> teams = obj.Teams;
@@ -561,7 +561,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 		byte dropObjectCount = obj.DropObjectCount;
 		if (dropObjectCount != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			ProtoWriter.WriteByte(dropObjectCount, writer);
 		}
 	}
@@ -686,7 +686,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 		// None is not written. The inner None branch is therefore never reached from this guard.
 		if (failType != MissionFailType.None)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			MissionFailType missionFailType = failType;
 			if (missionFailType == MissionFailType.None)
 			{
@@ -709,25 +709,25 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 		int episodeId = obj.EpisodeId;
 		if (episodeId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(episodeId, writer);
 		}
 		byte difficulty = obj.Difficulty;
 		if (difficulty != 0)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 			ProtoWriter.WriteByte(difficulty, writer);
 		}
 		long episodeSn = obj.EpisodeSn;
 		if (episodeSn != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
 			ProtoWriter.WriteInt64(episodeSn, writer);
 		}
 		byte partyNo = obj.PartyNo;
 		if (partyNo != 0)
 		{
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
 			ProtoWriter.WriteByte(partyNo, writer);
 		}
 		List<GMEventBuffData> gmBuffList = obj.GMBuffList;
@@ -972,13 +972,13 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 		long raidMissionSn = obj.RaidMissionSn;
 		if (raidMissionSn != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
 			ProtoWriter.WriteInt64(raidMissionSn, writer);
 		}
 		long raidJoinSn = obj.RaidJoinSn;
 		if (raidJoinSn != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
 			ProtoWriter.WriteInt64(raidJoinSn, writer);
 		}
 		// Each dictionary entry is written as its own field-7 key/value sub-message. Entry order
@@ -1113,13 +1113,13 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 		short restFuel = obj.RestFuel;
 		if (restFuel != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			ProtoWriter.WriteInt16(restFuel, writer);
 		}
 		short maxFuel = obj.MaxFuel;
 		if (maxFuel != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			ProtoWriter.WriteInt16(maxFuel, writer);
 		}
 		DateTime nextCharge = obj.NextCharge;

@@ -8,9 +8,9 @@ using ProtoBuf;
 /// values (zero, false, null), so those fields take no bytes on the wire and read back as the
 /// type's default.
 /// </summary>
-public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
+public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 {
-    private static global::HrNetwork.UpdateMissionFailedRes Read(global::HrNetwork.UpdateMissionFailedRes a, global::ProtoBuf.ProtoReader b)
+    private static global::UpdateMissionFailedRes Read(global::UpdateMissionFailedRes a, global::ProtoBuf.ProtoReader b)
     {
         int num;
         while ((num = b.ReadFieldHeader()) > 0)
@@ -20,7 +20,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
                 case 1:
                     if (a == null)
                     {
-                        global::HrNetwork.UpdateMissionFailedRes val = new global::HrNetwork.UpdateMissionFailedRes();
+                        global::UpdateMissionFailedRes val = new global::UpdateMissionFailedRes();
                         global::ProtoBuf.ProtoReader.NoteObject(val, b);
                         a = val;
                     }
@@ -30,7 +30,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
                 case 2:
                     if (a == null)
                     {
-                        global::HrNetwork.UpdateMissionFailedRes val2 = new global::HrNetwork.UpdateMissionFailedRes();
+                        global::UpdateMissionFailedRes val2 = new global::UpdateMissionFailedRes();
                         global::ProtoBuf.ProtoReader.NoteObject(val2, b);
                         a = val2;
                     }
@@ -40,7 +40,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
                 case 3:
                     if (a == null)
                     {
-                        global::HrNetwork.UpdateMissionFailedRes val3 = new global::HrNetwork.UpdateMissionFailedRes();
+                        global::UpdateMissionFailedRes val3 = new global::UpdateMissionFailedRes();
                         global::ProtoBuf.ProtoReader.NoteObject(val3, b);
                         a = val3;
                     }
@@ -52,22 +52,22 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
                 // 14112 is the subtype tag. It has to match the writer side that emits the raid
                 // data for this base type.
                 case 14112:
-                    if (a != null && !(a is global::HrNetwork.UpdateRaidMissionFailedRes))
+                    if (a != null && !(a is global::UpdateRaidMissionFailedRes))
                     {
-                        global::HrNetwork.UpdateRaidMissionFailedRes raidRes = new global::HrNetwork.UpdateRaidMissionFailedRes();
+                        global::UpdateRaidMissionFailedRes raidRes = new global::UpdateRaidMissionFailedRes();
                         global::ProtoBuf.ProtoReader.NoteObject(raidRes, b);
                         // Field 14112 carries the raid subtype inside a base-type message. If a
                         // base instance was already built from earlier fields, Merge copies it
                         // into a new UpdateRaidMissionFailedRes, so fields 1 to 3 read before this
                         // point are kept. The copy is noted with the reader for reference
                         // tracking.
-                        a = (global::HrNetwork.UpdateMissionFailedRes)global::ProtoBuf.ProtoReader.Merge(b, a, raidRes);
+                        a = (global::UpdateMissionFailedRes)global::ProtoBuf.ProtoReader.Merge(b, a, raidRes);
                     }
                     // This cast only holds if a is already the raid subtype at this point. When a
                     // is still null, the guard above does not run and the cast yields null. The
                     // raid Read then builds its own instance, which is why a is reassigned from
                     // its return value.
-                    global::HrNetwork.UpdateRaidMissionFailedRes updateRaidMissionFailedRes = (global::HrNetwork.UpdateRaidMissionFailedRes)a;
+                    global::UpdateRaidMissionFailedRes updateRaidMissionFailedRes = (global::UpdateRaidMissionFailedRes)a;
                     // The subtype's own fields are length-prefixed inside field 14112.
                     // StartSubItem and EndSubItem must bracket the nested Read so that the reader
                     // resumes at the right offset afterwards.
@@ -81,7 +81,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             // and then the field is skipped to stay compatible with newer senders.
             if (a == null)
             {
-                global::HrNetwork.UpdateMissionFailedRes val4 = new global::HrNetwork.UpdateMissionFailedRes();
+                global::UpdateMissionFailedRes val4 = new global::UpdateMissionFailedRes();
                 global::ProtoBuf.ProtoReader.NoteObject(val4, b);
                 a = val4;
             }
@@ -91,17 +91,17 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
         {
             return a;
         }
-        global::HrNetwork.UpdateMissionFailedRes val5 = new global::HrNetwork.UpdateMissionFailedRes();
+        global::UpdateMissionFailedRes val5 = new global::UpdateMissionFailedRes();
         global::ProtoBuf.ProtoReader.NoteObject(val5, b);
         return val5;
     }
-    private static void Write(global::HrNetwork.UpdateRaidMissionFailedRes a, global::ProtoBuf.ProtoWriter b)
+    private static void Write(global::UpdateRaidMissionFailedRes a, global::ProtoBuf.ProtoWriter b)
     {
         // Only the exact type is accepted. A derived instance would otherwise be written with just
         // the base fields, which would silently drop data.
-        if (a.GetType() != typeof(global::HrNetwork.UpdateRaidMissionFailedRes))
+        if (a.GetType() != typeof(global::UpdateRaidMissionFailedRes))
         {
-            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.UpdateRaidMissionFailedRes), a.GetType());
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::UpdateRaidMissionFailedRes), a.GetType());
         }
         // The four raid fields use field numbers 1 to 4 within their own sub-message. They do not
         // clash with the base fields 1 to 3, because they live inside the 14112 wrapper.
@@ -131,7 +131,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::ProtoBuf.ProtoWriter.WriteBoolean(clear, b);
         }
     }
-    private static global::HrNetwork.UpdateRaidMissionFailedRes Read(global::HrNetwork.UpdateRaidMissionFailedRes a, global::ProtoBuf.ProtoReader b)
+    private static global::UpdateRaidMissionFailedRes Read(global::UpdateRaidMissionFailedRes a, global::ProtoBuf.ProtoReader b)
     {
         int num;
         while ((num = b.ReadFieldHeader()) > 0)
@@ -141,7 +141,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
                 case 1:
                     if (a == null)
                     {
-                        global::HrNetwork.UpdateRaidMissionFailedRes val = new global::HrNetwork.UpdateRaidMissionFailedRes();
+                        global::UpdateRaidMissionFailedRes val = new global::UpdateRaidMissionFailedRes();
                         global::ProtoBuf.ProtoReader.NoteObject(val, b);
                         a = val;
                     }
@@ -151,7 +151,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
                 case 2:
                     if (a == null)
                     {
-                        global::HrNetwork.UpdateRaidMissionFailedRes val2 = new global::HrNetwork.UpdateRaidMissionFailedRes();
+                        global::UpdateRaidMissionFailedRes val2 = new global::UpdateRaidMissionFailedRes();
                         global::ProtoBuf.ProtoReader.NoteObject(val2, b);
                         a = val2;
                     }
@@ -161,7 +161,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
                 case 3:
                     if (a == null)
                     {
-                        global::HrNetwork.UpdateRaidMissionFailedRes val3 = new global::HrNetwork.UpdateRaidMissionFailedRes();
+                        global::UpdateRaidMissionFailedRes val3 = new global::UpdateRaidMissionFailedRes();
                         global::ProtoBuf.ProtoReader.NoteObject(val3, b);
                         a = val3;
                     }
@@ -171,7 +171,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
                 case 4:
                     if (a == null)
                     {
-                        global::HrNetwork.UpdateRaidMissionFailedRes val4 = new global::HrNetwork.UpdateRaidMissionFailedRes();
+                        global::UpdateRaidMissionFailedRes val4 = new global::UpdateRaidMissionFailedRes();
                         global::ProtoBuf.ProtoReader.NoteObject(val4, b);
                         a = val4;
                     }
@@ -181,7 +181,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             }
             if (a == null)
             {
-                global::HrNetwork.UpdateRaidMissionFailedRes val5 = new global::HrNetwork.UpdateRaidMissionFailedRes();
+                global::UpdateRaidMissionFailedRes val5 = new global::UpdateRaidMissionFailedRes();
                 global::ProtoBuf.ProtoReader.NoteObject(val5, b);
                 a = val5;
             }
@@ -191,7 +191,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
         {
             return a;
         }
-        global::HrNetwork.UpdateRaidMissionFailedRes val6 = new global::HrNetwork.UpdateRaidMissionFailedRes();
+        global::UpdateRaidMissionFailedRes val6 = new global::UpdateRaidMissionFailedRes();
         global::ProtoBuf.ProtoReader.NoteObject(val6, b);
         return val6;
     }
@@ -199,11 +199,11 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
     /// Field numbering starts at 2 here. Field 1 is not written, and a field 1 arriving on read is
     /// skipped by the default path.
     /// </summary>
-    private static void Write(global::HrNetwork.UpdateRaidGhostReq a, global::ProtoBuf.ProtoWriter b)
+    private static void Write(global::UpdateRaidGhostReq a, global::ProtoBuf.ProtoWriter b)
     {
-        if (a.GetType() != typeof(global::HrNetwork.UpdateRaidGhostReq))
+        if (a.GetType() != typeof(global::UpdateRaidGhostReq))
         {
-            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.UpdateRaidGhostReq), a.GetType());
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::UpdateRaidGhostReq), a.GetType());
         }
         long raidMissionSn = a.RaidMissionSn;
         if (raidMissionSn != 0)
@@ -219,7 +219,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::ProtoBuf.ProtoWriter.WriteBytes(a.GhostData, b);
         }
     }
-    private static global::HrNetwork.UpdateRaidGhostReq Read(global::HrNetwork.UpdateRaidGhostReq a, global::ProtoBuf.ProtoReader b)
+    private static global::UpdateRaidGhostReq Read(global::UpdateRaidGhostReq a, global::ProtoBuf.ProtoReader b)
     {
         int num;
         while ((num = b.ReadFieldHeader()) > 0)
@@ -229,7 +229,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
                 case 2:
                     if (a == null)
                     {
-                        global::HrNetwork.UpdateRaidGhostReq val = new global::HrNetwork.UpdateRaidGhostReq();
+                        global::UpdateRaidGhostReq val = new global::UpdateRaidGhostReq();
                         global::ProtoBuf.ProtoReader.NoteObject(val, b);
                         a = val;
                     }
@@ -239,7 +239,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
                 case 3:
                     if (a == null)
                     {
-                        global::HrNetwork.UpdateRaidGhostReq val2 = new global::HrNetwork.UpdateRaidGhostReq();
+                        global::UpdateRaidGhostReq val2 = new global::UpdateRaidGhostReq();
                         global::ProtoBuf.ProtoReader.NoteObject(val2, b);
                         a = val2;
                     }
@@ -255,7 +255,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             }
             if (a == null)
             {
-                global::HrNetwork.UpdateRaidGhostReq val3 = new global::HrNetwork.UpdateRaidGhostReq();
+                global::UpdateRaidGhostReq val3 = new global::UpdateRaidGhostReq();
                 global::ProtoBuf.ProtoReader.NoteObject(val3, b);
                 a = val3;
             }
@@ -265,7 +265,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
         {
             return a;
         }
-        global::HrNetwork.UpdateRaidGhostReq val4 = new global::HrNetwork.UpdateRaidGhostReq();
+        global::UpdateRaidGhostReq val4 = new global::UpdateRaidGhostReq();
         global::ProtoBuf.ProtoReader.NoteObject(val4, b);
         return val4;
     }
@@ -273,25 +273,25 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
     /// This message has no fields, so Write only checks the exact type. An empty body is valid and
     /// reads back as a fresh instance.
     /// </summary>
-    private static void Write(global::HrNetwork.UpdateRaidGhostRes a, global::ProtoBuf.ProtoWriter b)
+    private static void Write(global::UpdateRaidGhostRes a, global::ProtoBuf.ProtoWriter b)
     {
-        if (a.GetType() != typeof(global::HrNetwork.UpdateRaidGhostRes))
+        if (a.GetType() != typeof(global::UpdateRaidGhostRes))
         {
-            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.UpdateRaidGhostRes), a.GetType());
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::UpdateRaidGhostRes), a.GetType());
         }
     }
     /// <summary>
     /// Every field is unknown to this type and is skipped. The result is always a new or passed-in
     /// instance with no data set.
     /// </summary>
-    private static global::HrNetwork.UpdateRaidGhostRes Read(global::HrNetwork.UpdateRaidGhostRes a, global::ProtoBuf.ProtoReader b)
+    private static global::UpdateRaidGhostRes Read(global::UpdateRaidGhostRes a, global::ProtoBuf.ProtoReader b)
     {
         int num;
         while ((num = b.ReadFieldHeader()) > 0)
         {
             if (a == null)
             {
-                global::HrNetwork.UpdateRaidGhostRes val = new global::HrNetwork.UpdateRaidGhostRes();
+                global::UpdateRaidGhostRes val = new global::UpdateRaidGhostRes();
                 global::ProtoBuf.ProtoReader.NoteObject(val, b);
                 a = val;
             }
@@ -301,25 +301,25 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
         {
             return a;
         }
-        global::HrNetwork.UpdateRaidGhostRes val2 = new global::HrNetwork.UpdateRaidGhostRes();
+        global::UpdateRaidGhostRes val2 = new global::UpdateRaidGhostRes();
         global::ProtoBuf.ProtoReader.NoteObject(val2, b);
         return val2;
     }
-    private static void Write(global::HrNetwork.GetStoryMissionsReq a, global::ProtoBuf.ProtoWriter b)
+    private static void Write(global::GetStoryMissionsReq a, global::ProtoBuf.ProtoWriter b)
     {
-        if (a.GetType() != typeof(global::HrNetwork.GetStoryMissionsReq))
+        if (a.GetType() != typeof(global::GetStoryMissionsReq))
         {
-            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.GetStoryMissionsReq), a.GetType());
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::GetStoryMissionsReq), a.GetType());
         }
     }
-    private static global::HrNetwork.GetStoryMissionsReq Read(global::HrNetwork.GetStoryMissionsReq a, global::ProtoBuf.ProtoReader b)
+    private static global::GetStoryMissionsReq Read(global::GetStoryMissionsReq a, global::ProtoBuf.ProtoReader b)
     {
         int num;
         while ((num = b.ReadFieldHeader()) > 0)
         {
             if (a == null)
             {
-                global::HrNetwork.GetStoryMissionsReq val = new global::HrNetwork.GetStoryMissionsReq();
+                global::GetStoryMissionsReq val = new global::GetStoryMissionsReq();
                 global::ProtoBuf.ProtoReader.NoteObject(val, b);
                 a = val;
             }
@@ -329,15 +329,15 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
         {
             return a;
         }
-        global::HrNetwork.GetStoryMissionsReq val2 = new global::HrNetwork.GetStoryMissionsReq();
+        global::GetStoryMissionsReq val2 = new global::GetStoryMissionsReq();
         global::ProtoBuf.ProtoReader.NoteObject(val2, b);
         return val2;
     }
-    private static void Write(global::HrNetwork.GetStoryMissionsRes a, global::ProtoBuf.ProtoWriter b)
+    private static void Write(global::GetStoryMissionsRes a, global::ProtoBuf.ProtoWriter b)
     {
-        if (a.GetType() != typeof(global::HrNetwork.GetStoryMissionsRes))
+        if (a.GetType() != typeof(global::GetStoryMissionsRes))
         {
-            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.GetStoryMissionsRes), a.GetType());
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::GetStoryMissionsRes), a.GetType());
         }
         // Each dictionary entry is written as a repeated field 1. The entry is a nested
         // KeyValuePair message holding the sbyte key and the mission list. The entries follow the
@@ -371,7 +371,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::ProtoBuf.ProtoWriter.WriteBoolean(veryHardFlag, b);
         }
     }
-    private static global::HrNetwork.GetStoryMissionsRes Read(global::HrNetwork.GetStoryMissionsRes a, global::ProtoBuf.ProtoReader b)
+    private static global::GetStoryMissionsRes Read(global::GetStoryMissionsRes a, global::ProtoBuf.ProtoReader b)
     {
         int num;
         while ((num = b.ReadFieldHeader()) > 0)
@@ -382,7 +382,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
                     {
                         if (a == null)
                         {
-                            global::HrNetwork.GetStoryMissionsRes val = new global::HrNetwork.GetStoryMissionsRes();
+                            global::GetStoryMissionsRes val = new global::GetStoryMissionsRes();
                             global::ProtoBuf.ProtoReader.NoteObject(val, b);
                             a = val;
                         }
@@ -422,7 +422,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
                     {
                         if (a == null)
                         {
-                            global::HrNetwork.GetStoryMissionsRes val2 = new global::HrNetwork.GetStoryMissionsRes();
+                            global::GetStoryMissionsRes val2 = new global::GetStoryMissionsRes();
                             global::ProtoBuf.ProtoReader.NoteObject(val2, b);
                             a = val2;
                         }
@@ -433,7 +433,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             }
             if (a == null)
             {
-                global::HrNetwork.GetStoryMissionsRes val3 = new global::HrNetwork.GetStoryMissionsRes();
+                global::GetStoryMissionsRes val3 = new global::GetStoryMissionsRes();
                 global::ProtoBuf.ProtoReader.NoteObject(val3, b);
                 a = val3;
             }
@@ -443,15 +443,15 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
         {
             return a;
         }
-        global::HrNetwork.GetStoryMissionsRes val4 = new global::HrNetwork.GetStoryMissionsRes();
+        global::GetStoryMissionsRes val4 = new global::GetStoryMissionsRes();
         global::ProtoBuf.ProtoReader.NoteObject(val4, b);
         return val4;
     }
-    private static void Write(global::HrNetwork.GetEventMissionsReq a, global::ProtoBuf.ProtoWriter b)
+    private static void Write(global::GetEventMissionsReq a, global::ProtoBuf.ProtoWriter b)
     {
-        if (a.GetType() != typeof(global::HrNetwork.GetEventMissionsReq))
+        if (a.GetType() != typeof(global::GetEventMissionsReq))
         {
-            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.GetEventMissionsReq), a.GetType());
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::GetEventMissionsReq), a.GetType());
         }
         // An EpisodeType of 0 is never sent, so the receiver cannot tell 0 apart from an absent
         // field.
@@ -462,7 +462,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::ProtoBuf.ProtoWriter.WriteByte(episodeType, b);
         }
     }
-    private static global::HrNetwork.GetEventMissionsReq Read(global::HrNetwork.GetEventMissionsReq a, global::ProtoBuf.ProtoReader b)
+    private static global::GetEventMissionsReq Read(global::GetEventMissionsReq a, global::ProtoBuf.ProtoReader b)
     {
         int num;
         while ((num = b.ReadFieldHeader()) > 0)
@@ -473,7 +473,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             {
                 if (a == null)
                 {
-                    global::HrNetwork.GetEventMissionsReq val = new global::HrNetwork.GetEventMissionsReq();
+                    global::GetEventMissionsReq val = new global::GetEventMissionsReq();
                     global::ProtoBuf.ProtoReader.NoteObject(val, b);
                     a = val;
                 }
@@ -483,7 +483,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             {
                 if (a == null)
                 {
-                    global::HrNetwork.GetEventMissionsReq val2 = new global::HrNetwork.GetEventMissionsReq();
+                    global::GetEventMissionsReq val2 = new global::GetEventMissionsReq();
                     global::ProtoBuf.ProtoReader.NoteObject(val2, b);
                     a = val2;
                 }
@@ -495,15 +495,15 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
         {
             return a;
         }
-        global::HrNetwork.GetEventMissionsReq val3 = new global::HrNetwork.GetEventMissionsReq();
+        global::GetEventMissionsReq val3 = new global::GetEventMissionsReq();
         global::ProtoBuf.ProtoReader.NoteObject(val3, b);
         return val3;
     }
-    private static void Write(global::HrNetwork.GetEventMissionsRes a, global::ProtoBuf.ProtoWriter b)
+    private static void Write(global::GetEventMissionsRes a, global::ProtoBuf.ProtoWriter b)
     {
-        if (a.GetType() != typeof(global::HrNetwork.GetEventMissionsRes))
+        if (a.GetType() != typeof(global::GetEventMissionsRes))
         {
-            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.GetEventMissionsRes), a.GetType());
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::GetEventMissionsRes), a.GetType());
         }
         List<EventMissionData> missions = a.Missions;
         if (missions != null)
@@ -529,7 +529,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             }
         }
     }
-    private static global::HrNetwork.GetEventMissionsRes Read(global::HrNetwork.GetEventMissionsRes a, global::ProtoBuf.ProtoReader b)
+    private static global::GetEventMissionsRes Read(global::GetEventMissionsRes a, global::ProtoBuf.ProtoReader b)
     {
         int num;
         while ((num = b.ReadFieldHeader()) > 0)
@@ -538,7 +538,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             {
                 if (a == null)
                 {
-                    global::HrNetwork.GetEventMissionsRes val = new global::HrNetwork.GetEventMissionsRes();
+                    global::GetEventMissionsRes val = new global::GetEventMissionsRes();
                     global::ProtoBuf.ProtoReader.NoteObject(val, b);
                     a = val;
                 }
@@ -548,7 +548,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             {
                 if (a == null)
                 {
-                    global::HrNetwork.GetEventMissionsRes val2 = new global::HrNetwork.GetEventMissionsRes();
+                    global::GetEventMissionsRes val2 = new global::GetEventMissionsRes();
                     global::ProtoBuf.ProtoReader.NoteObject(val2, b);
                     a = val2;
                 }
@@ -584,25 +584,25 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
         {
             return a;
         }
-        global::HrNetwork.GetEventMissionsRes val3 = new global::HrNetwork.GetEventMissionsRes();
+        global::GetEventMissionsRes val3 = new global::GetEventMissionsRes();
         global::ProtoBuf.ProtoReader.NoteObject(val3, b);
         return val3;
     }
-    private static void Write(global::HrNetwork.GetSpecialMissionsReq a, global::ProtoBuf.ProtoWriter b)
+    private static void Write(global::GetSpecialMissionsReq a, global::ProtoBuf.ProtoWriter b)
     {
-        if (a.GetType() != typeof(global::HrNetwork.GetSpecialMissionsReq))
+        if (a.GetType() != typeof(global::GetSpecialMissionsReq))
         {
-            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.GetSpecialMissionsReq), a.GetType());
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::GetSpecialMissionsReq), a.GetType());
         }
     }
-    private static global::HrNetwork.GetSpecialMissionsReq Read(global::HrNetwork.GetSpecialMissionsReq a, global::ProtoBuf.ProtoReader b)
+    private static global::GetSpecialMissionsReq Read(global::GetSpecialMissionsReq a, global::ProtoBuf.ProtoReader b)
     {
         int num;
         while ((num = b.ReadFieldHeader()) > 0)
         {
             if (a == null)
             {
-                global::HrNetwork.GetSpecialMissionsReq val = new global::HrNetwork.GetSpecialMissionsReq();
+                global::GetSpecialMissionsReq val = new global::GetSpecialMissionsReq();
                 global::ProtoBuf.ProtoReader.NoteObject(val, b);
                 a = val;
             }
@@ -612,7 +612,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
         {
             return a;
         }
-        global::HrNetwork.GetSpecialMissionsReq val2 = new global::HrNetwork.GetSpecialMissionsReq();
+        global::GetSpecialMissionsReq val2 = new global::GetSpecialMissionsReq();
         global::ProtoBuf.ProtoReader.NoteObject(val2, b);
         return val2;
     }
@@ -620,11 +620,11 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
     /// This has the same wire layout as GetEventMissionsRes, a repeated EventMissionData on field
     /// 1. The two messages are told apart only by their type.
     /// </summary>
-    private static void Write(global::HrNetwork.GetSpecialMissionsRes a, global::ProtoBuf.ProtoWriter b)
+    private static void Write(global::GetSpecialMissionsRes a, global::ProtoBuf.ProtoWriter b)
     {
-        if (a.GetType() != typeof(global::HrNetwork.GetSpecialMissionsRes))
+        if (a.GetType() != typeof(global::GetSpecialMissionsRes))
         {
-            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.GetSpecialMissionsRes), a.GetType());
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::GetSpecialMissionsRes), a.GetType());
         }
         List<EventMissionData> missions = a.Missions;
         if (missions != null)
@@ -647,7 +647,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             }
         }
     }
-    private static global::HrNetwork.GetSpecialMissionsRes Read(global::HrNetwork.GetSpecialMissionsRes a, global::ProtoBuf.ProtoReader b)
+    private static global::GetSpecialMissionsRes Read(global::GetSpecialMissionsRes a, global::ProtoBuf.ProtoReader b)
     {
         int num;
         while ((num = b.ReadFieldHeader()) > 0)
@@ -656,7 +656,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             {
                 if (a == null)
                 {
-                    global::HrNetwork.GetSpecialMissionsRes val = new global::HrNetwork.GetSpecialMissionsRes();
+                    global::GetSpecialMissionsRes val = new global::GetSpecialMissionsRes();
                     global::ProtoBuf.ProtoReader.NoteObject(val, b);
                     a = val;
                 }
@@ -666,7 +666,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             {
                 if (a == null)
                 {
-                    global::HrNetwork.GetSpecialMissionsRes val2 = new global::HrNetwork.GetSpecialMissionsRes();
+                    global::GetSpecialMissionsRes val2 = new global::GetSpecialMissionsRes();
                     global::ProtoBuf.ProtoReader.NoteObject(val2, b);
                     a = val2;
                 }
@@ -698,25 +698,25 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
         {
             return a;
         }
-        global::HrNetwork.GetSpecialMissionsRes val3 = new global::HrNetwork.GetSpecialMissionsRes();
+        global::GetSpecialMissionsRes val3 = new global::GetSpecialMissionsRes();
         global::ProtoBuf.ProtoReader.NoteObject(val3, b);
         return val3;
     }
-    private static void Write(global::HrNetwork.GetDailyMissionsReq a, global::ProtoBuf.ProtoWriter b)
+    private static void Write(global::GetDailyMissionsReq a, global::ProtoBuf.ProtoWriter b)
     {
-        if (a.GetType() != typeof(global::HrNetwork.GetDailyMissionsReq))
+        if (a.GetType() != typeof(global::GetDailyMissionsReq))
         {
-            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.GetDailyMissionsReq), a.GetType());
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::GetDailyMissionsReq), a.GetType());
         }
     }
-    private static global::HrNetwork.GetDailyMissionsReq Read(global::HrNetwork.GetDailyMissionsReq a, global::ProtoBuf.ProtoReader b)
+    private static global::GetDailyMissionsReq Read(global::GetDailyMissionsReq a, global::ProtoBuf.ProtoReader b)
     {
         int num;
         while ((num = b.ReadFieldHeader()) > 0)
         {
             if (a == null)
             {
-                global::HrNetwork.GetDailyMissionsReq val = new global::HrNetwork.GetDailyMissionsReq();
+                global::GetDailyMissionsReq val = new global::GetDailyMissionsReq();
                 global::ProtoBuf.ProtoReader.NoteObject(val, b);
                 a = val;
             }
@@ -726,15 +726,15 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
         {
             return a;
         }
-        global::HrNetwork.GetDailyMissionsReq val2 = new global::HrNetwork.GetDailyMissionsReq();
+        global::GetDailyMissionsReq val2 = new global::GetDailyMissionsReq();
         global::ProtoBuf.ProtoReader.NoteObject(val2, b);
         return val2;
     }
-    private static void Write(global::HrNetwork.GetDailyMissionsRes a, global::ProtoBuf.ProtoWriter b)
+    private static void Write(global::GetDailyMissionsRes a, global::ProtoBuf.ProtoWriter b)
     {
-        if (a.GetType() != typeof(global::HrNetwork.GetDailyMissionsRes))
+        if (a.GetType() != typeof(global::GetDailyMissionsRes))
         {
-            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.GetDailyMissionsRes), a.GetType());
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::GetDailyMissionsRes), a.GetType());
         }
         // CurrentDate is always written, with no default check. Even DateTime.MinValue costs
         // bytes, and field 1 is present in every payload.
@@ -785,7 +785,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             }
         }
     }
-    private static global::HrNetwork.GetDailyMissionsRes Read(global::HrNetwork.GetDailyMissionsRes a, global::ProtoBuf.ProtoReader b)
+    private static global::GetDailyMissionsRes Read(global::GetDailyMissionsRes a, global::ProtoBuf.ProtoReader b)
     {
         int num;
         while ((num = b.ReadFieldHeader()) > 0)
@@ -796,7 +796,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
                     {
                         if (a == null)
                         {
-                            global::HrNetwork.GetDailyMissionsRes val = new global::HrNetwork.GetDailyMissionsRes();
+                            global::GetDailyMissionsRes val = new global::GetDailyMissionsRes();
                             global::ProtoBuf.ProtoReader.NoteObject(val, b);
                             a = val;
                         }
@@ -808,7 +808,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
                     {
                         if (a == null)
                         {
-                            global::HrNetwork.GetDailyMissionsRes val2 = new global::HrNetwork.GetDailyMissionsRes();
+                            global::GetDailyMissionsRes val2 = new global::GetDailyMissionsRes();
                             global::ProtoBuf.ProtoReader.NoteObject(val2, b);
                             a = val2;
                         }
@@ -844,7 +844,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
                     {
                         if (a == null)
                         {
-                            global::HrNetwork.GetDailyMissionsRes val3 = new global::HrNetwork.GetDailyMissionsRes();
+                            global::GetDailyMissionsRes val3 = new global::GetDailyMissionsRes();
                             global::ProtoBuf.ProtoReader.NoteObject(val3, b);
                             a = val3;
                         }
@@ -877,7 +877,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             }
             if (a == null)
             {
-                global::HrNetwork.GetDailyMissionsRes val4 = new global::HrNetwork.GetDailyMissionsRes();
+                global::GetDailyMissionsRes val4 = new global::GetDailyMissionsRes();
                 global::ProtoBuf.ProtoReader.NoteObject(val4, b);
                 a = val4;
             }
@@ -887,15 +887,15 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
         {
             return a;
         }
-        global::HrNetwork.GetDailyMissionsRes val5 = new global::HrNetwork.GetDailyMissionsRes();
+        global::GetDailyMissionsRes val5 = new global::GetDailyMissionsRes();
         global::ProtoBuf.ProtoReader.NoteObject(val5, b);
         return val5;
     }
-    private static void Write(global::HrNetwork.GetMissionTeamsReq a, global::ProtoBuf.ProtoWriter b)
+    private static void Write(global::GetMissionTeamsReq a, global::ProtoBuf.ProtoWriter b)
     {
-        if (a.GetType() != typeof(global::HrNetwork.GetMissionTeamsReq))
+        if (a.GetType() != typeof(global::GetMissionTeamsReq))
         {
-            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.GetMissionTeamsReq), a.GetType());
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::GetMissionTeamsReq), a.GetType());
         }
         // An EpisodeId of 0 is omitted on write and reads back as 0. A zero id and a missing id
         // look the same to the receiver.
@@ -906,7 +906,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::ProtoBuf.ProtoWriter.WriteInt32(episodeId, b);
         }
     }
-    private static global::HrNetwork.GetMissionTeamsReq Read(global::HrNetwork.GetMissionTeamsReq a, global::ProtoBuf.ProtoReader b)
+    private static global::GetMissionTeamsReq Read(global::GetMissionTeamsReq a, global::ProtoBuf.ProtoReader b)
     {
         int num;
         while ((num = b.ReadFieldHeader()) > 0)
@@ -915,7 +915,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             {
                 if (a == null)
                 {
-                    global::HrNetwork.GetMissionTeamsReq val = new global::HrNetwork.GetMissionTeamsReq();
+                    global::GetMissionTeamsReq val = new global::GetMissionTeamsReq();
                     global::ProtoBuf.ProtoReader.NoteObject(val, b);
                     a = val;
                 }
@@ -925,7 +925,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             {
                 if (a == null)
                 {
-                    global::HrNetwork.GetMissionTeamsReq val2 = new global::HrNetwork.GetMissionTeamsReq();
+                    global::GetMissionTeamsReq val2 = new global::GetMissionTeamsReq();
                     global::ProtoBuf.ProtoReader.NoteObject(val2, b);
                     a = val2;
                 }
@@ -937,15 +937,15 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
         {
             return a;
         }
-        global::HrNetwork.GetMissionTeamsReq val3 = new global::HrNetwork.GetMissionTeamsReq();
+        global::GetMissionTeamsReq val3 = new global::GetMissionTeamsReq();
         global::ProtoBuf.ProtoReader.NoteObject(val3, b);
         return val3;
     }
-    private static void Write(global::HrNetwork.GetMissionTeamsRes a, global::ProtoBuf.ProtoWriter b)
+    private static void Write(global::GetMissionTeamsRes a, global::ProtoBuf.ProtoWriter b)
     {
-        if (a.GetType() != typeof(global::HrNetwork.GetMissionTeamsRes))
+        if (a.GetType() != typeof(global::GetMissionTeamsRes))
         {
-            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::HrNetwork.GetMissionTeamsRes), a.GetType());
+            global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::GetMissionTeamsRes), a.GetType());
         }
         // Each forced team is written as a separate length-prefixed field 1. A null MissionTeam
         // and an empty MissionTeam both produce no bytes.
@@ -970,7 +970,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             }
         }
     }
-    private static global::HrNetwork.GetMissionTeamsRes Read(global::HrNetwork.GetMissionTeamsRes a, global::ProtoBuf.ProtoReader b)
+    private static global::GetMissionTeamsRes Read(global::GetMissionTeamsRes a, global::ProtoBuf.ProtoReader b)
     {
         int num;
         while ((num = b.ReadFieldHeader()) > 0)
@@ -979,7 +979,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             {
                 if (a == null)
                 {
-                    global::HrNetwork.GetMissionTeamsRes val = new global::HrNetwork.GetMissionTeamsRes();
+                    global::GetMissionTeamsRes val = new global::GetMissionTeamsRes();
                     global::ProtoBuf.ProtoReader.NoteObject(val, b);
                     a = val;
                 }
@@ -989,7 +989,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
             {
                 if (a == null)
                 {
-                    global::HrNetwork.GetMissionTeamsRes val2 = new global::HrNetwork.GetMissionTeamsRes();
+                    global::GetMissionTeamsRes val2 = new global::GetMissionTeamsRes();
                     global::ProtoBuf.ProtoReader.NoteObject(val2, b);
                     a = val2;
                 }
@@ -1023,7 +1023,7 @@ public sealed class ProtoSerializer : ProtoBuf.Meta.TypeModel
         {
             return a;
         }
-        global::HrNetwork.GetMissionTeamsRes val3 = new global::HrNetwork.GetMissionTeamsRes();
+        global::GetMissionTeamsRes val3 = new global::GetMissionTeamsRes();
         global::ProtoBuf.ProtoReader.NoteObject(val3, b);
         return val3;
     }

@@ -13,7 +13,7 @@ public sealed partial class ProtoSerializer : TypeModel {
     // nonzero value such as 3 is sent as 08 03: header (1 << 3) | 0, then the varint.
     int num = value.NewNoticeCount;
     if(num != 0) {
-      ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
       ProtoWriter.WriteInt32(num, writer);
     }
     GatyaUnlockFlag gatyaUnlockFlag = value.GatyaInfo;
@@ -43,33 +43,33 @@ public sealed partial class ProtoSerializer : TypeModel {
     // included, is written as a varint.
     short num1 = value.UnitSlot;
     if(num1 != (short) 0) {
-      ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
       ProtoWriter.WriteInt16(num1, writer);
     }
     short num2 = value.PartsSlot;
     if(num2 != (short) 0) {
-      ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
       ProtoWriter.WriteInt16(num2, writer);
     }
     short num3 = value.FriendSlot;
     if(num3 != (short) 0) {
-      ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
       ProtoWriter.WriteInt16(num3, writer);
     }
     short num4 = value.PartsKeepSlot;
     if(num4 != (short) 0) {
-      ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
       ProtoWriter.WriteInt16(num4, writer);
     }
     short num5 = value.UnitKeepSlot;
     if(num5 != (short) 0) {
-      ProtoWriter.WriteFieldHeader(8, WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
       ProtoWriter.WriteInt16(num5, writer);
     }
     // Zero is omitted here like the other numeric fields.
     int num6 = value.UnitSuccessionRate;
     if(num6 != 0) {
-      ProtoWriter.WriteFieldHeader(9, WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(9, WireType.Variant, writer);
       ProtoWriter.WriteInt32(num6, writer);
     }
   }
@@ -357,7 +357,7 @@ public sealed partial class ProtoSerializer : TypeModel {
       List<long>.Enumerator enumerator = longList.GetEnumerator();
       while(enumerator.MoveNext()) {
         long num = enumerator.Current;
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         ProtoWriter.WriteInt64(num, writer);
       }
     }
@@ -365,7 +365,7 @@ public sealed partial class ProtoSerializer : TypeModel {
     // already true keeps it, because an absent field is never read as false.
     bool flag = value.ResultReceiveAll;
     if(flag) {
-      ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
       ProtoWriter.WriteBoolean(flag, writer);
     }
     List<RewardObjectData> rewardObjectDataList = value.ReceiveObjects;
@@ -406,7 +406,7 @@ public sealed partial class ProtoSerializer : TypeModel {
           } while(reader.TryReadFieldHeader(num));
         } else {
           SubItemToken token = ProtoReader.StartSubItem(reader);
-          while(ProtoReader.HasSubValue(WireType.Varint, reader))
+          while(ProtoReader.HasSubValue(WireType.Variant, reader))
             ReceivedMailBoxSns.Add(reader.ReadInt64());
           ProtoReader.EndSubItem(token, reader);
         }
@@ -502,13 +502,13 @@ public sealed partial class ProtoSerializer : TypeModel {
       List<long>.Enumerator enumerator = longList.GetEnumerator();
       while(enumerator.MoveNext()) {
         long num = enumerator.Current;
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         ProtoWriter.WriteInt64(num, writer);
       }
     }
     bool flag = value.ResultReceiveAll;
     if(flag) {
-      ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
       ProtoWriter.WriteBoolean(flag, writer);
     }
     List<RewardObjectData> rewardObjectDataList = value.ReceiveObjects;
@@ -547,7 +547,7 @@ public sealed partial class ProtoSerializer : TypeModel {
           } while(reader.TryReadFieldHeader(num));
         } else {
           SubItemToken token = ProtoReader.StartSubItem(reader);
-          while(ProtoReader.HasSubValue(WireType.Varint, reader))
+          while(ProtoReader.HasSubValue(WireType.Variant, reader))
             ReceivedMailBoxSns.Add(reader.ReadInt64());
           ProtoReader.EndSubItem(token, reader);
         }
@@ -612,7 +612,7 @@ public sealed partial class ProtoSerializer : TypeModel {
     // absent value.
     if(num == 0L)
       return;
-    ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+    ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
     ProtoWriter.WriteInt64(num, writer);
   }
 
@@ -654,7 +654,7 @@ public sealed partial class ProtoSerializer : TypeModel {
     // exists in this message.
     long num = value.ReceivedMailBoxSn;
     if(num != 0L) {
-      ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+      ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
       ProtoWriter.WriteInt64(num, writer);
     }
     RewardObjectData rewardObjectData = value.ReceiveObject;
@@ -749,7 +749,7 @@ public sealed partial class ProtoSerializer : TypeModel {
     int num = value.MailBoxCount;
     if(num == 0)
       return;
-    ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+    ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
     ProtoWriter.WriteInt32(num, writer);
   }
 

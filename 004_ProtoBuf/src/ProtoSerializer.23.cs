@@ -82,7 +82,7 @@ public sealed partial class ProtoSerializer : TypeModel
       // its previous SlotNumber when field 1 is absent, so sending 0 cannot reset it.
       if (a.SlotNumber != 0)
       {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
         ProtoWriter.WriteByte(a.SlotNumber, b);
       }
     }
@@ -112,19 +112,19 @@ public sealed partial class ProtoSerializer : TypeModel
       if (a.GetType() != typeof(TrainingUnlockRes)) TypeModel.ThrowUnexpectedSubtype(typeof(TrainingUnlockRes), a.GetType());
       if (a.CurrentPaidTamahagane != 0)
       {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
         // A negative Int32 encodes as a ten-byte varint. Non-negative values take one to five
         // bytes.
         ProtoWriter.WriteInt32(a.CurrentPaidTamahagane, b);
       }
       if (a.CurrentFreeTamahagane != 0)
       {
-        ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+        ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
         ProtoWriter.WriteInt32(a.CurrentFreeTamahagane, b);
       }
       if (a.SlotNumber != 0)
       {
-        ProtoWriter.WriteFieldHeader(3, WireType.Varint, b);
+        ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
         ProtoWriter.WriteByte(a.SlotNumber, b);
       }
     }
@@ -273,7 +273,7 @@ public sealed partial class ProtoSerializer : TypeModel
         {
             // This always writes the unpacked form, with one header per slot byte. For slots 2 and
             // 5 it writes 08 02 08 05.
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
             ProtoWriter.WriteByte(en.Current, b);
         }
         
@@ -306,7 +306,7 @@ public sealed partial class ProtoSerializer : TypeModel
             var len = ProtoReader.StartSubItem(b);
             // The block is read until its declared length is used up. A zero-length block adds
             // nothing but still leaves a non-null list.
-            while (ProtoReader.HasSubValue(WireType.Varint, b))
+            while (ProtoReader.HasSubValue(WireType.Variant, b))
             newVal4.Add(b.ReadByte());
 
             ProtoReader.EndSubItem(len, b);
@@ -383,7 +383,7 @@ public sealed partial class ProtoSerializer : TypeModel
       if (a.GetType() != typeof(GetItemSlotReq)) TypeModel.ThrowUnexpectedSubtype(typeof(GetItemSlotReq), a.GetType());
       if (a.PartyNo != 0)
       {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
         ProtoWriter.WriteByte(a.PartyNo, b);
       }
     }
@@ -463,7 +463,7 @@ public sealed partial class ProtoSerializer : TypeModel
       // Field 2 comes after the nested field 1 when writing. Read takes the two in either order.
       if (a.PartyNo != 0)
       {
-        ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+        ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
         ProtoWriter.WriteByte(a.PartyNo, b);
       }
     }
@@ -532,19 +532,19 @@ public sealed partial class ProtoSerializer : TypeModel
       // told apart.
       if (a.UnitSn != 0L)
       {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
         ProtoWriter.WriteInt64(a.UnitSn, b);
       }
       if (a.InventorySn != 0L)
       {
-        ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+        ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
         ProtoWriter.WriteInt64(a.InventorySn, b);
       }
       // An ItemCount of 0 is not sent. A reader merging into an existing instance keeps its old
       // count when field 3 is absent.
       if (a.ItemCount != 0)
       {
-        ProtoWriter.WriteFieldHeader(3, WireType.Varint, b);
+        ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
         ProtoWriter.WriteInt32(a.ItemCount, b);
       }
     }
@@ -595,12 +595,12 @@ public sealed partial class ProtoSerializer : TypeModel
       }
       if (a.InventorySn != 0L)
       {
-        ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+        ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
         ProtoWriter.WriteInt64(a.InventorySn, b);
       }
       if (a.ItemCount != 0)
       {
-        ProtoWriter.WriteFieldHeader(3, WireType.Varint, b);
+        ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
         ProtoWriter.WriteInt32(a.ItemCount, b);
       }
     }
@@ -651,18 +651,18 @@ public sealed partial class ProtoSerializer : TypeModel
       // neither may be on the wire.
       if (a.EpisodeId != 0)
       {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, b);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
         ProtoWriter.WriteInt32(a.EpisodeId, b);
       }
       if (a.RaidMissionSn != 0L)
       {
-        ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+        ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
         ProtoWriter.WriteInt64(a.RaidMissionSn, b);
       }
       // Difficulty is a byte on the wire side too, and 0 is left out like the other defaults.
       if (a.Difficulty != 0)
       {
-        ProtoWriter.WriteFieldHeader(3, WireType.Varint, b);
+        ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
         ProtoWriter.WriteByte(a.Difficulty, b);
       }
       // Each BattleItem is a separate length-delimited field-4 entry in list order. A null or
@@ -683,7 +683,7 @@ public sealed partial class ProtoSerializer : TypeModel
       // depend on field order.
       if (a.PartyNo != 0)
       {
-        ProtoWriter.WriteFieldHeader(5, WireType.Varint, b);
+        ProtoWriter.WriteFieldHeader(5, WireType.Variant, b);
         ProtoWriter.WriteByte(a.PartyNo, b);
       }
     }

@@ -176,7 +176,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Byte __val = value.SlotNumber;
             if (__val != ((global::System.Byte)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 // The byte goes out as a varint. Values 0 to 127 take one byte and 128 to 255 take
                 // two; for example, 200 becomes 0xC8 0x01.
                 ProtoBuf.ProtoWriter.WriteByte(__val, dest);
@@ -229,7 +229,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Int32 __val = value.CurrentPaidTamahagane;
             if (__val != ((global::System.Int32)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 // The Int32 is a plain varint, so a negative value is sign-extended to 64 bits and
                 // takes ten bytes. For example, -1 is written as nine 0xFF bytes followed by 0x01.
                 ProtoBuf.ProtoWriter.WriteInt32(__val, dest);
@@ -239,7 +239,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Int32 __val = value.CurrentFreeTamahagane;
             if (__val != ((global::System.Int32)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(__val, dest);
             }
         }
@@ -247,7 +247,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Byte __val = value.SlotNumber;
             if (__val != ((global::System.Byte)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteByte(__val, dest);
             }
         }
@@ -326,7 +326,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Byte __val = value.SlotNumber;
             if (__val != ((global::System.Byte)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteByte(__val, dest);
             }
         }
@@ -382,7 +382,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Int32 __val = value.CurrentPaidTamahagane;
             if (__val != ((global::System.Int32)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(__val, dest);
             }
         }
@@ -390,7 +390,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Int32 __val = value.CurrentFreeTamahagane;
             if (__val != ((global::System.Int32)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(__val, dest);
             }
         }
@@ -398,7 +398,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Byte __val = value.SlotNumber;
             if (__val != ((global::System.Byte)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteByte(__val, dest);
             }
         }
@@ -507,7 +507,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Int64 __val = value.InventorySn;
             if (__val != ((global::System.Int64)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 // The Int64 is written as a plain varint, so values up to 127 take one byte and
                 // negative serials take ten.
                 ProtoBuf.ProtoWriter.WriteInt64(__val, dest);
@@ -558,7 +558,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Int64 __val = value.InventorySn;
             if (__val != ((global::System.Int64)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(__val, dest);
             }
         }
@@ -691,7 +691,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Int32 __val = value.CurrentBaseId;
             if (__val != ((global::System.Int32)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(__val, dest);
             }
         }
@@ -786,7 +786,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Int32 __val = value.CurrentBaseId;
             if (__val != ((global::System.Int32)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(__val, dest);
             }
         }
@@ -870,7 +870,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Int64 __val = value.Hash;
             if (__val != ((global::System.Int64)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(__val, dest);
             }
         }
@@ -880,7 +880,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Int32 __val = value.CountryType;
             if (__val != ((global::System.Int32)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt32(__val, dest);
             }
         }
@@ -986,7 +986,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Int64 __val = value.Hash;
             if (__val != ((global::System.Int64)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(__val, dest);
             }
         }
@@ -996,7 +996,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Int16 __val = value.MailBoxCount;
             if (__val != ((global::System.Int16)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt16(__val, dest);
             }
         }
@@ -1006,7 +1006,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Int16 __val = value.NewMailBoxCount;
             if (__val != ((global::System.Int16)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt16(__val, dest);
             }
         }
@@ -1014,7 +1014,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Int16 __val = value.AchievementCount;
             if (__val != ((global::System.Int16)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt16(__val, dest);
             }
         }
@@ -1022,7 +1022,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Int16 __val = value.NewAchievementCount;
             if (__val != ((global::System.Int16)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt16(__val, dest);
             }
         }
@@ -1030,7 +1030,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Int16 __val = value.QuestCount;
             if (__val != ((global::System.Int16)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt16(__val, dest);
             }
         }
@@ -1038,7 +1038,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Int16 __val = value.NewQuestCount;
             if (__val != ((global::System.Int16)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt16(__val, dest);
             }
         }
@@ -1046,7 +1046,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Int16 __val = value.FriendReqCount;
             if (__val != ((global::System.Int16)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt16(__val, dest);
             }
         }
@@ -1054,7 +1054,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Int16 __val = value.NewFriendReqCount;
             if (__val != ((global::System.Int16)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt16(__val, dest);
             }
         }
@@ -1064,7 +1064,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             global::System.Int16 __val = value.NotRewardRaidCount;
             if (__val != ((global::System.Int16)default))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(12, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(12, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt16(__val, dest);
             }
         }

@@ -29,7 +29,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                 // entries in that order.
                 for (int i5 = 0; i5 < Version.Length; i5++)
                 {
-                    ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+                    ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
                     ProtoBuf.ProtoWriter.WriteUInt16(Version[i5], b);
                 }
             }
@@ -84,7 +84,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                             if (b.WireType == ProtoBuf.WireType.String)
                             {
                                 ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(b);
-                                while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Varint, b))
+                                while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, b))
                                 {
                                     list.Add(b.ReadUInt16());
                                 }
@@ -159,7 +159,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             bool VersionOK = a.VersionOK;
             if (VersionOK)
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteBoolean(VersionOK, b);
             }
             else
@@ -170,7 +170,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             uint val13 = a.Key1;
             if (val13 != default(uint))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteUInt32(val13, b);
             }
             else
@@ -181,7 +181,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             uint val15 = a.Key2;
             if (val15 != default(uint))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteUInt32(val15, b);
             }
             else
@@ -192,7 +192,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             uint val19 = a.Key3;
             if (val19 != default(uint))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteUInt32(val19, b);
             }
             else
@@ -203,7 +203,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             uint val21 = a.Key4;
             if (val21 != default(uint))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteUInt32(val21, b);
             }
             else
@@ -282,7 +282,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             DeviceOS DeviceOS = a.DeviceOS;
             if (DeviceOS != default(DeviceOS))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32((int)DeviceOS, b);
             }
             else
@@ -353,7 +353,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             int UserType = a.UserType;
             if (UserType != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(UserType, b);
             }
             else
@@ -366,7 +366,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             // takes the full ten bytes.
             if (UserIdentity != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt64(UserIdentity, b);
             }
             else
@@ -377,7 +377,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             int TotalCash = a.TotalCash;
             if (TotalCash != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(TotalCash, b);
             }
             else
@@ -388,7 +388,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             int RealCash = a.RealCash;
             if (RealCash != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(RealCash, b);
             }
             else
@@ -399,7 +399,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             int BonusCash = a.BonusCash;
             if (BonusCash != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(BonusCash, b);
             }
             else
@@ -495,7 +495,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             int UserType = a.UserType;
             if (UserType != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(UserType, b);
             }
             else
@@ -528,7 +528,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             DeviceOS Os = a.Os;
             if (Os != default(DeviceOS))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32((int)Os, b);
             }
             else
@@ -539,7 +539,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             Market Market = a.Market;
             if (Market != default(Market))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32((int)Market, b);
             }
             else
@@ -572,7 +572,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             long ChangeSuid = a.ChangeSuid;
             if (ChangeSuid != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt64(ChangeSuid, b);
             }
             else
@@ -707,7 +707,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             long Suid = a.Suid;
             if (Suid != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt64(Suid, b);
             }
             else
@@ -718,7 +718,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             uint val63 = a.Hash;
             if (val63 != default(uint))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteUInt32(val63, b);
             }
             else
@@ -747,7 +747,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             bool GetPersonality = a.GetPersonality;
             if (GetPersonality)
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteBoolean(GetPersonality, b);
             }
             else
@@ -760,7 +760,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             byte Birth = a.Birth;
             if (Birth != default(byte))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteByte(Birth, b);
             }
             else
@@ -879,7 +879,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             int NoticeSn = a.NoticeSn;
             if (NoticeSn != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(NoticeSn, b);
             }
             else
@@ -926,7 +926,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             int ErrorCode = a.ErrorCode;
             if (ErrorCode != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(ErrorCode, b);
             }
             else
@@ -1037,7 +1037,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             bool SleepMode = a.SleepMode;
             if (SleepMode)
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteBoolean(SleepMode, b);
             }
             else
@@ -1048,7 +1048,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             int nationCode = a.nationCode;
             if (nationCode != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(nationCode, b);
             }
             else

@@ -21,7 +21,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
             if (localLongValue != 0L) {
                 // The header is (field << 3) | wire type, so field 1 as Varint is the single byte
                 // 0x08.
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 // WriteInt64 is a plain varint, not zigzag. For example, 300 takes two bytes (0xAC
                 // 0x02), while any negative value takes ten.
                 ProtoWriter.WriteInt64(localLongValue, writer);
@@ -291,7 +291,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
         {
             Int32 localStatValue = value.ChatCount;
             if (localStatValue != 0) {
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
                 // Int32 counts are plain varints too. A negative value is sign-extended, so -1
                 // costs ten bytes rather than one.
                 ProtoWriter.WriteInt32(localStatValue, writer);
@@ -300,35 +300,35 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
         {
             Int32 localStatValue = value.JoinCount;
             if (localStatValue != 0) {
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(localStatValue, writer);
             }
         }
         {
             Int32 localStatValue = value.BuffCount;
             if (localStatValue != 0) {
-                ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(localStatValue, writer);
             }
         }
         {
             Int32 localStatValue = value.RankWeekly;
             if (localStatValue != 0) {
-                ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(localStatValue, writer);
             }
         }
         {
             Int32 localStatValue = value.RankMonthly;
             if (localStatValue != 0) {
-                ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(localStatValue, writer);
             }
         }
         {
             Byte localEnumValue = value.MyLegionPosition;
             if (localEnumValue != 0) {
-                ProtoWriter.WriteFieldHeader(8, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
                 // The enum is held as a Byte and sent as a varint. Values 0 to 127 take one byte
                 // and 128 to 255 take two, and 0 is never sent.
                 ProtoWriter.WriteByte(localEnumValue, writer);
@@ -337,14 +337,14 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
         {
             Int32 localStatValue = value.MyLPoint;
             if (localStatValue != 0) {
-                ProtoWriter.WriteFieldHeader(9, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(9, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(localStatValue, writer);
             }
         }
         {
             Int32 localStatValue = value.LPoint;
             if (localStatValue != 0) {
-                ProtoWriter.WriteFieldHeader(10, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(10, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(localStatValue, writer);
             }
         }
@@ -358,21 +358,21 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
         {
             Int32 localStatValue = value.MVPLPoint;
             if (localStatValue != 0) {
-                ProtoWriter.WriteFieldHeader(12, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(12, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(localStatValue, writer);
             }
         }
         {
             Int32 localStatValue = value.Lmaterial;
             if (localStatValue != 0) {
-                ProtoWriter.WriteFieldHeader(13, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(13, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(localStatValue, writer);
             }
         }
         {
             Int32 localStatValue = value.MyLMaterial;
             if (localStatValue != 0) {
-                ProtoWriter.WriteFieldHeader(14, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(14, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(localStatValue, writer);
             }
         }
@@ -388,7 +388,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
             if (localStatValue != 0) {
                 // Field 16 is the first that needs a two-byte header: (16 << 3) | 0 = 128, sent as
                 // 0x80 0x01. Fields 1 to 15 fit in one byte.
-                ProtoWriter.WriteFieldHeader(16, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(16, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(localStatValue, writer);
             }
         }
@@ -662,14 +662,14 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
         {
             Byte localEnumValue = value.PlayStyle;
             if (localEnumValue != 0) {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
                 ProtoWriter.WriteByte(localEnumValue, writer);
             }
         }
         {
             Byte localEnumValue = value.PlayTime;
             if (localEnumValue != 0) {
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
                 ProtoWriter.WriteByte(localEnumValue, writer);
             }
         }
@@ -790,7 +790,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
         {
             Int64 localLongValue = value.LegionSn;
             if (localLongValue != 0L) {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteInt64(localLongValue, writer);
             }
         }
@@ -877,7 +877,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel {
         {
             Int64 localLongValue = value.LegionSn;
             if (localLongValue != 0L) {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteInt64(localLongValue, writer);
             }
         }

@@ -13,17 +13,17 @@ public sealed partial class ProtoSerializer : TypeModel {
         // defaults. A received 0 cannot be told apart from a missing field, so defaults must mean
         // 0 on both sides.
         if(genre != 0) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteByte(genre, writer);
         }
         byte dailyId = obj.DailyId;
         if(dailyId != 0) {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteByte(dailyId, writer);
         }
         int episodeId = obj.EpisodeId;
         if(episodeId != 0) {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
             ProtoWriter.WriteInt32(episodeId, writer);
         }
         List<byte> rank = obj.Rank;
@@ -32,20 +32,20 @@ public sealed partial class ProtoSerializer : TypeModel {
         // common.
         if(rank != null) {
             for(int x=0; x < rank.Count; ++x) {
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
                 ProtoWriter.WriteByte(rank[x], writer);
             }
         }
         List<bool> clearState = obj.ClearState;
         if(clearState != null) {
             for(int x=0; x < clearState.Count; ++x) {
-                ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
                 ProtoWriter.WriteBoolean(clearState[x], writer);
             }
         }
         byte state = obj.State;
         if(state != 0) {
-            ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
             ProtoWriter.WriteByte(state, writer);
         }
         // EndDate is written unconditionally, even when it holds the default DateTime. It
@@ -58,18 +58,18 @@ public sealed partial class ProtoSerializer : TypeModel {
         List<short> needFuel = obj.NeedFuel;
         if(needFuel != null) {
             for(int x=0; x < needFuel.Count; ++x) {
-                ProtoWriter.WriteFieldHeader(8, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
                 ProtoWriter.WriteInt16(needFuel[x], writer);
             }
         }
         bool allClearRewardFlag = obj.AllClearRewardFlag;
         if(allClearRewardFlag) {
-            ProtoWriter.WriteFieldHeader(9, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(9, WireType.Variant, writer);
             ProtoWriter.WriteBoolean(allClearRewardFlag, writer);
         }
         bool allSRankClearRewardFlag = obj.AllSRankClearRewardFlag;
         if(allSRankClearRewardFlag) {
-            ProtoWriter.WriteFieldHeader(10, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(10, WireType.Variant, writer);
             ProtoWriter.WriteBoolean(allSRankClearRewardFlag, writer);
         }
         List<GMBuffDiffList> buffDiffs = obj.GMBuffDiffList;
@@ -126,7 +126,7 @@ public sealed partial class ProtoSerializer : TypeModel {
                         } while(reader.TryReadFieldHeader(fieldNumber));
                     } else {
                         SubItemToken token = ProtoReader.StartSubItem(reader);
-                        while(ProtoReader.HasSubValue(WireType.Varint, reader)) list.Add(reader.ReadByte());
+                        while(ProtoReader.HasSubValue(WireType.Variant, reader)) list.Add(reader.ReadByte());
                         ProtoReader.EndSubItem(token, reader);
                     }
                     // Values are appended to any list already present rather than replacing it.
@@ -145,7 +145,7 @@ public sealed partial class ProtoSerializer : TypeModel {
                         } while(reader.TryReadFieldHeader(fieldNumber));
                     } else {
                         SubItemToken token = ProtoReader.StartSubItem(reader);
-                        while(ProtoReader.HasSubValue(WireType.Varint, reader)) list.Add(reader.ReadBoolean());
+                        while(ProtoReader.HasSubValue(WireType.Variant, reader)) list.Add(reader.ReadBoolean());
                         ProtoReader.EndSubItem(token, reader);
                     }
                     if((object)existing != (object)list) obj.ClearState = list;
@@ -169,7 +169,7 @@ public sealed partial class ProtoSerializer : TypeModel {
                         } while(reader.TryReadFieldHeader(fieldNumber));
                     } else {
                         SubItemToken token = ProtoReader.StartSubItem(reader);
-                        while(ProtoReader.HasSubValue(WireType.Varint, reader)) list.Add(reader.ReadInt16());
+                        while(ProtoReader.HasSubValue(WireType.Variant, reader)) list.Add(reader.ReadInt16());
                         ProtoReader.EndSubItem(token, reader);
                     }
                     if((object)existing != (object)list) obj.NeedFuel = list;
@@ -221,12 +221,12 @@ public sealed partial class ProtoSerializer : TypeModel {
         if(obj.GetType() != typeof(DropItemData)) TypeModel.ThrowUnexpectedSubtype(typeof(DropItemData), obj.GetType());
         int dropItemId = obj.DropItemId;
         if(dropItemId != 0) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(dropItemId, writer);
         }
         int dropItemNum = obj.DropItemNum;
         if(dropItemNum != 0) {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteInt32(dropItemNum, writer);
         }
     }
@@ -266,49 +266,49 @@ public sealed partial class ProtoSerializer : TypeModel {
         // zigzag-encoded, and the same holds for every signed field here.
         long dropSn = obj.DropSn;
         if(dropSn != 0L) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt64(dropSn, writer);
         }
         int targetSn = obj.TargetSn;
         if(targetSn != 0) {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteInt32(targetSn, writer);
         }
         short targetType = obj.TargetType;
         if(targetType != 0) {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
             ProtoWriter.WriteInt16(targetType, writer);
         }
         int targetId = obj.TargetId;
         if(targetId != 0) {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
             ProtoWriter.WriteInt32(targetId, writer);
         }
         // An sbyte is written as a sign-extended varint. For example, -1 becomes ten bytes on the
         // wire and is read back as -1 through ReadSByte.
         sbyte objectKind = obj.ObjectKind;
         if(objectKind != 0) {
-            ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
             ProtoWriter.WriteSByte(objectKind, writer);
         }
         int objectId = obj.ObjectId;
         if(objectId != 0) {
-            ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
             ProtoWriter.WriteInt32(objectId, writer);
         }
         int objectCount = obj.ObjectCount;
         if(objectCount != 0) {
-            ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
             ProtoWriter.WriteInt32(objectCount, writer);
         }
         int objectRarity = obj.ObjectRarity;
         if(objectRarity != 0) {
-            ProtoWriter.WriteFieldHeader(8, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
             ProtoWriter.WriteInt32(objectRarity, writer);
         }
         int objectParam = obj.ObjectParam;
         if(objectParam != 0) {
-            ProtoWriter.WriteFieldHeader(9, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(9, WireType.Variant, writer);
             ProtoWriter.WriteInt32(objectParam, writer);
         }
         // Field numbers jump from 9 to 13 and then skip 14. Reusing 10–12 or 14 for new data would
@@ -316,37 +316,37 @@ public sealed partial class ProtoSerializer : TypeModel {
         // numbers.
         int bonusEnemySn = obj.BonusEnemySn;
         if(bonusEnemySn != 0) {
-            ProtoWriter.WriteFieldHeader(13, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(13, WireType.Variant, writer);
             ProtoWriter.WriteInt32(bonusEnemySn, writer);
         }
         int bonusEnemyId = obj.BonusEnemyId;
         if(bonusEnemyId != 0) {
-            ProtoWriter.WriteFieldHeader(15, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(15, WireType.Variant, writer);
             ProtoWriter.WriteInt32(bonusEnemyId, writer);
         }
         sbyte bonusObjectKind = obj.BonusObjectKind;
         if(bonusObjectKind != 0) {
-            ProtoWriter.WriteFieldHeader(16, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(16, WireType.Variant, writer);
             ProtoWriter.WriteSByte(bonusObjectKind, writer);
         }
         int bonusObjectId = obj.BonusObjectId;
         if(bonusObjectId != 0) {
-            ProtoWriter.WriteFieldHeader(17, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(17, WireType.Variant, writer);
             ProtoWriter.WriteInt32(bonusObjectId, writer);
         }
         int bonusObjectCount = obj.BonusObjectCount;
         if(bonusObjectCount != 0) {
-            ProtoWriter.WriteFieldHeader(18, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(18, WireType.Variant, writer);
             ProtoWriter.WriteInt32(bonusObjectCount, writer);
         }
         int bonusObjectRarity = obj.BonusObjectRarity;
         if(bonusObjectRarity != 0) {
-            ProtoWriter.WriteFieldHeader(19, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(19, WireType.Variant, writer);
             ProtoWriter.WriteInt32(bonusObjectRarity, writer);
         }
         int bonusObjectParam = obj.BonusObjectParam;
         if(bonusObjectParam != 0) {
-            ProtoWriter.WriteFieldHeader(20, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(20, WireType.Variant, writer);
             ProtoWriter.WriteInt32(bonusObjectParam, writer);
         }
     }
@@ -440,12 +440,12 @@ public sealed partial class ProtoSerializer : TypeModel {
         if(obj.GetType() != typeof(DroppedItemData)) TypeModel.ThrowUnexpectedSubtype(typeof(DroppedItemData), obj.GetType());
         int itemId = obj.ItemId;
         if(itemId != 0) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(itemId, writer);
         }
         long itemSid = obj.ItemSid;
         if(itemSid != 0L) {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteInt64(itemSid, writer);
         }
     }
@@ -483,12 +483,12 @@ public sealed partial class ProtoSerializer : TypeModel {
         if(obj.GetType() != typeof(EventAnnounceData)) TypeModel.ThrowUnexpectedSubtype(typeof(EventAnnounceData), obj.GetType());
         long announceSn = obj.AnnounceSn;
         if(announceSn != 0L) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt64(announceSn, writer);
         }
         byte announceType = obj.AnnounceType;
         if(announceType != 0) {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteByte(announceType, writer);
         }
         string announceInfo = obj.AnnounceInfo;
@@ -550,17 +550,17 @@ public sealed partial class ProtoSerializer : TypeModel {
         if(obj.GetType() != typeof(EventBuffData)) TypeModel.ThrowUnexpectedSubtype(typeof(EventBuffData), obj.GetType());
         int eventBuffId = obj.EventBuffId;
         if(eventBuffId != 0) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(eventBuffId, writer);
         }
         int skillGroupId = obj.SkillGroupId;
         if(skillGroupId != 0) {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteInt32(skillGroupId, writer);
         }
         int eventId = obj.EventId;
         if(eventId != 0) {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
             ProtoWriter.WriteInt32(eventId, writer);
         }
         // As with DailyMissionData, EndDate is always emitted, so a default date is sent

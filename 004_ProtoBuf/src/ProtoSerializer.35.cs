@@ -14,84 +14,84 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             // Zero is the protobuf default, so it is omitted, and the reader leaves the property
             // at zero when the field is absent. Every scalar below follows this rule.
             if(((byte)val) != 0) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteByte(val, b);
             }
         }
         {
             sbyte val = a.TeamState;
             if(((sbyte)val) != 0) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteSByte(val, b);
             }
         }
         {
             int val = a.WeaponPartsId;
             if(((int)val) != 0) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(val, b);
             }
         }
         {
             byte val = a.WeaponTexture;
             if(((byte)val) != 0) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteByte(val, b);
             }
         }
         {
             int val = a.TopPartsId;
             if(((int)val) != 0) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(val, b);
             }
         }
         {
             byte val = a.TopTexture;
             if(((byte)val) != 0) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteByte(val, b);
             }
         }
         {
             int val = a.LegPartsId;
             if(((int)val) != 0) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(val, b);
             }
         }
         {
             byte val = a.LegTexture;
             if(((byte)val) != 0) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteByte(val, b);
             }
         }
         {
             int val = a.CommanderUnitId;
             if(((int)val) != 0) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(val, b);
             }
         }
         {
             int val = a.AttackerUnitId;
             if(((int)val) != 0) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(val, b);
             }
         }
         {
             int val = a.DriverUnitId;
             if(((int)val) != 0) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(val, b);
             }
         }
         {
             global::System.Int32 val = a.SkillId1;
             if(((global::System.Int32)val) != 0) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(12, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(12, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(val, b);
             }
         }
@@ -101,7 +101,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             // for the round trip to hold.
             UnitType val = a.SkillUnitType1;
             if(val != UnitType.Commander) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(13, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(13, ProtoBuf.WireType.Variant, b);
 // The enum is written through an explicit mapping rather than a cast, so the wire numbers stay 0
 // to 3 even if the enum's underlying values change. Any value outside the four members throws
 // instead of writing an unreadable number.
@@ -122,14 +122,14 @@ default:
         {
             global::System.Int32 val = a.SkillId2;
             if(((global::System.Int32)val) != 0) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(14, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(14, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(val, b);
             }
         }
         {
             UnitType val = a.SkillUnitType2;
             if(val != UnitType.Commander) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(15, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(15, ProtoBuf.WireType.Variant, b);
 switch((UnitType)val) {
 case UnitType.Commander:
     ProtoBuf.ProtoWriter.WriteInt32((int)0, b); break;
@@ -155,7 +155,7 @@ default:
 // too, since the default-value skip applies only to scalar fields.
 for(global::System.Int32 i = 0; i < vals.Length; i++) {
 global::System.Int32 val = vals[i];
-                ProtoBuf.ProtoWriter.WriteFieldHeader(16, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(16, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(val, b);
 }
             }
@@ -166,7 +166,7 @@ global::System.Int32 val = vals[i];
                 global::System.Int32[] vals = arr;
 for(global::System.Int32 i = 0; i < vals.Length; i++) {
 global::System.Int32 val = vals[i];
-                ProtoBuf.ProtoWriter.WriteFieldHeader(17, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(17, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(val, b);
 }
             }
@@ -177,7 +177,7 @@ global::System.Int32 val = vals[i];
                 global::System.Int32[] vals = arr;
 for(global::System.Int32 i = 0; i < vals.Length; i++) {
 global::System.Int32 val = vals[i];
-                ProtoBuf.ProtoWriter.WriteFieldHeader(18, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(18, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(val, b);
 }
             }
@@ -187,7 +187,7 @@ global::System.Int32 val = vals[i];
             // TeamSn is written as a plain varint, so a negative value takes ten bytes on the
             // wire.
             if(((long)val) != 0L) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(19, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(19, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt64(val, b);
             }
         }
@@ -380,7 +380,7 @@ default:
 
             } else {
     ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(b);
-    while(ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Varint, b)) {
+    while(ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, b)) {
         int item = b.ReadInt32();
         vals.Add(item);
     }
@@ -410,7 +410,7 @@ default:
 
             } else {
     ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(b);
-    while(ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Varint, b)) {
+    while(ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, b)) {
         int item = b.ReadInt32();
         vals.Add(item);
     }
@@ -438,7 +438,7 @@ default:
 
             } else {
     ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(b);
-    while(ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Varint, b)) {
+    while(ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, b)) {
         int item = b.ReadInt32();
         vals.Add(item);
     }
@@ -485,7 +485,7 @@ default:
         {
             global::System.Int32 val = a.EpisodeId;
             if(((global::System.Int32)val) != 0) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(val, b);
             }
         }
@@ -499,7 +499,7 @@ default:
 
 for(global::System.Int32 i = 0; i < vals.Count; i++) {
     global::System.Byte val = vals[i];
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteByte(val, b);
 }
 
@@ -508,7 +508,7 @@ for(global::System.Int32 i = 0; i < vals.Count; i++) {
         {
             short val = a.ConsumeFuel;
             if(((short)val) != 0) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt16(val, b);
             }
         }
@@ -523,7 +523,7 @@ for(global::System.Int32 i = 0; i < vals.Count; i++) {
     // Every flag is written, including false ones, so list positions are kept. Dropping false
     // entries would shift the meaning of later indices.
     global::System.Boolean val = vals[i];
-                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteBoolean(val, b);
 }
 
@@ -569,7 +569,7 @@ do {
 
             } else {
     ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(b);
-    while(ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Varint, b)) {
+    while(ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, b)) {
         global::System.Byte item = b.ReadByte();
         val.Add(item);
     }
@@ -611,7 +611,7 @@ do {
 
             } else {
     ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(b);
-    while(ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Varint, b)) {
+    while(ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, b)) {
         global::System.Boolean item = b.ReadBoolean();
         val.Add(item);
     }
@@ -646,14 +646,14 @@ do {
         {
             long val = a.FriendSn;
             if(((long)val) != 0L) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt64(val, b);
             }
         }
         {
             long val = a.Suid;
             if(((long)val) != 0L) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt64(val, b);
             }
         }
@@ -669,28 +669,28 @@ do {
         {
             int val = a.Level;
             if(((int)val) != 0) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(val, b);
             }
         }
         {
             int val = a.TitleId;
             if(((int)val) != 0) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(val, b);
             }
         }
         {
             int val = a.CommanderUnitId;
             if(((int)val) != 0) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(val, b);
             }
         }
         {
             short val = a.CommanderImageId;
             if(((short)val) != 0) {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt16(val, b);
             }
         }

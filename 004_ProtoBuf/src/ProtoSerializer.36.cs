@@ -19,7 +19,7 @@ public sealed partial class ProtoSerializer : TypeModel
 		long suid = obj.Suid;
 		if (suid != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			ProtoWriter.WriteInt64(suid, writer);
 		}
 		string name = obj.Name;
@@ -31,13 +31,13 @@ public sealed partial class ProtoSerializer : TypeModel
 		int level = obj.Level;
 		if (level != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(level, writer);
 		}
 		int topPartsId = obj.TopPartsId;
 		if (topPartsId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(topPartsId, writer);
 		}
 		byte topTexture = obj.TopTexture;
@@ -45,43 +45,43 @@ public sealed partial class ProtoSerializer : TypeModel
 		// bytes on the wire.
 		if (topTexture != 0)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
 			ProtoWriter.WriteByte(topTexture, writer);
 		}
 		int weaponPartsId = obj.WeaponPartsId;
 		if (weaponPartsId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(weaponPartsId, writer);
 		}
 		byte weaponTexture = obj.WeaponTexture;
 		if (weaponTexture != 0)
 		{
-			ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
 			ProtoWriter.WriteByte(weaponTexture, writer);
 		}
 		int legPartsId = obj.LegPartsId;
 		if (legPartsId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(8, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(legPartsId, writer);
 		}
 		byte legTexture = obj.LegTexture;
 		if (legTexture != 0)
 		{
-			ProtoWriter.WriteFieldHeader(9, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(9, WireType.Variant, writer);
 			ProtoWriter.WriteByte(legTexture, writer);
 		}
 		int setPartsId = obj.SetPartsId;
 		if (setPartsId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(10, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(10, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(setPartsId, writer);
 		}
 		byte setTexture = obj.SetTexture;
 		if (setTexture != 0)
 		{
-			ProtoWriter.WriteFieldHeader(11, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(11, WireType.Variant, writer);
 			ProtoWriter.WriteByte(setTexture, writer);
 		}
 		FriendUnitData commander = obj.Commander;
@@ -116,13 +116,13 @@ public sealed partial class ProtoSerializer : TypeModel
 		{
 			// Skill ids use field numbers 34 and 35 rather than 15 and 16. Numbers from 16 upward
 			// take a two-byte tag, so these cost one byte more per field than the lower numbers.
-			ProtoWriter.WriteFieldHeader(34, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(34, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(skillId, writer);
 		}
 		int skillId2 = obj.SkillId2;
 		if (skillId2 != 0)
 		{
-			ProtoWriter.WriteFieldHeader(35, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(35, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(skillId2, writer);
 		}
 	}
@@ -425,13 +425,13 @@ public sealed partial class ProtoSerializer : TypeModel
 		// CheckGetFame is written only when true, so false is encoded as the field being absent.
 		if (checkGetFame)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			ProtoWriter.WriteBoolean(checkGetFame, writer);
 		}
 		int fame = obj.Fame;
 		if (fame != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(fame, writer);
 		}
 	}
@@ -502,13 +502,13 @@ public sealed partial class ProtoSerializer : TypeModel
 		int unitId = obj.UnitId;
 		if (unitId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(unitId, writer);
 		}
 		int level = obj.Level;
 		if (level != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(level, writer);
 		}
 		sbyte levelRaise = obj.LevelRaise;
@@ -516,38 +516,38 @@ public sealed partial class ProtoSerializer : TypeModel
 		// -1 takes ten bytes on the wire rather than one.
 		if (levelRaise != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 			ProtoWriter.WriteSByte(levelRaise, writer);
 		}
 		short imageId = obj.ImageId;
 		if (imageId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 			// ImageId is a short written as a varint. On read it has to fit back into 16 bits.
 			ProtoWriter.WriteInt16(imageId, writer);
 		}
 		int perkId = obj.PerkId1;
 		if (perkId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(perkId, writer);
 		}
 		int perkId2 = obj.PerkId2;
 		if (perkId2 != 0)
 		{
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(perkId2, writer);
 		}
 		int perkId3 = obj.PerkId3;
 		if (perkId3 != 0)
 		{
-			ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(perkId3, writer);
 		}
 		short friendShipPoint = obj.FriendShipPoint;
 		if (friendShipPoint != 0)
 		{
-			ProtoWriter.WriteFieldHeader(8, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
 			ProtoWriter.WriteInt16(friendShipPoint, writer);
 		}
 	}
@@ -715,13 +715,13 @@ public sealed partial class ProtoSerializer : TypeModel
 		{
 			// FuelData numbering starts at 2, and field 1 is never written. Any field 1 found on
 			// read is skipped as unknown.
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			ProtoWriter.WriteInt16(restFuel, writer);
 		}
 		short maxFuel = obj.MaxFuel;
 		if (maxFuel != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 			ProtoWriter.WriteInt16(maxFuel, writer);
 		}
 		// FuelDate is written on every call with no default check, unlike every other field in
@@ -937,13 +937,13 @@ public sealed partial class ProtoSerializer : TypeModel
 		int gatyaId = obj.gatyaId;
 		if (gatyaId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			ProtoWriter.WriteInt32(gatyaId, writer);
 		}
 		byte sSRCount = obj.SSRCount;
 		if (sSRCount != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			ProtoWriter.WriteByte(sSRCount, writer);
 		}
 	}

@@ -117,7 +117,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 		{
 			// Field numbers and wire types here must match the Read counterpart. Changing either
 			// makes older payloads land in the skip branch or fail to parse.
-			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 			// Varints use 7 bits per byte: 300 encodes as two bytes, 0xAC 0x02. A negative int32
 			// is sign-extended and always takes ten bytes.
 			ProtoBuf.ProtoWriter.WriteInt32(premiumId, dest);
@@ -193,49 +193,49 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 		int material = instance.Material;
 		if (material != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(material, dest);
 		}
 		int fame = instance.Fame;
 		if (fame != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(fame, dest);
 		}
 		int fp = instance.Fp;
 		if (fp != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(fp, dest);
 		}
 		int paidTamahagane = instance.PaidTamahagane;
 		if (paidTamahagane != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(paidTamahagane, dest);
 		}
 		int freeTamahagane = instance.FreeTamahagane;
 		if (freeTamahagane != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(freeTamahagane, dest);
 		}
 		int gatyaTicket = instance.GatyaTicket;
 		if (gatyaTicket != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(gatyaTicket, dest);
 		}
 		int ssrGatyaTicket = instance.SSRGatyaTicket;
 		if (ssrGatyaTicket != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(ssrGatyaTicket, dest);
 		}
 		int eventPoint = instance.EventPoint;
 		if (eventPoint != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(eventPoint, dest);
 		}
 	}
@@ -370,19 +370,19 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 		long suid = instance.Suid;
 		if (suid != 0L)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt64(suid, dest);
 		}
 		long ticks = instance.Ticks;
 		if (ticks != 0L)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt64(ticks, dest);
 		}
 		byte retry = instance.Retry;
 		if (retry != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
 			// Retry is a byte but is still encoded as a varint; values from 128 to 255 therefore
 			// take two bytes on the wire.
 			ProtoBuf.ProtoWriter.WriteByte(retry, dest);
@@ -495,7 +495,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 		short result = instance.Result;
 		if (result != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt16(result, dest);
 		}
 		Protocol protocol = instance.Protocol;
@@ -577,13 +577,13 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 		int questId = instance.QuestId;
 		if (questId != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(questId, dest);
 		}
 		int requireCount = instance.RequireCount;
 		if (requireCount != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(requireCount, dest);
 		}
 		QuestState questState = instance.QuestState;
@@ -591,7 +591,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 		// never appears on the wire.
 		if (questState != default(QuestState))
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32((int)questState, dest);
 		}
 		if (instance.Date != default(System.DateTime))
@@ -685,19 +685,19 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 		int questId = instance.QuestId;
 		if (questId != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(questId, dest);
 		}
 		int requireCount = instance.RequireCount;
 		if (requireCount != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(requireCount, dest);
 		}
 		QuestState questState = instance.QuestState;
 		if (questState != default(QuestState))
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32((int)questState, dest);
 		}
 		if (instance.Date != default(System.DateTime))
@@ -787,7 +787,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 		byte chatIndex = instance.ChatIndex;
 		if (chatIndex != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteByte(chatIndex, dest);
 		}
 		// An empty string is still written, as a zero-length field, because only null is skipped.
@@ -863,7 +863,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 		long suid = instance.Suid;
 		if (suid != 0L)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt64(suid, dest);
 		}
 		byte[] ghost = instance.Ghost;
@@ -945,7 +945,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 		byte chatIndex = instance.ChatIndex;
 		if (chatIndex != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteByte(chatIndex, dest);
 		}
 		string message = instance.Message;
@@ -957,7 +957,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 		int unitId = instance.UnitId;
 		if (unitId != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(unitId, dest);
 		}
 	}
@@ -1042,37 +1042,37 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
 		long raidSn = instance.RaidSn;
 		if (raidSn != 0L)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt64(raidSn, dest);
 		}
 		int raidMissionId = instance.RaidMissionId;
 		if (raidMissionId != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(raidMissionId, dest);
 		}
 		int level = instance.Level;
 		if (level != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(level, dest);
 		}
 		int hp = instance.Hp;
 		if (hp != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(hp, dest);
 		}
 		int maxHp = instance.MaxHp;
 		if (maxHp != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(maxHp, dest);
 		}
 		long lastAttackSuid = instance.LastAttackSuid;
 		if (lastAttackSuid != 0L)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt64(lastAttackSuid, dest);
 		}
 		if (instance.StartDate != default(System.DateTime))

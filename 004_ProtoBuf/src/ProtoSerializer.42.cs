@@ -159,7 +159,7 @@ public sealed partial class ProtoSerializer : TypeModel
         long num = value.FriendSuid;
         if (num != 0L)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             ProtoWriter.WriteInt64(num, dest);
         }
         // An empty but non-null Name is still written, so on read it comes back as empty rather
@@ -173,19 +173,19 @@ public sealed partial class ProtoSerializer : TypeModel
         int num2 = value.Level;
         if (num2 != 0)
         {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num2, dest);
         }
         int num3 = value.TitleId;
         if (num3 != 0)
         {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num3, dest);
         }
         int num4 = value.CommanderUnitId;
         if (num4 != 0)
         {
-            ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num4, dest);
         }
         // CommanderImageId is a short but still goes out as a varint, so negative values are
@@ -193,19 +193,19 @@ public sealed partial class ProtoSerializer : TypeModel
         short num5 = value.CommanderImageId;
         if (num5 != 0)
         {
-            ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
             ProtoWriter.WriteInt16(num5, dest);
         }
         int num6 = value.ContributionPoint;
         if (num6 != 0)
         {
-            ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num6, dest);
         }
         int num7 = value.TotalDamage;
         if (num7 != 0)
         {
-            ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num7, dest);
         }
         // Rank is a byte, so only the values 1 to 255 are written; a rank of 0 is treated as
@@ -213,7 +213,7 @@ public sealed partial class ProtoSerializer : TypeModel
         byte num8 = value.Rank;
         if (num8 != 0)
         {
-            ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
             ProtoWriter.WriteByte(num8, dest);
         }
     }
@@ -375,7 +375,7 @@ public sealed partial class ProtoSerializer : TypeModel
         long num = value.Suid;
         if (num != 0L)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             ProtoWriter.WriteInt64(num, dest);
         }
         string str = value.Name;
@@ -387,7 +387,7 @@ public sealed partial class ProtoSerializer : TypeModel
         int num2 = value.Level;
         if (num2 != 0)
         {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num2, dest);
         }
         // A Rank of 0 is not written, so 0 cannot mean a real position on the wire; it reads back
@@ -395,13 +395,13 @@ public sealed partial class ProtoSerializer : TypeModel
         int num3 = value.Rank;
         if (num3 != 0)
         {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num3, dest);
         }
         int num4 = value.RankInfo;
         if (num4 != 0)
         {
-            ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num4, dest);
         }
     }
@@ -515,19 +515,19 @@ public sealed partial class ProtoSerializer : TypeModel
         sbyte num = value.ObjectKind;
         if (num != 0)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             ProtoWriter.WriteSByte(num, dest);
         }
         int num2 = value.ObjectId;
         if (num2 != 0)
         {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num2, dest);
         }
         int num3 = value.ObjectCount;
         if (num3 != 0)
         {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num3, dest);
         }
         // ObjectSn is a 64-bit serial and is omitted when 0, so a zero serial and a missing one
@@ -535,19 +535,19 @@ public sealed partial class ProtoSerializer : TypeModel
         long num4 = value.ObjectSn;
         if (num4 != 0L)
         {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
             ProtoWriter.WriteInt64(num4, dest);
         }
         int num5 = value.ObjectRarity;
         if (num5 != 0)
         {
-            ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num5, dest);
         }
         int num6 = value.ObjectParam;
         if (num6 != 0)
         {
-            ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num6, dest);
         }
         // Only true is written, as field 7 with value 1; a reader that sees no field 7 keeps the
@@ -555,7 +555,7 @@ public sealed partial class ProtoSerializer : TypeModel
         bool rankRewardFlag = value.RankRewardFlag;
         if (rankRewardFlag)
         {
-            ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
             ProtoWriter.WriteBoolean(rankRewardFlag, dest);
         }
     }
@@ -689,25 +689,25 @@ public sealed partial class ProtoSerializer : TypeModel
         int num = value.BeforeLevel;
         if (num != 0)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num, dest);
         }
         int num2 = value.BeforeExp;
         if (num2 != 0)
         {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num2, dest);
         }
         int num3 = value.AfterLevel;
         if (num3 != 0)
         {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num3, dest);
         }
         int num4 = value.AfterExp;
         if (num4 != 0)
         {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num4, dest);
         }
     }
@@ -803,31 +803,31 @@ public sealed partial class ProtoSerializer : TypeModel
         long num = value.UnitSn;
         if (num != 0L)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             ProtoWriter.WriteInt64(num, dest);
         }
         int num2 = value.BeforeLevel;
         if (num2 != 0)
         {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num2, dest);
         }
         int num3 = value.BeforeExp;
         if (num3 != 0)
         {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num3, dest);
         }
         int num4 = value.AfterLevel;
         if (num4 != 0)
         {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num4, dest);
         }
         int num5 = value.AfterExp;
         if (num5 != 0)
         {
-            ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num5, dest);
         }
     }
@@ -933,13 +933,13 @@ public sealed partial class ProtoSerializer : TypeModel
         int num = value.Level;
         if (num != 0)
         {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num, dest);
         }
         int num2 = value.Exp;
         if (num2 != 0)
         {
-            ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num2, dest);
         }
         // The three experience bounds are separate fields, so for example a Level of 5 with Exp
@@ -948,7 +948,7 @@ public sealed partial class ProtoSerializer : TypeModel
         int num3 = value.AfterNextLevelUpExp;
         if (num3 != 0)
         {
-            ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num3, dest);
         }
         // A CurrentLevelMinExp of 0 is not written, which is the normal case for the lowest level,
@@ -956,13 +956,13 @@ public sealed partial class ProtoSerializer : TypeModel
         int num4 = value.CurrentLevelMinExp;
         if (num4 != 0)
         {
-            ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num4, dest);
         }
         int num5 = value.BeforeLevelMinExp;
         if (num5 != 0)
         {
-            ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num5, dest);
         }
     }
@@ -1069,7 +1069,7 @@ public sealed partial class ProtoSerializer : TypeModel
         long num = value.ObjectSn;
         if (num != 0L)
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             ProtoWriter.WriteInt64(num, dest);
         }
         // ObjectKind uses the signed-byte encoding here as well, so it must be read back with
@@ -1077,25 +1077,25 @@ public sealed partial class ProtoSerializer : TypeModel
         sbyte num2 = value.ObjectKind;
         if (num2 != 0)
         {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteSByte(num2, dest);
         }
         int num3 = value.ObjectId;
         if (num3 != 0)
         {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num3, dest);
         }
         int num4 = value.ObjectCount;
         if (num4 != 0)
         {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num4, dest);
         }
         int num5 = value.ObjectParam;
         if (num5 != 0)
         {
-            ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num5, dest);
         }
     }

@@ -11,7 +11,7 @@ public sealed partial class ProtoSerializer : TypeModel
     /// names. Each number is bound to one type, so renumbering, reordering or inserting a case in
     /// the middle changes which type an existing key selects.
     /// </summary>
-    protected internal override void Serialize(int key, object value, ProtoWriter dest)
+    protected override void Serialize(int key, object value, ProtoWriter dest)
     {
         // Every case returns right after its Write, so there is no fall-through and exactly one
         // Write runs per matched key. A key with no case, such as -1 or 483, leaves the switch and

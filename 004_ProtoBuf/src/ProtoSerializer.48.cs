@@ -8,7 +8,7 @@ public sealed partial class ProtoSerializer : TypeModel
 	/// value is any instance already being filled (it may be null), and the return value is the
 	/// object that was read.
 	/// </summary>
-	protected internal override object Deserialize(int key, object value, ProtoReader source)
+	protected override object Deserialize(int key, object value, ProtoReader source)
 	{
 		// Keys 0 to 351 are request/response pairs, mostly Req followed by Res. Keys 352 to 469
 		// are shared data records. Keys 470 to 482 go to helper readers taking the raw object.

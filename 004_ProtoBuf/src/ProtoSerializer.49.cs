@@ -1,17 +1,5 @@
 using ProtoBuf;
 using ProtoBuf.Meta;
-using ProtocolID = ProtocolEnums.ProtocolID;
-using DeviceOS = ProtocolEnums.DeviceOS;
-using Market = ProtocolEnums.Market;
-using Personality = ProtocolEnums.Personality;
-using PaymentType = ProtocolEnums.PaymentType;
-using AchievementState = ProtocolEnums.AchievementState;
-using MissionFailType = ProtocolEnums.MissionFailType;
-using LiveNoticeType = ProtocolEnums.LiveNoticeType;
-using E_TutorialType = ProtocolEnums.E_TutorialType;
-using UnitType = ProtocolEnums.UnitType;
-using ItemSlotState = ProtocolEnums.ItemSlotState;
-using QuestState = ProtocolEnums.QuestState;
 
 public sealed partial class ProtoSerializer : TypeModel
 {

@@ -541,4 +541,11 @@ sealed public partial class ProtoSerializer : TypeModel
 		// the first line only if that presizing is to stay exact; lookups do not depend on it.
 		knownTypes.Add(typeof(QuestState), 482);
 	}
+
+	// The key of a known type, or -1 for a type this model does not serialize.
+	protected override int GetKeyImpl(Type key)
+	{
+		int index;
+		return knownTypes.TryGetValue(key, out index) ? index : -1;
+	}
 }

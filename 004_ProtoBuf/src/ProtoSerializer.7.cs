@@ -62,7 +62,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             {
                 // Each id gets its own header instead of a packed block. For id 300 this gives
                 // header 0x08 followed by the varint bytes 0xAC 0x02, so 3 bytes per entry.
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
                 ProtoBuf.ProtoWriter.WriteInt64(item, dest);
             }
     }
@@ -90,7 +90,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                         // varints, so every value is read until the block is used up. Both the
                         // packed and the repeated-header form are accepted, even though Write only
                         // emits the repeated form.
-                        ProtoBuf.SubItemToken token_UnitSns = ProtoBuf.ProtoReader.StartSubItem(source); while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Varint, source)) val_UnitSns.Add(source.ReadInt64()); ProtoBuf.ProtoReader.EndSubItem(token_UnitSns, source);
+                        ProtoBuf.SubItemToken token_UnitSns = ProtoBuf.ProtoReader.StartSubItem(source); while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, source)) val_UnitSns.Add(source.ReadInt64()); ProtoBuf.ProtoReader.EndSubItem(token_UnitSns, source);
                     }
                     else { int field = source.FieldNumber; do { val_UnitSns.Add(source.ReadInt64()); } while (source.TryReadFieldHeader(field)); }
                     // The property is assigned only when a new list was made. An existing list is
@@ -115,9 +115,9 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         // Zero is the default and is not written, so the reader cannot tell an explicit 0 from an
         // absent field. Both leave CurrentFame at whatever the target already held, which is 0 for
         // a fresh instance.
-        if (tmp_CurrentFame != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest); ProtoBuf.ProtoWriter.WriteInt32(tmp_CurrentFame, dest); }
+        if (tmp_CurrentFame != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest); ProtoBuf.ProtoWriter.WriteInt32(tmp_CurrentFame, dest); }
         System.Int32 tmp_CurrentFp = obj.CurrentFp;
-        if (tmp_CurrentFp != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest); ProtoBuf.ProtoWriter.WriteInt32(tmp_CurrentFp, dest); }
+        if (tmp_CurrentFp != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest); ProtoBuf.ProtoWriter.WriteInt32(tmp_CurrentFp, dest); }
         System.Collections.Generic.List<global::UnitData> tmp_BreakUnits = obj.BreakUnits;
         if (tmp_BreakUnits != null) foreach (var item in tmp_BreakUnits)
             {
@@ -173,11 +173,11 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         if (obj.GetType() != typeof(global::UnitLockReq)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::UnitLockReq), obj.GetType());
         System.Int64 tmp_UnitSn = obj.UnitSn;
         // Serial number 0 is treated as unset and is left out of the output.
-        if (tmp_UnitSn != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest); ProtoBuf.ProtoWriter.WriteInt64(tmp_UnitSn, dest); }
+        if (tmp_UnitSn != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest); ProtoBuf.ProtoWriter.WriteInt64(tmp_UnitSn, dest); }
         System.Boolean tmp_Lock = obj.Lock;
         // Only true is written. false is the default, so an unlock request has no field 2 at all,
         // and the reader relies on a fresh instance defaulting to false.
-        if (tmp_Lock) { ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest); ProtoBuf.ProtoWriter.WriteBoolean(tmp_Lock, dest); }
+        if (tmp_Lock) { ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest); ProtoBuf.ProtoWriter.WriteBoolean(tmp_Lock, dest); }
     }
 
     private static global::UnitLockReq Read(global::UnitLockReq value, ProtoBuf.ProtoReader source)
@@ -211,9 +211,9 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
     {
         if (obj.GetType() != typeof(global::UnitLockRes)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::UnitLockRes), obj.GetType());
         System.Int64 tmp_UnitSn = obj.UnitSn;
-        if (tmp_UnitSn != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest); ProtoBuf.ProtoWriter.WriteInt64(tmp_UnitSn, dest); }
+        if (tmp_UnitSn != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest); ProtoBuf.ProtoWriter.WriteInt64(tmp_UnitSn, dest); }
         System.Boolean tmp_Lock = obj.Lock;
-        if (tmp_Lock) { ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest); ProtoBuf.ProtoWriter.WriteBoolean(tmp_Lock, dest); }
+        if (tmp_Lock) { ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest); ProtoBuf.ProtoWriter.WriteBoolean(tmp_Lock, dest); }
     }
 
     private static global::UnitLockRes Read(global::UnitLockRes value, ProtoBuf.ProtoReader source)
@@ -260,7 +260,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         }
         System.Int32 tmp_UseItemId = obj.UseItemId;
         // Item id 0 means no item is used and is not sent.
-        if (tmp_UseItemId != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest); ProtoBuf.ProtoWriter.WriteInt32(tmp_UseItemId, dest); }
+        if (tmp_UseItemId != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest); ProtoBuf.ProtoWriter.WriteInt32(tmp_UseItemId, dest); }
     }
 
     private static global::UnitSuccessionReq Read(global::UnitSuccessionReq value, ProtoBuf.ProtoReader source)
@@ -308,7 +308,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         System.Boolean tmp_ResultSuccession = obj.ResultSuccession;
         // The two result flags are sent only when they are true. A response that carries neither
         // flag means both are false.
-        if (tmp_ResultSuccession) { ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest); ProtoBuf.ProtoWriter.WriteBoolean(tmp_ResultSuccession, dest); }
+        if (tmp_ResultSuccession) { ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest); ProtoBuf.ProtoWriter.WriteBoolean(tmp_ResultSuccession, dest); }
         global::UnitData tmp_BaseUnit = obj.BaseUnit;
         if (tmp_BaseUnit != null)
         {
@@ -316,7 +316,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
             ProtoBuf.SubItemToken token_BaseUnit = ProtoBuf.ProtoWriter.StartSubItem(tmp_BaseUnit, dest); global::ProtoSerializer.Write(tmp_BaseUnit, dest); ProtoBuf.ProtoWriter.EndSubItem(token_BaseUnit, dest);
         }
         System.Boolean tmp_ResultDestroyUnit = obj.ResultDestroyUnit;
-        if (tmp_ResultDestroyUnit) { ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest); ProtoBuf.ProtoWriter.WriteBoolean(tmp_ResultDestroyUnit, dest); }
+        if (tmp_ResultDestroyUnit) { ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest); ProtoBuf.ProtoWriter.WriteBoolean(tmp_ResultDestroyUnit, dest); }
         System.Collections.Generic.List<global::InventoryData> tmp_Inventory = obj.Inventory;
         if (tmp_Inventory != null) foreach (var item in tmp_Inventory)
             {
@@ -375,7 +375,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         if (obj.GetType() != typeof(global::UnitRecruitPaidReq)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::UnitRecruitPaidReq), obj.GetType());
         System.Int32 tmp_GatyaId = obj.GatyaId;
         // GatyaId 0 is not sent, so the receiver sees the field as absent.
-        if (tmp_GatyaId != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest); ProtoBuf.ProtoWriter.WriteInt32(tmp_GatyaId, dest); }
+        if (tmp_GatyaId != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest); ProtoBuf.ProtoWriter.WriteInt32(tmp_GatyaId, dest); }
     }
 
     private static global::UnitRecruitPaidReq Read(global::UnitRecruitPaidReq value, ProtoBuf.ProtoReader source)
@@ -415,19 +415,19 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         System.Int16 tmp_CurrentUnitSlot = obj.CurrentUnitSlot;
         // The slot count is a 16-bit field, but it is written as a varint just like the int32
         // fields. A negative value would take 10 bytes, because the varint is sign-extended.
-        if (tmp_CurrentUnitSlot != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, dest); ProtoBuf.ProtoWriter.WriteInt16(tmp_CurrentUnitSlot, dest); }
+        if (tmp_CurrentUnitSlot != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest); ProtoBuf.ProtoWriter.WriteInt16(tmp_CurrentUnitSlot, dest); }
         System.Int32 tmp_CurrentPaidTamahagane = obj.CurrentPaidTamahagane;
         // Each balance below is omitted when it is 0. A fresh reader instance therefore reports 0
         // for every balance that was not sent.
-        if (tmp_CurrentPaidTamahagane != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, dest); ProtoBuf.ProtoWriter.WriteInt32(tmp_CurrentPaidTamahagane, dest); }
+        if (tmp_CurrentPaidTamahagane != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, dest); ProtoBuf.ProtoWriter.WriteInt32(tmp_CurrentPaidTamahagane, dest); }
         System.Int32 tmp_CurrentFreeTamahagane = obj.CurrentFreeTamahagane;
-        if (tmp_CurrentFreeTamahagane != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, dest); ProtoBuf.ProtoWriter.WriteInt32(tmp_CurrentFreeTamahagane, dest); }
+        if (tmp_CurrentFreeTamahagane != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, dest); ProtoBuf.ProtoWriter.WriteInt32(tmp_CurrentFreeTamahagane, dest); }
         System.Int32 tmp_CurrentFP = obj.CurrentFP;
-        if (tmp_CurrentFP != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, dest); ProtoBuf.ProtoWriter.WriteInt32(tmp_CurrentFP, dest); }
+        if (tmp_CurrentFP != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, dest); ProtoBuf.ProtoWriter.WriteInt32(tmp_CurrentFP, dest); }
         System.Int32 tmp_CurrentGatyaTicket = obj.CurrentGatyaTicket;
-        if (tmp_CurrentGatyaTicket != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Varint, dest); ProtoBuf.ProtoWriter.WriteInt32(tmp_CurrentGatyaTicket, dest); }
+        if (tmp_CurrentGatyaTicket != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, dest); ProtoBuf.ProtoWriter.WriteInt32(tmp_CurrentGatyaTicket, dest); }
         System.Int32 tmp_CurrentFame = obj.CurrentFame;
-        if (tmp_CurrentFame != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Varint, dest); ProtoBuf.ProtoWriter.WriteInt32(tmp_CurrentFame, dest); }
+        if (tmp_CurrentFame != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, dest); ProtoBuf.ProtoWriter.WriteInt32(tmp_CurrentFame, dest); }
     }
 
     private static global::UnitRecruitPaidRes Read(global::UnitRecruitPaidRes value, ProtoBuf.ProtoReader source)
@@ -485,11 +485,11 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
     {
         if (obj.GetType() != typeof(global::UpdateUnitImageReq)) ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::UpdateUnitImageReq), obj.GetType());
         System.Int64 tmp_UnitSn = obj.UnitSn;
-        if (tmp_UnitSn != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest); ProtoBuf.ProtoWriter.WriteInt64(tmp_UnitSn, dest); }
+        if (tmp_UnitSn != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest); ProtoBuf.ProtoWriter.WriteInt64(tmp_UnitSn, dest); }
         System.Int16 tmp_ImageId = obj.ImageId;
         // ImageId is written only when it is non-zero, so selecting image 0 produces a message
         // that contains only the serial number.
-        if (tmp_ImageId != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest); ProtoBuf.ProtoWriter.WriteInt16(tmp_ImageId, dest); }
+        if (tmp_ImageId != 0) { ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest); ProtoBuf.ProtoWriter.WriteInt16(tmp_ImageId, dest); }
     }
 
     private static global::UpdateUnitImageReq Read(global::UpdateUnitImageReq value, ProtoBuf.ProtoReader source)

@@ -726,7 +726,7 @@ namespace Defines{
 			チーム編成用計算式
 		 
 		====================================*/
-		public int GetTotalUnitsCapa_Attack( int iAddValue, int iAddPercentageValue )
+		public int GetTotalUnitsCapa_Attack( int iAddValue, int iAddPercentageValue = 0 )
 		{
 			// A percentage bonus is added on the magnitude of base plus flat bonus, so a negative
 			// sum moves up by a positive percent. Example: -50 at 20% gives -50 + 10 = -40, and 50
@@ -738,7 +738,7 @@ namespace Defines{
 			return sum;
 		}
 		
-		public int GetTotalUnitsCapa_Accuracy( int iAddValue, int iAddPercentageValue )
+		public int GetTotalUnitsCapa_Accuracy( int iAddValue, int iAddPercentageValue = 0 )
 		{
 			int sum = iAccuracy + iAddValue;
 			int def = (sum < 0) ? (-sum * iAddPercentageValue / 100) : (sum * iAddPercentageValue / 100);
@@ -747,7 +747,7 @@ namespace Defines{
 			return sum;
 		}
 		
-		public int GetTotalUnitsCapa_HP( int iAddValue, int iAddPercentageValue )
+		public int GetTotalUnitsCapa_HP( int iAddValue, int iAddPercentageValue = 0 )
 		{
 			int sum = iHealth + iAddValue;
 			int def = (sum < 0) ? (-sum * iAddPercentageValue / 100) : (sum * iAddPercentageValue / 100);
@@ -756,7 +756,7 @@ namespace Defines{
 			return sum;
 		}
 		
-		public int GetTotalUnitsCapa_HitstopReduction( int iAddValue, int iAddPercentageValue )
+		public int GetTotalUnitsCapa_HitstopReduction( int iAddValue, int iAddPercentageValue = 0 )
 		{
 			int sum = iHitstopReduction + iAddValue;
 			int def = (sum < 0) ? (-sum * iAddPercentageValue / 100) : (sum * iAddPercentageValue / 100);
@@ -765,7 +765,7 @@ namespace Defines{
 			return sum;
 		}
 		
-		public int GetTotalUnitsCapa_Accel( int iAddValue, int iAddPercentageValue )
+		public int GetTotalUnitsCapa_Accel( int iAddValue, int iAddPercentageValue = 0 )
 		{
 			int sum = iAcceleration + iAddValue;
 			int def = (sum < 0) ? (-sum * iAddPercentageValue / 100) : (sum * iAddPercentageValue / 100);
@@ -774,7 +774,7 @@ namespace Defines{
 			return sum;
 		}
 
-		public int GetTotalUnitsCapa_CriticalPercent( int iAddValue, int iAddPercentageValue )
+		public int GetTotalUnitsCapa_CriticalPercent( int iAddValue, int iAddPercentageValue = 0 )
 		{
 			int sum = iCriticalPercent + iAddValue;
 			int def = (sum < 0) ? (-sum * iAddPercentageValue / 100) : (sum * iAddPercentageValue / 100);

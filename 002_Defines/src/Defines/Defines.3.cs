@@ -125,6 +125,15 @@ namespace Defines
 
 		public static readonly int CIPHER_OF_PARTSID = 100000000;
 
+		// A part id divided by CIPHER_OF_PARTSID gives its kind.
+		public enum E_OBJ_KIND
+		{
+			TANK_WEAPON = 1,
+			TANK_TOP = 2,
+			TANK_LEG = 3,
+			TANK_SET = 4,
+		}
+
 		public static readonly int WEAPON_DUMMY_ID = 1;
 		public static readonly int TOP_DUMMY_ID = 2;
 		public static readonly int LEG_DUMMY_ID = 3;
@@ -209,6 +218,8 @@ namespace Defines
 			"RYUpp", 
 			"RYUmax",
 		};
+
+		public static int GetIntFromBool(bool b) { return b ? 1 : 0; }
 
 		public static int UNIT_RARITY_ARRAY_Count()
 		{

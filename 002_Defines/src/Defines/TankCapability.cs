@@ -4,6 +4,9 @@ namespace Defines
 {
     public class TankCapability
     {
+        // The tank whose capability this is; the net battle log names it.
+        public Tank _ownerTank;
+
         public enum eValueType
         {
             Value = 1,

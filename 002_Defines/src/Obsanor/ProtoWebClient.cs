@@ -451,7 +451,7 @@ namespace Obsanor
             Protocol protocol = rar.Res.Protocol;
             // The authentication reply updates Suid and Hash before handlers run. Later requests
             // and the keep-alive depend on them.
-            if (protocol.ProtocolID == ProtocolID.AUTH_S2C)
+            if (protocol.ProtocolID == ProtocolID.Auth)
             {
                 AuthRes authRes = (AuthRes)protocol;
                 Suid            = authRes.Suid;
@@ -470,7 +470,7 @@ namespace Obsanor
         public E_ERROR_TYPE eError;
         public ProtocolID eProtocolID;
         public string strError;
-        public STError(E_ERROR_TYPE eError, string strError = "", ProtocolID eProtocolID = ProtocolID.INVALID )
+        public STError(E_ERROR_TYPE eError, string strError = "", ProtocolID eProtocolID = ProtocolID.None )
         {
             this.eError = eError;
             this.eProtocolID = eProtocolID;
@@ -486,9 +486,9 @@ namespace Obsanor
             // for the server to decide.
             switch(protocol.ProtocolID)
             {
-            case ProtocolID.AUTH_C2S:            Encrypted = 0; break;
-            case ProtocolID.SERVER_PING_C2S:     Encrypted = 1; break; // 얘는 무조건 암호화
-            case ProtocolID.SERVER_HANDSHAKE_C2S:Encrypted = 1; break;
+            case ProtocolID.Auth:            Encrypted = 0; break;
+            case ProtocolID.Alive:     Encrypted = 1; break; // 얘는 무조건 암호화
+            case ProtocolID.HandShake:Encrypted = 1; break;
 
             default:                             Encrypted = 2; break; // 얘네는 서버 판단에 따라 암호화 할 수도 있고 안할 수도 있다
             }

@@ -280,7 +280,7 @@ namespace Patch
             }
         }
 
-        public static bool SaveFile(string filename, byte[] contents, bool overwrite)
+        public static bool SaveFile(string filename, byte[] contents, bool overwrite = true)
         {
             try
             {

@@ -1,9 +1,8 @@
-using ProtoDefs;
 using System;
 using System.Collections.Generic;
 #pragma warning disable CS1591, CS0612, CS3021, IDE1006
-namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
-    {        private static ProtoDefs.FGatyaRes Read(ProtoDefs.FGatyaRes a, ProtoBuf.ProtoReader b)
+public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
+    {        private static FGatyaRes Read(FGatyaRes a, ProtoBuf.ProtoReader b)
         {
             // ReadFieldHeader returns zero at the end of the message, or at the end of the current
             // sub-message when called inside one, and that ends the loop. Fields may arrive in any
@@ -19,7 +18,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                             // NoteObject registers the new instance with the reader before any of
                             // its fields are read, as the library's object tracking expects. The
                             // instance is created by the first field seen, known or not.
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.FGatyaRes(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new FGatyaRes(), b);
                         }
                         // The current value is passed in so that a second occurrence of field 1
                         // merges into the existing object instead of replacing it. The property is
@@ -39,7 +38,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                         token = default(ProtoBuf.SubItemToken);
                         if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.FGatyaRes(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new FGatyaRes(), b);
                         }
                         OldList = a.ResultList;
                         NewList = OldList;
@@ -71,7 +70,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                         break;
                     case 3: if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.FGatyaRes(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new FGatyaRes(), b);
                         }
                         fieldNumber = b.ReadInt32();
                         a.RemainBuyCount = fieldNumber;
@@ -81,7 +80,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                         token = default(ProtoBuf.SubItemToken);
                         if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.FGatyaRes(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new FGatyaRes(), b);
                         }
                         OldList0 = a.Inventory;
                         NewList0 = OldList0;
@@ -104,7 +103,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                         token = default(ProtoBuf.SubItemToken);
                         if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.FGatyaRes(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new FGatyaRes(), b);
                         }
                         OldList1 = a.EventBuff;
                         NewList1 = OldList1;
@@ -127,7 +126,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                         token = default(ProtoBuf.SubItemToken);
                         if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.FGatyaRes(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new FGatyaRes(), b);
                         }
                         OldList2 = a.Parts;
                         NewList2 = OldList2;
@@ -150,7 +149,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                         token = default(ProtoBuf.SubItemToken);
                         if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.FGatyaRes(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new FGatyaRes(), b);
                         }
                         OldList3 = a.Unit;
                         NewList3 = OldList3;
@@ -173,7 +172,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                         token = default(ProtoBuf.SubItemToken);
                         if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.FGatyaRes(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new FGatyaRes(), b);
                         }
                         OldList4 = a.ObjectData;
                         NewList4 = OldList4;
@@ -196,7 +195,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                     // out.
                     default: if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.FGatyaRes(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new FGatyaRes(), b);
                         }
                         b.SkipField();
                         break;
@@ -206,7 +205,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
             // A message with no fields at all still yields an empty instance, never null.
             if (a == null)
             {
-                ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.FGatyaRes(), b);
+                ProtoBuf.ProtoReader.NoteObject(a = new FGatyaRes(), b);
             }
             return a;
         }
@@ -214,20 +213,20 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
         /// The request carries no fields, so after the type check nothing is written and its
         /// encoding is zero bytes long.
         /// </summary>
-        private static void Write(ProtoDefs.GetGatyaSetting2Req a, ProtoBuf.ProtoWriter b)
+        private static void Write(GetGatyaSetting2Req a, ProtoBuf.ProtoWriter b)
         {
             // Only the exact type is accepted. A derived instance throws, because this method
             // writes only the fields of this type.
-            if (((object)a).GetType() != typeof(ProtoDefs.GetGatyaSetting2Req))
+            if (((object)a).GetType() != typeof(GetGatyaSetting2Req))
             {
-                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(ProtoDefs.GetGatyaSetting2Req), ((object)a).GetType());
+                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(GetGatyaSetting2Req), ((object)a).GetType());
             }
         }
         /// <summary>
         /// Every incoming field is skipped because the type has none. The result is the instance
         /// passed in, or a new empty one.
         /// </summary>
-        private static ProtoDefs.GetGatyaSetting2Req Read(ProtoDefs.GetGatyaSetting2Req a, ProtoBuf.ProtoReader b)
+        private static GetGatyaSetting2Req Read(GetGatyaSetting2Req a, ProtoBuf.ProtoReader b)
         {
             int key = b.ReadFieldHeader();
             while (key > 0)
@@ -235,14 +234,14 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                 // Any field, even an unknown one, creates the instance before it is skipped.
                 if (a == null)
                 {
-                    ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.GetGatyaSetting2Req(), b);
+                    ProtoBuf.ProtoReader.NoteObject(a = new GetGatyaSetting2Req(), b);
                 }
                 b.SkipField();
                 key = b.ReadFieldHeader();
             }
             if (a == null)
             {
-                ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.GetGatyaSetting2Req(), b);
+                ProtoBuf.ProtoReader.NoteObject(a = new GetGatyaSetting2Req(), b);
             }
             return a;
         }
@@ -250,11 +249,11 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
         /// Writes the settings reply: UnlockSetting as field 1, then UnlockFlag, OpenFlag and
         /// EventFlag as fields 2 to 4. Fields go out in ascending number order.
         /// </summary>
-        private static void Write(ProtoDefs.GetGatyaSetting2Res a, ProtoBuf.ProtoWriter b)
+        private static void Write(GetGatyaSetting2Res a, ProtoBuf.ProtoWriter b)
         {
-            if (((object)a).GetType() != typeof(ProtoDefs.GetGatyaSetting2Res))
+            if (((object)a).GetType() != typeof(GetGatyaSetting2Res))
             {
-                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(ProtoDefs.GetGatyaSetting2Res), ((object)a).GetType());
+                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(GetGatyaSetting2Res), ((object)a).GetType());
             }
             ProtoBuf.SubItemToken token;
             UnlockSetting subitem = a.UnlockSetting;
@@ -322,7 +321,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
         /// Fields 2, 3 and 4 share the element type GatyaUnlockFlag and are told apart only by
         /// field number, so the case numbers must match the ones used in Write.
         /// </summary>
-        private static ProtoDefs.GetGatyaSetting2Res Read(ProtoDefs.GetGatyaSetting2Res a, ProtoBuf.ProtoReader b)
+        private static GetGatyaSetting2Res Read(GetGatyaSetting2Res a, ProtoBuf.ProtoReader b)
         {
             int key = b.ReadFieldHeader();
             while (key > 0)
@@ -332,7 +331,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                     case 1: ProtoBuf.SubItemToken token = default(ProtoBuf.SubItemToken);
                         if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.GetGatyaSetting2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new GetGatyaSetting2Res(), b);
                         }
                         UnlockSetting subitem = a.UnlockSetting;
                         token = ProtoBuf.ProtoReader.StartSubItem(b);
@@ -346,7 +345,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                         token = default(ProtoBuf.SubItemToken);
                         if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.GetGatyaSetting2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new GetGatyaSetting2Res(), b);
                         }
                         OldList = a.UnlockFlag;
                         NewList = OldList;
@@ -369,7 +368,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                         token = default(ProtoBuf.SubItemToken);
                         if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.GetGatyaSetting2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new GetGatyaSetting2Res(), b);
                         }
                         OldList0 = a.OpenFlag;
                         NewList0 = OldList0;
@@ -392,7 +391,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                         token = default(ProtoBuf.SubItemToken);
                         if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.GetGatyaSetting2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new GetGatyaSetting2Res(), b);
                         }
                         OldList1 = a.EventFlag;
                         NewList1 = OldList1;
@@ -412,7 +411,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                         break;
                     default: if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.GetGatyaSetting2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new GetGatyaSetting2Res(), b);
                         }
                         b.SkipField();
                         break;
@@ -421,7 +420,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
             }
             if (a == null)
             {
-                ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.GetGatyaSetting2Res(), b);
+                ProtoBuf.ProtoReader.NoteObject(a = new GetGatyaSetting2Res(), b);
             }
             return a;
         }
@@ -429,11 +428,11 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
         /// Writes the paid recruit request. Both fields are omitted when they hold their default
         /// value.
         /// </summary>
-        private static void Write(ProtoDefs.UnitRecruitPaid2Req a, ProtoBuf.ProtoWriter b)
+        private static void Write(UnitRecruitPaid2Req a, ProtoBuf.ProtoWriter b)
         {
-            if (((object)a).GetType() != typeof(ProtoDefs.UnitRecruitPaid2Req))
+            if (((object)a).GetType() != typeof(UnitRecruitPaid2Req))
             {
-                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(ProtoDefs.UnitRecruitPaid2Req), ((object)a).GetType());
+                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(UnitRecruitPaid2Req), ((object)a).GetType());
             }
             // Zero is not written, so a GatyaId of 0 and an absent field read back the same way.
             // As a varint field 1 the tag byte is 0x08, and a value of 300 then follows as the two
@@ -441,7 +440,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
             int subitem = a.GatyaId;
             if (subitem != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(subitem, b);
             }
             PaymentType value = a.PaymentType;
@@ -449,7 +448,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
             // whatever the constructor set.
             if (value != default(PaymentType))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
                 // Wire numbers are listed explicitly here rather than cast from the enum. Each
                 // free variant sits ten above its paid counterpart (1 and 11, 2 and 12, 3 and 13),
                 // and TAMAHAGANE_FP uses 101. This table must stay in step with the one in Read.
@@ -490,11 +489,11 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
         /// <summary>
         /// Reads the paid recruit request. PaymentType is only assigned when field 2 is present.
         /// </summary>
-        private static ProtoDefs.UnitRecruitPaid2Req Read(ProtoDefs.UnitRecruitPaid2Req a, ProtoBuf.ProtoReader b)
+        private static UnitRecruitPaid2Req Read(UnitRecruitPaid2Req a, ProtoBuf.ProtoReader b)
         {
             // The decoded enum lives outside the loop. If field 2 appears more than once, the last
             // occurrence wins.
-            ProtoDefs.PaymentType value = default(ProtoDefs.PaymentType);
+            PaymentType value = default(PaymentType);
             int key = b.ReadFieldHeader();
             while (key > 0)
             {
@@ -503,14 +502,14 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                     case 1: int subitem;
                         if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UnitRecruitPaid2Req(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Req(), b);
                         }
                         subitem = b.ReadInt32();
                         a.GatyaId = subitem;
                         break;
                     case 2: if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UnitRecruitPaid2Req(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Req(), b);
                         }
                         subitem = b.ReadInt32();
                         // Must mirror the table in Write: 1, 11, 2, 12, 3, 13, 4 and 101.
@@ -543,14 +542,14 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                             // An unrecognised wire number throws rather than being skipped, so a
                             // payment code outside this table fails the whole read.
                             default:
-                                b.ThrowEnumException(typeof(ProtoDefs.PaymentType), subitem);
+                                b.ThrowEnumException(typeof(PaymentType), subitem);
                                 break;
                         }
                         a.PaymentType = value;
                         break;
                     default: if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UnitRecruitPaid2Req(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Req(), b);
                         }
                         b.SkipField();
                         break;
@@ -559,7 +558,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
             }
             if (a == null)
             {
-                ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UnitRecruitPaid2Req(), b);
+                ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Req(), b);
             }
             return a;
         }
@@ -567,11 +566,11 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
         /// Writes the recruit result: the received units as field 1, then the updated balances and
         /// counters as fields 2 to 11.
         /// </summary>
-        private static void Write(ProtoDefs.UnitRecruitPaid2Res a, ProtoBuf.ProtoWriter b)
+        private static void Write(UnitRecruitPaid2Res a, ProtoBuf.ProtoWriter b)
         {
-            if (((object)a).GetType() != typeof(ProtoDefs.UnitRecruitPaid2Res))
+            if (((object)a).GetType() != typeof(UnitRecruitPaid2Res))
             {
-                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(ProtoDefs.UnitRecruitPaid2Res), ((object)a).GetType());
+                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(UnitRecruitPaid2Res), ((object)a).GetType());
             }
             // Each UnitData is written as its own length-delimited field 1 entry. A null or empty
             // list writes nothing.
@@ -596,37 +595,37 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
             int subitem = a.CurrentPaidTamahagane;
             if (subitem != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(subitem, b);
             }
             subitem = a.CurrentFreeTamahagane;
             if (subitem != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(subitem, b);
             }
             subitem = a.CurrentFP;
             if (subitem != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(subitem, b);
             }
             subitem = a.CurrentGatyaTicket;
             if (subitem != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(subitem, b);
             }
             subitem = a.CurrentSSRGatyaTicket;
             if (subitem != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(subitem, b);
             }
             subitem = a.CurrentFame;
             if (subitem != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(subitem, b);
             }
             // SSRCount is a byte but travels as an ordinary varint. Values from 128 to 255 take
@@ -634,19 +633,19 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
             byte byte0 = a.SSRCount;
             if (byte0 != default(byte))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteByte(byte0, b);
             }
             subitem = a.BuyCount;
             if (subitem != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(subitem, b);
             }
             subitem = a.GatyaId;
             if (subitem != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(subitem, b);
             }
             // False is never written, and only true appears on the wire. As field 11 varint its
@@ -654,7 +653,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
             bool boolean = a.GatyaUpdateFlag;
             if (boolean)
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteBoolean(boolean, b);
             }
         }
@@ -662,7 +661,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
         /// Reads the recruit result. Fields 2 to 11 are scalars and simply overwrite the property
         /// each time they appear.
         /// </summary>
-        private static ProtoDefs.UnitRecruitPaid2Res Read(ProtoDefs.UnitRecruitPaid2Res a, ProtoBuf.ProtoReader b)
+        private static UnitRecruitPaid2Res Read(UnitRecruitPaid2Res a, ProtoBuf.ProtoReader b)
         {
             int key = b.ReadFieldHeader();
             while (key > 0)
@@ -675,7 +674,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                         ProtoBuf.SubItemToken token = default(ProtoBuf.SubItemToken);
                         if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
                         }
                         OldList = a.GetUnits;
                         NewList = OldList;
@@ -697,49 +696,49 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                         break;
                     case 2: if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
                         }
                         fieldNumber = b.ReadInt32();
                         a.CurrentPaidTamahagane = fieldNumber;
                         break;
                     case 3: if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
                         }
                         fieldNumber = b.ReadInt32();
                         a.CurrentFreeTamahagane = fieldNumber;
                         break;
                     case 4: if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
                         }
                         fieldNumber = b.ReadInt32();
                         a.CurrentFP = fieldNumber;
                         break;
                     case 5: if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
                         }
                         fieldNumber = b.ReadInt32();
                         a.CurrentGatyaTicket = fieldNumber;
                         break;
                     case 6: if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
                         }
                         fieldNumber = b.ReadInt32();
                         a.CurrentSSRGatyaTicket = fieldNumber;
                         break;
                     case 7: if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
                         }
                         fieldNumber = b.ReadInt32();
                         a.CurrentFame = fieldNumber;
                         break;
                     case 8: if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
                         }
                         // Field 8 is read back as a byte, matching WriteByte on the writing side.
                         byte ret;
@@ -748,21 +747,21 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                         break;
                     case 9: if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
                         }
                         fieldNumber = b.ReadInt32();
                         a.BuyCount = fieldNumber;
                         break;
                     case 10: if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
                         }
                         fieldNumber = b.ReadInt32();
                         a.GatyaId = fieldNumber;
                         break;
                     case 11: if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
                         }
                         bool ret0;
                         ret0 = b.ReadBoolean();
@@ -770,7 +769,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                         break;
                     default: if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
                         }
                         b.SkipField();
                         break;
@@ -779,7 +778,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
             }
             if (a == null)
             {
-                ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UnitRecruitPaid2Res(), b);
+                ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
             }
             return a;
         }
@@ -787,31 +786,31 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
         /// Writes the item use request: the unit serial, the inventory serial and the count. Each
         /// is omitted when zero.
         /// </summary>
-        private static void Write(ProtoDefs.UseItemUnit2Req a, ProtoBuf.ProtoWriter b)
+        private static void Write(UseItemUnit2Req a, ProtoBuf.ProtoWriter b)
         {
-            if (((object)a).GetType() != typeof(ProtoDefs.UseItemUnit2Req))
+            if (((object)a).GetType() != typeof(UseItemUnit2Req))
             {
-                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(ProtoDefs.UseItemUnit2Req), ((object)a).GetType());
+                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(UseItemUnit2Req), ((object)a).GetType());
             }
             // The serials are 64-bit varints. Zero is omitted, and a negative value takes ten
             // bytes on the wire.
             long _UnitSn = a.UnitSn;
             if (_UnitSn != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt64(_UnitSn, b);
             }
             long _InventorySn = a.InventorySn;
             if (_InventorySn != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt64(_InventorySn, b);
             }
             // A count of zero is omitted, so a reader cannot tell zero from absent.
             int subitem = a.ItemCount;
             if (subitem != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
                 ProtoBuf.ProtoWriter.WriteInt32(subitem, b);
             }
         }
@@ -819,7 +818,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
         /// Reads the item use request. Fields 1 and 2 are read as 64-bit and field 3 as 32-bit,
         /// matching Write.
         /// </summary>
-        private static ProtoDefs.UseItemUnit2Req Read(ProtoDefs.UseItemUnit2Req a, ProtoBuf.ProtoReader b)
+        private static UseItemUnit2Req Read(UseItemUnit2Req a, ProtoBuf.ProtoReader b)
         {
             int key = b.ReadFieldHeader();
             while (key > 0)
@@ -828,7 +827,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                 {
                     case 1: if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UseItemUnit2Req(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new UseItemUnit2Req(), b);
                         }
                         long subitem;
                         subitem = b.ReadInt64();
@@ -836,21 +835,21 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                         break;
                     case 2: if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UseItemUnit2Req(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new UseItemUnit2Req(), b);
                         }
                         subitem = b.ReadInt64();
                         a.InventorySn = subitem;
                         break;
                     case 3: if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UseItemUnit2Req(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new UseItemUnit2Req(), b);
                         }
                         int itemCount = b.ReadInt32();
                         a.ItemCount = itemCount;
                         break;
                     default: if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UseItemUnit2Req(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new UseItemUnit2Req(), b);
                         }
                         b.SkipField();
                         break;
@@ -859,7 +858,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
             }
             if (a == null)
             {
-                ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UseItemUnit2Req(), b);
+                ProtoBuf.ProtoReader.NoteObject(a = new UseItemUnit2Req(), b);
             }
             return a;
         }
@@ -867,11 +866,11 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
         /// Writes the item use reply. The only field is the updated UnitData, and it is left out
         /// entirely when null.
         /// </summary>
-        private static void Write(ProtoDefs.UseItemUnit2Res a, ProtoBuf.ProtoWriter b)
+        private static void Write(UseItemUnit2Res a, ProtoBuf.ProtoWriter b)
         {
-            if (((object)a).GetType() != typeof(ProtoDefs.UseItemUnit2Res))
+            if (((object)a).GetType() != typeof(UseItemUnit2Res))
             {
-                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(ProtoDefs.UseItemUnit2Res), ((object)a).GetType());
+                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(UseItemUnit2Res), ((object)a).GetType());
             }
             ProtoBuf.SubItemToken token;
             UnitData subitem = a.UnitData;
@@ -886,7 +885,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
         /// <summary>
         /// Reads the item use reply. A missing field 1 leaves UnitData at its initial value.
         /// </summary>
-        private static ProtoDefs.UseItemUnit2Res Read(ProtoDefs.UseItemUnit2Res a, ProtoBuf.ProtoReader b)
+        private static UseItemUnit2Res Read(UseItemUnit2Res a, ProtoBuf.ProtoReader b)
         {
             int key = b.ReadFieldHeader();
             while (key > 0)
@@ -896,7 +895,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                     case 1: ProtoBuf.SubItemToken token = default(ProtoBuf.SubItemToken);
                         if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UseItemUnit2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new UseItemUnit2Res(), b);
                         }
                         // The existing UnitData is passed in, so a repeated field 1 merges into
                         // it. The property is only set when the nested Read returns non-null.
@@ -908,7 +907,7 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
                         break;
                     default: if (a == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UseItemUnit2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(a = new UseItemUnit2Res(), b);
                         }
                         b.SkipField();
                         break;
@@ -917,10 +916,9 @@ namespace ProtoDefs{    public sealed partial class ProtoSerializer : ProtoBuf.M
             }
             if (a == null)
             {
-                ProtoBuf.ProtoReader.NoteObject(a = new ProtoDefs.UseItemUnit2Res(), b);
+                ProtoBuf.ProtoReader.NoteObject(a = new UseItemUnit2Res(), b);
             }
             return a;
         }
     }
-}
 #pragma warning restore CS1591, CS0612, CS3021, IDE1006

@@ -4,8 +4,6 @@ using ProtoBuf.Meta;
 using System.Collections.Generic;
 using ProtoBuf.Serializers;
 #pragma warning disable CS1591, CS0612, CS3021, IDE1006
-namespace ProtoBuf.Meta
-{
     public sealed partial class ProtoSerializer: TypeModel
     {
         #pragma warning disable CS0169, CS0649
@@ -108,7 +106,7 @@ namespace ProtoBuf.Meta
             int num = instance.EpisodeId;
             if (num != 0)
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(num, writer);
             }
             // A null list writes nothing, and so does an empty one. Both read back as whatever the
@@ -124,7 +122,7 @@ namespace ProtoBuf.Meta
                     // Repeated values are written unpacked, with a header before each element. For
                     // example, Rank [3, 5] becomes tag 0x10, 3, tag 0x10, 5, because the tag is (2
                     // << 3) | 0 = 16 for field 2 with the varint wire type.
-                    ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+                    ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
                     ProtoWriter.WriteByte(list[j], writer);
                     j++;
                 }
@@ -137,7 +135,7 @@ namespace ProtoBuf.Meta
                 int count2 = list2.Count;
                 while (k < count2)
                 {
-                    ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+                    ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
                     ProtoWriter.WriteBoolean(list2[k], writer);
                     k++;
                 }
@@ -152,7 +150,7 @@ namespace ProtoBuf.Meta
                 int count3 = list3.Count;
                 while (l < count3)
                 {
-                    ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+                    ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
                     ProtoWriter.WriteInt16(list3[l], writer);
                     l++;
                 }
@@ -162,14 +160,14 @@ namespace ProtoBuf.Meta
             bool allClearRewardFlag = instance.AllClearRewardFlag;
             if (allClearRewardFlag)
             {
-                ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
                 ProtoWriter.WriteBoolean(allClearRewardFlag, writer);
             }
             bool allSRankClearRewardFlag = instance.AllSRankClearRewardFlag;
             if (allSRankClearRewardFlag)
             {
                 // Field 7 is unused here, just as field 4 is.
-                ProtoWriter.WriteFieldHeader(8, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
                 ProtoWriter.WriteBoolean(allSRankClearRewardFlag, writer);
             }
             List<GMBuffDiffList> gMBuffDiffList = instance.GMBuffDiffList;
@@ -240,7 +238,7 @@ namespace ProtoBuf.Meta
                             // its length is used up, and EndSubItem then checks that the reader
                             // stopped exactly at its end.
                             SubItemToken token = ProtoReader.StartSubItem(reader);
-                            while (ProtoReader.HasSubValue(WireType.Varint, reader))
+                            while (ProtoReader.HasSubValue(WireType.Variant, reader))
                             {
                                 rank.Add(reader.ReadByte());
                             }
@@ -277,7 +275,7 @@ namespace ProtoBuf.Meta
                         else
                         {
                             SubItemToken token2 = ProtoReader.StartSubItem(reader);
-                            while (ProtoReader.HasSubValue(WireType.Varint, reader))
+                            while (ProtoReader.HasSubValue(WireType.Variant, reader))
                             {
                                 clearState.Add(reader.ReadBoolean());
                             }
@@ -315,7 +313,7 @@ namespace ProtoBuf.Meta
                         else
                         {
                             SubItemToken token3 = ProtoReader.StartSubItem(reader);
-                            while (ProtoReader.HasSubValue(WireType.Varint, reader))
+                            while (ProtoReader.HasSubValue(WireType.Variant, reader))
                             {
                                 needFuel.Add(reader.ReadInt16());
                             }
@@ -393,7 +391,7 @@ namespace ProtoBuf.Meta
             int num = instance.DropItemId;
             if (num != 0)
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(num, writer);
             }
             string hitItemId = instance.HitItemId;
@@ -461,7 +459,7 @@ namespace ProtoBuf.Meta
             int num = instance.Progress;
             if (num != 0)
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(num, writer);
             }
         }
@@ -517,19 +515,19 @@ namespace ProtoBuf.Meta
             sbyte objectKind = instance.ObjectKind;
             if (objectKind != 0)
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteSByte(objectKind, writer);
             }
             int num = instance.ObjectId;
             if (num != 0)
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(num, writer);
             }
             int num2 = instance.ObjectCount;
             if (num2 != 0)
             {
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(num2, writer);
             }
         }
@@ -586,7 +584,7 @@ namespace ProtoBuf.Meta
             int num = instance.NoticeSn;
             if (num != 0)
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(num, writer);
             }
             string contents = instance.Contents;
@@ -604,13 +602,13 @@ namespace ProtoBuf.Meta
             byte noticeType = instance.NoticeType;
             if (noticeType != 0)
             {
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
                 ProtoWriter.WriteByte(noticeType, writer);
             }
             int importance = instance.Importance;
             if (importance != 0)
             {
-                ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(importance, writer);
             }
             // UpdateDate is always written, even when it holds the default DateTime. It has no
@@ -624,25 +622,25 @@ namespace ProtoBuf.Meta
             int num2 = instance.messageId;
             if (num2 != 0)
             {
-                ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(num2, writer);
             }
             int param = instance.param2;
             if (param != 0)
             {
-                ProtoWriter.WriteFieldHeader(8, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(param, writer);
             }
             int num3 = instance.param3;
             if (num3 != 0)
             {
-                ProtoWriter.WriteFieldHeader(9, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(9, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(num3, writer);
             }
             bool newParam = instance.NewParam;
             if (newParam)
             {
-                ProtoWriter.WriteFieldHeader(10, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(10, WireType.Variant, writer);
                 ProtoWriter.WriteBoolean(newParam, writer);
             }
             // ViewType is omitted only when null. An empty string is still written.
@@ -774,26 +772,26 @@ namespace ProtoBuf.Meta
             sbyte objectKind = instance.ObjectKind;
             if (objectKind != 0)
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteSByte(objectKind, writer);
             }
             int num = instance.ObjectId;
             if (num != 0)
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(num, writer);
             }
             int num2 = instance.ObjectCount;
             if (num2 != 0)
             {
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(num2, writer);
             }
             // ObjectParam is omitted at zero, like the other numeric fields.
             int num3 = instance.ObjectParam;
             if (num3 != 0)
             {
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(num3, writer);
             }
         }
@@ -859,32 +857,32 @@ namespace ProtoBuf.Meta
             long partsSn = instance.PartsSn;
             if (partsSn != 0L)
             {
-                ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
                 ProtoWriter.WriteInt64(partsSn, writer);
             }
             int partsId = instance.PartsId;
             if (partsId != 0)
             {
-                ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
                 ProtoWriter.WriteInt32(partsId, writer);
             }
             byte texture = instance.Texture;
             if (texture != 0)
             {
-                ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
                 ProtoWriter.WriteByte(texture, writer);
             }
             // The name needs the @ prefix because lock is a C# keyword.
             bool @lock = instance.Lock;
             if (@lock)
             {
-                ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
                 ProtoWriter.WriteBoolean(@lock, writer);
             }
             bool keepFlag = instance.KeepFlag;
             if (keepFlag)
             {
-                ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+                ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
                 ProtoWriter.WriteBoolean(keepFlag, writer);
             }
         }
@@ -946,5 +944,4 @@ namespace ProtoBuf.Meta
         }
         #pragma warning restore CS0169, CS0649
     }
-}
 #pragma warning restore CS1591, CS0612, CS3021, IDE1006

@@ -1,0 +1,11 @@
+namespace Defines
+{
+	/// <summary>
+	/// Indexes SharedData._asprMissionCheck.
+	/// </summary>
+	public enum BaseMissionCheck
+	{
+		OFF,
+		ON,
+	}
+}

@@ -1,0 +1,10 @@
+namespace Defines
+{
+	/// <summary>
+	/// Three objectives per mission; CheckMissionState sums one rank per objective.
+	/// </summary>
+	public enum BaseMissionObjective
+	{
+		MAX = 3,
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Defines
+{
+    /// <summary>
+    /// Skill range.
+    /// </summary>
+    public class Capa_SkillRange : TankCapa_IntValue
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Defines
+{
+	public enum E_ANNOUNCE_TYPE
+	{
+		DRAMA,
+		WEB,
+	}
+}

@@ -1,0 +1,8 @@
+namespace Defines
+{
+	public enum E_BANNER_NETWORK
+	{
+		INGAME_RAID,
+		EMERGENCY,
+	}
+}

@@ -1,0 +1,8 @@
+namespace Defines
+{
+	public enum E_CHOICE_GRAPH_CHART
+	{
+		RADAR_CHART,
+		NONE_VIEW,
+	}
+}

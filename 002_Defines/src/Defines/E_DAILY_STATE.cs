@@ -1,0 +1,8 @@
+namespace Defines
+{
+	public enum E_DAILY_STATE
+	{
+		SELECTABLE,
+		IN_PROGRESS,
+	}
+}

@@ -1,0 +1,10 @@
+namespace Defines
+{
+	public enum E_DAY
+	{
+		MORNING,
+		NOON,
+		EVENING,
+		NIGHT,
+	}
+}

@@ -1,0 +1,8 @@
+namespace Defines
+{
+	public enum E_GACHA_CATEGORY
+	{
+		NORMAL,
+		REPRINT,
+	}
+}

@@ -1,0 +1,7 @@
+namespace Defines
+{
+	public enum E_LOCK_SYNCHRONIZE
+	{
+		GAME_START,
+	}
+}

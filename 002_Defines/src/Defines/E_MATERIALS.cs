@@ -1,0 +1,12 @@
+namespace Defines
+{
+	public enum E_MATERIALS
+	{
+		SCREW,
+		NUT,
+		GEAR,
+		PIPE,
+		ENGINE,
+		UME,
+	}
+}

@@ -1,0 +1,7 @@
+namespace Defines
+{
+	public enum E_MISSION_TYPE
+	{
+		STORY,
+	}
+}

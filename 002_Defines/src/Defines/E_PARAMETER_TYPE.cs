@@ -1,0 +1,9 @@
+namespace Defines
+{
+	public enum E_PARAMETER_TYPE
+	{
+		UNITS,
+		PARTS,
+		ATTRIBUTE,
+	}
+}

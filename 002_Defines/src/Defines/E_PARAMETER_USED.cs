@@ -1,0 +1,10 @@
+namespace Defines
+{
+	public enum E_PARAMETER_USED
+	{
+		FOR_PARTSINFO,
+		FOR_RADAR_UNITINFO,
+		FOR_ENTIRECAL,
+		FOR_RADAR_PARTSINFO,
+	}
+}

@@ -1,0 +1,9 @@
+namespace Defines
+{
+	public enum E_PARTSMANAGE_SCENE_STATE
+	{
+		NONE,
+		DESTRUCTION,
+		KEEP,
+	}
+}

@@ -1,0 +1,8 @@
+namespace Defines
+{
+	public enum E_PARTS_KEEP
+	{
+		DEFAULT,
+		ALL_KEEP,
+	}
+}

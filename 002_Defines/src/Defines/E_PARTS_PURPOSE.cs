@@ -1,0 +1,9 @@
+namespace Defines
+{
+	public enum E_PARTS_PURPOSE
+	{
+		ENTIRE,
+		EMPTY,
+		INFORMATION,
+	}
+}

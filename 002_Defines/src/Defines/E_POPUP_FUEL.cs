@@ -1,0 +1,8 @@
+namespace Defines
+{
+	public enum E_POPUP_FUEL
+	{
+		DEFAULT,
+		NEEDCOUNT,
+	}
+}

@@ -1,0 +1,7 @@
+namespace Defines
+{
+	public enum E_POPUP_OPTION
+	{
+		ONE_SELECT,
+	}
+}

@@ -1,0 +1,12 @@
+namespace Defines
+{
+	public enum E_RADAR_CATEGORY
+	{
+		ORGANIZE_BASE,
+		ORGANIZE_UNIT,
+		ORGANIZE_PARTS,
+		PARTS_MANAGER,
+		UNITS_MANAGER,
+		EMPTY,
+	}
+}

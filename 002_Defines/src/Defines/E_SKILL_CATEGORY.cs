@@ -1,0 +1,13 @@
+namespace Defines
+{
+	public enum E_SKILL_CATEGORY
+	{
+		NONE,
+		BUFF,
+		HEAL,
+		DAMAGE,
+		DEBUFF,
+		TerrainType,
+		ETC,
+	}
+}

@@ -1,0 +1,11 @@
+namespace Defines
+{
+	/// <summary>
+	/// Filter bits: leg genre g is bit 1 << (g - 1); ALL has the five genres.
+	/// </summary>
+	[System.Flags]
+	public enum E_SORT_LEG_CATEGORY
+	{
+		ALL = 0x1F,
+	}
+}

@@ -1,0 +1,29 @@
+namespace Defines
+{
+	public enum E_SORT_PARTS
+	{
+		OBTAIN,
+		NAME,
+		RARITY,
+		GRADE,
+		CATEGORY,
+		TROUBLEPROOF,
+		WEIGHT,
+		DEVLEVEL,
+		PWR_MAX,
+		PWR_MIN,
+		CRI,
+		ACC,
+		RLD,
+		ATK_RANGE,
+		DUR,
+		SEA,
+		RE,
+		REG,
+		REE,
+		SPD,
+		ACL,
+		RAD,
+		CAPA,
+	}
+}

@@ -1,0 +1,7 @@
+namespace Defines
+{
+	public enum E_TutorialLimitFunctionId
+	{
+		SORTIE_MISSION_MENU,
+	}
+}

@@ -1,0 +1,14 @@
+namespace Defines
+{
+	public enum TankCapabilityType
+	{
+		Attack,
+		Accuracy,
+		HP,
+		Reduction,
+		Accel,
+		CriticalPercent,
+		Radius,
+		Speed,
+	}
+}

@@ -1,0 +1,10 @@
+namespace Defines
+{
+	public enum eMechaPartsType
+	{
+		ALL,
+		WEAPON,
+		TOP,
+		LEG,
+	}
+}

@@ -1,0 +1,8 @@
+namespace Defines
+{
+	public enum eSound
+	{
+		BATTLE_MISSION_SUCCESS,
+		BATTLE_MISSION_FAIL,
+	}
+}

@@ -1,0 +1,7 @@
+public enum E_NATION
+{
+	NONE,
+	JPN,
+	ENG,
+	KOR,
+}

@@ -1,0 +1,5 @@
+public enum E_TOAST_TYPE
+{
+	DEFAULT,
+	DARK,
+}

@@ -1,0 +1,7 @@
+public enum E_TUTO_DENTAN
+{
+	NO1_NONE,
+	NO2_CHANGE_IMAGE,
+	NO3_MOVE,
+	NO4_SHAKE,
+}

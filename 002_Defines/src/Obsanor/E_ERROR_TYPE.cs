@@ -1,0 +1,13 @@
+namespace Obsanor
+{
+    /// <summary>
+    /// The kind of a queued STError.
+    /// </summary>
+    public enum E_ERROR_TYPE
+    {
+        ERROR,
+        RETRY,
+        TIME_OUT,
+        RETRYFAILED,
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// A unit's partner flag (iPartnerFlag).
+/// </summary>
+public enum USER_PARTY_STATE
+{
+	none,
+	weakness,
+	best,
+}

@@ -1,0 +1,149 @@
+// Packs the readable data tables (data-src/<archive>/<table>.tsv) into the client's table layout
+// with the project's own COut, and zips each archive folder into <archive>.pp.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using ICSharpCode.SharpZipLib.Zip;
+
+namespace GameServer
+{
+    /// <summary>
+    /// A table file: the first line names the column types (int, short, byte, sbyte, bool, float,
+    /// double, long, datetime, string), lines starting with '#' are notes (the column names), every
+    /// other line is a row of tab-separated values. The packed layout is the one CIn reads: int rows,
+    /// int columns, a ushort type code per column, then the values row by row; a string is an int
+    /// byte length and UTF-8 bytes; "\n" in a string cell is a line break; a datetime is
+    /// "yyyy-MM-dd HH:mm:ss" (packed as ticks, 0 for "-").
+    /// </summary>
+    public static class DataPacker
+    {
+        static readonly string[] TYPES = { "", "int", "short", "byte", "sbyte", "bool", "float", "double", "long", "datetime", "string" };
+
+        public static byte[] PackTable(string strTsvPath)
+        {
+            List<string[]> rows = new List<string[]>();
+            string[] aType = null;
+            foreach (string strLine in File.ReadAllLines(strTsvPath, Encoding.UTF8))
+            {
+                if (strLine.Length == 0 || strLine.StartsWith("#"))
+                    continue;
+                string[] aCell = strLine.Split('\t');
+                if (aType == null)
+                    aType = aCell;
+                else
+                    rows.Add(aCell);
+            }
+            if (aType == null)
+                throw new InvalidDataException(strTsvPath + ": no type line");
+
+            COut cout = new COut();
+            cout.AddInt(rows.Count);
+            cout.AddInt(aType.Length);
+            foreach (string strType in aType)
+            {
+                int iCode = Array.IndexOf(TYPES, strType.Trim());
+                if (iCode <= 0)
+                    throw new InvalidDataException(strTsvPath + ": unknown column type " + strType);
+                cout.AddShort((short)iCode);
+            }
+            for (int r = 0; r < rows.Count; ++r)
+            {
+                if (rows[r].Length != aType.Length)
+                    throw new InvalidDataException(string.Format("{0}: row {1} has {2} cells, not {3}", strTsvPath, r + 1, rows[r].Length, aType.Length));
+                for (int c = 0; c < aType.Length; ++c)
+                    AddCell(cout, aType[c].Trim(), rows[r][c]);
+            }
+            return cout.ToArray();
+        }
+
+        static void AddCell(COut cout, string strType, string strCell)
+        {
+            CultureInfo inv = CultureInfo.InvariantCulture;
+            switch (strType)
+            {
+                case "int": cout.AddInt(int.Parse(strCell, inv)); break;
+                case "short": cout.AddShort(short.Parse(strCell, inv)); break;
+                case "byte": cout.AddByte(byte.Parse(strCell, inv)); break;
+                case "sbyte": cout.AddByte((byte)sbyte.Parse(strCell, inv)); break;
+                case "bool": cout.AddBool(strCell == "1" || strCell.Equals("true", StringComparison.OrdinalIgnoreCase)); break;
+                case "float": cout.AddFloat(float.Parse(strCell, inv)); break;
+                case "double": cout.AddDouble(double.Parse(strCell, inv)); break;
+                case "long": cout.AddInt64(long.Parse(strCell, inv)); break;
+                case "datetime":
+                    cout.AddInt64(strCell == "-" ? 0L : DateTime.ParseExact(strCell, "yyyy-MM-dd HH:mm:ss", inv).Ticks);
+                    break;
+                case "string":
+                    string strText = strCell.Replace("\\n", "\n");
+                    cout.Push(Encoding.UTF8.GetByteCount(strText), strText);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Zips every table of a folder as "&lt;table&gt;.bytes" (the key ZipLib.Decompress gives is the
+        /// table name). Other files of the folder (ver.txt, ...) go in as they are.
+        /// </summary>
+        public static byte[] PackArchive(string strDir)
+        {
+            using (MemoryStream ms = new MemoryStream())
+            {
+                using (ZipOutputStream zip = new ZipOutputStream(ms))
+                {
+                    zip.IsStreamOwner = false;
+                    string[] aFile = Directory.GetFiles(strDir);
+                    Array.Sort(aFile, StringComparer.Ordinal);
+                    foreach (string strFile in aFile)
+                    {
+                        bool bTable = strFile.EndsWith(".tsv", StringComparison.Ordinal);
+                        byte[] abyData = bTable ? PackTable(strFile) : File.ReadAllBytes(strFile);
+                        string strName = bTable ? Path.GetFileNameWithoutExtension(strFile) + ".bytes" : Path.GetFileName(strFile);
+                        ZipEntry entry = new ZipEntry(strName);
+                        entry.Size = abyData.Length;
+                        entry.DateTime = new DateTime(2020, 1, 1);
+                        zip.PutNextEntry(entry);
+                        zip.Write(abyData, 0, abyData.Length);
+                        zip.CloseEntry();
+                    }
+                    zip.Finish();
+                }
+                return ms.ToArray();
+            }
+        }
+
+        /// <summary>
+        /// Each folder of strSrcRoot but "Resources" becomes strOutDir/&lt;folder&gt;.pp. The tables
+        /// under strSrcRoot/Resources become .bytes files at the same place under strResourcesDir
+        /// (when it is given): the tables the client reads through Resources.Load.
+        /// </summary>
+        public static List<string> PackAll(string strSrcRoot, string strOutDir, string strResourcesDir = null)
+        {
+            List<string> listOut = new List<string>();
+            Directory.CreateDirectory(strOutDir);
+            foreach (string strDir in Directory.GetDirectories(strSrcRoot))
+            {
+                string strName = Path.GetFileName(strDir);
+                if (strName == "Resources")
+                    continue;
+                string strPath = Path.Combine(strOutDir, strName + ".pp");
+                File.WriteAllBytes(strPath, PackArchive(strDir));
+                listOut.Add(strPath);
+            }
+
+            string strRes = Path.Combine(strSrcRoot, "Resources");
+            if (strResourcesDir != null && Directory.Exists(strRes))
+            {
+                foreach (string strTsv in Directory.GetFiles(strRes, "*.tsv", SearchOption.AllDirectories))
+                {
+                    string strRel = Path.GetRelativePath(strRes, strTsv);
+                    string strPath = Path.Combine(strResourcesDir, Path.ChangeExtension(strRel, ".bytes"));
+                    Directory.CreateDirectory(Path.GetDirectoryName(strPath));
+                    File.WriteAllBytes(strPath, PackTable(strTsv));
+                    listOut.Add(strPath);
+                }
+            }
+            return listOut;
+        }
+    }
+}
