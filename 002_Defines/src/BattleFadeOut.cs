@@ -312,7 +312,7 @@ public class BattleFadeOut : NUIGameScene
 
             //battle show currtank action sound 로 변경
             SoundManager.instance.StopAll_For_BattleCutOut();
-            SoundManager.instance.Play((uint)Defines.eSound.BATTLE_MISSION_SUCCESS, null, false, -1, false, false, 0, 0f, null, false);
+            SoundManager.instance.Play((int)Defines.eSound.BATTLE_MISSION_SUCCESS, null, false, -1, false, false, 0, 0f, null, false);
             // Blocks further sounds so the result sound is not cut by battle effects; released in
             // __end_FadeOut.
             SoundManager.instance.SetNotPlaySound(true);
@@ -325,7 +325,7 @@ public class BattleFadeOut : NUIGameScene
             }
             //battle mission fail sound 로 변경
             SoundManager.instance.StopAll_For_BattleCutOut();
-            SoundManager.instance.Play((uint)Defines.eSound.BATTLE_MISSION_FAIL, null, false, -1, false, false, 0, 0f, null, false);
+            SoundManager.instance.Play((int)Defines.eSound.BATTLE_MISSION_FAIL, null, false, -1, false, false, 0, 0f, null, false);
             SoundManager.instance.SetNotPlaySound(true);
         }
 

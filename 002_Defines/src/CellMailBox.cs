@@ -52,7 +52,7 @@ public class CellMailBox : MonoBehaviour
 
             case Defines.E_OBJECT_KIND.ITEM:
 
-            ItemByteData.Param item_manager_param = util.Singleton<ItemManager>.instance.Get(stMail.iObjectId);
+            ItemByteData.Param item_manager_param = ga.util.Singleton<ItemManager>.instance.Get(stMail.iObjectId);
 
             // An item id with no entry leaves name and icon empty rather than dereferencing null.
             if( item_manager_param != null ) {

@@ -70,7 +70,7 @@ public class EvolutionCallBack : MonoBehaviour {
         // index matches.
         Texture2D texture   = SharedData.wwwCardFrame.assetBundle.LoadAsset<Texture2D>( strPath );
         Vector2   vSpr      = new Vector2(0.5f, 0.5f);
-        Sprite    spr       = Sprite.Create(tex: texture,
+        Sprite    spr       = Sprite.Create(texture: texture,
                                           rect: new Rect(0, 0, texture.width, texture.height),
                                           pivot: vSpr,
                                           pixelsPerUnit: 100);

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using UnityEngine;
 
 /// <summary>
+/// LogRed/LogGreen/LogCyan log the value through Debug; SetLocalPosition is AppUI.SetLocalPosition.
 /// DeepCopy: a copy sharing no object with the original, cycles kept. Engine objects (sprites,
 /// game objects), delegates and strings are shared, not copied.
 /// </summary>
@@ -13,6 +15,15 @@ public static class ExtentionMethods
 	public static T DeepCopy<T>(this T obj)
 	{
 		return (T)Copy(obj, new Dictionary<object, object>(ReferenceEqualityComparer.Instance));
+	}
+
+	public static void LogRed(this object message) { Debug.LogRed(message); }
+	public static void LogGreen(this object message) { Debug.LogGreen(message); }
+	public static void LogCyan(this object message) { Debug.LogCyan(message); }
+
+	public static Vector3 SetLocalPosition(this Transform tr, float x = float.NaN, float y = float.NaN, float z = float.NaN)
+	{
+		return AppUI.SetLocalPosition(tr, x, y, z);
 	}
 
 	private static object Copy(object obj, Dictionary<object, object> dicCopied)

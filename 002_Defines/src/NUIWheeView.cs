@@ -251,6 +251,12 @@ public class NUIWheeView : NUIBaseListView
         _Adapter.OnCompleteDataSetChanged();
     }
 
+    bool IsInside(Vector3 v3ScreenPos, out Vector3 v3Hit)
+    {
+        RectTransformUtility.ScreenPointToWorldPointInRectangle(_rtWheel, v3ScreenPos, _cameraUI, out v3Hit);
+        return RectTransformUtility.RectangleContainsScreenPoint(_rtWheel, v3ScreenPos, _cameraUI);
+    }
+
     void UpdateKey()
     { 
         Vector3 vec3Hit = Vector3.zero;

@@ -1062,10 +1062,10 @@ public class SBattle : NUIGameScene {
 					}
 
 					ProtoHandler._this.ReqUpdateMissionFailed(listMyTeamData, (iMissionResultType == (int)Defines.E_BATTLERESULT_TYPE.MISSION_FAIL) ? MissionFailType.Error : MissionFailType.Aborted, 
-					    SharedData.iEpisodeId, (byte)SharedData.iDifficultyCurrentmission, lEpisodeSn, (byte)_iPartyNum);
+					    SharedData.iEpisodeId, (byte)SharedData.iDifficultyCurrentmission, lEpisodeSn, (byte)_iPartyNum, null);
 				} else {
 					ProtoHandler._this.ReqUpdateRaidMissionFailed(listMyTeamData, (iMissionResultType == (int)Defines.E_BATTLERESULT_TYPE.MISSION_FAIL) ? MissionFailType.Error : MissionFailType.Aborted,
-					    _stRaidMission.iEpisodeId, (byte)SharedData.iDifficultyCurrentmission, _stRaidMission.lEpisodeSn, _stRaidMission.lRaidMissionSn, _stRaidMission.lRaidMissionJoinSn, ga.util.Singleton<BattleNetManager>.instance.GetRaidDamageEnemyIDList(), (byte)_iPartyNum);
+					    _stRaidMission.iEpisodeId, (byte)SharedData.iDifficultyCurrentmission, _stRaidMission.lEpisodeSn, _stRaidMission.lRaidMissionSn, _stRaidMission.lRaidMissionJoinSn, ga.util.Singleton<BattleNetManager>.instance.GetRaidDamageEnemyIDList(), (byte)_iPartyNum, null);
 				}
 			} else {
 				List<TeamData> listMyTeamData = new List<TeamData>();
@@ -1105,7 +1105,7 @@ public class SBattle : NUIGameScene {
 								MakeRankData(listTeamResult, ref fClearTime);
 								
 								ProtoHandler._this.ReqUpdateStoryMission(_stStoryMission.iEpisodeId, (byte)_curDifficulty,
-								    _stStoryMission.lEpisodeSn, ga.util.Singleton<GameManager>.instance._dropItemList_ForServer, listMyTeamData, ga.util.Singleton<GameManager>.instance._bonusEnemyList_ForServer, _listBattleFriendDetailData, (int)fClearTime, listTeamResult, (byte)_iPartyNum);
+								    _stStoryMission.lEpisodeSn, ga.util.Singleton<GameManager>.instance._dropItemList_ForServer, listMyTeamData, ga.util.Singleton<GameManager>.instance._bonusEnemyList_ForServer, _listBattleFriendDetailData, (int)fClearTime, listTeamResult, (byte)_iPartyNum, null);
 							}
 							break;
 						}
@@ -1117,7 +1117,7 @@ public class SBattle : NUIGameScene {
 								List<TeamResultData> listTeamResult = new List<TeamResultData>();
 								MakeRankData(listTeamResult, ref fClearTime);
 								ProtoHandler._this.ReqUpdateSpecialMission(_stEventMission.iEpisodeId, (byte)SharedData.iDifficultyCurrentmission,
-								    _stEventMission.lEpisodeSn, ga.util.Singleton<GameManager>.instance._dropItemList_ForServer, listMyTeamData, ga.util.Singleton<GameManager>.instance._bonusEnemyList_ForServer, _listBattleFriendDetailData, (int)fClearTime, listTeamResult, (byte)_iPartyNum);
+								    _stEventMission.lEpisodeSn, ga.util.Singleton<GameManager>.instance._dropItemList_ForServer, listMyTeamData, ga.util.Singleton<GameManager>.instance._bonusEnemyList_ForServer, _listBattleFriendDetailData, (int)fClearTime, listTeamResult, (byte)_iPartyNum, null);
 							}
 							break;
 						}
@@ -1130,11 +1130,11 @@ public class SBattle : NUIGameScene {
 								// Event state 0 reports as an event mission. State 1 must be a
 								// daily mission object for the cast below.
 								switch(_stEventMission.iEventState) { 
-									case 0:		ProtoHandler._this.ReqUpdateEventMission2(_stEventMission.iEpisodeId, (byte)SharedData.iDifficultyCurrentmission, _stEventMission.lEpisodeSn, ga.util.Singleton<GameManager>.instance._dropItemList_ForServer, listMyTeamData, ga.util.Singleton<GameManager>.instance._bonusEnemyList_ForServer, _listBattleFriendDetailData, (int)fClearTime, listTeamResult, (byte)_iPartyNum); 
+									case 0:		ProtoHandler._this.ReqUpdateEventMission2(_stEventMission.iEpisodeId, (byte)SharedData.iDifficultyCurrentmission, _stEventMission.lEpisodeSn, ga.util.Singleton<GameManager>.instance._dropItemList_ForServer, listMyTeamData, ga.util.Singleton<GameManager>.instance._bonusEnemyList_ForServer, _listBattleFriendDetailData, (int)fClearTime, listTeamResult, (byte)_iPartyNum, null); 
 										break;
 									case 1:
 										Defines.STDailyMission stDaily = _stEventMission as Defines.STDailyMission;
-										ProtoHandler._this.ReqUpdateDailyMission((byte)stDaily.iDailyId, stDaily.iEpisodeId, (byte)SharedData.iDifficultyCurrentmission, stDaily.lEpisodeSn, ga.util.Singleton<GameManager>.instance._dropItemList_ForServer, listMyTeamData, ga.util.Singleton<GameManager>.instance._bonusEnemyList_ForServer, _listBattleFriendDetailData, (int)fClearTime, listTeamResult, (byte)_iPartyNum);
+										ProtoHandler._this.ReqUpdateDailyMission((byte)stDaily.iDailyId, stDaily.iEpisodeId, (byte)SharedData.iDifficultyCurrentmission, stDaily.lEpisodeSn, ga.util.Singleton<GameManager>.instance._dropItemList_ForServer, listMyTeamData, ga.util.Singleton<GameManager>.instance._bonusEnemyList_ForServer, _listBattleFriendDetailData, (int)fClearTime, listTeamResult, (byte)_iPartyNum, null);
 										break;
 								}
 							}
@@ -1149,7 +1149,7 @@ public class SBattle : NUIGameScene {
 								MakeRankData(listTeamResult, ref fClearTime);
 								
 								ProtoHandler._this.ReqUpdateRaidMission(_stRaidMission.iEpisodeId, (byte)SharedData.iDifficultyCurrentmission,
-								    _stRaidMission.lEpisodeSn, ga.util.Singleton<GameManager>.instance._dropItemList_ForServer, listMyTeamData, ga.util.Singleton<GameManager>.instance._bonusEnemyList_ForServer, _listBattleFriendDetailData, (int)fClearTime, listTeamResult, _stRaidMission.lRaidMissionSn, _stRaidMission.lRaidMissionJoinSn, ga.util.Singleton<BattleNetManager>.instance.GetRaidDamageEnemyIDList(), (byte)_iPartyNum);
+								    _stRaidMission.lEpisodeSn, ga.util.Singleton<GameManager>.instance._dropItemList_ForServer, listMyTeamData, ga.util.Singleton<GameManager>.instance._bonusEnemyList_ForServer, _listBattleFriendDetailData, (int)fClearTime, listTeamResult, _stRaidMission.lRaidMissionSn, _stRaidMission.lRaidMissionJoinSn, ga.util.Singleton<BattleNetManager>.instance.GetRaidDamageEnemyIDList(), (byte)_iPartyNum, null);
 							}
 							break;
 						}

@@ -1047,7 +1047,7 @@ public class SOrganizeUnit : NUIGameScene
             SOrganize._this._iOwnerSkillSn2 = team.TeamSkills[1].SkillId;
         }
 
-        ProtoHandler._this.ReqUpdateTeamList(listTeam, stParty.lPartySn);
+        ProtoHandler._this.ReqUpdateTeamList(listTeam, stParty.lPartySn, 0);
     }
 
     /// <summary>

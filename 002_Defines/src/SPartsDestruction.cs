@@ -136,7 +136,7 @@ public class SPartsDestruction : NUIBaseScene
 				continue;
 
 			Defines.TankParts tankParts = TeamDatabase.tableParts.Find(stParts.iPartsId);
-			if (null != tankParts && (Defines.E_RARITY_RANK.UNIQUE <= tankParts.eRarity || 4 <= tankParts.iGrade))
+			if (null != tankParts && (Defines.E_PARTS_RARITY.UNIQUE <= tankParts.eRarity || 4 <= tankParts.iGrade))
 			{
 				PopupBoard.InstantiatePopup(gameObject, TextManager.Get(3512, TextManager.E_TYPE.TEXT).strText);
 				return;

@@ -101,7 +101,7 @@ public partial class Tank : BaseMonoBehaviour
                                 }
                                 else
                                 {
-                                    iSetDamage = this.CalcAttackDamage(out isPenetration, this._stWeaponData.iRounds, this);
+                                    iSetDamage = this.CalcAttackDamage(out isPenetration, this._stWeaponData.iRounds, this, null);
                                     iSetDamage = infoList[idx_field].fieldObject.SetDamage(iSetDamage, this._stWeaponData.iRounds, isPenetration, bulletData.fPlayTime, this, null, vHitPos);
                                     this._skillPerk.OnAttackDamaged(iSetDamage);
                                 }
@@ -124,7 +124,7 @@ public partial class Tank : BaseMonoBehaviour
                                         }
                                         else
                                         {
-                                            iSetDamage = this.CalcAttackDamage(out isPenetration, this._stWeaponData.iRounds, this);
+                                            iSetDamage = this.CalcAttackDamage(out isPenetration, this._stWeaponData.iRounds, this, null);
                                             iSetDamage = infoList[idx_field].fieldObject.SetDamage(iSetDamage, this._stWeaponData.iRounds, isPenetration, bulletData.fPlayTime, this, null, vHitPos);
                                             this._skillPerk.OnAttackDamaged(iSetDamage);
                                         }
@@ -179,7 +179,7 @@ public partial class Tank : BaseMonoBehaviour
                                     if (false == isMissAttack)
                                     {
                                         iSetDamage = this.CalcAttackDamage(out isPenetration, this._stWeaponData.iRounds, this, mainTankList[idx_Damage]);
-                                        iSetDamage = mainTankList[idx_Damage].SetDamage(iSetDamage, this._stWeaponData.iRounds, isPenetration, bulletData.fPlayTime, this);
+                                        iSetDamage = mainTankList[idx_Damage].SetDamage(iSetDamage, this._stWeaponData.iRounds, isPenetration, bulletData.fPlayTime, this, null);
                                         this._skillPerk.OnAttackDamaged(iSetDamage);
                                     }
                                     else
@@ -218,7 +218,7 @@ public partial class Tank : BaseMonoBehaviour
                                 if (false == isMissAttack)
                                 {
                                     iSetDamage = this.CalcAttackDamage(out isPenetration, this._stWeaponData.iRounds, this, this._hitTankList[idx_Damage], iAttackValue);
-                                    iSetDamage = this._hitTankList[idx_Damage].SetDamage(iSetDamage, this._stWeaponData.iRounds, isPenetration, bulletData.fPlayTime, this);
+                                    iSetDamage = this._hitTankList[idx_Damage].SetDamage(iSetDamage, this._stWeaponData.iRounds, isPenetration, bulletData.fPlayTime, this, null);
                                     this._skillPerk.OnAttackDamaged(iSetDamage);
                                 }
                                 else
@@ -235,7 +235,7 @@ public partial class Tank : BaseMonoBehaviour
                     if (false == isMissAttack)
                     {
                         iSetDamage = this.CalcAttackDamage(out isPenetration, this._stWeaponData.iRounds, this, bulletData.targetTank);
-                        iSetDamage = bulletData.targetTank.SetDamage(iSetDamage, this._stWeaponData.iRounds, isPenetration, bulletData.fPlayTime, this);
+                        iSetDamage = bulletData.targetTank.SetDamage(iSetDamage, this._stWeaponData.iRounds, isPenetration, bulletData.fPlayTime, this, null);
                         this._skillPerk.OnAttackDamaged(iSetDamage);
                     }
                     else
@@ -251,7 +251,7 @@ public partial class Tank : BaseMonoBehaviour
                 else if (bulletData.targetFieldObject != null)
                 {
                     // Field objects never roll for a miss. They always take the calculated damage.
-                    iSetDamage = this.CalcAttackDamage(out isPenetration, this._stWeaponData.iRounds, this);
+                    iSetDamage = this.CalcAttackDamage(out isPenetration, this._stWeaponData.iRounds, this, null);
                     iSetDamage = bulletData.targetFieldObject.SetDamage(iSetDamage, this._stWeaponData.iRounds, isPenetration, bulletData.fPlayTime, this, null, bulletData.vHitPos);
                     this._skillPerk.OnAttackDamaged(iSetDamage);
                 }                

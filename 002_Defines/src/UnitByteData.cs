@@ -145,7 +145,7 @@ public class UnitByteData
 			// division, e.g. r = 15 gives 15 - 6 - 4 = 5. Values outside the array's range throw
 			// IndexOutOfRangeException.
 			int index = (int)this.eRarity - (int)this.eRarity / 10 * 6 - 4;
-			return Defines.Define.strUnitRarity + Defines.Define.UNIT_RARITY_ARRAY[index];
+			return Defines.Define.strUnitRarity + Defines.Define.UNIT_RARITY_ARRAY(index);
 		}
 
 		public string GetName()

@@ -86,7 +86,7 @@ public class cellEventLoginBonus : MonoBehaviour
             break;
 
             case Defines.E_OBJECT_KIND.ITEM:
-            ItemByteData.Param item_manager_param = util.Singleton<ItemManager>.instance.Get(ObjectId);
+            ItemByteData.Param item_manager_param = ga.util.Singleton<ItemManager>.instance.Get(ObjectId);
             _name = item_manager_param.GetName();
             icon = item_manager_param.iImgId.ToString();
             break;

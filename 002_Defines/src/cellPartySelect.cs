@@ -31,7 +31,7 @@ public class cellPartySelect : MonoBehaviour {
 		_stData = stData;
 		AppUI.SetText(_txtParty, string.Format(TextManager.Get(2019, TextManager.E_TYPE.TEXT).strText, stData.iPartyIdx + 1));
 
-		if(stData.eComposition != Defines.E_PARTY_COMPOSITION.NONE)
+		if(stData.eComposition != Defines.E_MISSION_COMPOSITION.NONE)
 		{
 			int i = (int)stData.eComposition;
 

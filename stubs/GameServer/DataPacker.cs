@@ -83,7 +83,8 @@ namespace GameServer
 
         /// <summary>
         /// Zips every table of a folder as "&lt;table&gt;.bytes" (the key ZipLib.Decompress gives is the
-        /// table name). Other files of the folder (ver.txt, ...) go in as they are.
+        /// table name). Other files of the folder (ver.txt, ...) go in as they are; files whose name
+        /// starts with '.' stay out (a ".keep" holds the folder of an archive with no tables).
         /// </summary>
         public static byte[] PackArchive(string strDir)
         {
@@ -96,6 +97,8 @@ namespace GameServer
                     Array.Sort(aFile, StringComparer.Ordinal);
                     foreach (string strFile in aFile)
                     {
+                        if (Path.GetFileName(strFile).StartsWith(".", StringComparison.Ordinal))
+                            continue;
                         bool bTable = strFile.EndsWith(".tsv", StringComparison.Ordinal);
                         byte[] abyData = bTable ? PackTable(strFile) : File.ReadAllBytes(strFile);
                         string strName = bTable ? Path.GetFileNameWithoutExtension(strFile) + ".bytes" : Path.GetFileName(strFile);

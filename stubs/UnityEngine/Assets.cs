@@ -75,13 +75,16 @@ namespace UnityEngine
     internal static class Placeholders
     {
         static Dictionary<string, Type> behaviourTypes;
+        static int scanned;
         static readonly List<Type> filling = new List<Type>();
         internal static Type GameType(string name)
         {
-            if (behaviourTypes == null)
+            var all = AppDomain.CurrentDomain.GetAssemblies();
+            if (behaviourTypes == null || scanned != all.Length)
             {
                 behaviourTypes = new Dictionary<string, Type>();
-                foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
+                scanned = all.Length;
+                foreach (var a in all)
                 {
                     if (a == typeof(Object).Assembly || a.IsDynamic) continue;
                     Type[] ts;
@@ -113,11 +116,15 @@ namespace UnityEngine
             g.transform._parent = parent; parent.kids.Add(g.transform);
             return g.transform;
         }
+        static Transform Kid(Transform t, string name) => t.kids.FirstOrDefault(k => !k.destroyed && k.go.name == name) ?? Child(t, name);
         // A placeholder component gets what its prefab would have filled: object fields point at placeholder
         // children named after the field; arrays, lists, strings and serializable classes are never null.
         internal static void Fill(Component c)
         {
             var t = c.GetType();
+            if (c is UI.Selectable sel && sel.targetGraphic == null) sel.targetGraphic = c.go.GetComponent<UI.Graphic>();
+            if (c is UI.ScrollRect sr && sr.content == null) sr.content = (RectTransform)Kid(c.transform, "Content");
+            if (c is UI.InputField inf) { inf.textComponent = inf.textComponent ?? Kid(c.transform, "Text").go.GetComponent<UI.Text>(); inf.placeholder = inf.placeholder ?? Kid(c.transform, "Placeholder").go.GetComponent<UI.Text>(); }
             if (t.Assembly == typeof(Object).Assembly || filling.Contains(t) || filling.Count > 4) return;
             filling.Add(t);
             try
@@ -129,7 +136,7 @@ namespace UnityEngine
                     var ft = f.FieldType;
                     if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
                     {
-                        var ch = c.transform.kids.FirstOrDefault(k => !k.destroyed && k.go.name == f.Name) ?? Child(c.transform, f.Name);
+                        var ch = Kid(c.transform, f.Name);
                         f.SetValue(c, ft == typeof(GameObject) ? (object)ch.go : ch.go.GetComponent(ft));
                     }
                     else f.SetValue(c, Blank(ft, 0));

@@ -19,15 +19,8 @@ namespace UnityEngine
     public enum TouchScreenKeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
     public enum AudioRolloffMode { Logarithmic, Linear, Custom }
     [Flags] public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
-    public enum ForceMode { Force, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
     [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-    public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
-    public enum ParticleSystemStopBehavior { StopEmittingAndClear, StopEmitting }
-    public enum AnimationCullingType { AlwaysAnimate, BasedOnRenderers }
-    public enum AnimatorCullingMode { AlwaysAnimate, CullUpdateTransforms, CullCompletely }
-    public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
     public enum PlayMode { StopSameLayer, StopAll = 4 }
-    public enum LightType { Spot, Directional, Point, Area }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
@@ -45,12 +38,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)] public class PropertyAttribute : Attribute { }
     public sealed class RangeAttribute : PropertyAttribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
     public sealed class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
-    public sealed class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
-    public sealed class TooltipAttribute : PropertyAttribute { public TooltipAttribute(string tooltip) { } }
-    public sealed class HeaderAttribute : PropertyAttribute { public HeaderAttribute(string header) { } }
-    public sealed class SpaceAttribute : PropertyAttribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
-    [AttributeUsage(AttributeTargets.Method)] public sealed class RuntimeInitializeOnLoadMethodAttribute : Attribute { }
-    [AttributeUsage(AttributeTargets.Method)] public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
 
     public sealed class Camera : Behaviour
     {
@@ -90,7 +77,7 @@ namespace UnityEngine
         Material[] mats;
         public bool enabled { get; set; } = true;
         public bool isVisible => false;
-        public Material material { get { var s = sharedMaterial; return s; } set { sharedMaterial = value; } }
+        public Material material { get { if (sharedMaterial == null) sharedMaterial = new Material((Shader)null); return sharedMaterial; } set { sharedMaterial = value; } }
         public Material sharedMaterial { get { return mats != null && mats.Length > 0 ? mats[0] : null; } set { mats = new[] { value }; } }
         public Material[] materials { get { return mats ?? new Material[0]; } set { mats = value; } }
         public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
@@ -106,8 +93,6 @@ namespace UnityEngine
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh { get; set; } }
-    public class LineRenderer : Renderer { public void SetPosition(int index, Vector3 position) { } public void SetVertexCount(int count) { } public void SetWidth(float start, float end) { } public void SetColors(Color start, Color end) { } public int positionCount { get; set; } }
-    public class TrailRenderer : Renderer { public float time { get; set; } public void Clear() { } }
     public sealed class SpriteRenderer : Renderer { public Sprite sprite { get; set; } public Color color { get; set; } = Color.white; public bool flipX { get; set; } public bool flipY { get; set; } }
     public sealed class ParticleSystemRenderer : Renderer { public float lengthScale { get; set; } = 2; public float velocityScale { get; set; } }
     public sealed class MeshFilter : Component { Mesh m; public Mesh mesh { get { return m ?? (m = new Mesh()); } set { m = value; } } public Mesh sharedMesh { get { return m; } set { m = value; } } }
@@ -127,11 +112,9 @@ namespace UnityEngine
         public float tabSize { get; set; } = 4;
     }
     public enum TextAlignment { Left, Center, Right }
-    public sealed class Light : Behaviour { public Color color { get; set; } = Color.white; public float intensity { get; set; } = 1; public float range { get; set; } = 10; public LightType type { get; set; } = LightType.Point; }
+    public sealed class Light : Behaviour { public Color color { get; set; } = Color.white; public float intensity { get; set; } = 1; public float range { get; set; } = 10; }
     public sealed class Projector : Behaviour { public Material material { get; set; } public float nearClipPlane { get; set; } = 0.1f; public float farClipPlane { get; set; } = 100; public float orthographicSize { get; set; } = 10; public bool orthographic { get; set; } public float fieldOfView { get; set; } = 60; public int ignoreLayers { get; set; } }
     public sealed class Skybox : Behaviour { public Material material { get; set; } }
-    public sealed class FlareLayer : Behaviour { }
-    public sealed class GUILayer : Behaviour { }
     public sealed class AudioListener : Behaviour { public static float volume { get; set; } = 1; public static bool pause { get; set; } }
     public sealed class Canvas : Behaviour
     {
@@ -193,7 +176,6 @@ namespace UnityEngine
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
         public bool animatePhysics { get; set; }
-        public AnimationCullingType cullingType { get; set; }
         AnimationState State(string name)
         {
             if (!states.TryGetValue(name, out var s)) states[name] = s = new AnimationState { owner = this, name = name, clip = new AnimationClip { name = name, length = 0.5f } };
@@ -239,8 +221,6 @@ namespace UnityEngine
         public float speed => 1;
     }
     public struct AnimatorClipInfo { public AnimationClip clip { get; internal set; } public float weight { get; internal set; } }
-    public class RuntimeAnimatorController : Object { public AnimationClip[] animationClips => new AnimationClip[0]; }
-    public sealed class Avatar : Object { }
 
     // Animator: Play(state) reports that state, and normalizedTime runs from 0 to past 1 over half a second.
     public class Animator : Behaviour
@@ -249,11 +229,7 @@ namespace UnityEngine
         readonly Dictionary<string, object> parms = new Dictionary<string, object>();
         string state; float started;
         public float speed { get; set; } = 1;
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public Avatar avatar { get; set; }
         public bool applyRootMotion { get; set; }
-        public AnimatorCullingMode cullingMode { get; set; }
-        public AnimatorUpdateMode updateMode { get; set; }
         public bool isInitialized => true;
         public int layerCount => 1;
         public static int StringToHash(string name) { unchecked { int h = 23; foreach (var ch in name ?? "") h = h * 31 + ch; return h; } }
@@ -309,13 +285,9 @@ namespace UnityEngine
         public void Play() { }
         public void Play(ulong delay) { }
         public void PlayDelayed(float delay) { }
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
         public void Pause() { }
         public void UnPause() { }
         public void Stop() { }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
     }
 
     public class Collider : Component
@@ -332,8 +304,6 @@ namespace UnityEngine
     public class BoxCollider : Collider { public Vector3 size { get; set; } = Vector3.one; public Vector3 center { get; set; } public override Bounds bounds => new Bounds(transform.TransformPoint(center), Vector3.Scale(size, transform.lossyScale)); }
     public class SphereCollider : Collider { public float radius { get; set; } = 0.5f; public Vector3 center { get; set; } public override Bounds bounds => new Bounds(transform.TransformPoint(center), Vector3.one * radius * 2); }
     public class CapsuleCollider : Collider { public float radius { get; set; } = 0.5f; public float height { get; set; } = 2; public int direction { get; set; } = 1; public Vector3 center { get; set; } }
-    public class MeshCollider : Collider { public Mesh sharedMesh { get; set; } public bool convex { get; set; } }
-    public class TerrainCollider : Collider { public TerrainData terrainData { get; set; } }
     public class CharacterController : Collider
     {
         public float radius { get; set; } = 0.5f;
@@ -364,11 +334,6 @@ namespace UnityEngine
         public Vector3 centerOfMass { get; set; }
         public void MovePosition(Vector3 p) => position = p;
         public void MoveRotation(Quaternion r) => rotation = r;
-        public void AddForce(Vector3 force) { }
-        public void AddForce(Vector3 force, ForceMode mode) { }
-        public void AddRelativeForce(Vector3 force) { }
-        public void AddTorque(Vector3 torque) { }
-        public void AddExplosionForce(float force, Vector3 position, float radius) { }
         public bool IsSleeping() => false;
         public void Sleep() { }
         public void WakeUp() { }
@@ -418,17 +383,9 @@ namespace UnityEngine
         public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { hitInfo = new RaycastHit(); return false; }
         public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = new RaycastHit(); return false; }
         public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance) { hitInfo = new RaycastHit(); return false; }
-        public static Collider[] OverlapSphere(Vector3 position, float radius) => new Collider[0];
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) => new Collider[0];
         public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents) => new Collider[0];
         public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents, Quaternion orientation) => new Collider[0];
         public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents, Quaternion orientation, int layerMask) => new Collider[0];
-        public static bool Linecast(Vector3 start, Vector3 end) => false;
-        public static bool Linecast(Vector3 start, Vector3 end, int layerMask) => false;
-        public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
-        public static bool CheckSphere(Vector3 position, float radius) => false;
-        public static void IgnoreCollision(Collider a, Collider b, bool ignore = true) { }
-        public static void IgnoreLayerCollision(int a, int b, bool ignore = true) { }
     }
     public struct LayerMask
     {
@@ -437,8 +394,8 @@ namespace UnityEngine
         public static implicit operator int(LayerMask mask) => mask.m;
         public static implicit operator LayerMask(int i) => new LayerMask { m = i };
         static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-        public static int NameToLayer(string layerName) => Array.IndexOf(names, layerName) is int i && i >= 0 ? (i >= 3 ? i + 1 : i) : -1;
-        public static string LayerToName(int layer) => layer == 0 ? "Default" : layer == 1 ? "TransparentFX" : layer == 2 ? "Ignore Raycast" : layer == 4 ? "Water" : layer == 5 ? "UI" : "";
+        public static int NameToLayer(string layerName) => string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(names, layerName);
+        public static string LayerToName(int layer) => layer >= 0 && layer < names.Length ? names[layer] : "";
         public static int GetMask(params string[] layerNames) { int r = 0; foreach (var n in layerNames) { int l = NameToLayer(n); if (l >= 0) r |= 1 << l; } return r; }
     }
 
@@ -468,7 +425,6 @@ namespace UnityEngine
         public void Play(bool withChildren) { playing = true; isPaused = false; }
         public void Stop() => Stop(true);
         public void Stop(bool withChildren) { playing = false; }
-        public void Stop(bool withChildren, ParticleSystemStopBehavior stopBehavior) { playing = false; }
         public void Pause() => Pause(true);
         public void Pause(bool withChildren) { isPaused = true; }
         public void Clear() { }
@@ -501,7 +457,6 @@ namespace UnityEngine
         public static Color ambientLight { get; set; } = Color.gray;
         public static Material skybox { get; set; }
     }
-    public static class QualitySettings { public static int vSyncCount { get; set; } public static int antiAliasing { get; set; } public static int GetQualityLevel() => 0; public static void SetQualityLevel(int index) { } }
     public static class GL
     {
         public const int TRIANGLES = 4, TRIANGLE_STRIP = 5, QUADS = 7, LINES = 1;
@@ -518,7 +473,6 @@ namespace UnityEngine
         public static void Clear(bool clearDepth, bool clearColor, Color backgroundColor) { }
         public static void Clear(bool clearDepth, bool clearColor, Color backgroundColor, float depth) { }
     }
-    public static class Gizmos { public static Color color { get; set; } public static void DrawLine(Vector3 a, Vector3 b) { } public static void DrawWireSphere(Vector3 c, float r) { } public static void DrawWireCube(Vector3 c, Vector3 s) { } public static void DrawCube(Vector3 c, Vector3 s) { } public static void DrawSphere(Vector3 c, float r) { } }
 
     public struct Touch
     {
@@ -537,27 +491,12 @@ namespace UnityEngine
         public static int touchCount => touches.Length;
         public static Touch GetTouch(int index) => touches[index];
         public static Vector3 mousePosition { get; set; }
-        public static Vector2 mouseScrollDelta { get; set; }
         public static bool multiTouchEnabled { get; set; } = true;
-        public static bool touchSupported => false;
-        public static bool anyKey => false;
-        public static bool anyKeyDown => false;
-        public static string inputString => "";
-        public static Vector3 acceleration => Vector3.zero;
-        public static bool GetMouseButton(int button) => false;
-        public static bool GetMouseButtonDown(int button) => false;
-        public static bool GetMouseButtonUp(int button) => false;
-        public static bool GetKey(KeyCode key) => false;
-        public static bool GetKey(string name) => false;
         public static bool GetKeyDown(KeyCode key) => false;
         public static bool GetKeyDown(string name) => false;
-        public static bool GetKeyUp(KeyCode key) => false;
-        public static bool GetKeyUp(string name) => false;
         public static bool GetButton(string buttonName) => false;
         public static bool GetButtonDown(string buttonName) => false;
         public static bool GetButtonUp(string buttonName) => false;
-        public static float GetAxis(string axisName) => 0;
-        public static float GetAxisRaw(string axisName) => 0;
     }
     public class TouchScreenKeyboard
     {
@@ -575,7 +514,6 @@ namespace UnityEngine
         public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure) => Open(text);
         public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert, string textPlaceholder) => Open(text);
     }
-    public static class Handheld { public static void Vibrate() { } public static void PlayFullScreenMovie(string path) { } }
     public static class RectTransformUtility
     {
         public static bool ScreenPointToWorldPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector3 worldPoint) { worldPoint = cam != null ? cam.ScreenToWorldPoint(screenPoint) : (Vector3)screenPoint; return true; }
@@ -630,10 +568,6 @@ namespace UnityEngine.Serialization
     public class FormerlySerializedAsAttribute : Attribute { public FormerlySerializedAsAttribute(string oldName) { this.oldName = oldName; } public string oldName { get; } }
 }
 
-namespace UnityEngine.Profiling
-{
-    public static class Profiler { public static void BeginSample(string name) { } public static void BeginSample(string name, Object targetObject) { } public static void EndSample() { } public static bool enabled { get; set; } }
-}
 
 namespace UnityEngine.SceneManagement
 {
@@ -647,4 +581,9 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) { }
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => new AsyncOperation();
     }
+}
+
+namespace UnityEngine.Profiling
+{
+    public static class Profiler { public static void BeginSample(string name) { } public static void EndSample() { } }
 }

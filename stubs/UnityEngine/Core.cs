@@ -62,7 +62,6 @@ namespace UnityEngine
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
     public sealed class GameObject : Object
     {
@@ -85,10 +84,10 @@ namespace UnityEngine
         public bool isStatic { get; set; }
         public bool CompareTag(string t) => tag == t;
         public bool activeSelf => self;
-        public bool activeInHierarchy { get { for (var t = _t; t != null; t = t._parent) if (!t.go.self || t.go.asset) return false; return !destroyed; } }
+        internal bool ActiveChain { get { for (var t = _t; t != null; t = t._parent) if (!t.go.self) return false; return !destroyed; } }
+        public bool activeInHierarchy => ActiveChain && !_t.root.go.asset;
         public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
         public void SetActive(bool value) { if (self == value) return; self = value; Engine.RefreshTree(this); }
-        public static GameObject CreatePrimitive(PrimitiveType type) => new GameObject(type.ToString());
 
         internal Component Get(Type t) { foreach (var c in comps) if (!c.destroyed && t.IsInstanceOfType(c)) return c; return null; }
         public Component GetComponent(Type type) => Get(type) ?? (placeholder ? Engine.Add(this, type, true) : null);
@@ -99,7 +98,7 @@ namespace UnityEngine
         public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponents<T>()); }
         internal void Collect<T>(List<T> r, bool inactive)
         {
-            if (!inactive && !activeInHierarchy && !asset) return;
+            if (!inactive && !ActiveChain) return;
             foreach (var c in comps) if (!c.destroyed && c is T x) r.Add(x);
             foreach (var k in _t.kids.ToArray()) if (!k.destroyed) k.go.Collect(r, inactive);
         }
@@ -117,7 +116,7 @@ namespace UnityEngine
         public T[] GetComponentsInParent<T>(bool includeInactive = false)
         {
             var r = new List<T>();
-            for (var t = _t; t != null; t = t._parent) if (includeInactive || t.go.activeInHierarchy || asset) foreach (var c in t.go.comps) if (!c.destroyed && c is T x) r.Add(x);
+            for (var t = _t; t != null; t = t._parent) if (includeInactive || t.go.ActiveChain) foreach (var c in t.go.comps) if (!c.destroyed && c is T x) r.Add(x);
             return r.ToArray();
         }
         public T GetComponentInParent<T>() { var r = GetComponentsInParent<T>(false); return r.Length > 0 ? r[0] : default(T); }
@@ -238,21 +237,6 @@ namespace UnityEngine
     public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
     public sealed class WaitForFixedUpdate : YieldInstruction { }
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float end;
-        public WaitForSecondsRealtime(float time) { end = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting => Time.realtimeSinceStartup < end;
-    }
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public void Reset() { }
-    }
-    public sealed class WaitUntil : CustomYieldInstruction { readonly Func<bool> p; public WaitUntil(Func<bool> predicate) { p = predicate; } public override bool keepWaiting => !p(); }
-    public sealed class WaitWhile : CustomYieldInstruction { readonly Func<bool> p; public WaitWhile(Func<bool> predicate) { p = predicate; } public override bool keepWaiting => p(); }
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone => true;

@@ -206,7 +206,7 @@ namespace UnityEngine
                 var y = top.Current;
                 if (y is IEnumerator sub && !(y is WWW)) { c.stack.Push(sub); continue; }
                 c.wait = y;
-                c.frame = inEndOfFrame || !inFrame ? Time.frameCount + 1 : Time.frameCount;
+                c.frame = Time.frameCount + (y is WaitForEndOfFrame && (inEndOfFrame || !inFrame) ? 1 : 0);
                 if (y is WaitForSeconds w) c.until = Time.time + w.seconds;
                 return;
             }

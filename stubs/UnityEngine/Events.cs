@@ -25,7 +25,7 @@ namespace UnityEngine.Events
             foreach (var d in calls.ToArray())
             {
                 try { d.DynamicInvoke(args); }
-                catch (System.Reflection.TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+                catch (System.Reflection.TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
             }
         }
         public void RemoveAllListeners() => calls?.Clear();

@@ -407,17 +407,6 @@ namespace UnityEngine
         public Vector3 GetPoint(float distance) => _o + _d * distance;
     }
 
-    public struct Plane
-    {
-        public Vector3 normal; public float distance;
-        public Plane(Vector3 inNormal, Vector3 inPoint) { normal = inNormal.normalized; distance = -Vector3.Dot(normal, inPoint); }
-        public bool Raycast(Ray ray, out float enter)
-        {
-            float vd = Vector3.Dot(ray.direction, normal), nd = -Vector3.Dot(ray.origin, normal) - distance;
-            if (Math.Abs(vd) < 1e-6f) { enter = 0; return false; }
-            enter = nd / vd; return enter > 0;
-        }
-    }
 
     public static class Random
     {

@@ -201,7 +201,6 @@ namespace UnityEngine.UI
         public Animator animator => GetComponent<Animator>();
         public bool interactable { get { return m_Interactable; } set { if (m_Interactable == value) return; m_Interactable = value; DoStateTransition(currentSelectionState, false); } }
         protected SelectionState currentSelectionState => !IsInteractable() ? SelectionState.Disabled : down && inside ? SelectionState.Pressed : inside ? SelectionState.Highlighted : SelectionState.Normal;
-        protected override void Awake() { if (m_TargetGraphic == null) m_TargetGraphic = GetComponent<Graphic>(); }
         protected override void OnEnable() { s_List.Add(this); DoStateTransition(currentSelectionState, true); }
         protected override void OnDisable() { s_List.Remove(this); down = inside = false; }
         public virtual bool IsInteractable()
@@ -453,7 +452,6 @@ namespace UnityEngine.UI
         public virtual bool MaskEnabled() => IsActive();
         public virtual Material GetModifiedMaterial(Material baseMaterial) => baseMaterial;
     }
-    public class RectMask2D : UIBehaviour { public RectTransform rectTransform => transform as RectTransform; }
 
     public abstract class BaseMeshEffect : UIBehaviour, IMeshModifier
     {
@@ -469,7 +467,6 @@ namespace UnityEngine.UI
         public override void ModifyMesh(VertexHelper vh) { }
     }
     public class Outline : Shadow { }
-    public class PositionAsUV1 : BaseMeshEffect { public override void ModifyMesh(VertexHelper vh) { } }
 
     public class GraphicRaycaster : BaseRaycaster
     {
@@ -478,15 +475,5 @@ namespace UnityEngine.UI
         public BlockingObjects blockingObjects { get; set; }
         public override Camera eventCamera { get { var c = GetComponent<Canvas>(); return c != null ? c.worldCamera : null; } }
         public override void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList) { }
-    }
-    public class CanvasScaler : UIBehaviour
-    {
-        public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
-        public enum ScreenMatchMode { MatchWidthOrHeight, Expand, Shrink }
-        public ScaleMode uiScaleMode { get; set; }
-        public ScreenMatchMode screenMatchMode { get; set; }
-        public Vector2 referenceResolution { get; set; } = new Vector2(800, 600);
-        public float matchWidthOrHeight { get; set; }
-        public float scaleFactor { get; set; } = 1;
     }
 }

@@ -21,19 +21,13 @@ public sealed class NetworkFixture : IDisposable
     public NetworkFixture()
     {
         Directory.CreateDirectory(strData);
-        Application.persistentDataPath = Path.Combine(strData, "persistent");
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
         int iPort = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
         server = GameServer.Server.Start(iPort, strData, null, log);
 
-        GameObject goCanvas = new GameObject("Canvas", typeof(RectTransform), typeof(Canvas), typeof(CanvasScaler));
-        new GameObject("scene", typeof(RectTransform)).transform.SetParent(goCanvas.transform);
-        new GameObject("overlay", typeof(RectTransform));
-        new GameObject("EventSystem", typeof(EventSystem));
-        new GameObject("UI Camera", typeof(Camera));
-        new GameObject("SRoot").AddComponent<SRoot>();
+        Host.Setup(Path.Combine(strData, "persistent"));
         ProtoHandler._this.Connect(server.Url);
         PlayerLoop.Run(0.5f);   // the title opens
     }

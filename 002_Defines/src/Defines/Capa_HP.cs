@@ -12,7 +12,7 @@ namespace Defines
         protected int iCurHP;
         protected int iFirstHP;
 
-        // The maximum HP at the last Init: the HP the tank entered the battle with.
+        // The maximum HP when the battle's starting data was last taken (SetFirstHP).
         public int FirstHP
         {
             get { return this.iFirstHP; }
@@ -22,6 +22,10 @@ namespace Defines
         {
             base.Init(iVal, iLimitVal);
             this.iCurHP = this.iValue;
+        }
+
+        public void SetFirstHP()
+        {
             this.iFirstHP = this.iValue;
         }
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Profiling;
 using System;
 
 namespace UnityEngine.UI

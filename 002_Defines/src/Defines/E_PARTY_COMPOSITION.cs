@@ -1,7 +1,0 @@
-namespace Defines
-{
-	public enum E_PARTY_COMPOSITION
-	{
-		NONE,
-	}
-}
