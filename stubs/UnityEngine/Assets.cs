@@ -110,6 +110,12 @@ namespace UnityEngine
             if (!typeof(Object).IsAssignableFrom(t) || t.IsAbstract) return null;
             try { var o = (Object)Activator.CreateInstance(t, true); o.name = name; return o; } catch (MissingMethodException) { return null; }
         }
+        // A screen (the game's NUIBaseScene) is a prefab of its own, never a part found inside another one.
+        internal static bool IsScreen(string name)
+        {
+            for (var t = GameType(name); t != null; t = t.BaseType) if (t.Name == "NUIBaseScene") return true;
+            return false;
+        }
         internal static Transform Child(Transform parent, string name)
         {
             var g = new GameObject(name) { placeholder = true };

@@ -90,7 +90,9 @@ namespace UnityEngine
         public void SetActive(bool value) { if (self == value) return; self = value; Engine.RefreshTree(this); }
 
         internal Component Get(Type t) { foreach (var c in comps) if (!c.destroyed && t.IsInstanceOfType(c)) return c; return null; }
-        public Component GetComponent(Type type) => Get(type) ?? (placeholder ? Engine.Add(this, type, true) : null);
+        // A placeholder gets what the code asks for, but no second script of the game beside the one the prefab carries.
+        public Component GetComponent(Type type) => Get(type) ?? (placeholder && !(GameScript(type) && comps.Any(c => GameScript(c.GetType()))) ? Engine.Add(this, type, true) : null);
+        static bool GameScript(Type t) => typeof(MonoBehaviour).IsAssignableFrom(t) && t.Assembly != typeof(MonoBehaviour).Assembly;
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(string type) => comps.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
         public Component[] GetComponents(Type type) => comps.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();

@@ -107,7 +107,7 @@ namespace UnityEngine
             {
                 if (seg.Length == 0) continue;
                 var c = t.kids.FirstOrDefault(k => !k.destroyed && k.go.name == seg);
-                if (c == null) { if (!t.go.placeholder) return null; c = Placeholders.Child(t, seg); }
+                if (c == null) { if (!t.go.placeholder || Placeholders.IsScreen(seg)) return null; c = Placeholders.Child(t, seg); }
                 t = c;
             }
             return t;
