@@ -35,7 +35,9 @@ public static class Host
         new GameObject("EventSystem").AddComponent<EventSystem>();
         new GameObject("UI Camera").AddComponent<Camera>();
         new GameObject("BG Camera").AddComponent<Camera>();
-        new GameObject("SRoot").AddComponent<SRoot>();
+        var root = new GameObject("SRoot");
+        root.AddComponent<ImageByWWW>();
+        root.AddComponent<SRoot>();
     }
 
     /// <summary>Runs the loop for the given seconds at the pace of real time, so that the network keeps up.</summary>

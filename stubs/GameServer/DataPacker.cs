@@ -84,7 +84,8 @@ namespace GameServer
         /// <summary>
         /// Zips every table of a folder as "&lt;table&gt;.bytes" (the key ZipLib.Decompress gives is the
         /// table name). Other files of the folder (ver.txt, ...) go in as they are; files whose name
-        /// starts with '.' stay out (a ".keep" holds the folder of an archive with no tables).
+        /// starts with '.' stay out (a ".keep" holds the folder of an archive with no tables). Files in
+        /// subfolders go in under their relative path ("effect/Base1.aos").
         /// </summary>
         public static byte[] PackArchive(string strDir)
         {
@@ -93,7 +94,7 @@ namespace GameServer
                 using (ZipOutputStream zip = new ZipOutputStream(ms))
                 {
                     zip.IsStreamOwner = false;
-                    string[] aFile = Directory.GetFiles(strDir);
+                    string[] aFile = Directory.GetFiles(strDir, "*", SearchOption.AllDirectories);
                     Array.Sort(aFile, StringComparer.Ordinal);
                     foreach (string strFile in aFile)
                     {
@@ -101,7 +102,7 @@ namespace GameServer
                             continue;
                         bool bTable = strFile.EndsWith(".tsv", StringComparison.Ordinal);
                         byte[] abyData = bTable ? PackTable(strFile) : File.ReadAllBytes(strFile);
-                        string strName = bTable ? Path.GetFileNameWithoutExtension(strFile) + ".bytes" : Path.GetFileName(strFile);
+                        string strName = Path.GetRelativePath(strDir, bTable ? Path.ChangeExtension(strFile, ".bytes") : strFile).Replace('\\', '/');
                         ZipEntry entry = new ZipEntry(strName);
                         entry.Size = abyData.Length;
                         entry.DateTime = new DateTime(2020, 1, 1);
@@ -116,7 +117,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Each folder of strSrcRoot but "Resources" becomes strOutDir/&lt;folder&gt;.pp. The tables
+        /// Each folder of strSrcRoot but "Resources" becomes strOutDir/&lt;folder&gt;.pp, a folder named
+        /// "&lt;name&gt;.zip" (files to unpack into the client's data folder) strOutDir/&lt;name&gt;.zip. The tables
         /// under strSrcRoot/Resources become .bytes files at the same place under strResourcesDir
         /// (when it is given): the tables the client reads through Resources.Load.
         /// </summary>
@@ -129,7 +131,7 @@ namespace GameServer
                 string strName = Path.GetFileName(strDir);
                 if (strName == "Resources")
                     continue;
-                string strPath = Path.Combine(strOutDir, strName + ".pp");
+                string strPath = Path.Combine(strOutDir, strName.EndsWith(".zip", StringComparison.Ordinal) ? strName : strName + ".pp");
                 File.WriteAllBytes(strPath, PackArchive(strDir));
                 listOut.Add(strPath);
             }

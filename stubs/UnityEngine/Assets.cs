@@ -5,7 +5,8 @@
 // current directory). Resources.Load(path[, type]) gives a TextAsset for a real file under it (path as given or
 // with .txt/.bytes/.json/.csv/.tsv/.xml); otherwise a blank placeholder of the asked type (GameObject when untyped,
 // Font under "Font/", Material under "Shader/", Texture2D under "img/"): a prefab placeholder is a GameObject
-// named after the last path segment carrying the game's MonoBehaviour of that name where one exists.
+// named after the last path segment carrying the game's MonoBehaviour of that name where one exists, and the
+// objects and scripts that a layout file PATH.prefab under the root lists (see Placeholders.Layout).
 // An asset bundle whose bytes are a zip archive holds its entries as TextAssets named by the entry's path.
 using System;
 using System.Collections.Generic;
@@ -59,6 +60,7 @@ namespace UnityEngine
                     t = p.StartsWith("font/") ? typeof(Font) : p.StartsWith("shader/") ? typeof(Material) : p.StartsWith("img/") ? typeof(Texture2D) : typeof(GameObject);
                 }
                 o = Placeholders.Asset(path.Split('/').Last(), t);
+                if (o is GameObject pg) Placeholders.Layout(pg, path);
             }
             if (o != null) cache[key] = o;
             return o;
@@ -109,6 +111,47 @@ namespace UnityEngine
             if (t == typeof(TextAsset)) return new TextAsset(new byte[0]) { name = name };
             if (!typeof(Object).IsAssignableFrom(t) || t.IsAbstract) return null;
             try { var o = (Object)Activator.CreateInstance(t, true); o.name = name; return o; } catch (MissingMethodException) { return null; }
+        }
+        // A prefab's layout, where the resources hold one (PATH.prefab, a line an object the prefab held:
+        // "child/path: Script, Script", an empty path for the root; or an array or list field of the root's
+        // script and the objects it holds: "field = child/path, child/path"), gives the placeholder those.
+        internal static void Layout(GameObject g, string path)
+        {
+            var file = Path.Combine(Resources.root, path + ".prefab");
+            if (!File.Exists(file)) return;
+            var opts = StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries;
+            foreach (var line in File.ReadAllLines(file))
+            {
+                if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#")) continue;
+                if (line.Contains('='))
+                {
+                    var name = line.Split('=')[0].Trim();
+                    var paths = line.Split('=')[1].Split(',', opts);
+                    var c = g.comps.FirstOrDefault(x => Engine.SerializedFields(x.GetType()).Any(f => f.Name == name));
+                    if (c == null) { Debug.LogError("prefab layout " + file + ": no field " + name); continue; }
+                    var fi = Engine.SerializedFields(c.GetType()).First(f => f.Name == name);
+                    var et = fi.FieldType.IsArray ? fi.FieldType.GetElementType() : fi.FieldType.GetGenericArguments()[0];
+                    var items = Array.CreateInstance(et, paths.Length);
+                    for (int i = 0; i < paths.Length; i++)
+                    {
+                        var k = g.transform;
+                        foreach (var seg in paths[i].Split('/', opts)) k = Kid(k, seg);
+                        items.SetValue(et == typeof(GameObject) ? k.go : (object)k.go.GetComponent(et), i);
+                    }
+                    fi.SetValue(c, fi.FieldType.IsArray ? items : Activator.CreateInstance(fi.FieldType, items));
+                    continue;
+                }
+                var parts = line.Split(':');
+                var t = g.transform;
+                foreach (var seg in parts[0].Split('/', opts)) t = Kid(t, seg);
+                if (parts.Length < 2) continue;
+                foreach (var n in parts[1].Split(',', opts))
+                {
+                    var st = GameType(n) ?? typeof(Object).Assembly.GetTypes().FirstOrDefault(x => x.Name == n && typeof(Component).IsAssignableFrom(x));
+                    if (st == null) Debug.LogError("prefab layout " + file + ": no component " + n);
+                    else if (t.go.Get(st) == null) Engine.Add(t.go, st, true);
+                }
+            }
         }
         // A screen (the game's NUIBaseScene) is a prefab of its own, never a part found inside another one.
         internal static bool IsScreen(string name)
@@ -353,7 +396,10 @@ namespace UnityEngine
             var e = entries.Values.FirstOrDefault(x => x.name == name || Path.GetFileNameWithoutExtension(x.name) == name);
             if (e != null && type.IsAssignableFrom(typeof(TextAsset))) return e;
             string key = type.FullName + ":" + name;
-            if (!made.TryGetValue(key, out var o)) made[key] = o = Placeholders.Asset(name, type == typeof(Object) ? typeof(GameObject) : type);
+            // Untyped, a name with an image extension is a texture, anything else a prefab.
+            var ext = Path.GetExtension(name).ToLowerInvariant();
+            if (type == typeof(Object)) type = ext == ".png" || ext == ".jpg" ? typeof(Texture2D) : typeof(GameObject);
+            if (!made.TryGetValue(key, out var o)) made[key] = o = Placeholders.Asset(name, type);
             return o;
         }
         public Object[] LoadAllAssets() => LoadAllAssets(typeof(Object));

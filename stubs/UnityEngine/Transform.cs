@@ -86,6 +86,8 @@ namespace UnityEngine
         }
         public Transform GetChild(int index)
         {
+            // A placeholder held the children the code reaches by index: blank ones, made when first asked for.
+            while (go.placeholder && index >= kids.Count) Placeholders.Child(this, "Child" + kids.Count);
             if (index < 0 || index >= kids.Count) throw new UnityException("Transform child out of bounds");
             return kids[index];
         }

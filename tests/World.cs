@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using UnityEngine;
+
+/// <summary>
+/// The engine stand-in keeps one world for the whole run, as the engine does: a test that builds the root
+/// (Host.Setup) clears it again when done. The client finds its servers in Resources/1Config/config: a test
+/// starts it on a copy of the resources whose config points at its own server.
+/// </summary>
+public static class World
+{
+    static string strResources;
+
+    public static string FindUp(string strName)
+    {
+        for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+            if (Directory.Exists(Path.Combine(d.FullName, strName)))
+                return Path.Combine(d.FullName, strName);
+        throw new DirectoryNotFoundException(strName);
+    }
+
+    public static string DataSrc => Path.Combine(FindUp("stubs"), "GameServer", "data-src");
+
+    public static int FreePort()
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int iPort = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return iPort;
+    }
+
+    /// <summary>Builds the root as the start does, on a copy of Resources whose config names the given port.</summary>
+    public static void Setup(string strPersistent, int iPort)
+    {
+        string strRes = strResources = Directory.CreateTempSubdirectory().FullName;
+        CopyDir(FindUp("Resources"), strRes);
+        string strConfig = Path.Combine(strRes, "1Config", "config");
+        File.WriteAllText(strConfig, Regex.Replace(File.ReadAllText(strConfig), @"127\.0\.0\.1:\d+", "127.0.0.1:" + iPort));
+        Host.Setup(strPersistent, strRes);
+    }
+
+    /// <summary>Destroys every root object and drops the resources copy, so that the next test starts afresh.</summary>
+    public static void Clear()
+    {
+        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+            if (t != null && t.parent == null)
+                UnityEngine.Object.DestroyImmediate(t.gameObject);
+        Resources.root = null;
+        if (strResources != null)
+            Directory.Delete(strResources, true);
+        strResources = null;
+    }
+
+    static void CopyDir(string strFrom, string strTo)
+    {
+        Directory.CreateDirectory(strTo);
+        foreach (string strFile in Directory.GetFiles(strFrom))
+            File.Copy(strFile, Path.Combine(strTo, Path.GetFileName(strFile)), true);
+        foreach (string strDir in Directory.GetDirectories(strFrom))
+            CopyDir(strDir, Path.Combine(strTo, Path.GetFileName(strDir)));
+    }
+}
