@@ -33,10 +33,12 @@ public static class Host
         var overlay = new GameObject("overlay");
         overlay.AddComponent<RectTransform>();
         new GameObject("EventSystem").AddComponent<EventSystem>();
-        new GameObject("UI Camera").AddComponent<Camera>();
+        var uiCamera = new GameObject("UI Camera"); uiCamera.AddComponent<Camera>(); uiCamera.AddComponent<AudioListener>();
         new GameObject("BG Camera").AddComponent<Camera>();
+        new GameObject("PreviewTank").AddComponent<PreviewTank>();
         var root = new GameObject("SRoot");
         root.AddComponent<ImageByWWW>();
+        root.AddComponent<SLongTap>();
         root.AddComponent<SRoot>();
     }
 

@@ -1,7 +1,7 @@
 // The program's start, reading typed lines on standard input that stand for the player:
 //   send PATH METHOD [ARG]   GameObject.Find(PATH).SendMessage(METHOD, ARG): a tap on the button whose
 //                            handler the prefab would have wired (ARG takes the handler's parameter type;
-//                            a GameObject parameter is found by path)
+//                            a GameObject or component parameter is found by path)
 //   wait SECONDS             runs the player loop that long
 //   tree [PATH]              prints the active objects under PATH with what a player would see
 //   quit                     stops (so does the end of input)
@@ -57,6 +57,7 @@ public static class Program
             .Where(m => m != null && m.GetParameters().Length == 1).Select(m => m.GetParameters()[0].ParameterType).FirstOrDefault();
         if (parameter == null || parameter == typeof(string) || parameter == typeof(object)) return arg;
         if (parameter == typeof(GameObject)) return GameObject.Find(arg);
+        if (typeof(Component).IsAssignableFrom(parameter)) return GameObject.Find(arg)?.GetComponent(parameter);
         if (parameter.IsEnum) return Enum.Parse(parameter, arg);
         return Convert.ChangeType(arg, parameter, System.Globalization.CultureInfo.InvariantCulture);
     }

@@ -87,7 +87,8 @@ public class LocalIAPMgr : MonoBehaviour
 			STPurchase stPurchase = new STPurchase();
 			stPurchase.strSku = strSku;
 			stPurchase.strOrderNum = strOrderNum;
-			stPurchase.strTradeId = Guid.NewGuid().ToString("N");
+			// The stand-in store's receipt carries the server's order number as its trade id.
+			stPurchase.strTradeId = strOrderNum;
 			_listPending.Add(stPurchase);
 
 			ProtoHandler._this.ReqBillingCharge(strSku, strOrderNum, stPurchase.strTradeId, string.Empty);

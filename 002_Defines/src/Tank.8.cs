@@ -148,6 +148,21 @@ public partial class Tank : BaseMonoBehaviour
             iLegID = _stTeamData.iPartsLegId;
             iTopID = _stTeamData.iPartsTopId;
             iWeaponID = _stTeamData.iPartsWeaponId;
+
+            // The player's own parts are held by serial: an owned set gives all three ids, an
+            // owned part wins over the stored id (as btnParts and SharedData.GetWTLIcon read them).
+            STPartsData stSet = SharedData.tableMyParts.Find(_stTeamData.lPartsSetSn);
+            if (_stTeamData.lPartsSetSn > 0 && null != stSet)
+            {
+                TeamDatabase.GetTankPartsID_From_Set(ref iWeaponID, ref iTopID, ref iLegID, stSet.iPartsId);
+                return;
+            }
+            STPartsData stWeapon = SharedData.tableMyParts.Find(_stTeamData.lPartsWeaponSn);
+            STPartsData stTop = SharedData.tableMyParts.Find(_stTeamData.lPartsTopSn);
+            STPartsData stLeg = SharedData.tableMyParts.Find(_stTeamData.lPartsLegSn);
+            if (null != stWeapon) iWeaponID = stWeapon.iPartsId;
+            if (null != stTop) iTopID = stTop.iPartsId;
+            if (null != stLeg) iLegID = stLeg.iPartsId;
         }
     }
 

@@ -123,6 +123,7 @@ public class TankLegData
 				p.aiAddSkills[1] = cin.ReadInt();
 				p.aiAddSkills[2] = cin.ReadInt();
 				param.Add(p.iId, p);
+				TeamDatabase.tableParts.Add(p.iId, p);	// every part by id, for the screens that list or find parts of any kind
 			}
 		}
 		catch (Exception e)

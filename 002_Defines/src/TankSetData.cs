@@ -75,6 +75,7 @@ public class TankSetData
 				p.eRarity = (Defines.E_PARTS_RARITY)cin.ReadByte();
 				p.iGrade = cin.ReadInt();
 				param.Add(p.iId, p);
+				TeamDatabase.tableParts.Add(p.iId, p);	// every part by id, for the screens that list or find parts of any kind
 			}
 		}
 		catch (Exception e)

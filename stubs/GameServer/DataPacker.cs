@@ -81,6 +81,60 @@ namespace GameServer
             }
         }
 
+        static List<string[]> Rows(string strPath)
+        {
+            List<string[]> rows = new List<string[]>();
+            foreach (string strLine in File.ReadAllLines(strPath, Encoding.UTF8))
+                if (strLine.Trim().Length > 0 && !strLine.StartsWith("#"))
+                    rows.Add(strLine.Split(new[] { '\t', ' ' }, StringSplitOptions.RemoveEmptyEntries));
+            return rows;
+        }
+
+        /// <summary>
+        /// A battle sequence script (.seq, the layout SequenceData reads): a line a command,
+        /// "id label gotoLabel param1 param2 param3 param4 param5"; no label table.
+        /// </summary>
+        public static byte[] PackSequence(string strPath)
+        {
+            List<string[]> rows = Rows(strPath);
+            COut cout = new COut();
+            cout.AddInt(rows.Count);
+            cout.AddInt(0);
+            foreach (string[] aCell in rows)
+            {
+                if (aCell.Length != 8)
+                    throw new InvalidDataException(strPath + ": a command has 8 numbers");
+                cout.AddShort(short.Parse(aCell[0], CultureInfo.InvariantCulture));
+                cout.AddByte(byte.Parse(aCell[1], CultureInfo.InvariantCulture));
+                cout.AddByte(byte.Parse(aCell[2], CultureInfo.InvariantCulture));
+                for (int i = 3; i < 8; ++i)
+                    cout.AddShort(short.Parse(aCell[i], CultureInfo.InvariantCulture));
+            }
+            return cout.ToArray();
+        }
+
+        /// <summary>
+        /// A sequence's places (.seqadd, the layout SequenceAddData reads): lines
+        /// "pos index x y z rotX rotY rotZ scaleX scaleY scaleZ"; no way points, no trigger areas.
+        /// </summary>
+        public static byte[] PackSequenceAdd(string strPath)
+        {
+            List<string[]> rows = Rows(strPath).FindAll(a => a[0] == "pos");
+            COut cout = new COut();
+            cout.AddShort((short)rows.Count);
+            foreach (string[] aCell in rows)
+            {
+                if (aCell.Length != 11)
+                    throw new InvalidDataException(strPath + ": a pos line has an index and 9 numbers");
+                cout.AddShort(short.Parse(aCell[1], CultureInfo.InvariantCulture));
+                for (int i = 2; i < 11; ++i)
+                    cout.AddFloat(float.Parse(aCell[i], CultureInfo.InvariantCulture));
+            }
+            cout.AddShort(0);
+            cout.AddShort(0);
+            return cout.ToArray();
+        }
+
         /// <summary>
         /// Zips every table of a folder as "&lt;table&gt;.bytes" (the key ZipLib.Decompress gives is the
         /// table name). Other files of the folder (ver.txt, ...) go in as they are; files whose name
@@ -94,14 +148,21 @@ namespace GameServer
                 using (ZipOutputStream zip = new ZipOutputStream(ms))
                 {
                     zip.IsStreamOwner = false;
-                    string[] aFile = Directory.GetFiles(strDir, "*", SearchOption.AllDirectories);
+                    // A subfolder named like a bundle ("map/map1.aos/") goes in as one file, itself packed as an archive.
+                    string[] aBundle = Directory.GetDirectories(strDir, "*.aos", SearchOption.AllDirectories);
+                    List<string> listFile = new List<string>(aBundle);
+                    foreach (string strFile in Directory.GetFiles(strDir, "*", SearchOption.AllDirectories))
+                        if (!Array.Exists(aBundle, b => strFile.StartsWith(b + Path.DirectorySeparatorChar, StringComparison.Ordinal)))
+                            listFile.Add(strFile);
+                    string[] aFile = listFile.ToArray();
                     Array.Sort(aFile, StringComparer.Ordinal);
                     foreach (string strFile in aFile)
                     {
                         if (Path.GetFileName(strFile).StartsWith(".", StringComparison.Ordinal))
                             continue;
-                        bool bTable = strFile.EndsWith(".tsv", StringComparison.Ordinal);
-                        byte[] abyData = bTable ? PackTable(strFile) : File.ReadAllBytes(strFile);
+                        bool bTable = strFile.EndsWith(".tsv", StringComparison.Ordinal) || strFile.EndsWith(".seq", StringComparison.Ordinal) || strFile.EndsWith(".seqadd", StringComparison.Ordinal);
+                        byte[] abyData = Directory.Exists(strFile) ? PackArchive(strFile) : strFile.EndsWith(".seq", StringComparison.Ordinal) ? PackSequence(strFile)
+                            : strFile.EndsWith(".seqadd", StringComparison.Ordinal) ? PackSequenceAdd(strFile) : bTable ? PackTable(strFile) : File.ReadAllBytes(strFile);
                         string strName = Path.GetRelativePath(strDir, bTable ? Path.ChangeExtension(strFile, ".bytes") : strFile).Replace('\\', '/');
                         ZipEntry entry = new ZipEntry(strName);
                         entry.Size = abyData.Length;

@@ -114,22 +114,46 @@ namespace UnityEngine
         }
         // A prefab's layout, where the resources hold one (PATH.prefab, a line an object the prefab held:
         // "child/path: Script, Script", an empty path for the root; or an array or list field of the root's
-        // script and the objects it holds: "field = child/path, child/path"), gives the placeholder those.
-        internal static void Layout(GameObject g, string path)
+        // script and the objects it holds: "field = child/path, child/path"; or an object field of the root's script and
+        // the object it is: "field = child/path"; or a field the prefab left empty: "field ="; a field of a child's
+        // script is "child/path.field", and "/" is the root; a value the prefab held in a script's field:
+        // "child/path: Script(field=value)"), gives the placeholder those.
+        internal static void Layout(GameObject g, string path, string[] lines = null)
         {
-            var file = Path.Combine(Resources.root, path + ".prefab");
-            if (!File.Exists(file)) return;
+            var file = lines != null ? path : Path.Combine(Resources.root, path + ".prefab");
+            if (lines == null && !File.Exists(file)) return;
             var opts = StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries;
-            foreach (var line in File.ReadAllLines(file))
+            foreach (var line in lines ?? File.ReadAllLines(file))
             {
                 if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#")) continue;
-                if (line.Contains('='))
+                if (line.Contains('=') && !line.Contains('('))
                 {
                     var name = line.Split('=')[0].Trim();
                     var paths = line.Split('=')[1].Split(',', opts);
-                    var c = g.comps.FirstOrDefault(x => Engine.SerializedFields(x.GetType()).Any(f => f.Name == name));
+                    var owner = g;
+                    if (name.Contains('.'))
+                    {
+                        var ot = g.transform;
+                        foreach (var seg in name.Substring(0, name.LastIndexOf('.')).Split('/', opts)) ot = Kid(ot, seg);
+                        owner = ot.go; name = name.Substring(name.LastIndexOf('.') + 1);
+                    }
+                    var c = owner.comps.FirstOrDefault(x => Engine.SerializedFields(x.GetType()).Any(f => f.Name == name));
                     if (c == null) { Debug.LogError("prefab layout " + file + ": no field " + name); continue; }
                     var fi = Engine.SerializedFields(c.GetType()).First(f => f.Name == name);
+                    if (paths.Length == 0)
+                    {
+                        var filled = c.transform.kids.FirstOrDefault(k => !k.destroyed && k.go.name == name);
+                        if (filled != null) Object.DestroyImmediate(filled.go);
+                        fi.SetValue(c, fi.FieldType.IsArray ? Array.CreateInstance(fi.FieldType.GetElementType(), 0) : null);
+                        continue;
+                    }
+                    if (fi.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(fi.FieldType))
+                    {
+                        var o = g.transform;
+                        foreach (var seg in paths[0].Split('/', opts)) o = Kid(o, seg);
+                        fi.SetValue(c, fi.FieldType == typeof(GameObject) ? o.go : (object)o.go.GetComponent(fi.FieldType));
+                        continue;
+                    }
                     var et = fi.FieldType.IsArray ? fi.FieldType.GetElementType() : fi.FieldType.GetGenericArguments()[0];
                     var items = Array.CreateInstance(et, paths.Length);
                     for (int i = 0; i < paths.Length; i++)
@@ -145,11 +169,17 @@ namespace UnityEngine
                 var t = g.transform;
                 foreach (var seg in parts[0].Split('/', opts)) t = Kid(t, seg);
                 if (parts.Length < 2) continue;
-                foreach (var n in parts[1].Split(',', opts))
+                foreach (var entry in parts[1].Split(',', opts))
                 {
+                    // "Script(field=value)": a value the prefab held in a field of that script.
+                    var n = entry.Split('(')[0].Trim();
                     var st = GameType(n) ?? typeof(Object).Assembly.GetTypes().FirstOrDefault(x => x.Name == n && typeof(Component).IsAssignableFrom(x));
-                    if (st == null) Debug.LogError("prefab layout " + file + ": no component " + n);
-                    else if (t.go.Get(st) == null) Engine.Add(t.go, st, true);
+                    if (st == null) { Debug.LogError("prefab layout " + file + ": no component " + n); continue; }
+                    if (t.go.Get(st) == null) Engine.Add(t.go, st, true);
+                    if (!entry.Contains('(')) continue;
+                    var kv = entry.Split('(')[1].TrimEnd(')').Split('=', opts);
+                    var vf = Engine.SerializedFields(st).First(f => f.Name == kv[0]);
+                    vf.SetValue(t.go.Get(st), Convert.ChangeType(kv[1], vf.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                 }
             }
         }
@@ -172,6 +202,7 @@ namespace UnityEngine
         {
             var t = c.GetType();
             if (c is UI.Selectable sel && sel.targetGraphic == null) sel.targetGraphic = c.go.GetComponent<UI.Graphic>();
+            if (c is Terrain tr && tr.terrainData == null) tr.terrainData = new TerrainData() { name = c.go.name };
             if (c is UI.ScrollRect sr && sr.content == null) sr.content = (RectTransform)Kid(c.transform, "Content");
             if (c is UI.InputField inf) { inf.textComponent = inf.textComponent ?? Kid(c.transform, "Text").go.GetComponent<UI.Text>(); inf.placeholder = inf.placeholder ?? Kid(c.transform, "Placeholder").go.GetComponent<UI.Text>(); }
             if (t.Assembly == typeof(Object).Assembly || filling.Contains(t) || filling.Count > 4) return;
@@ -185,6 +216,7 @@ namespace UnityEngine
                     var ft = f.FieldType;
                     if (ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft))
                     {
+                        if (f.IsDefined(typeof(HideInInspector), true)) continue;   // no inspector, so the prefab held none
                         var ch = Kid(c.transform, f.Name);
                         f.SetValue(c, ft == typeof(GameObject) ? (object)ch.go : ch.go.GetComponent(ft));
                     }
@@ -399,7 +431,12 @@ namespace UnityEngine
             // Untyped, a name with an image extension is a texture, anything else a prefab.
             var ext = Path.GetExtension(name).ToLowerInvariant();
             if (type == typeof(Object)) type = ext == ".png" || ext == ".jpg" ? typeof(Texture2D) : typeof(GameObject);
-            if (!made.TryGetValue(key, out var o)) made[key] = o = Placeholders.Asset(name, type);
+            if (!made.TryGetValue(key, out var o))
+            {
+                made[key] = o = Placeholders.Asset(name, type);
+                // A prefab of the bundle gets its layout from the bundle's entry NAME.prefab, as one under Resources does.
+                if (o is GameObject pg && entries.TryGetValue(name + ".prefab", out var layout)) Placeholders.Layout(pg, this.name + ":" + name, layout.text.Split('\n'));
+            }
             return o;
         }
         public Object[] LoadAllAssets() => LoadAllAssets(typeof(Object));

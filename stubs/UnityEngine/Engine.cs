@@ -120,7 +120,7 @@ namespace UnityEngine
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); c = (Component)RuntimeHelpers.GetUninitializedObject(t); }
             c.go = g;
             g.comps.Add(c);
-            if (g.placeholder) Placeholders.Fill(c);
+            if (g.placeholder && quiet) Placeholders.Fill(c);   // what the prefab held; a script the code adds has its fields as declared
             if (c is MonoBehaviour b) { behaviours.Add(b); Refresh(b); }
             return c;
         }

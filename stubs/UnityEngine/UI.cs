@@ -440,6 +440,8 @@ namespace UnityEngine.UI
         public void MoveTextEnd(bool shift) { caretPosition = m_Text.Length; }
         public void MoveTextStart(bool shift) { caretPosition = 0; }
         public virtual void OnPointerClick(PointerEventData eventData) => ActivateInputField();
+        // The keyboard's characters (Unity's Append): a player's typing, reachable by SendMessage.
+        protected virtual void Append(string input) { if (!readOnly) text = m_Text + input; }
         public virtual void OnSubmit(BaseEventData eventData) => DeactivateInputField();
         public virtual void OnUpdateSelected(BaseEventData eventData) { }
     }

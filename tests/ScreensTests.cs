@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using Defines;
 using Xunit;
 
@@ -6,7 +7,7 @@ public class ScreensTests
 {
 	static STStoryMission Mission(bool[] abClear, byte[] abyRank)
 	{
-		return new STStoryMission { iEpisodeId = -1, listClearState = new List<bool>(abClear), listRanks = new List<byte>(abyRank) };
+		return new STStoryMission { iEpisodeId = 1001, listClearState = new List<bool>(abClear), listRanks = new List<byte>(abyRank) };
 	}
 
 	// The mission map marks a chapter: NEW while nothing in it is cleared, NEW_UPDATE while a new
@@ -14,7 +15,10 @@ public class ScreensTests
 	[Fact]
 	public void ChapterStateFollowsItsMissionsClearStates()
 	{
-		if (null == EpisodeManager.instance.GetData()) EpisodeManager.instance.Init();
+		// The episode table as the patch leaves it (episode 1001 has all three difficulty rows).
+		(SharedData.dicDatas ??= new Dictionary<string, byte[]>())["EpisodeData"] =
+			GameServer.DataPacker.PackTable(Path.Combine(World.DataSrc, "datas", "EpisodeData.tsv"));
+		EpisodeManager.instance.Init();
 		ObtainMissionClear obtain = new ObtainMissionClear();
 		STStoryMission stNew = Mission(new[] { false, false, false }, new byte[] { 0, 0, 0 });
 		STStoryMission stPlayed = Mission(new[] { true, false, false }, new byte[] { 5, 0, 0 });

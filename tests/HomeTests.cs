@@ -1,0 +1,173 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// Home and its panels as a player reaches them: the start's path to home, then the taps on the menu wheel,
+/// the long-tap menu, the player box, the fuel box. The game server stand-in answers with the shipped data.
+/// Each test starts and ends at home.
+/// </summary>
+public sealed class HomeFixture : IDisposable
+{
+    public readonly string strDir = Path.Combine(Path.GetTempPath(), "home-" + Guid.NewGuid().ToString("N"));
+    readonly StringWriter writer = new StringWriter();
+    readonly GameServer.Server server;
+
+    public HomeFixture()
+    {
+        Directory.CreateDirectory(Path.Combine(strDir, "data"));
+        foreach (string strFile in Directory.GetFiles(Path.Combine(World.FindUp("stubs"), "GameServer", "data"), "*.json"))
+            File.Copy(strFile, Path.Combine(strDir, "data", Path.GetFileName(strFile)));
+        server = GameServer.Server.Start(World.FreePort(), Path.Combine(strDir, "data"), World.DataSrc, TextWriter.Synchronized(writer));
+        World.Setup(Path.Combine(strDir, "persistent"), server.Port);
+
+        Until(() => GameObject.Find("PopLanguage") != null);
+        Program.Send("PopLanguage", "OnClick_Eng", null);
+        Until(() => GameObject.Find("selectLogin") != null);
+        Program.Send("selectLogin", "OnClick_LoginGuest", null);
+        Until(() => GameObject.Find("STitle/_movie/titlemovie") != null);
+        Program.Send("STitle", "OnClickTouch", null);
+        Until(() => GameObject.Find("SBase/_goRight/Menu/menu41/guide/Text") != null && Text("SBase/_goRight/Menu/menu41/guide/Text") != "");
+        Host.Wait(1);
+    }
+
+    public string Log => writer.ToString();
+
+    public static void Until(Func<bool> done)
+    {
+        for (int i = 0; i < 300 && !done(); ++i)
+            Host.Wait(0.1f);
+        Assert.True(done());
+    }
+
+    public static string Text(string strPath) => GameObject.Find("Canvas/scene/" + strPath).GetComponent<Text>().text;
+
+    public void Dispose()
+    {
+        World.Clear();
+        server.Dispose();
+        Directory.Delete(strDir, true);
+    }
+}
+
+public sealed class HomeTests : IClassFixture<HomeFixture>
+{
+    readonly HomeFixture home;
+
+    public HomeTests(HomeFixture home) { this.home = home; }
+
+    static string Text(string strPath) => HomeFixture.Text(strPath);
+    static void Until(Func<bool> done) => HomeFixture.Until(done);
+    int Count(string strReq) => Regex.Matches(home.Log, "POST " + strReq + " ").Count;
+
+    /// <summary>The toast's text on screen.</summary>
+    static string[] Toasts()
+    {
+        Transform overlay = GameObject.Find("overlay").transform;
+        return Enumerable.Range(0, overlay.childCount).Select(i => overlay.GetChild(i)).Where(t => t.name == "toast")
+            .Select(t => t.Find("_text").GetComponent<Text>().text).ToArray();
+    }
+
+    [Fact]
+    public void TheWheelOpensItsScreenAndTheLongTapMenuLeadsBackHome()
+    {
+        Program.Send("SRoot", "OnClickDown", null);   // a long tap on home is ignored
+        Host.Wait(1.5f);
+        Assert.Null(GameObject.Find("WheelMenu"));
+
+        Program.Send("SBase/_goRight", "OnClickMenu", "SBase/_goRight/Menu/menu41");
+        Until(() => GameObject.Find("Canvas/scene/SConfig") != null && GameObject.Find("Canvas/scene/SBase") == null);
+
+        Program.Send("SRoot", "OnClickDown", null);
+        Until(() => GameObject.Find("SConfig/WheelMenu/tween/Menu/menu42/guide/Text") != null);
+        Assert.Equal("Gallery", Text("SConfig/WheelMenu/tween/Menu/menu42/guide/Text"));
+        Program.Send("SConfig/WheelMenu", "OnClickBase", null);
+        Until(() => GameObject.Find("Canvas/scene/SBase/BoxName/_textName") != null && GameObject.Find("Canvas/scene/SConfig") == null);
+        Host.Wait(1);
+    }
+
+    [Fact]
+    public void TheWheelsCommunityEntryOnlyToasts()
+    {
+        Program.Send("SBase/_goRight", "OnClickMenu", "SBase/_goRight/Menu/menu13");
+        Until(() => Toasts().Contains("Coming soon."));   // toasts queue: an earlier one shows out its time first
+        Assert.NotNull(GameObject.Find("Canvas/scene/SBase"));
+    }
+
+    [Fact]
+    public void TheBannerStripShowsEveryBannerRowWithItsPageDots()
+    {
+        int iBanners = BaseBannerManager.stData.param.Count(p => p.iType == 1);
+        Assert.Equal(iBanners, GameObject.Find("SBase/_baseLeft/_bannerList/_rtWheel").transform.childCount);
+        Assert.NotNull(GameObject.Find("SBase/_baseLeft/_bannerList/cur" + (iBanners - 1)));
+    }
+
+    [Fact]
+    public void APickedTitleIsSentOnLeavingThePlayerInfoAndShownInThePlayerBox()
+    {
+        const string P = "SBase/SPlayerinfo";
+        Program.Send("SBase/BoxName", "OnClickPlayerInfo", null);
+        Until(() => GameObject.Find(P + "/_goInfo/TextL1") != null);
+        Assert.Equal("Tamahagane", Text(P + "/_goInfo/TextL1"));
+        Program.Send(P + "/Group/tgTitle", "OnPointerClick", null);
+        Program.Send(P, "OnToggle", P + "/Group/tgTitle");
+        Until(() => GameObject.Find(P + "/_goTitle/_listView/Content/c1/_text") != null);
+        Assert.Equal("Veteran", Text(P + "/_goTitle/_listView/Content/c1/_text"));
+
+        Program.Send(P + "/_goTitle", "OnClickCell", P + "/_goTitle/_listView/Content/c1");
+        Program.Send(P, "OnClickBack", null);
+        Until(() => GameObject.Find("Canvas/scene/" + P) == null);
+        Assert.Equal(1, Count("TitleChangeReq"));
+        Assert.Equal("Veteran", Text("SBase/BoxName/_textTitle"));
+    }
+
+    [Fact]
+    public void AnEventBuffItemAsksToUseItThenToExtendTheActiveBuff()
+    {
+        const string P = "SBase/SPlayerinfo";
+        Program.Send("SBase/BoxName", "OnClickPlayerInfo", null);
+        Until(() => GameObject.Find(P + "/Group/tgItem") != null);
+        Program.Send(P + "/Group/tgItem", "OnPointerClick", null);
+        Program.Send(P, "OnToggle", P + "/Group/tgItem");
+        Until(() => GameObject.Find(P + "/_goItem/_listView/Content/c3") != null);
+
+        Program.Send(P, "OnClickUse", P + "/_goItem/_listView/Content/c3");
+        Until(() => GameObject.Find(P + "/PopupPlayerInfoEventBuff1") != null);
+        Assert.Equal("Attack boost", Text(P + "/PopupPlayerInfoEventBuff1/_text21"));
+        Assert.Equal("2->1", Text(P + "/PopupPlayerInfoEventBuff1/_text32"));
+        Program.Send(P + "/PopupPlayerInfoEventBuff1", "OnClickYes", null);
+        Until(() => Count("UseItemReq") == 1 && GameObject.Find(P + "/PopupPlayerInfoEventBuff1") == null);
+        Host.Wait(0.5f);
+
+        Program.Send(P, "OnClickUse", P + "/_goItem/_listView/Content/c3");   // the buff is active now
+        Until(() => GameObject.Find(P + "/PopupPlayerInfoEventBuff2") != null);
+        Assert.Equal("Attack boost is active.", Text(P + "/PopupPlayerInfoEventBuff2/_text40"));
+        Program.Send(P + "/PopupPlayerInfoEventBuff2", "OnClickNo", null);
+        Until(() => GameObject.Find(P + "/PopupPlayerInfoEventBuff2") == null);
+        Program.Send(P, "OnClickBack", null);
+        Until(() => GameObject.Find("Canvas/scene/" + P) == null);
+    }
+
+    [Fact]
+    public void AFuelTankPickedFromTheFuelBoxRefuels()
+    {
+        const string B = "SBase";
+        Program.Send(B + "/BoxFuel", "OnClickFuelCharge", null);
+        Until(() => GameObject.Find(B + "/PopupFuelList/_listView/Content/c0/_txtItemName") != null);
+        Assert.Equal("Fuel item", Text(B + "/PopupFuelList/_listView/Content/c0/_txtItemName"));
+        Program.Send(B + "/PopupFuelList", "OnClickCell", B + "/PopupFuelList/_listView/Content/c0");
+        Until(() => GameObject.Find(B + "/PopupFuel/_text4_2") != null);
+        Program.Send(B + "/PopupFuel", "OnClickPlus", null);
+        Assert.Equal("80", Text(B + "/PopupFuel/_text4_2"));   // 50 now + one 30-fuel tank
+
+        Program.Send(B + "/PopupFuel", "OnClickYes", null);
+        Until(() => GameObject.Find("Canvas/scene/" + B + "/PopupFuel") == null && GameObject.Find("Canvas/scene/" + B + "/PopupFuelList") == null);
+        Assert.Equal(1, Count("FuelTankUseReq"));
+        Assert.Equal("80", Text(B + "/BoxFuel/_textFuelCount"));
+        Assert.Contains("Refuelled 30.", Toasts());
+    }
+}

@@ -1,0 +1,178 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The story screens, the gallery and the config as a player reaches them: the first run's screen by the
+/// tutorial step the server gives, the movie's events sent as the LWF movie would fire them, taps sent to the
+/// handlers the prefabs would have wired.
+/// </summary>
+public sealed class StoryTests : IDisposable
+{
+    readonly string strDir = Path.Combine(Path.GetTempPath(), "story-" + Guid.NewGuid().ToString("N"));
+    readonly StringWriter serverLog = new StringWriter();
+    readonly TextWriter log;
+    GameServer.Server server;
+
+    string Data(string strFile) => Path.Combine(strDir, "data", strFile);
+
+    public StoryTests()
+    {
+        log = TextWriter.Synchronized(serverLog);
+        Directory.CreateDirectory(Path.Combine(strDir, "data"));
+        foreach (string strFile in Directory.GetFiles(Path.Combine(World.FindUp("stubs"), "GameServer", "data"), "*.json"))
+            File.Copy(strFile, Data(Path.GetFileName(strFile)));
+    }
+
+    public void Dispose()
+    {
+        World.Clear();
+        server?.Dispose();
+        Directory.Delete(strDir, true);
+    }
+
+    static void Until(Func<bool> done)
+    {
+        for (int i = 0; i < 300 && !done(); ++i)
+            Host.Wait(0.1f);
+        Assert.True(done());
+    }
+
+    static string Text(string strPath) => GameObject.Find(strPath).GetComponent<Text>().text;
+
+    /// <summary>What the server was sent so far (its log; the synchronized writer locks on itself).</summary>
+    string Received()
+    {
+        lock (log)
+            return serverLog.ToString();
+    }
+
+    static string Say(int iId) => TextManager.Get(iId, TextManager.E_TYPE.TEXT).strText;
+
+    /// <summary>A player's tap on a toggle, then the handler its onValueChanged was wired to.</summary>
+    static void Tap(string strToggle, string strScene)
+    {
+        Program.Send(strToggle, "OnPointerClick", null);
+        Program.Send(strScene, "OnToggle", strToggle);
+    }
+
+    /// <summary>A first run (English, guest) up to the title's touch, the server at the given tutorial step.</summary>
+    void TouchTheTitle(int iTutorialStep)
+    {
+        File.WriteAllText(Data("GetTutorialRes.json"),
+            "{ \"Sequence\": " + iTutorialStep + ", \"Ui\": [0,0,0,0], \"Battle\": [0,0,0,0], \"SawDrama\": [0,0,0,0] }");
+        server = GameServer.Server.Start(World.FreePort(), Path.Combine(strDir, "data"), World.DataSrc, log);
+        World.Setup(Path.Combine(strDir, "persistent"), server.Port);
+        Until(() => GameObject.Find("PopLanguage") != null);
+        Program.Send("PopLanguage", "OnClick_Eng", null);
+        Until(() => GameObject.Find("selectLogin") != null);
+        Program.Send("selectLogin", "OnClick_LoginGuest", null);
+        Until(() => GameObject.Find("STitle/_movie/titlemovie") != null);
+        Program.Send("STitle", "OnClickTouch", null);
+    }
+
+    void Home()
+    {
+        TouchTheTitle(25);
+        Until(() => GameObject.Find("SBase/LoginBonus") != null);
+    }
+
+    [Fact]
+    public void ThePrologueAsksTheNewPlayersNameAndSendsIt()
+    {
+        TouchTheTitle(5);   // steps 5-7: the second prologue
+        Until(() => GameObject.Find("SDrama/LwfFull") != null);
+        Program.Send("SDrama/LwfFull", "DispatchEvent", "GOTO_NAMEIN");
+        Until(() => GameObject.Find("SDrama/PopupInputName/_text1") != null && Text("SDrama/PopupInputName/_text1") == Say(9106));
+
+        Program.Send("SDrama/PopupInputName/InputField", "Append", "Tanaka");
+        Program.Send("SDrama/PopupInputName", "OnClickYes", null);
+        Until(() => GameObject.Find("SDrama/PopupInputName") == null);
+        Assert.Contains("ChangePlayerNameReq", Received());
+        Assert.Equal("Tanaka", SharedData.stPlayer.strName);
+
+        Program.Send("SDrama/LwfFull", "DispatchEvent", "STOP_FLASH");   // the movie's end: on to the base choice
+        Until(() => Received().Contains("BaseListReq"));
+    }
+
+    [Fact]
+    public void ANameLongerThanTenCharactersIsRefusedWithoutAsking()
+    {
+        TouchTheTitle(5);
+        Until(() => GameObject.Find("SDrama/LwfFull") != null);
+        Program.Send("SDrama/LwfFull", "DispatchEvent", "GOTO_NAMEIN");
+        Until(() => GameObject.Find("SDrama/PopupInputName") != null);
+        Program.Send("SDrama/PopupInputName/InputField", "Append", "Commander Ta");
+        Program.Send("SDrama/PopupInputName", "OnClickYes", null);
+        Host.Wait(1);
+
+        Assert.Equal(Say(9108), Text("overlay/toast/_text"));
+        Assert.DoesNotContain("ChangePlayerNameReq", Received());
+    }
+
+    [Fact]
+    public void ThePersonalityTestSendsTheChosenAnswer()
+    {
+        TouchTheTitle(3);   // steps 3-4: the personality test
+        Until(() => GameObject.Find("SPersonality/PersonalityMain/LwfMain") != null);
+        Program.Send("SPersonality/PersonalityMain/LwfMain", "DispatchEvent", "RESULT_A");
+        Until(() => Received().Contains("PersonalityReq"));
+    }
+
+    [Fact]
+    public void TheGalleryListsClearedDramasAndReplaysOne()
+    {
+        Home();
+        Program.Send("SBase/_goRight", "OnClickMenu", "SBase/_goRight/Menu/menu42");
+        Until(() => GameObject.Find("SGallery/_lv/Content/c0") != null);
+        Assert.Equal(Say(40004), Text("SGallery/List/TG/T3/Text"));
+
+        Tap("SGallery/List/TG/T3", "SGallery");
+        Until(() => GameObject.Find("SGallery/_lv/Content/c0/_textScene") != null);
+        GalleryByteData.Param drama = GalleryManager.galleryData.param.Find(2);
+        Assert.Equal(drama.GetScene(), Text("SGallery/_lv/Content/c0/_textScene"));
+        Assert.Equal("1", Text("SGallery/_textCount"));
+
+        Program.Send("SGallery", "OnClickCell", "SGallery/_lv/Content/c0");
+        Until(() => GameObject.Find("SGallery/PopupBoard") != null);
+        Program.Send("SGallery/PopupBoard", "OnClickYes", null);
+        Until(() => GameObject.Find("SGallery/SDrama/LwfFull") != null);
+        Program.Send("SGallery/SDrama/LwfFull", "DispatchEvent", "STOP_FLASH");
+        Until(() => GameObject.Find("SGallery/SDrama") == null && GameObject.Find("SGallery/List") != null);
+    }
+
+    [Fact]
+    public void TheGalleryHidesDramasPastThePlayersStory()
+    {
+        File.WriteAllText(Data("GetGalleryListRes.json"), "{ \"StoryId\": 0, \"DentanId\": 0 }");
+        Home();
+        Program.Send("SBase/_goRight", "OnClickMenu", "SBase/_goRight/Menu/menu42");
+        Until(() => GameObject.Find("SGallery/_lv/Content/c0") != null);
+        Tap("SGallery/List/TG/T3", "SGallery");
+        Host.Wait(1);
+        Assert.Equal("0", Text("SGallery/_textCount"));
+    }
+
+    [Fact]
+    public void ConfigSavesAGameOptionAndChangesTheName()
+    {
+        Home();
+        Program.Send("SBase/_goRight", "OnClickMenu", "SBase/_goRight/Menu/menu41");
+        Until(() => GameObject.Find("SConfig/main/tabs/game") != null);
+        bool bDeadEffect = SBattle._bShowDeadEffect;
+        Tap("SConfig/main/tabs/game", "SConfig");
+        Until(() => GameObject.Find("SConfig/main/types/game/_lv/Content/c3/_textName") != null
+            && Text("SConfig/main/types/game/_lv/Content/c3/_textName") == Say(9010));
+        Program.Send("SConfig/main/types/game", "OnClick", "SConfig/main/types/game/_lv/Content/c3");
+        Assert.Equal(!bDeadEffect, SBattle._bShowDeadEffect);
+        Assert.Equal(!bDeadEffect, IniManager.Instance.GetBool("deadeffect", bDeadEffect));
+
+        Tap("SConfig/main/tabs/name", "SConfig");
+        Program.Send("SConfig/main/types/name/_ipfName", "Append", "Hanako");
+        Program.Send("SConfig/main/types/name", "OnClickEdit", null);
+        Until(() => Received().Contains("ChangePlayerNameReq"));
+        Until(() => GameObject.Find("overlay/toast/_text") != null && Text("overlay/toast/_text") == string.Format(Say(9050), "Hanako"));
+    }
+}

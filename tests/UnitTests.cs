@@ -1,0 +1,124 @@
+using System;
+using System.IO;
+using System.Text.Json;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The game server stand-in with the shipped answers and tables, and the program at home as a guest player, once for
+/// the tests of the unit management screens.
+/// </summary>
+public sealed class UnitHome : IDisposable
+{
+	public readonly string strDir = Path.Combine(Path.GetTempPath(), "units-" + Guid.NewGuid().ToString("N"));
+	readonly StringWriter written = new StringWriter();
+	readonly TextWriter log;
+	readonly GameServer.Server server;
+
+	public UnitHome()
+	{
+		log = TextWriter.Synchronized(written);
+		Directory.CreateDirectory(Path.Combine(strDir, "data"));
+		foreach (string strFile in Directory.GetFiles(Path.Combine(World.FindUp("stubs"), "GameServer", "data"), "*.json"))
+			File.Copy(strFile, Path.Combine(strDir, "data", Path.GetFileName(strFile)));
+		server = GameServer.Server.Start(World.FreePort(), Path.Combine(strDir, "data"), World.DataSrc, log);
+		World.Setup(Path.Combine(strDir, "persistent"), server.Port);
+		UnitTests.Until(() => GameObject.Find("PopLanguage") != null);
+		Program.Send("PopLanguage", "OnClick_Eng", null);
+		UnitTests.Until(() => GameObject.Find("selectLogin") != null);
+		Program.Send("selectLogin", "OnClick_LoginGuest", null);
+		UnitTests.Until(() => GameObject.Find("STitle/_movie/titlemovie") != null);
+		Program.Send("STitle", "OnClickTouch", null);
+		UnitTests.Until(() => GameObject.Find("SBase/LoginBonus") != null);   // home with the player's data
+	}
+
+	/// <summary>What the server has logged: a line a request.</summary>
+	public string Log() { lock (log) return written.ToString(); }
+
+	public JsonElement Data(string strFile) => JsonDocument.Parse(File.ReadAllText(Path.Combine(strDir, "data", strFile))).RootElement;
+
+	public void Dispose()
+	{
+		World.Clear();
+		server.Dispose();
+		Directory.Delete(strDir, true);
+	}
+}
+
+/// <summary>
+/// Unit management as a player runs it from home: the menu opens the unit list of the player's units, a tap on a
+/// unit's lock asks the server, and a promotion shows the items it takes and raises the level cap.
+/// </summary>
+public sealed class UnitTests : IClassFixture<UnitHome>, IDisposable
+{
+	const string Manage = "Canvas/scene/SUnitManage";
+	readonly UnitHome home;
+
+	public UnitTests(UnitHome home)
+	{
+		this.home = home;
+		// A tap while the menu wheel still turns only stops it: the player taps again.
+		for (int i = 0; i < 10 && GameObject.Find(Manage) == null; ++i)
+		{
+			Program.Send("Canvas/scene/SBase/_goRight", "OnClickMenu", "Canvas/scene/SBase/_goRight/Menu/menu23");
+			Host.Wait(0.5f);
+		}
+		Until(() => GameObject.Find(Manage + "/_listView/Content/c0") != null);
+	}
+
+	public void Dispose()
+	{
+		for (int i = 0; i < 5 && GameObject.Find("Canvas/scene/SBase/_goRight/Menu/menu23") == null; ++i)
+		{
+			Program.Send(Manage, "OnClickBack", null);
+			Host.Wait(1);
+		}
+		Until(() => GameObject.Find("Canvas/scene/SBase/_goRight/Menu/menu23") != null);
+	}
+
+	internal static void Until(Func<bool> done)
+	{
+		for (int i = 0; i < 300 && !done(); ++i)
+			Host.Wait(0.1f);
+		Assert.True(done());
+	}
+
+	static string Text(string strPath) => GameObject.Find(strPath).GetComponent<Text>().text;
+
+	[Fact]
+	public void TheListShowsTheServersUnitsAndALockGoesToTheServerButNotForAPartner()
+	{
+		JsonElement units = home.Data("StartGameRes.json").GetProperty("Units");
+		Until(() => GameObject.Find(Manage + "/_listView/Content/c" + (units.GetArrayLength() - 1)) != null);
+		Assert.Null(GameObject.Find(Manage + "/_listView/Content/c" + units.GetArrayLength()));
+		Assert.Equal("Lv." + units[0].GetProperty("Level").GetInt32(), Text(Manage + "/_listView/Content/c0/_textLv"));
+
+		// The first unit is the partner: its lock button does nothing; the second one asks the server.
+		Assert.Equal(1, units[0].GetProperty("PartnerFlag").GetInt32());
+		Program.Send(Manage + "/_listView/Content/c0/_btnLock", "OnPointerClick", null);
+		Host.Wait(1);
+		Assert.DoesNotContain("UnitLockReq", home.Log());
+		Program.Send(Manage + "/_listView/Content/c1/_btnLock", "OnPointerClick", null);
+		Until(() => home.Log().Contains("UnitLockReq"));
+		Until(() => GameObject.Find(Manage + "/_listView/Content/c1/_btnLock").GetComponent<Image>().sprite.name == "locked");
+	}
+
+	[Fact]
+	public void APromotionShowsTheItemsItTakesAndRaisesTheLevelCap()
+	{
+		Program.Send(Manage, "OnClickPromotion", null);
+		Until(() => GameObject.Find(Manage + "/SLevelRaise/Item1") != null);
+		// LevelRaiseItem row 1011 (rarity 10, raise type 1, step 1): item 1 ×1 and item 2 ×2; the player owns 3 and 10.
+		Assert.Equal("<size=30><color=\"#11b0ffff\">3</color></size>/ 1", Text(Manage + "/SLevelRaise/Item0/_txtItemCnt"));
+		Assert.Equal("<size=30><color=\"#11b0ffff\">10</color></size>/ 2", Text(Manage + "/SLevelRaise/Item1/_txtItemCnt"));
+		Assert.Contains(TextManager.Get(13044, TextManager.E_TYPE.TEXT).strText, Text(Manage + "/SLevelRaise/_txtLessOrEnough"));
+
+		Program.Send(Manage + "/SLevelRaise/_goYesNo/yes", "OnPointerClick", null);
+		Until(() => GameObject.Find(Manage + "/SUnitPromotionResult/explanation") != null);
+		Assert.Contains("UnitLevelRaise2Req", home.Log());
+		Assert.Equal("Unit 1" + TextManager.Get(19000, TextManager.E_TYPE.TEXT).strText + "200" + TextManager.Get(19001, TextManager.E_TYPE.TEXT).strText,
+			Text(Manage + "/SUnitPromotionResult/explanation"));
+		Assert.Equal(1, SharedData.FindUnit(1001).iLevelRaise);
+	}
+}
