@@ -15,6 +15,7 @@ public sealed class HomeFixture : IDisposable
 {
     public readonly string strDir = Path.Combine(Path.GetTempPath(), "home-" + Guid.NewGuid().ToString("N"));
     readonly StringWriter writer = new StringWriter();
+    readonly TextWriter log;   // the server writes from its own threads; the synchronized writer locks on itself
     readonly GameServer.Server server;
 
     public HomeFixture()
@@ -22,7 +23,7 @@ public sealed class HomeFixture : IDisposable
         Directory.CreateDirectory(Path.Combine(strDir, "data"));
         foreach (string strFile in Directory.GetFiles(Path.Combine(World.FindUp("stubs"), "GameServer", "data"), "*.json"))
             File.Copy(strFile, Path.Combine(strDir, "data", Path.GetFileName(strFile)));
-        server = GameServer.Server.Start(World.FreePort(), Path.Combine(strDir, "data"), World.DataSrc, TextWriter.Synchronized(writer));
+        server = GameServer.Server.Start(World.FreePort(), Path.Combine(strDir, "data"), World.DataSrc, log = TextWriter.Synchronized(writer));
         World.Setup(Path.Combine(strDir, "persistent"), server.Port);
 
         Until(() => GameObject.Find("PopLanguage") != null);
@@ -35,7 +36,7 @@ public sealed class HomeFixture : IDisposable
         Host.Wait(1);
     }
 
-    public string Log => writer.ToString();
+    public string Log { get { lock (log) return writer.ToString(); } }
 
     public static void Until(Func<bool> done)
     {

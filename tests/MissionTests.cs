@@ -5,7 +5,8 @@ using Xunit;
 /// <summary>
 /// Missions and sortie as a player walks them from home: the sortie button, the story tab, a chapter, an
 /// episode, a difficulty, the sortie screen and its start. The game server stand-in answers with the shipped
-/// data (chapter 1 holding episode 1001, nothing cleared yet). Each test starts at home.
+/// data (chapter 1 holding episode 1001, nothing cleared yet). Each test runs in a process of its own (tests/run)
+/// and starts at home.
 /// </summary>
 public sealed class MissionTests : IClassFixture<HomeFixture>
 {
@@ -22,11 +23,6 @@ public sealed class MissionTests : IClassFixture<HomeFixture>
     // The bottom tabs' toggles are wired to OnToggleBottom by the prefab: the player taps the story tab.
     void OpenDifficultiesOfTheFirstEpisode()
     {
-        if (!Shown("SBase"))
-        {
-            App.sceneManager.ChangeScene("SBase");
-            Until(() => Shown("SBase/BoxName/_textName"));
-        }
         Program.Send("SBase", "OnClickSortie", null);
         Until(() => Shown("SMission/_goRight/sortframe/Text") && Text("SMission/_goRight/sortframe/Text") == "All missions");
         Program.Send("SMission", "OnToggleBottom", "Canvas/scene/SMission/_goRight/List/BG/ToggleGroup/Toggle0");

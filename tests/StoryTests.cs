@@ -76,17 +76,23 @@ public sealed class StoryTests : IDisposable
     void Home()
     {
         TouchTheTitle(25);
-        Until(() => GameObject.Find("SBase/LoginBonus") != null);
+        Until(() => GameObject.Find("SBase/_goRight/Menu/menu41") != null);
+        Host.Wait(1);
     }
 
     [Fact]
-    public void ThePrologueAsksTheNewPlayersNameAndSendsIt()
+    public void ThePrologueAsksTheNewPlayersNameRefusingOneTooLong()
     {
         TouchTheTitle(5);   // steps 5-7: the second prologue
         Until(() => GameObject.Find("SDrama/LwfFull") != null);
         Program.Send("SDrama/LwfFull", "DispatchEvent", "GOTO_NAMEIN");
         Until(() => GameObject.Find("SDrama/PopupInputName/_text1") != null && Text("SDrama/PopupInputName/_text1") == Say(9106));
+        Program.Send("SDrama/PopupInputName/InputField", "Append", "Commander Ta");   // 12 characters: refused
+        Program.Send("SDrama/PopupInputName", "OnClickYes", null);
+        Until(() => GameObject.Find("overlay/toast/_text") != null && Text("overlay/toast/_text") == Say(9108));
+        Assert.DoesNotContain("ChangePlayerNameReq", Received());
 
+        GameObject.Find("SDrama/PopupInputName/InputField").GetComponent<InputField>().text = "";
         Program.Send("SDrama/PopupInputName/InputField", "Append", "Tanaka");
         Program.Send("SDrama/PopupInputName", "OnClickYes", null);
         Until(() => GameObject.Find("SDrama/PopupInputName") == null);
@@ -95,30 +101,6 @@ public sealed class StoryTests : IDisposable
 
         Program.Send("SDrama/LwfFull", "DispatchEvent", "STOP_FLASH");   // the movie's end: on to the base choice
         Until(() => Received().Contains("BaseListReq"));
-    }
-
-    [Fact]
-    public void ANameLongerThanTenCharactersIsRefusedWithoutAsking()
-    {
-        TouchTheTitle(5);
-        Until(() => GameObject.Find("SDrama/LwfFull") != null);
-        Program.Send("SDrama/LwfFull", "DispatchEvent", "GOTO_NAMEIN");
-        Until(() => GameObject.Find("SDrama/PopupInputName") != null);
-        Program.Send("SDrama/PopupInputName/InputField", "Append", "Commander Ta");
-        Program.Send("SDrama/PopupInputName", "OnClickYes", null);
-        Host.Wait(1);
-
-        Assert.Equal(Say(9108), Text("overlay/toast/_text"));
-        Assert.DoesNotContain("ChangePlayerNameReq", Received());
-    }
-
-    [Fact]
-    public void ThePersonalityTestSendsTheChosenAnswer()
-    {
-        TouchTheTitle(3);   // steps 3-4: the personality test
-        Until(() => GameObject.Find("SPersonality/PersonalityMain/LwfMain") != null);
-        Program.Send("SPersonality/PersonalityMain/LwfMain", "DispatchEvent", "RESULT_A");
-        Until(() => Received().Contains("PersonalityReq"));
     }
 
     [Fact]
@@ -141,6 +123,15 @@ public sealed class StoryTests : IDisposable
         Until(() => GameObject.Find("SGallery/SDrama/LwfFull") != null);
         Program.Send("SGallery/SDrama/LwfFull", "DispatchEvent", "STOP_FLASH");
         Until(() => GameObject.Find("SGallery/SDrama") == null && GameObject.Find("SGallery/List") != null);
+    }
+
+    [Fact]
+    public void ThePersonalityTestSendsTheChosenAnswer()
+    {
+        TouchTheTitle(3);   // steps 3-4: the personality test
+        Until(() => GameObject.Find("SPersonality/PersonalityMain/LwfMain") != null);
+        Program.Send("SPersonality/PersonalityMain/LwfMain", "DispatchEvent", "RESULT_A");
+        Until(() => Received().Contains("PersonalityReq"));
     }
 
     [Fact]
