@@ -170,5 +170,61 @@ public sealed class HomeTests : IClassFixture<HomeFixture>
         Assert.Equal(1, Count("FuelTankUseReq"));
         Assert.Equal("80", Text(B + "/BoxFuel/_textFuelCount"));
         Assert.Contains("Refuelled 30.", Toasts());
+
+        Program.Send(B + "/BoxFuel", "OnClickFuelCharge", null);   // 80 of 60: full, no list
+        Until(() => Toasts().Contains("Your fuel is already full."));
+    }
+
+    /// <summary>A tap on the adjutant opens the notice board (its rows from the announce table and the server's counts).</summary>
+    static void OpenNoticeBoard()
+    {
+        Program.Send("SBase/_goAdjutant/_motion", "OnClickCharacter", null);
+        Until(() => GameObject.Find("SBase/PopupNotice/_lvNotice/Content/c0/_cell3/textMain") != null);
+    }
+
+    static void CloseNoticeBoard()
+    {
+        Host.Wait(0.5f);
+        Program.Send("SBase/PopupNotice", "OnClickBG", null);
+        Until(() => GameObject.Find("Canvas/scene/SBase/PopupNotice") == null);
+        Host.Wait(1);
+    }
+
+    [Fact]
+    public void TheNoticeBoardsMailRowOpensTheMailBoxAndReceiveAllCreditsItsMail()
+    {
+        const string M = "SBase/SMailBox";
+        OpenNoticeBoard();
+        Assert.Equal("Mail box", Text("SBase/PopupNotice/_lvNotice/Content/c0/_cell3/textMain"));
+        Assert.Equal("x2", Text("SBase/PopupNotice/_lvNotice/Content/c0/_cell3/textCnt"));
+        Program.Send("SBase/PopupNotice/_lvNotice/Content/c0/_cell3/btnCell", "OnPointerClick", null);
+        Until(() => GameObject.Find(M + "/Right/ListView/Content/c0/_textDesc") != null);
+        Assert.Equal("Login gift", Text(M + "/Right/ListView/Content/c0/_textDesc"));
+        int iFp = SharedData.stProperty.iFp;
+
+        Program.Send(M, "OnClickGetAll", null);
+        Until(() => GameObject.Find(M + "/PopupBoard") != null);
+        Assert.Equal(1, Count("MailBoxReceiveAllReq"));
+        Assert.Equal("Received 2 mail(s).", Text(M + "/PopupBoard/_text"));
+        Assert.Equal((iFp + 50).ToString("n0"), Text(M + "/_topbar/_textFP"));
+        Assert.Equal("The mail box is empty.", Text(M + "/Right/ListView/Text"));
+        Program.Send(M + "/PopupBoard", "OnClickYes", null);
+        Program.Send(M, "OnClickBack", null);
+        Until(() => GameObject.Find("Canvas/scene/" + M) == null);
+        CloseNoticeBoard();
+    }
+
+    [Fact]
+    public void TheWorldMapsBaseIsSentAndHomeOpensAgainWithItsAdjutant()
+    {
+        OpenNoticeBoard();
+        Program.Send("SBase/PopupNotice", "OnClickWorldMap", null);
+        Until(() => GameObject.Find("SWorldMap/_txtBaseName") != null && GameObject.Find("Canvas/scene/SBase") == null);
+        Assert.Equal("Headquarters", Text("SWorldMap/_txtBaseName"));
+
+        Program.Send("SWorldMap", "OnClickBase", "SWorldMap/base1");
+        Until(() => Count("BaseUpdateReq") == 1 && GameObject.Find("Canvas/scene/SBase/BoxName/_textName") != null);
+        Until(() => BaseAdjutant._this != null && BaseAdjutant._this._bLoadComplete);   // the adjutant's picture came after its button was ready
+        Host.Wait(1);
     }
 }

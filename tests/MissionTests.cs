@@ -40,6 +40,16 @@ public sealed class MissionTests : IClassFixture<HomeFixture>
         Host.Wait(0.5f);
     }
 
+    const string Tabs = "SMission/_goRight/List/BG/ToggleGroup/Toggle";
+
+    void OpenMissionsAtTab(int iTab)
+    {
+        Program.Send("SBase", "OnClickSortie", null);
+        Until(() => Shown("SMission/_goRight/sortframe/Text") && Text("SMission/_goRight/sortframe/Text") == "All missions");
+        Program.Send(Tabs + iTab, "OnPointerClick", null);
+        Program.Send("SMission", "OnToggleBottom", "Canvas/scene/" + Tabs + iTab);
+    }
+
     [Fact]
     public void AStoryMissionChosenFromHomeIsStartedOnTheServerWithTheFirstTeam()
     {
@@ -73,5 +83,42 @@ public sealed class MissionTests : IClassFixture<HomeFixture>
         Host.Wait(1);
         Assert.False(Shown(M3 + "/SSortie"));
         Assert.Equal(iDrops, Count("DropObjectReq"));
+    }
+
+    [Fact]
+    public void ARaidOnTheEmergencyTabShowsItsStandingAndWhoJoined()
+    {
+        OpenMissionsAtTab(2);
+        Until(() => Shown("SMission/_listView/Content/c0/_txtName"));
+        Assert.Equal("The Iron Fortress", Text("SMission/_listView/Content/c0/_txtName"));
+        Assert.Equal("Kaede's raid", Text("SMission/_listView/Content/c0/_txtInformation"));
+        Assert.Equal("600/1000", Text("SMission/_listView/Content/c0/_txtGauge"));
+
+        Program.Send("SMission/_listView/Content/c0", "OnSubmit", null);
+        Until(() => Shown("SMission/SRaidMission2/_txtMVPName") && Text("SMission/SRaidMission2/_txtMVPName") == "Kaede");
+        Assert.Equal("3400", Text("SMission/SRaidMission2/_txtTTPoint"));
+        Assert.Equal(1, Count("GetRaidMissionInfoReq"));
+
+        Program.Send("SRaidMission2", "OnClickRaidAttendList", null);
+        Until(() => Shown("SMission/SRaidMission2/RaidAttendList/_listView/Content/c1/_txtName"));
+        Assert.Equal("Commander  Guest", Text("SMission/SRaidMission2/RaidAttendList/_listView/Content/c1/_txtName"));
+    }
+
+    [Fact]
+    public void TheRaidChatShowsTheServersPhraseAndSavesTheSpeakerOnLeaving()
+    {
+        OpenMissionsAtTab(2);
+        Program.Send("SMission", "OnClickRaidChatButton", null);
+        const string C = "SMission/SRaidMissionChatting";
+        Until(() => Shown(C + "/_listView_Character/Content/c0"));
+        Assert.Equal("Unit 1", Text(C + "/_goCharacter/imgFrame/txtCharacterName"));   // the server's speaker, unit sn 1001
+
+        Program.Send(C, "OnClickChattingTextSetting", null);
+        Until(() => Shown(C + "/_listView_Message/Content/c1"));
+        Assert.Equal("Cover me, I'm going in!", Text(C + "/_listView_Message/Content/c0/_txtChatMessage"));
+        Assert.Equal("Thanks for the help!", Text(C + "/_listView_Message/Content/c1/_txtChatMessage"));   // no phrase 2 stored: the default
+
+        Program.Send(C, "OnClickBack", null);
+        Until(() => Count("SetRaidChatReq") == 1 && !Shown(C));
     }
 }

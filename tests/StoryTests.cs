@@ -126,6 +126,18 @@ public sealed class StoryTests : IDisposable
     }
 
     [Fact]
+    public void TheGalleryHidesDramasPastThePlayersStory()
+    {
+        File.WriteAllText(Data("GetGalleryListRes.json"), "{ \"StoryId\": 0, \"DentanId\": 0 }");
+        Home();
+        Program.Send("SBase/_goRight", "OnClickMenu", "SBase/_goRight/Menu/menu42");
+        Until(() => GameObject.Find("SGallery/_lv/Content/c0") != null);
+        Tap("SGallery/List/TG/T3", "SGallery");
+        Host.Wait(1);
+        Assert.Equal("0", Text("SGallery/_textCount"));
+    }
+
+    [Fact]
     public void ThePersonalityTestSendsTheChosenAnswer()
     {
         TouchTheTitle(3);   // steps 3-4: the personality test

@@ -87,6 +87,33 @@ public sealed class UnitTests : IClassFixture<UnitHome>, IDisposable
 	static string Text(string strPath) => GameObject.Find(strPath).GetComponent<Text>().text;
 
 	[Fact]
+	public void TheDetailShowsTheUnitOnceThePreviewTankIsBuilt()
+	{
+		const string Detail = Manage + "/SUnitDetail";
+		TextWriter console = Console.Out;
+		StringWriter logged = new StringWriter();
+		Console.SetOut(TextWriter.Synchronized(logged));
+		try
+		{
+			Program.Send(Manage + "/_listView/Content/c0", "OnClickDetail", null);
+			Until(() => GameObject.Find(Detail + "/_goRight/unitframe/cardframe/cardframe/_txtName") != null);
+			Assert.Equal("Unit 1", Text(Detail + "/_goRight/unitframe/cardframe/cardframe/_txtName"));
+			Assert.Equal(((int)StatsValuesMgr.Cal_CommanderAptitude(1001)).ToString(), Text(Detail + "/_topBar/_text12"));
+			// The detail slides in only after the shared preview tank has its parts and the unit as commander.
+			Until(() => GameObject.Find(Detail + "/_goLeft").transform.localPosition.x == 0);
+			Tank tank = GameObject.Find("PreviewTank").GetComponent<PreviewTank>()._tank;
+			Assert.Equal(1001, tank._stCommander.lUnitSn);
+			Assert.DoesNotContain("Exception:", logged.ToString());
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		Program.Send(Detail, "OnClickBack", null);
+		Until(() => GameObject.Find(Detail) == null);
+	}
+
+	[Fact]
 	public void TheListShowsTheServersUnitsAndALockGoesToTheServerButNotForAPartner()
 	{
 		JsonElement units = home.Data("StartGameRes.json").GetProperty("Units");

@@ -36,11 +36,17 @@ public static class World
     /// <summary>Builds the root as the start does, on a copy of Resources whose config names the given port.</summary>
     public static void Setup(string strPersistent, int iPort)
     {
-        string strRes = strResources = Directory.CreateTempSubdirectory().FullName;
+        Host.Setup(strPersistent, strResources = CopyResources(iPort));
+    }
+
+    /// <summary>A new copy of Resources whose config names the given port; the caller deletes it.</summary>
+    public static string CopyResources(int iPort)
+    {
+        string strRes = Directory.CreateTempSubdirectory().FullName;
         CopyDir(FindUp("Resources"), strRes);
         string strConfig = Path.Combine(strRes, "1Config", "config");
         File.WriteAllText(strConfig, Regex.Replace(File.ReadAllText(strConfig), @"127\.0\.0\.1:\d+", "127.0.0.1:" + iPort));
-        Host.Setup(strPersistent, strRes);
+        return strRes;
     }
 
     /// <summary>Destroys every root object and drops the resources copy, so that the next test starts afresh.</summary>

@@ -583,16 +583,17 @@ public class StatsValues
 		GameObject goFrame = GameObject.Find("OrganizeParameterFrame");
 		if (null == goFrame)
 			return new StatsGraphs[0];
+		// The frame's children as they are (rows are made in index order); rows destroyed this frame are skipped.
 		System.Collections.Generic.List<StatsGraphs> list = new System.Collections.Generic.List<StatsGraphs>();
-		for (int i = 0; ; ++i)
+		Transform trFrame = goFrame.transform;
+		for (int i = 0; i < trFrame.childCount; ++i)
 		{
-			Transform tf = goFrame.transform.FindChild("stats" + i);
-			if (null == tf)
-				break;
+			Transform tf = trFrame.GetChild(i);
+			if (null == tf || !tf.name.StartsWith("stats"))
+				continue;
 			StatsGraphs graph = tf.GetComponent<StatsGraphs>();
-			if (null == graph)
-				break;
-			list.Add(graph);
+			if (null != graph)
+				list.Add(graph);
 		}
 		return list.ToArray();
 	}

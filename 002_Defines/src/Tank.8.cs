@@ -31,6 +31,7 @@ public partial class Tank : BaseMonoBehaviour
         if (E_TANK_SIDE.PREVIEW == _eTankSide)
         {
             _stTeamData = SharedData.FindTeam(_iPartyId, _iTankId);
+            __setPreview();
         }
         else if (E_TANK_SIDE.PLAYER == _eTankSide && !IsNetTank())
         {
@@ -50,8 +51,22 @@ public partial class Tank : BaseMonoBehaviour
         _eTankSide = (E_TANK_SIDE)aParam[0];
         _stTeamData = (STTeamData)aParam[2];
         _bLoad3D = true;
+        if (E_TANK_SIDE.PREVIEW == _eTankSide)
+        {
+            __setPreview();
+        }
 
         __addToTankManager();
+    }
+
+    /// <summary>
+    /// A preview tank (organize, parts, unit and friend screens) stands still outside a battle:
+    /// flagged PREVIEW for the update branches, and kinematic, so its physics is not driven.
+    /// </summary>
+    private void __setPreview()
+    {
+        OnFlag(E_TANK_FLAG.PREVIEW);
+        IsKinematic = true;
     }
 
     private void __addToTankManager()

@@ -66,7 +66,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> comps = new List<Component>();
-        internal bool self = true, placeholder, asset;
+        internal bool self = true, placeholder, asset, closed;   // closed: a placeholder that holds only the children its layout names
         Transform _t;
         public GameObject() : this("New Game Object") { }
         public GameObject(string name)
@@ -91,7 +91,7 @@ namespace UnityEngine
 
         internal Component Get(Type t) { foreach (var c in comps) if (!c.destroyed && t.IsInstanceOfType(c)) return c; return null; }
         // A placeholder gets what the code asks for, but no second script of the game beside the one the prefab carries.
-        public Component GetComponent(Type type) => Get(type) ?? (placeholder && !(GameScript(type) && comps.Any(c => GameScript(c.GetType()))) ? Engine.Add(this, type, true) : null);
+        public Component GetComponent(Type type) => Get(type) ?? (placeholder && !(GameScript(type) && comps.Any(c => !c.addedByCode && GameScript(c.GetType()))) ? Engine.Add(this, type, true) : null);
         static bool GameScript(Type t) => typeof(MonoBehaviour).IsAssignableFrom(t) && t.Assembly != typeof(MonoBehaviour).Assembly;
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(string type) => comps.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
@@ -157,6 +157,7 @@ namespace UnityEngine
     public class Component : Object
     {
         internal GameObject go;
+        internal bool addedByCode;   // AddComponent at run time (e.g. iTween's own), not a script the prefab carries
         public GameObject gameObject => go;
         public Transform transform => go?.transform;
         public string tag { get { return go.tag; } set { go.tag = value; } }

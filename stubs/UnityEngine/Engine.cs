@@ -119,6 +119,7 @@ namespace UnityEngine
             try { c = (Component)Activator.CreateInstance(t, true); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); c = (Component)RuntimeHelpers.GetUninitializedObject(t); }
             c.go = g;
+            c.addedByCode = !quiet;
             g.comps.Add(c);
             if (g.placeholder && quiet) Placeholders.Fill(c);   // what the prefab held; a script the code adds has its fields as declared
             if (c is MonoBehaviour b) { behaviours.Add(b); Refresh(b); }
@@ -290,7 +291,7 @@ namespace UnityEngine
         static GameObject CopyTree(GameObject s, Dictionary<object, object> map, List<KeyValuePair<Component, Component>> pairs)
         {
             var g = new GameObject(s.name) { layer = s.layer, tag = s.tag };
-            g.self = s.self; g.placeholder = s.placeholder;
+            g.self = s.self; g.placeholder = s.placeholder; g.closed = s.closed;
             map[s] = g; map[s.transform] = g.transform;
             g.transform.CopyFrom(s.transform);
             foreach (var c in s.comps)

@@ -87,7 +87,7 @@ namespace UnityEngine
         public Transform GetChild(int index)
         {
             // A placeholder held the children the code reaches by index: blank ones, made when first asked for.
-            while (go.placeholder && index >= kids.Count) Placeholders.Child(this, "Child" + kids.Count);
+            while (go.placeholder && !go.closed && index >= kids.Count) Placeholders.Child(this, "Child" + kids.Count);
             if (index < 0 || index >= kids.Count) throw new UnityException("Transform child out of bounds");
             return kids[index];
         }
@@ -109,7 +109,7 @@ namespace UnityEngine
             {
                 if (seg.Length == 0) continue;
                 var c = t.kids.FirstOrDefault(k => !k.destroyed && k.go.name == seg);
-                if (c == null) { if (!t.go.placeholder || Placeholders.IsScreen(seg)) return null; c = Placeholders.Child(t, seg); }
+                if (c == null) { if (!t.go.placeholder || t.go.closed || Placeholders.IsScreen(seg)) return null; c = Placeholders.Child(t, seg); }
                 t = c;
             }
             return t;

@@ -1,90 +1,68 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The battle as a player reaches it: the sortie screen opened with the game's own call (as SBase does for
-/// the tutorial's mission), the start tapped, the episode's drama skipped, then the battle built from the
-/// episode's sequence script (data-src/datassequence/seq1001_1.seq: the first team sets out, the mission
-/// is won after 5 seconds of battle time).
+/// The battle as a player reaches it from home: sortie, the story tab, chapter 1, episode 1, Normal, the
+/// sortie's start, the episode's drama skipped; then the battle built from the episode's sequence script
+/// (data-src/datassequence/seq1001_1.seq: the first team and one enemy set out, the mission is won after 5
+/// seconds of battle time) and its result. Each test runs in a process of its own (tests/run).
 /// </summary>
-public sealed class BattleFlowTests : IDisposable
+public sealed class BattleFlowTests : IClassFixture<HomeFixture>
 {
-    readonly string strDir = Path.Combine(Path.GetTempPath(), "battle-" + Guid.NewGuid().ToString("N"));
-    readonly StringWriter serverLog = new StringWriter();
-    readonly TextWriter log;
-    GameServer.Server server;
+    const string M3 = "SMission/SMission2/SMission3";
+    readonly HomeFixture home;
 
-    public BattleFlowTests()
+    public BattleFlowTests(HomeFixture home) { this.home = home; }
+
+    static string Text(string strPath) => HomeFixture.Text(strPath);
+    static void Until(System.Func<bool> done) => HomeFixture.Until(done);
+    static bool Shown(string strPath) => GameObject.Find("Canvas/scene/" + strPath) != null;
+    int Count(string strReq) => Regex.Matches(home.Log, "POST " + strReq + " ").Count;
+
+    void StartTheBattleOfEpisode1At(int iDifficulty)
     {
-        log = TextWriter.Synchronized(serverLog);
-        Directory.CreateDirectory(Path.Combine(strDir, "data"));
-        foreach (string strFile in Directory.GetFiles(Path.Combine(World.FindUp("stubs"), "GameServer", "data"), "*.json"))
-            File.Copy(strFile, Path.Combine(strDir, "data", Path.GetFileName(strFile)));
-    }
+        Program.Send("SBase", "OnClickSortie", null);
+        Until(() => Shown("SMission/_goRight/sortframe/Text") && Text("SMission/_goRight/sortframe/Text") == "All missions");
+        Program.Send("SMission", "OnToggleBottom", "Canvas/scene/SMission/_goRight/List/BG/ToggleGroup/Toggle0");
+        Until(() => Shown("SMission/_listView/Content/c0/_txtAct"));
+        Program.Send("SMission/_listView/Content/c0", "OnSubmit", null);
+        Until(() => Shown("SMission/SMission2/_goLeft/imgPanel/Text") && Text("SMission/SMission2/_goLeft/imgPanel/Text") == "Chapter 1");
+        Program.Send("SMission2", "OnToggleBottom", "Canvas/scene/SMission/SMission2/_goRight/List/BG/ToggleGroup/Toggle0");
+        Until(() => Shown("SMission/SMission2/_listView/Content/c0/_txtAct"));
+        Program.Send("SMission2/_listView/Content/c0", "OnSubmit", null);
+        Until(() => Shown(M3 + "/_listView/Content/c3/_txtDifficult"));
+        Host.Wait(0.5f);
+        Program.Send(M3 + "/_listView/Content/c" + iDifficulty, "OnSubmit", null);
+        Until(() => Shown(M3 + "/SSortie/_goLeft/BlackBoard/txtMap"));
+        Host.Wait(0.5f);
 
-    public void Dispose()
-    {
-        World.Clear();
-        server?.Dispose();
-        Directory.Delete(strDir, true);
-    }
-
-    static void Until(Func<bool> done, int iTenths = 300)
-    {
-        for (int i = 0; i < iTenths && !done(); ++i)
-            Host.Wait(0.1f);
-        Assert.True(done());
-    }
-
-    string Received()
-    {
-        lock (log)
-            return serverLog.ToString();
-    }
-
-    void Sortie()
-    {
-        server = GameServer.Server.Start(World.FreePort(), Path.Combine(strDir, "data"), World.DataSrc, log);
-        World.Setup(Path.Combine(strDir, "persistent"), server.Port);
-        Until(() => GameObject.Find("PopLanguage") != null);
-        Program.Send("PopLanguage", "OnClick_Eng", null);
-        Until(() => GameObject.Find("selectLogin") != null);
-        Program.Send("selectLogin", "OnClick_LoginGuest", null);
-        Until(() => GameObject.Find("STitle/_movie/titlemovie") != null);
-        Program.Send("STitle", "OnClickTouch", null);
-        Until(() => GameObject.Find("SBase/LoginBonus") != null);
-
-        EpisodeData.Param episode = EpisodeManager.instance.GetEpisodeData(1001);
-        Defines.STStoryMission stMission = new Defines.STStoryMission
-        {
-            iEpisodeId = 1001, iChapter = 1,
-            listClearState = new List<bool> { false, false, false, false },
-            listRanks = new List<byte> { 0, 0, 0, 0 },
-            listConsumeFuel = new List<short> { (short)episode.iConsumeFuel0, (short)episode.iConsumeFuel, (short)episode.iConsumeFuel2, (short)episode.iConsumeFuel3 },
-        };
-        SMission._eMission = Defines.E_MISSION.STORY;
-        SharedData.iDifficultyCurrentmission = (int)Defines.E_DIFFICULTY.NORMAL;
-        App.sceneManager.ChangeScene("SSortie", false, 0, stMission, Defines.E_MISSION.STORY);
-        Until(() => GameObject.Find("SSortie/_goLeft/btnStart") != null);
+        Program.Send("SSortie", "OnClickStart", null);
+        Until(() => Shown("SDrama"));
+        Host.Wait(1);
+        Program.Send("SDrama", "OnClickSkipYes", null);
+        Until(() => SBattle._this != null && Shown("SBattle/Tanks/TankP1"));
     }
 
     [Fact]
-    public void TheSortiesStartBuildsTheTeamsTankFromItsOwnPartsInTheBattle()
+    public void AWonStoryBattleIsReportedAndItsResultShowsTheGainsThenLeadsHome()
     {
-        Sortie();
-        Program.Send("SSortie", "OnClickStart", null);
-        Until(() => GameObject.Find("SDrama") != null);
-        Program.Send("SDrama", "OnClickSkipYes", null);
-        Until(() => SBattle._this != null && GameObject.Find("SBattle/Tanks/TankP1") != null);
+        StartTheBattleOfEpisode1At(1);
+        for (int i = 0; i < 300 && Count("UpdateStoryMissionReq") == 0; ++i) Host.Wait(0.1f);
+        System.Console.WriteLine("SERVERLOG\n" + home.Log);
+        Until(() => Count("UpdateStoryMissionReq") == 1);
+        Until(() => Shown("SBattleResult/_goLeft/Maskslider/handle1/slider/txtAddExp_RealCount"));
+        Assert.Equal("50", Text("SBattleResult/_goLeft/Maskslider/handle1/slider/txtAddExp_RealCount"));       // the server's player exp 420 -> 470
+        Assert.Equal("120", Text("SBattleResult/_goLeft/Maskslider/handle1/slider/txtAddMaterial_RealCount"));
+        Assert.Equal("00 : 05", Text("SBattleResult/_txtClearTime2"));                                         // the sequence's 5 seconds
 
-        Assert.Contains("StartStoryMissionReq", Received());
-        Tank tank = GameObject.Find("SBattle/Tanks/TankP1").GetComponent<Tank>();
-        Until(() => tank._stWeaponData != null);
-        Assert.Equal(100000001, tank._stWeaponData.iId);
-        Assert.Equal(200000001, tank._stTopData.iId);
-        Assert.Equal(400000001, tank._stLegData.iId);
+        // Taps on the screen: the rewards, then home.
+        for (int i = 0; i < 20 && !Shown("SBase"); ++i)
+        {
+            Host.Wait(1);
+            Program.Send("SBattleResult/_btnTransBG", "OnPointerClick", null);
+        }
+        Until(() => Shown("SBase"));
+        Assert.Equal(0, Count("UpdateMissionFailedReq"));
     }
 }
