@@ -174,7 +174,6 @@ public sealed class HomeTests : IClassFixture<HomeFixture>
         Program.Send(B + "/BoxFuel", "OnClickFuelCharge", null);   // 80 of 60: full, no list
         Until(() => Toasts().Contains("Your fuel is already full."));
     }
-
     /// <summary>A tap on the adjutant opens the notice board (its rows from the announce table and the server's counts).</summary>
     static void OpenNoticeBoard()
     {
@@ -211,6 +210,26 @@ public sealed class HomeTests : IClassFixture<HomeFixture>
         Program.Send(M + "/PopupBoard", "OnClickYes", null);
         Program.Send(M, "OnClickBack", null);
         Until(() => GameObject.Find("Canvas/scene/" + M) == null);
+        CloseNoticeBoard();
+    }
+
+    [Fact]
+    public void AnAdjutantPickedOnTheNoticeBoardIsSentAndStandsAtHome()
+    {
+        const string L = "SBase/AdjutantList";
+        OpenNoticeBoard();
+        Program.Send("SBase/PopupNotice", "OnClickAdjutant", null);
+        Until(() => GameObject.Find(L + "/_listView/Content/c1") != null);
+        Host.Wait(1.5f);   // the list slides in before a tap
+        Program.Send(L + "/_listView/Content/c1", "OnPointerClick", null);
+        Defines.STUnitData stPicked = GameObject.Find(L + "/_listView/Content/c1").GetComponent<CellAdjutant>()._stUnit;
+        Assert.NotEqual(stPicked.lUnitSn, SharedData.stPlayer.lAdjutantUnitSn);
+
+        Program.Send(L, "OnClickChange", null);
+        Until(() => Count("ChangeAdjutantReq") == 1 && GameObject.Find("Canvas/scene/" + L) == null);
+        Assert.Equal(stPicked.lUnitSn, SharedData.stPlayer.lAdjutantUnitSn);
+        Until(() => GameObject.Find("SBase/_goAdjutant/_motion/_imgCharacter").GetComponent<Image>().sprite.name == "u" + stPicked.iImgId + "s.png");
+        Until(() => GameObject.Find("SBase/PopupNotice") != null);
         CloseNoticeBoard();
     }
 

@@ -121,4 +121,28 @@ public sealed class MissionTests : IClassFixture<HomeFixture>
         Program.Send(C, "OnClickBack", null);
         Until(() => Count("SetRaidChatReq") == 1 && !Shown(C));
     }
+
+    [Fact]
+    public void ADailyMissionIsUnlockedFromTheEventTabSpendingOneOfTheDaysUnlocks()
+    {
+        OpenMissionsAtTab(1);
+        Until(() => Shown("SMission/_listView/Content/c0"));
+        Program.Send("SMission/_listView/Content/c0", "OnSubmit", null);   // the daily banner
+        const string Sub = "SMission/SMissionSub";
+        Until(() => Shown(Sub + "/_listView/Content/c1/_txtRemainCount"));
+        Assert.Equal("Unlocks left: 3", Text(Sub + "/_listView/Content/c1/_txtRemainCount"));
+
+        Program.Send(Sub + "/_listView/Content/c1", "OnSubmit", null);
+        const string List = Sub + "/DailyMissionListPopup/_listView/Content/c0";
+        Until(() => Shown(List + "/_txtMissionName"));
+        Assert.Equal("Supply Line Defense", Text(List + "/_txtMissionName"));
+        Assert.Equal("Locked", Text(List + "/_txtLock"));
+
+        Program.Send(List, "OnSubmit", null);
+        Until(() => Shown("SMission/PopupBoard/_text"));
+        Assert.Equal("Unlock Supply Line Defense?\nUnlocks left: 3 → 2", Text("SMission/PopupBoard/_text"));
+        Program.Send("SMission/PopupBoard", "OnClickYes", null);
+        Until(() => Count("DailyMissionUnlockReq") == 1);
+        Until(() => Shown("SMission/PopupBoard/_text") && Text("SMission/PopupBoard/_text") == "Supply Line Defense is now open.");
+    }
 }

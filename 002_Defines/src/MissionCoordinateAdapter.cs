@@ -7,7 +7,7 @@ using Defines;
 /// <summary>
 /// List adapter of the mission screens (SMission, SMission2, SMissionSub). It shows chapters
 /// (CellMission1), missions (CellMission2), raid missions (CellRaidMission) or event banners
-/// (CellEventBannerList), whichever SetData got last. Each cell is named "c" + its data position,
+/// (CellEventBannerList) or event entries (CellDailyMission), whichever SetData got last. Each cell is named "c" + its data position,
 /// the index the screens' click handlers read back from the name.
 /// </summary>
 public class MissionCoordinateAdapter : NUIShuttleAdapter
@@ -18,6 +18,7 @@ public class MissionCoordinateAdapter : NUIShuttleAdapter
 		MISSION,
 		RAID,
 		EVENT_BANNER,
+		EVENT,
 	}
 
 	private E_CELL _eCell = E_CELL.CHAPTER;
@@ -39,13 +40,18 @@ public class MissionCoordinateAdapter : NUIShuttleAdapter
 	}
 
 	/// <summary>
-	/// A list of raid missions shows raid cells; any other mission list shows mission cells.
+	/// A list of raid missions shows raid cells; an event list (the daily and fever entries as its two
+	/// leading nulls, daily and event missions) shows daily cells; any other mission list shows mission cells.
 	/// </summary>
 	public void SetData(List<STBaseMission> listData, E_MISSION_SCENE_TYPE eSceneType)
 	{
 		_listMission = listData;
-		bool bRaid = 0 < listData.Count && listData[0] is STRaidMission;
-		SetCell(bRaid ? E_CELL.RAID : E_CELL.MISSION, eSceneType);
+		E_CELL eCell = E_CELL.MISSION;
+		if (0 < listData.Count && listData[0] is STRaidMission)
+			eCell = E_CELL.RAID;
+		else if (0 < listData.Count && (null == listData[0] || listData[0] is STDailyMission || listData[0] is STEventMission))
+			eCell = E_CELL.EVENT;
+		SetCell(eCell, eSceneType);
 	}
 
 	public void SetData(List<SMission.STEventBannerData> listData, E_MISSION_SCENE_TYPE eSceneType)
@@ -95,6 +101,7 @@ public class MissionCoordinateAdapter : NUIShuttleAdapter
 				case E_CELL.CHAPTER: strCell = "CellMission1"; break;
 				case E_CELL.RAID: strCell = "CellRaidMission"; break;
 				case E_CELL.EVENT_BANNER: strCell = "CellEventBannerList"; break;
+				case E_CELL.EVENT: strCell = "CellDailyMission"; break;
 				default: strCell = "CellMission2"; break;
 			}
 			rtProto = ((GameObject)Resources.Load("Prefab/Scene/SMission/" + strCell)).GetComponent<RectTransform>();
@@ -128,7 +135,9 @@ public class MissionCoordinateAdapter : NUIShuttleAdapter
 	/// </summary>
 	private void OnClickCell(RectTransform rtCell)
 	{
-		if (null != _listView.GetComponentInParent<SMissionSub>())
+		if (E_CELL.EVENT == _eCell)
+			SMission._this.OnClickCell(rtCell);
+		else if (null != _listView.GetComponentInParent<SMissionSub>())
 		{
 			int iIdx = int.Parse(System.Text.RegularExpressions.Regex.Replace(rtCell.name, "[^0-9]", string.Empty));
 			SMissionSub._this.OnClickCellChange(iIdx);
@@ -164,6 +173,9 @@ public class MissionCoordinateAdapter : NUIShuttleAdapter
 				break;
 			case E_CELL.EVENT_BANNER:
 				rtCell.GetComponent<CellEventBannerList>().Enter(_listBanner[iPosition]);
+				break;
+			case E_CELL.EVENT:
+				rtCell.GetComponent<CellDailyMission>().Enter(_listMission[iPosition], iPosition);
 				break;
 		}
 		yield return null;

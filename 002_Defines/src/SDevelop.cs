@@ -599,8 +599,8 @@ public class SDevelop : NUIBaseScene
 
             for (int i = 0; i < iCount; i++)
             {
-				// Part ids carry their category in the digits from 100,000,000 up, so the quotient
-				// is compared with E_TANK_PARTS values. For example, an id of 312345678 gives 3.
+				// Part ids carry their category in the digits from 100,000,000 up: 1 weapon to 4 set,
+				// one above the E_TANK_PARTS values. For example, an id of 312345678 gives 3, a leg.
 				int iPartsType = _listDevelop_l0[i].iPartsId / 100000000;
 				string strDevPartsType = string.Empty;
 				string strName = string.Empty;
@@ -624,7 +624,7 @@ public class SDevelop : NUIBaseScene
 				int iPartsId = 0;
 				int iLibId = 0;
 
-				switch (iPartsType)
+				switch (iPartsType - 1)
 				{
 					case (int)Defines.E_TANK_PARTS.WEAPON:
 					{

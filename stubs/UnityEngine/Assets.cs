@@ -288,53 +288,23 @@ namespace UnityEngine
         public bool Resize(int w, int h) { width = w; height = h; px = null; return true; }
         public byte[] EncodeToPNG() => new byte[0];
         public byte[] EncodeToJPG() => new byte[0];
-        // Decodes a PNG (8-bit, not interlaced) into the texture's size and pixels; other data leave the texture as it was.
-        public bool LoadImage(byte[] data) => data != null && (!IsPng(data) || DecodePng(data));
-        internal static bool IsPng(byte[] data) => data != null && data.Length >= 8 && data[0] == 0x89 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G';
-        bool DecodePng(byte[] data)
+        // Decodes an image (PNG, JPG, ...) into the texture's size and pixels with StbImageSharp; other data leave the texture as it was.
+        public bool LoadImage(byte[] data)
         {
-            int w = 0, h = 0, type = 0, depth = 0, interlace = 0; byte[] palette = null, alpha = null; var idat = new MemoryStream();
-            for (int at = 8; at + 8 <= data.Length;)
-            {
-                int len = data[at] << 24 | data[at + 1] << 16 | data[at + 2] << 8 | data[at + 3];
-                string kind = Encoding.ASCII.GetString(data, at + 4, 4); int body = at + 8;
-                if (kind == "IHDR") { w = data[body] << 24 | data[body + 1] << 16 | data[body + 2] << 8 | data[body + 3]; h = data[body + 4] << 24 | data[body + 5] << 16 | data[body + 6] << 8 | data[body + 7]; depth = data[body + 8]; type = data[body + 9]; interlace = data[body + 12]; }
-                else if (kind == "PLTE") palette = data.Skip(body).Take(len).ToArray();
-                else if (kind == "tRNS") alpha = data.Skip(body).Take(len).ToArray();
-                else if (kind == "IDAT") idat.Write(data, body, len);
-                at = body + len + 4;
-            }
-            int channels = type == 0 ? 1 : type == 2 ? 3 : type == 3 ? 1 : type == 4 ? 2 : type == 6 ? 4 : 0;
-            if (depth != 8 || interlace != 0 || channels == 0 || w <= 0 || h <= 0) return false;
-            var raw = new MemoryStream();
-            idat.Position = 0;
-            using (var z = new ZLibStream(idat, CompressionMode.Decompress)) z.CopyTo(raw);
-            byte[] b = raw.ToArray(); int stride = w * channels;
-            if (b.Length < (stride + 1) * h) return false;
-            byte[] cur = new byte[stride], prev = new byte[stride];
-            var pixels = new Color[w * h];
-            for (int y = 0; y < h; ++y)
-            {
-                int f = b[y * (stride + 1)];
-                for (int i = 0; i < stride; ++i)
+            if (data == null) return false;
+            if (!IsImage(data)) return true;
+            var img = StbImageSharp.ImageResult.FromMemory(data, StbImageSharp.ColorComponents.RedGreenBlueAlpha);
+            var pixels = new Color[img.Width * img.Height];
+            for (int y = 0; y < img.Height; ++y)
+                for (int x = 0; x < img.Width; ++x)
                 {
-                    int x = b[y * (stride + 1) + 1 + i], a = i >= channels ? cur[i - channels] : 0, up = prev[i], c = i >= channels ? prev[i - channels] : 0;
-                    int p = a + up - c, pa = Math.Abs(p - a), pb = Math.Abs(p - up), pc = Math.Abs(p - c);
-                    cur[i] = (byte)(x + (f == 1 ? a : f == 2 ? up : f == 3 ? (a + up) / 2 : f == 4 ? (pa <= pb && pa <= pc ? a : pb <= pc ? up : c) : 0));
+                    int o = (y * img.Width + x) * 4;
+                    pixels[(img.Height - 1 - y) * img.Width + x] = new Color(img.Data[o] / 255f, img.Data[o + 1] / 255f, img.Data[o + 2] / 255f, img.Data[o + 3] / 255f); // Unity's rows run bottom up
                 }
-                for (int x = 0; x < w; ++x)
-                {
-                    int o = x * channels; Color col;
-                    if (type == 3) { int k = cur[o]; col = palette != null && k * 3 + 2 < palette.Length ? new Color(palette[k * 3] / 255f, palette[k * 3 + 1] / 255f, palette[k * 3 + 2] / 255f, alpha != null && k < alpha.Length ? alpha[k] / 255f : 1) : Color.clear; }
-                    else if (channels <= 2) col = new Color(cur[o] / 255f, cur[o] / 255f, cur[o] / 255f, channels == 2 ? cur[o + 1] / 255f : 1);
-                    else col = new Color(cur[o] / 255f, cur[o + 1] / 255f, cur[o + 2] / 255f, channels == 4 ? cur[o + 3] / 255f : 1);
-                    pixels[(h - 1 - y) * w + x] = col; // Unity's rows run bottom up
-                }
-                var t = prev; prev = cur; cur = t;
-            }
-            width = w; height = h; px = pixels;
+            width = img.Width; height = img.Height; px = pixels;
             return true;
         }
+        internal static bool IsImage(byte[] data) => data != null && StbImageSharp.ImageInfo.FromStream(new MemoryStream(data)) != null;
         public void Compress(bool highQuality) { }
     }
     public class RenderTexture : Texture
@@ -476,7 +446,7 @@ namespace UnityEngine
             var e = entries.Values.FirstOrDefault(x => x.name == name || Path.GetFileNameWithoutExtension(x.name) == name);
             if (e != null && type.IsAssignableFrom(typeof(TextAsset))) return e;
             // A texture of the bundle is its image entry (NAME.png), decoded.
-            if (e != null && (type == typeof(Texture2D) || type == typeof(Texture)) && Texture2D.IsPng(e.bytes))
+            if (e != null && (type == typeof(Texture2D) || type == typeof(Texture)) && Texture2D.IsImage(e.bytes))
             {
                 var tex = new Texture2D(2, 2) { name = name };
                 if (tex.LoadImage(e.bytes)) return tex;

@@ -1,0 +1,84 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The parts list and development as a player reaches them from home's wheel. The game server stand-in
+/// answers with the shipped data (a cannon, a turret and tracks on team 1, a spare long cannon; 1,200
+/// material). Each test starts and ends at home.
+/// </summary>
+public sealed class PartsTests : IClassFixture<HomeFixture>
+{
+    const string M = "SPartsManage", D = "SDevelop";
+    readonly HomeFixture home;
+
+    public PartsTests(HomeFixture home) { this.home = home; }
+
+    static string Text(string strPath) => HomeFixture.Text(strPath);
+    static void Until(System.Func<bool> done) => HomeFixture.Until(done);
+    static bool Shown(string strPath) => GameObject.Find("Canvas/scene/" + strPath) != null;
+    int Count(string strReq) => Regex.Matches(home.Log, "POST " + strReq + " ").Count;
+
+    static string[] Toasts()
+    {
+        Transform overlay = GameObject.Find("overlay").transform;
+        return Enumerable.Range(0, overlay.childCount).Select(i => overlay.GetChild(i)).Where(t => t.name == "toast")
+            .Select(t => t.Find("_text").GetComponent<Text>().text).ToArray();
+    }
+
+    void Home(string strScreen)
+    {
+        Program.Send(strScreen, "OnClickBack", null);
+        Until(() => !Shown(strScreen) && Shown("SBase/BoxName/_textName"));
+    }
+
+    // The weapon tab is a toggle the prefab wires to OnToggleBottom: the player taps it.
+    void OpenWeapons()
+    {
+        Program.Send("SBase/_goRight", "OnClickMenu", "SBase/_goRight/Menu/menu22");
+        Until(() => Shown(M + "/_goRight/ToggleGroup/Toggle1"));
+        Program.Send(M, "OnToggleBottom", "Canvas/scene/" + M + "/_goRight/ToggleGroup/Toggle1");
+        Until(() => Shown(M + "/_listView/Content/c1/_txtEquip"));
+    }
+
+    [Fact]
+    public void ALockTappedOnAPartIsSentAndShownOnItsCell()
+    {
+        OpenWeapons();
+        Assert.Equal("Lv.2", Text(M + "/_listView/Content/c0/_txtDevLv"));   // the spare long cannon, newest first
+        Assert.Equal("Equipped", Text(M + "/_listView/Content/c1/_txtEquip"));
+        Assert.Equal("Long cannon", Text(M + "/_topBar/_txtWeapon"));
+
+        Program.Send(M + "/_listView/Content/c0/_btnLock", "OnPointerClick", null);
+        Until(() => Count("PartsLockReq") == 1);
+        Until(() => GameObject.Find("Canvas/scene/" + M + "/_listView/Content/c0/_btnLock").GetComponent<Image>().sprite.name == "locked");
+        Home(M);
+    }
+
+    [Fact]
+    public void TheSetUpgradeRefusesAPartThatIsNoSet()
+    {
+        OpenWeapons();
+        Program.Send(M, "OnClickUpgradeSetHagane", null);
+        Until(() => Toasts().Contains("Only set parts can be upgraded."));
+        Assert.Equal(0, Count("PartsUpgradeReq"));
+        Home(M);
+    }
+
+    [Fact]
+    public void ADevelopmentConfirmedIsSentAndItsPartAndMaterialCountInTheTopBar()
+    {
+        Program.Send("SBase/_goRight", "OnClickMenu", "SBase/_goRight/Menu/menu31");
+        Until(() => Shown(D + "/_topBar/_textParts") && Text(D + "/_topBar/_textParts") == "4/100");
+        Assert.Equal("1,200", Text(D + "/_topBar/_textMaterial"));
+
+        Program.Send(D, "OnClickDevelop", null);   // 300 material, the pickers' start
+        Until(() => Shown(D + "/PopupMetal/_text"));
+        Assert.Equal("Develop for 300 material?\nMaterial 1200 -> 900", Text(D + "/PopupMetal/_text"));
+        Program.Send(D + "/PopupMetal", "OnClickYes", null);
+        Until(() => Count("PartsDevelopReq") == 1 && Text(D + "/_topBar/_textParts") == "5/100");
+        Assert.Equal("900", Text(D + "/_topBar/_textMaterial"));
+    }
+}
