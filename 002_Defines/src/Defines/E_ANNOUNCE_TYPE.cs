@@ -3,6 +3,6 @@ namespace Defines
 	public enum E_ANNOUNCE_TYPE
 	{
 		DRAMA,
-		WEB,
+		WEB = 82,   // SWebview.OnClickClose keeps the view open for a next announcement of type 82
 	}
 }

@@ -1,0 +1,94 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The event announcement at home: after the login bonus and the friend point popups home asks the server for
+/// announcements and shows the first; a drama one plays its story, a web one opens the web view. Each test gives
+/// its own server folder an EventAnnounceRes.json (the shipped one is empty) and reaches home as HomeFixture does.
+/// Run one test per process: a second world in one process does not start afresh (see StartTests.Run).
+/// </summary>
+public sealed class AnnounceTests : IDisposable
+{
+    const string DRAMA = "{ \"AnnounceSn\": 7, \"AnnounceType\": 0, \"AnnounceInfo\": \"101\", \"RedirectInfo\": \"\" }";
+    const string WEB = "{ \"AnnounceSn\": 8, \"AnnounceType\": 82, \"AnnounceInfo\": \"http://127.0.0.1:9/notice\", \"RedirectInfo\": \"\" }";
+
+    readonly string strDir = Path.Combine(Path.GetTempPath(), "announce-" + Guid.NewGuid().ToString("N"));
+    readonly StringWriter writer = new StringWriter();
+    readonly TextWriter log;
+    GameServer.Server server;
+
+    public AnnounceTests()
+    {
+        log = TextWriter.Synchronized(writer);
+        Directory.CreateDirectory(Path.Combine(strDir, "data"));
+        foreach (string strFile in Directory.GetFiles(Path.Combine(World.FindUp("stubs"), "GameServer", "data"), "*.json"))
+            File.Copy(strFile, Path.Combine(strDir, "data", Path.GetFileName(strFile)));
+    }
+
+    public void Dispose()
+    {
+        World.Clear();
+        server?.Dispose();
+        Directory.Delete(strDir, true);
+    }
+
+    string Log { get { lock (log) return writer.ToString(); } }
+
+    static void Until(Func<bool> done) => HomeFixture.Until(done);
+
+    /// <summary>The server's announcements from now on (it reads the file on each request).</summary>
+    void Announce(string strList) =>
+        File.WriteAllText(Path.Combine(strDir, "data", "EventAnnounceRes.json"), "{ \"AnnounceList\": [" + strList + "] }");
+
+    /// <summary>A first run to home, then the login bonus and the friend point popups closed.</summary>
+    void Home()
+    {
+        server = GameServer.Server.Start(World.FreePort(), Path.Combine(strDir, "data"), World.DataSrc, log);
+        World.Setup(Path.Combine(strDir, "persistent"), server.Port);
+        Until(() => GameObject.Find("PopLanguage") != null);
+        Program.Send("PopLanguage", "OnClick_Eng", null);
+        Until(() => GameObject.Find("selectLogin") != null);
+        Program.Send("selectLogin", "OnClick_LoginGuest", null);
+        Until(() => GameObject.Find("STitle/_movie/titlemovie") != null);
+        Program.Send("STitle", "OnClickTouch", null);
+        Until(() => GameObject.Find("SBase/LoginBonus") != null);
+        Program.Send("SBase/LoginBonus", "OnClickConfirm", null);
+        Until(() => GameObject.Find("SBase/PopFriendPoint") != null);
+        Program.Send("SBase/PopFriendPoint", "OnClickOk", null);
+    }
+
+    /// <summary>The drama ends, the server hears it was seen, and home comes back (the next ask finds none).</summary>
+    void EndTheDrama()
+    {
+        Announce("");
+        Program.Send("SDrama/LwfFull", "DispatchEvent", "STOP_FLASH");
+        Until(() => Log.Contains("POST SetLastEventAnnounceReq "));
+        Until(() => GameObject.Find("Canvas/scene/SBase/BoxName/_textName") != null && GameObject.Find("SDrama") == null);
+    }
+
+    [Fact]
+    public void ADramaAnnouncementPlaysItsStoryAtHomeAndIsMarkedSeen()
+    {
+        Announce(DRAMA);
+        Home();
+        Until(() => GameObject.Find("Canvas/scene/SBase/SDrama/LwfFull") != null);
+        Assert.Equal(101, SharedData.iEpisodeId);
+        Assert.Equal(Defines.E_EPISODE_TYPE.BASE_ANNOUNCE, SharedData.eEpisodeType);
+        EndTheDrama();
+    }
+
+    [Fact]
+    public void AWebAnnouncementOpensTheWebViewAndClosingItShowsTheNextDramaOne()
+    {
+        Announce(WEB + "," + DRAMA);
+        Home();
+        Until(() => GameObject.Find("overlay/webview/WebViewObject") != null);
+        Assert.Null(GameObject.Find("SDrama"));
+        Program.Send("overlay/webview", "OnClickClose", null);
+        Until(() => GameObject.Find("Canvas/scene/SBase/SDrama/LwfFull") != null);
+        Assert.Null(GameObject.Find("overlay/webview"));
+        EndTheDrama();
+    }
+}
