@@ -175,6 +175,13 @@ namespace UnityEngine
                 {
                     // "Script(field=value)": a value the prefab held in a field of that script.
                     var n = entry.Split('(')[0].Trim();
+                    if (n == "RectTransform" && t is RectTransform rt)
+                    {
+                        // "RectTransform(sizeDelta=W H)": the rectangle's size as the prefab held it.
+                        var wh = entry.Split('=')[1].TrimEnd(')').Split(' ', opts);
+                        rt.sizeDelta = new Vector2(float.Parse(wh[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(wh[1], System.Globalization.CultureInfo.InvariantCulture));
+                        continue;
+                    }
                     var st = GameType(n) ?? typeof(Object).Assembly.GetTypes().FirstOrDefault(x => x.Name == n && typeof(Component).IsAssignableFrom(x));
                     if (st == null) { Debug.LogError("prefab layout " + file + ": no component " + n); continue; }
                     if (t.go.Get(st) == null) Engine.Add(t.go, st, true);
@@ -222,6 +229,7 @@ namespace UnityEngine
                         var ch = Kid(c.transform, f.Name);
                         f.SetValue(c, ft == typeof(GameObject) ? (object)ch.go : ch.go.GetComponent(ft));
                     }
+                    else if (typeof(Object).IsAssignableFrom(ft)) f.SetValue(c, Asset(f.Name, ft));   // a blank asset: material, sprite, texture, …
                     else f.SetValue(c, Blank(ft, 0));
                 }
             }
@@ -230,7 +238,7 @@ namespace UnityEngine
         static object Blank(Type ft, int depth)
         {
             if (ft == typeof(string)) return "";
-            if (ft.IsArray) return Array.CreateInstance(ft.GetElementType(), 0);
+            if (ft.IsArray) return ft.GetArrayRank() == 1 ? Array.CreateInstance(ft.GetElementType(), 0) : null;   // the engine keeps no array of more dimensions
             if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(ft);
             if (ft.IsClass && !ft.IsAbstract && depth < 4 && ft.IsDefined(typeof(SerializableAttribute), false) && ft.Assembly != typeof(object).Assembly && !typeof(Object).IsAssignableFrom(ft))
             {
