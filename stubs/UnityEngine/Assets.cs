@@ -187,8 +187,11 @@ namespace UnityEngine
                     if (t.go.Get(st) == null) Engine.Add(t.go, st, true);
                     if (!entry.Contains('(')) continue;
                     var kv = entry.Split('(')[1].TrimEnd(')').Split('=', opts);
-                    var vf = Engine.SerializedFields(st).First(f => f.Name == kv[0]);
-                    vf.SetValue(t.go.Get(st), vf.FieldType.IsEnum ? Enum.Parse(vf.FieldType, kv[1]) : Convert.ChangeType(kv[1], vf.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                    // "Script(field.sub=value)": a field of a serializable class the script holds.
+                    object owner = t.go.Get(st); var names = kv[0].Split('.');
+                    var vf = Engine.SerializedFields(st).First(f => f.Name == names[0]);
+                    for (int i = 1; i < names.Length; i++) { owner = vf.GetValue(owner); vf = Engine.SerializedFields(owner.GetType()).First(f => f.Name == names[i]); }
+                    vf.SetValue(owner, vf.FieldType.IsEnum ? Enum.Parse(vf.FieldType, kv[1]) : Convert.ChangeType(kv[1], vf.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                 }
             }
         }
