@@ -74,7 +74,7 @@ public sealed class HomeTests : IClassFixture<HomeFixture>
     }
 
     [Fact]
-    public void TheWheelOpensItsScreenAndTheLongTapMenuLeadsBackHome()
+    public void TheWheelOpensItsScreenAndTheLongTapMenuOpensOnlyItsScreensAndLeadsBackHome()
     {
         Program.Send("SRoot", "OnClickDown", null);   // a long tap on home is ignored
         Host.Wait(1.5f);
@@ -86,8 +86,17 @@ public sealed class HomeTests : IClassFixture<HomeFixture>
         Program.Send("SRoot", "OnClickDown", null);
         Until(() => GameObject.Find("SConfig/WheelMenu/tween/Menu/menu42/guide/Text") != null);
         Assert.Equal("Gallery", Text("SConfig/WheelMenu/tween/Menu/menu42/guide/Text"));
-        Program.Send("SConfig/WheelMenu", "OnClickBase", null);
-        Until(() => GameObject.Find("Canvas/scene/SBase/BoxName/_textName") != null && GameObject.Find("Canvas/scene/SConfig") == null);
+        Host.Wait(1);
+        Program.Send("SConfig/WheelMenu/tween/Menu/menu33/btn33", "OnPointerClick", null);   // no screen for fame recruit here
+        Host.Wait(1);
+        Assert.NotNull(GameObject.Find("SConfig/WheelMenu"));
+        Program.Send("SConfig/WheelMenu/tween/Menu/menu12/btn12", "OnPointerClick", null);
+        Until(() => GameObject.Find("Canvas/scene/SQuest") != null && GameObject.Find("Canvas/scene/SConfig") == null);
+
+        Program.Send("SRoot", "OnClickDown", null);
+        Until(() => GameObject.Find("SQuest/WheelMenu/tween/Menu/menu42/guide/Text") != null);
+        Program.Send("SQuest/WheelMenu", "OnClickBase", null);
+        Until(() => GameObject.Find("Canvas/scene/SBase/BoxName/_textName") != null && GameObject.Find("Canvas/scene/SQuest") == null);
         Host.Wait(1);
     }
 
@@ -199,6 +208,7 @@ public sealed class HomeTests : IClassFixture<HomeFixture>
         Program.Send("SBase/PopupNotice/_lvNotice/Content/c0/_cell3/btnCell", "OnPointerClick", null);
         Until(() => GameObject.Find(M + "/Right/ListView/Content/c0/_textDesc") != null);
         Assert.Equal("Login gift", Text(M + "/Right/ListView/Content/c0/_textDesc"));
+        Assert.Equal("Event reward", Text(M + "/Right/ListView/Content/c1/_textDesc"));
         int iFp = SharedData.stProperty.iFp;
 
         Program.Send(M, "OnClickGetAll", null);

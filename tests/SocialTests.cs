@@ -60,6 +60,25 @@ public sealed class SocialTests : IClassFixture<HomeFixture>
     }
 
     [Fact]
+    public void FriendsSortByLastLoginAndANameSearchListsTheServersAnswer()
+    {
+        const string F = "SFriend";
+        Open("menu14", F);
+        Tab(F, "_goRight/ToggleGroup/Toggle3");
+        Until(() => Shown(F + "/_listView/Content/c1/_txtName") && Shown(F + "/_goRight/SortFrame/_rtToggleGroup/toggle1"));
+        Program.Send(F + "/_goRight/SortFrame/_rtToggleGroup/toggle1", "OnPointerClick", null);
+        Assert.Equal("Erika", Text(F + "/_listView/Content/c0/_txtName"));   // the last to log in first
+
+        Program.Send(F, "OnClickNameSearch", null);
+        Until(() => Shown(F + "/PopUpNameSearch/InputField"));
+        Program.Send(F + "/PopUpNameSearch/InputField", "Append", "Lin");
+        Program.Send(F + "/PopUpNameSearch/_btnSearch", "OnPointerClick", null);
+        Until(() => Count("FriendSearchReq") == 1 && !Shown(F + "/PopUpNameSearch"));
+        Assert.Equal("Lina", Text(F + "/_listView/Content/c0/_txtName"));
+        Back(F);
+    }
+
+    [Fact]
     public void AReceivedRequestAcceptedIsAllowedOnTheServerAndLeavesTheInvitations()
     {
         const string F = "SFriend";
@@ -136,7 +155,7 @@ public sealed class SocialTests : IClassFixture<HomeFixture>
     }
 
     [Fact]
-    public void AUnitPutInAFreeTrainingSlotIsSentOnLeaving()
+    public void AUnitInAPartyIsRefusedAndOnePutInAFreeTrainingSlotIsSentOnLeaving()
     {
         const string T = "STraining";
         Open("menu24", T);
@@ -145,6 +164,8 @@ public sealed class SocialTests : IClassFixture<HomeFixture>
 
         Program.Send(T + "/Left/Cell2", "OnClickTraining", T + "/Left/Cell2/btnTraining");
         Until(() => Shown(T + "/Right/_listview/Content/c1/_textName"));
+        Program.Send(T + "/Right/_listview/Content/c3", "OnPointerClick", null);   // Unit 1 is in a party
+        Assert.False(Shown(T + "/Left/Cell2/btnUnit"));
         Assert.Equal("Unit 3", Text(T + "/Right/_listview/Content/c1/_textName"));
         Program.Send(T + "/Right/_listview/Content/c1", "OnPointerClick", null);
         Assert.Equal("Unit 3", Text(T + "/Left/Cell2/btnUnit/_textName"));
