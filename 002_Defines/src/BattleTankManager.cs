@@ -1023,7 +1023,8 @@ public class BattleTankManager : SingletonMono<BattleTankManager>{
     }
 
     /// <summary>
-    /// Load counts as complete once every tank has reached MAIN or a later state.
+    /// Load counts as complete once every tank has reached BallonEnter or a later state.
+    /// (BallonEnter is E_TANK_STATE.MAIN here.)
     /// </summary>
     public bool IsTankLoadCompleted()
     {

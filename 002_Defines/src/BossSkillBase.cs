@@ -1744,8 +1744,9 @@ public class BossSkillBase
 		}
 		cmSign.fXSize = 0f;
 		cmSign.fZSize = 0f;
-		// Width and height types take precedence when either is not None; only when both are
-		// None does the combined size type apply.
+		// Width and height types take precedence when either is not Default; only when both are
+		// Default does the combined size type apply.
+		// (Default is the enums' None.)
 		if (_bossSkillData._cmWidthSizeType == BossSkillData.eCMSignSize_Width_Type.None && _bossSkillData._cmHeightSizeType == BossSkillData.eCMSignSize_Height_Type.None)
 		{
 			if (_bossSkillData._cmSizeType == BossSkillData.eCMSignSizeType.Value)

@@ -10,8 +10,9 @@ public class CenterHPUIManager : MonoBehaviour
     public CenterHPUI _leftHP;
     public CenterHPUI _rightHP;
 
+    // CUR_TANK_HP below is CenterHPUIType.Left.
     /// <summary>
-    /// Answers for the bar on the opposite side: a Left type asks the right bar, every other
+    /// Answers for the bar on the opposite side: a CUR_TANK_HP type asks the right bar, every other
     /// type asks the left bar.
     /// </summary>
     public bool IsOtherHPUI_ActiveHPUI(CenterHPUI.CenterHPUIType type)
@@ -23,7 +24,7 @@ public class CenterHPUIManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Same side mapping as IsOtherHPUI_ActiveHPUI: Left queries the right bar, anything
+    /// Same side mapping as IsOtherHPUI_ActiveHPUI: CUR_TANK_HP queries the right bar, anything
     /// else the left.
     /// </summary>
     public bool IsOtherHPUI_ShowingHideing(CenterHPUI.CenterHPUIType type)
@@ -40,7 +41,7 @@ public class CenterHPUIManager : MonoBehaviour
     /// <param name="type"></param>
     public void ChangeGaugeBar_OtherHPUI(CenterHPUI.CenterHPUIType type)
     {
-        // Switches the opposite bar's gauge into eChange, using the same Left-to-right
+        // Switches the opposite bar's gauge into eChange, using the same CUR_TANK_HP-to-right
         // mapping.
         if (type == CenterHPUI.CenterHPUIType.Left)
             _rightHP.ChangeGaugeBarState(CenterHPUI.eGaugeBarState.eChange);

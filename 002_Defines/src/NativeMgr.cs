@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Bridge to the device's local notifications. No notification service runs here, so a request
-/// is only kept as the one pending notification.
+/// A stand-in for the platform's local-notification bridge: no notification service runs here, so a
+/// request is only kept as the one pending notification, and nothing reads it.
 /// </summary>
 public class NativeMgr : MonoBehaviour
 {

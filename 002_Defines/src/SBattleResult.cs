@@ -895,7 +895,7 @@ public class SBattleResult : NUIGameScene
 			int iRareCnt = 0;
 			for (int i = 0; i < iListCnt; ++i)
 			{
-				STDropItem stItem = _listGainItems[i] as STDropItem ?? new STDropItem(_listGainItems[i]);
+				STDropItem stItem = (STDropItem)_listGainItems[i];   // SBattle fills the list with STDropItems
 
 				if (stItem.ObjectCount > 0)
 				{

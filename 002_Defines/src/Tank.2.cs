@@ -737,8 +737,9 @@ public partial class Tank : BaseMonoBehaviour
 	/// </summary>
 	private void UpdateStatus() {
 		if( IsPlayerTank() ) {
-			// The pinch balloon only moves from HIDE to STANDBY, so it is not re-queued every
+			// The pinch balloon only moves from NOT_USING to STANDBY, so it is not re-queued every
 			// frame while HP stays low.
+			// (NOT_USING is eBalloonFlag.HIDE.)
 			if(_HP.GetRate() <= GameManager.BORDER_PLAYER_PINCH_RATE) {
 				if(ga.util.Singleton<GameManager>.instance.Battle_GetBalloonFlag(_iTankId, GameManager.eBalloonType.PLAYER_PINCH) == GameManager.eBalloonFlag.HIDE) {
 					ga.util.Singleton<GameManager>.instance.Battle_ChangeBalloonFlag(_iTankId, GameManager.eBalloonType.PLAYER_PINCH, GameManager.eBalloonFlag.STANDBY);

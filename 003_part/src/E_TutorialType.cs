@@ -1,18 +1,17 @@
 /// <summary>
 /// Starts at 1, so a zero value matches no tutorial type.
-/// The numbers are the ones the serializer writes: Ui 1, Battle 2, SawDrama 3. The limit-function
-/// bits travel in the Battle array (GetTutorialRes.Battle), the seen dramas in SawDrama.
 /// </summary>
 public enum E_TutorialType : byte
 {
-    Ui = 1,
-    Battle = 2,
-    SawDrama = 3,
+    TutorialUI = 1,
+    TutorialSawDrama = 2,
+    TutorialBattle = 3,
 
-    TutorialUI = Ui,
-    TutorialBattle = Battle,
-    TutorialSawDrama = SawDrama,
-    Lf = Battle,
-    TUTORIAL_TYPE_LIMIT_FUNCTION = Battle,
-    DRAMA_COUNT = SawDrama,
+    // The serializer's names (it maps them to its own wire numbers) and the callers' names.
+    Ui = TutorialUI,
+    Battle = TutorialBattle,
+    SawDrama = TutorialSawDrama,
+    Lf = TutorialBattle,
+    TUTORIAL_TYPE_LIMIT_FUNCTION = TutorialBattle,
+    DRAMA_COUNT = TutorialSawDrama,
 }

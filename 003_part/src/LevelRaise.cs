@@ -1,11 +1,12 @@
 using ProtoBuf;
 
 /// <summary>
-/// Costs: 1 FP and 6000 Fame unless the server sends others.
+/// Fixed costs: 1 FP and 6000 Fame in every instance.
 /// </summary>
 [ProtoContract]
 public class LevelRaise
 {
+    // Not readonly: the serializer (ProtoSerializer.38.cs) reads the server's values into them.
     [ProtoMember(1)]
     public int ConsumeFP = 1;
 

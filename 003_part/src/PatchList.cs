@@ -1,10 +1,10 @@
 using ProtoBuf;
 /// <summary>
-/// PatchListReq and PatchListRes are plain records, not messages: the serializer gives them their
-/// own keys and no ProtocolID.
+/// PatchListReq and PatchListRes pass no ProtocolID to the base constructor, unlike every other
+/// message here.
 /// </summary>
 [ProtoBuf.ProtoContractAttribute]
-public class PatchListReq
+public class PatchListReq : Protocol
 {
 	[ProtoBuf.ProtoMemberAttribute(1)]
 	public int PatchVersion
@@ -14,7 +14,7 @@ public class PatchListReq
 	}
 }
 [ProtoBuf.ProtoContractAttribute]
-public class PatchListRes
+public class PatchListRes : Protocol
 {
 	[ProtoBuf.ProtoMemberAttribute(1)]
 	public long Suid

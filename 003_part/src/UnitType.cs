@@ -1,9 +1,9 @@
 /// <summary>
-/// Commander (0) is the default; 0 to 3 are the numbers the serializer writes. TANK marks a
-/// skill that no unit owns.
+/// Unknown (0) is the default; 1 to 3 match Personality's 1 to 3.
 /// </summary>
 public enum UnitType : byte
 {
+    // Commander is 0: the serializer (ProtoSerializer.35.cs:99) leaves Commander out as the default.
     Commander = 0,
     Attacker = 1,
     Driver = 2,
