@@ -152,6 +152,8 @@ namespace UnityEngine
                     {
                         var o = g.transform;
                         foreach (var seg in paths[0].Split('/', opts)) o = Kid(o, seg);
+                        var blank = c.transform.kids.FirstOrDefault(k => !k.destroyed && k.go.name == name);   // the fill's guess, not the prefab's
+                        if (blank != null && !o.IsChildOf(blank)) Object.DestroyImmediate(blank.go);
                         fi.SetValue(c, fi.FieldType == typeof(GameObject) ? o.go : (object)o.go.GetComponent(fi.FieldType));
                         continue;
                     }
