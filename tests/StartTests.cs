@@ -96,7 +96,7 @@ public sealed class StartTests : IDisposable
         File.WriteAllText(Data("HandShakeRes.json"), "{ \"VersionOK\": false }");
         Start();
         ChooseEnglishAndLogInAsGuest();
-        Until(() => GameObject.Find("STitle/Popup") != null);
+        Until(() => GameObject.Find("STitle/Popup") != null && Text("STitle/Popup/_text") != "");
 
         Assert.Equal(TextManager.Get(-10, TextManager.E_TYPE.ERROR_PROTOCOL).strText, Text("STitle/Popup/_text"));
         Host.Wait(1);
