@@ -241,9 +241,81 @@ public sealed class HomeTests : IClassFixture<HomeFixture>
         Until(() => GameObject.Find("SWorldMap/_txtBaseName") != null && GameObject.Find("Canvas/scene/SBase") == null);
         Assert.Equal("Headquarters", Text("SWorldMap/_txtBaseName"));
 
-        Program.Send("SWorldMap", "OnClickBase", "SWorldMap/base1");
+        Program.Send("SWorldMap", "OnClickBase", "SWorldMap/base2");
         Until(() => Count("BaseUpdateReq") == 1 && GameObject.Find("Canvas/scene/SBase/BoxName/_textName") != null);
         Until(() => BaseAdjutant._this != null && BaseAdjutant._this._bLoadComplete);   // the adjutant's picture came after its button was ready
+        Until(() => GameObject.Find("SBase/BG/baseeffect/Base2_root") != null);   // base 2's own bundle
         Host.Wait(1);
+    }
+
+    /// <summary>Back home from another screen by the long-tap menu.</summary>
+    static void LongTapHome(string strScene)
+    {
+        Program.Send("SRoot", "OnClickDown", null);
+        Until(() => GameObject.Find(strScene + "/WheelMenu") != null);
+        Program.Send(strScene + "/WheelMenu", "OnClickBase", null);
+        Until(() => GameObject.Find("Canvas/scene/SBase/BoxName/_textName") != null && GameObject.Find("Canvas/scene/" + strScene) == null);
+        Host.Wait(1);
+    }
+
+    /// <summary>The web view's address (the stand-in loads nothing and shows it).</summary>
+    static string WebView()
+    {
+        Until(() => GameObject.Find("overlay/webview/_textError") != null);
+        string strUrl = GameObject.Find("overlay/webview/_textError").GetComponent<Text>().text;
+        Program.Send("overlay/webview", "OnClickClose", null);
+        Until(() => GameObject.Find("overlay/webview") == null);
+        return Regex.Replace(strUrl, @"^http://127\.0\.0\.1:\d+/", "/");
+    }
+
+    [Fact]
+    public void ABannerTapOpensTheScreenItNames()
+    {
+        Program.Send("SBase/_baseLeft/_bannerList/_rtWheel/c0/_btnBanner", "OnPointerClick", null);   // scene://SUnitRecruit
+        Until(() => GameObject.Find("Canvas/scene/SUnitRecruit") != null && GameObject.Find("Canvas/scene/SBase") == null);
+        Host.Wait(1);
+        LongTapHome("SUnitRecruit");
+    }
+
+    [Fact]
+    public void TheNoticeBoardOpensTheRankingAWebNoticeAndHelp()
+    {
+        const string L = "SBase/PopupNotice/_lvNotice", H = "SBase/SHelp";
+        OpenNoticeBoard();
+        Program.Send(L, "MoveToVertical", "2");
+        Until(() => GameObject.Find(L + "/Content/c3/_cell3/textMain") != null);
+        Assert.Equal("Ranking", Text(L + "/Content/c2/_cell3/textMain"));
+        Program.Send(L + "/Content/c2/_cell3/btnCell", "OnPointerClick", null);
+        Assert.Equal("/ranking/EngIndex?suid=10001", WebView());
+        Program.Send(L, "MoveToVertical", "6");
+        Until(() => GameObject.Find(L + "/Content/c6/_cell2/_btnCell") != null);
+        Program.Send(L + "/Content/c6/_cell2/_btnCell", "OnPointerClick", null);   // the shipped "web" notice 12
+        Assert.Equal("/notice/12", WebView());
+
+        Program.Send(L, "MoveToVertical", "2");
+        Until(() => GameObject.Find(L + "/Content/c3/_cell3/btnCell") != null);
+        Program.Send(L + "/Content/c3/_cell3/btnCell", "OnPointerClick", null);
+        Until(() => GameObject.Find(H + "/_lvRight/Content/c1/_textHelp") != null);
+        Assert.Equal("These pages explain the base.", Text(H + "/_textContentLeft"));
+        Program.Send(H + "/_lvRight/Content/c1", "OnPointerClick", null);
+        Assert.Equal("Units", Text(H + "/_textLeft"));
+        Program.Send(H, "OnClickBack", null);
+        Until(() => GameObject.Find("Canvas/scene/" + H) == null);
+        CloseNoticeBoard();
+    }
+
+    [Fact]
+    public void TheConfigsWebPagesOpenOnTheConfiguredAddresses()
+    {
+        Program.Send("SBase/_goRight", "OnClickMenu", "SBase/_goRight/Menu/menu41");
+        Until(() => GameObject.Find("Canvas/scene/SConfig") != null && GameObject.Find("Canvas/scene/SBase") == null);
+        Host.Wait(1);
+        Program.Send("SConfig/main/tabs/name", "OnPointerClick", null);
+        Program.Send("SConfig", "OnToggle", "SConfig/main/tabs/name");
+        Program.Send("SConfig/main/types/name", "OnClickOpera", null);
+        Assert.Equal("/opera/Eng/12345678", WebView());
+        Program.Send("SConfig/main/types/name", "OnClickPersonal", null);
+        Assert.Equal("/personal/Eng/12345678", WebView());
+        LongTapHome("SConfig");
     }
 }

@@ -164,9 +164,6 @@ public class BaseLeft : MonoBehaviour
 		_bClickSkip = false;
 	}
 
-	/// <summary>
-	/// Both paths return false, so a banner tap does nothing yet.
-	/// </summary>
 	public bool OnClickBanner( RectTransform rt )
 	{
 		if( true == _bClickSkip )
@@ -174,7 +171,21 @@ public class BaseLeft : MonoBehaviour
 			return false;
 		}
 
-		return false;
+		CellBanner cell = rt.GetComponent<CellBanner>();
+		string strScene;
+		int iScene;
+		if( App.sceneManager.Parsing( cell._stBanner.strBannerUrl, out strScene, out iScene ) )
+		{
+			if( -1 == iScene )
+			{
+				App.sceneManager.ChangeScene( strScene, false );
+			}
+			else
+			{
+				App.sceneManager.ChangeScene( strScene, false, "Notice", iScene );
+			}
+		}
+		return true;
 	}
 
 	public void OnClickGachaEvent()

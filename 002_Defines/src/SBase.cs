@@ -741,11 +741,11 @@ public class SBase : NUIGameScene
         {
             List<PremiumFlag>   oData    = res.PremiumInfo;
             int                 iLength = oData.Count;
+            // The server's list replaces the earlier one, so an expired premium it renewed or dropped stops the refresh.
+            SharedData.tablePremiumInfo.Clear();
             for(int i = 0; i < iLength; ++i)
             {
                 Defines.STPremiumFlag       stPremiumFlag = new Defines.STPremiumFlag(oData[i]);
-                // Keeps existing entries. Only new premium ids are added, so an entry from an
-                // earlier response is never replaced.
                 if(!SharedData.tablePremiumInfo.GetDictionary().ContainsKey(stPremiumFlag.iPremiumId))
                     SharedData.tablePremiumInfo.Add(stPremiumFlag.iPremiumId, stPremiumFlag);
             }
