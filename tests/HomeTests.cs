@@ -100,6 +100,17 @@ public sealed class HomeTests : IClassFixture<HomeFixture>
         Host.Wait(1);
     }
 
+    // The prefab wires the guide toggle to OnToggleGuide: a tap hides each menu's guide and keeps the choice.
+    [Fact]
+    public void TheGuideToggleHidesTheMenusGuidesAndKeepsTheChoice()
+    {
+        Assert.NotNull(GameObject.Find("SBase/_goRight/Menu/menu11/guide"));
+        Program.Send("SBase/_goRight/_toggleGuide", "OnPointerClick", null);
+        Host.Wait(1);
+        Assert.Null(GameObject.Find("SBase/_goRight/Menu/menu11/guide"));
+        Assert.False(IniManager.Instance.GetBool("menuguide", true));
+    }
+
     [Fact]
     public void TheWheelsCommunityEntryOnlyToasts()
     {

@@ -127,6 +127,32 @@ namespace UnityEngine
             foreach (var line in lines ?? File.ReadAllLines(file))
             {
                 if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#")) continue;
+                if (line.Contains("->"))
+                {
+                    // "child/path.event -> Script.Method(arg/path)": a call the prefab wired to a UI event, on the
+                    // nearest object up from the event's that holds the script; the argument, where given, is the object
+                    // at that path, or its component of the method's parameter type.
+                    var ends = line.Split("->", opts);
+                    int dot = ends[0].LastIndexOf('.');
+                    var from = g.transform;
+                    foreach (var seg in ends[0].Substring(0, dot).Split('/', opts)) from = Kid(from, seg);
+                    var evName = ends[0].Substring(dot + 1);
+                    var sn = ends[1].Split('.')[0]; var mn = ends[1].Split('.')[1].Split('(')[0].Trim();
+                    Component target = null;
+                    for (var up = from; target == null && up != null; up = up._parent) target = up.go.comps.FirstOrDefault(x => x.GetType().Name == sn);
+                    var ev = from.go.comps.Select(x => (x.GetType().GetProperty(evName)?.GetValue(x) ?? x.GetType().GetField(evName)?.GetValue(x)) as Events.UnityEventBase).FirstOrDefault(x => x != null);
+                    if (target == null || ev == null) { Debug.LogError("prefab layout " + file + ": no " + (target == null ? "script " + sn : "event " + evName)); continue; }
+                    Object arg = null;
+                    if (ends[1].Contains('('))
+                    {
+                        var a = g.transform;
+                        foreach (var seg in ends[1].Split('(')[1].TrimEnd(')').Split('/', opts)) a = Kid(a, seg);
+                        var pt = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).First(m => m.Name == mn && m.GetParameters().Length == 1).GetParameters()[0].ParameterType;
+                        arg = pt == typeof(GameObject) || pt == typeof(Object) ? a.go : (Object)a.go.GetComponent(pt);
+                    }
+                    ev.m_PersistentCalls.Add(new Events.PersistentCall { target = target, method = mn, argument = arg });
+                    continue;
+                }
                 if (line.Contains('=') && !line.Contains('('))
                 {
                     var name = line.Split('=')[0].Trim();

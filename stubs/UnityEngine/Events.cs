@@ -1,6 +1,9 @@
-// Stand-in for the Unity engine: UnityEngine.Events (UnityAction, UnityEvent with runtime listeners).
+// Stand-in for the Unity engine: UnityEngine.Events (UnityAction, UnityEvent with runtime listeners and the calls a
+// prefab's layout wires, its persistent listeners).
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine.Events
 {
@@ -12,15 +15,35 @@ namespace UnityEngine.Events
     public enum UnityEventCallState { Off, EditorAndRuntime, RuntimeOnly }
     public enum PersistentListenerMode { EventDefined, Void, Object, Int, Float, String, Bool }
 
-    // Runtime listeners only (the project has no serialized scenes, so there are no persistent listeners).
+    // A call the prefab wired (a persistent listener): the target's method by name, with the object argument the
+    // prefab held, or with the event's own arguments where it holds none.
+    [Serializable]
+    internal class PersistentCall
+    {
+        public Object target; public string method; public Object argument;
+        internal void Invoke(object[] args)
+        {
+            if (Object.Dead(target)) return;
+            var call = argument != null ? new object[] { argument } : args;
+            target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .First(m => m.Name == method && m.GetParameters().Length == call.Length).Invoke(target, call);
+        }
+    }
+
     [Serializable]
     public abstract class UnityEventBase
     {
+        internal List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
         [NonSerialized] internal List<Delegate> calls = new List<Delegate>();
         protected void Add(Delegate d) { if (d != null) (calls ?? (calls = new List<Delegate>())).Add(d); }
         protected void Remove(Delegate d) { int i = calls?.FindLastIndex(x => x.Equals(d)) ?? -1; if (i >= 0) calls.RemoveAt(i); }
         protected void Fire(params object[] args)
         {
+            foreach (var p in m_PersistentCalls?.ToArray() ?? new PersistentCall[0])
+            {
+                try { p.Invoke(args); }
+                catch (TargetInvocationException e) when (e.InnerException != null) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+            }
             if (calls == null) return;
             foreach (var d in calls.ToArray())
             {
@@ -29,9 +52,9 @@ namespace UnityEngine.Events
             }
         }
         public void RemoveAllListeners() => calls?.Clear();
-        public int GetPersistentEventCount() => 0;
-        public string GetPersistentMethodName(int index) => "";
-        public Object GetPersistentTarget(int index) => null;
+        public int GetPersistentEventCount() => m_PersistentCalls.Count;
+        public string GetPersistentMethodName(int index) => m_PersistentCalls[index].method;
+        public Object GetPersistentTarget(int index) => m_PersistentCalls[index].target;
         public void SetPersistentListenerState(int index, UnityEventCallState state) { }
         public override string ToString() => base.ToString() + " " + GetType().FullName;
     }
