@@ -190,6 +190,20 @@ public sealed class HomeTests : IClassFixture<HomeFixture>
     }
 
     [Fact]
+    public void TheAdjutantSaysItsLineOnTheNoticeBoard()
+    {
+        OpenNoticeBoard();
+        const string L = "SBase/PopupNotice/_lvNotice";
+        Program.Send(L, "MoveToVertical", (AdjutantAnnounceManager.stData.param.Count - 1).ToString());   // its row is the table's last
+        string strLine = null;
+        Until(() => (strLine = Enumerable.Range(0, 9).Select(i => L + "/Content/c" + i + "/_cell1/textMain").FirstOrDefault(s => GameObject.Find(s) != null)) != null);
+        Assert.Contains(Text(strLine),
+            new[] { "Commander, what are your orders?", "Is something the matter?", "I'm ready when you are.", "Let's do our best today." });
+        Assert.Null(GameObject.Find("overlay/PopupError"));
+        CloseNoticeBoard();
+    }
+
+    [Fact]
     public void TheNoticeBoardsMailRowOpensTheMailBoxAndReceiveAllCreditsItsMail()
     {
         const string M = "SBase/SMailBox";

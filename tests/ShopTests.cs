@@ -96,7 +96,9 @@ public sealed class ShopTests : IClassFixture<ShopFixture>
         JsonElement[] aObject = Json("ShopItemBuyRes.json").GetProperty("ObjectData").EnumerateArray().ToArray();
         Assert.Equal(aObject[0].GetProperty("ObjectCount").GetInt32().ToString("n0"), ShopFixture.Text("SShop/_topbar/_textMaterial"));
         Assert.Equal(aObject[1].GetProperty("ObjectCount").GetInt32().ToString("n0"), ShopFixture.Text("SShop/_topbar/_textFP"));
-        Program.Send("SShop/PopupBoard", "OnClickYes", null);
+        Program.Send("SShop/PopupBoard", "OnClickYes", null);   // closing it: back in the shop, the clerk thanks (UnitShop table)
+        ShopFixture.Until(() => GameObject.Find("SShop/PopupBoard") == null);
+        Assert.Contains(ShopFixture.Text("SShop/_shopNpc/_textNpc"), new[] { "Thank you!", "Thanks for buying!" });
     }
 
     [Fact]
