@@ -210,6 +210,20 @@ public sealed class HomeTests : IClassFixture<HomeFixture>
     }
 
     [Fact]
+    public void TheAdjutantSaysItsLineOnTheNoticeBoard()
+    {
+        OpenNoticeBoard();
+        const string L = "SBase/PopupNotice/_lvNotice";
+        Program.Send(L, "MoveToVertical", (AdjutantAnnounceManager.stData.param.Count - 1).ToString());   // its row is the table's last
+        string strLine = null;
+        Until(() => (strLine = Enumerable.Range(0, 9).Select(i => L + "/Content/c" + i + "/_cell1/textMain").FirstOrDefault(s => GameObject.Find(s) != null)) != null);
+        Assert.Contains(Text(strLine),
+            new[] { "Commander, what are your orders?", "Is something the matter?", "I'm ready when you are.", "Let's do our best today." });
+        Assert.Null(GameObject.Find("overlay/PopupError"));
+        CloseNoticeBoard();
+    }
+
+    [Fact]
     public void TheNoticeBoardsMailRowOpensTheMailBoxAndReceiveAllCreditsItsMail()
     {
         const string M = "SBase/SMailBox";
@@ -223,7 +237,7 @@ public sealed class HomeTests : IClassFixture<HomeFixture>
         int iFp = SharedData.stProperty.iFp;
 
         Program.Send(M, "OnClickGetAll", null);
-        Until(() => GameObject.Find(M + "/PopupBoard") != null);
+        Until(() => GameObject.Find(M + "/PopupBoard/_text") != null && Text(M + "/PopupBoard/_text") != "");
         Assert.Equal(1, Count("MailBoxReceiveAllReq"));
         Assert.Equal("Received 2 mail(s).", Text(M + "/PopupBoard/_text"));
         Assert.Equal((iFp + 50).ToString("n0"), Text(M + "/_topbar/_textFP"));
