@@ -1,5 +1,7 @@
+using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -9,7 +11,7 @@ using Xunit;
 /// </summary>
 public sealed class OrganizeTests : IClassFixture<HomeFixture>
 {
-    const string O = "SOrganize", P = "SOrganize/SOrganizeParts";
+    const string O = "SOrganize", P = "SOrganize/SOrganizeParts", U = "SOrganize/SOrganizeUnit", S = "SOrganize/ListSkill";
     readonly HomeFixture home;
 
     public OrganizeTests(HomeFixture home) { this.home = home; }
@@ -40,6 +42,86 @@ public sealed class OrganizeTests : IClassFixture<HomeFixture>
         Until(() => Text(P + "/_topBar/_txtWeapon") == "Long cannon");
         Program.Send(P, "OnClickConfirm", null);
         Until(() => Count("UpdateTeamListReq") == 1 && !Shown(P));
-        Assert.StartsWith("<size=23>32</size>\n/100", Text(O + "/_txtWeight"));   // 12 t long cannon + 20 t turret on 100 t tracks
+        Assert.StartsWith("<size=22>32</size>\n/100", Text(O + "/_txtWeight"));   // 12 t long cannon + 20 t turret on 100 t tracks, as team 1 redraws it
+    }
+
+    void Open()
+    {
+        Program.Send("SBase/_goRight", "OnClickMenu", "SBase/_goRight/Menu/menu21");
+        Until(() => Shown(O + "/_goRight/btnUnit3/lv") && Text(O + "/_goRight/btnUnit3/lv") != "");
+    }
+
+    // The parameter button steps to the simple, then the full frame: its attack row shows the team's value.
+    string Attack()
+    {
+        const string F = O + "/DockDisplay/OrganizeParameterFrame/stats0/_txtValues";
+        Program.Send(O, "OnClickDisplay", null);
+        Program.Send(O, "OnClickDisplay", null);
+        Until(() => Shown(F) && Regex.IsMatch(Text(F), @"^\d+$"));
+        return Text(F);
+    }
+
+    [Fact]
+    public void TheParameterFrameShowsTheTeamsValuesAndFollowsAPartSwap()
+    {
+        Open();
+        Assert.Equal("21", Attack());
+        Program.Send(O + "/_goRight/btnParts0", "OnClickButton", "Canvas/scene/" + O + "/_goRight/btnParts0");
+        Until(() => Shown(P + "/Right/ToggleGroup/Toggle1"));
+        Program.Send(P, "OnToggleBottom", "Canvas/scene/" + P + "/Right/ToggleGroup/Toggle1");
+        Until(() => Shown(P + "/_listView/Content/c1/_btnCell"));
+        Program.Send(P + "/_listView/Content/c1/_btnCell", "OnPointerClick", null);
+        Program.Send(P, "OnClickConfirm", null);
+        Until(() => Count("UpdateTeamListReq") == 1 && !Shown(P));
+        Assert.Equal("31", Attack());   // the long cannon hits harder
+    }
+
+    [Fact]
+    public void AUnitSlotOpensThePickerAndTheUnitPickedIsSent()
+    {
+        Open();
+        Program.Send(O + "/_goRight/btnUnit1", "OnClickButton", "Canvas/scene/" + O + "/_goRight/btnUnit1");
+        Until(() => Shown(U + "/_goRight/ToggleGroup/Toggle1"));
+        Program.Send(U, "OnToggleBottom", "Canvas/scene/" + U + "/_goRight/ToggleGroup/Toggle1");
+        Until(() => Shown(U + "/_listView/Content/c1/_btnCell"));
+        Program.Send(U + "/_listView/Content/c1/_btnCell", "OnPointerClick", null);   // the attacker, for commander
+        Assert.Equal(1002, SOrganizeUnit._this._alLastUnitSn[0, 1]);
+        Program.Send(U, "OnClickConfirm", null);
+        Until(() => Count("UpdateTeamListReq") == 1 && !Shown(U));
+    }
+
+    [Fact]
+    public void ASkillPickedIsSentAndShownOnItsSlot()
+    {
+        Open();
+        Program.Send(O + "/_goRight/btnSkill0", "OnClickButton", null);
+        Until(() => Shown(S + "/_listView/Content/c0/_txtName"));
+        Assert.Equal("Attack up", Text(S + "/_listView/Content/c0/_txtName"));   // the commander's skill
+        Program.Send(S + "/_listView/Content/c0", "OnPointerClick", null);
+        Until(() => Count("UpdateTeamSkillReq") == 1 && Text(O + "/_goRight/btnSkill0/_txtName") == "Attack up");
+    }
+
+    [Fact]
+    public void AutoOrganizeFillsTheTeamAndSendsIt()
+    {
+        Open();
+        Program.Send(O, "OnClickAutoOrganize", null);
+        Until(() => Shown(O + "/AutoOrganize/_goButtonGroup/Category3/_btnThis"));
+        Program.Send(O + "/AutoOrganize/_goButtonGroup/Category3/_btnThis", "OnPointerClick", null);   // assault: the long cannon on tracks
+        Until(() => Shown(O + "/PopupAutoResult/_btnYes"));
+        Assert.NotEqual("Lv.5", Text(O + "/_goRight/btnUnit1/lv"));   // the commander it picked, not the team's
+        Program.Send(O + "/PopupAutoResult", "OnClickYes", null);
+        Until(() => Count("UpdateTeamListReq") == 1);
+    }
+
+    [Fact]
+    public void ThePartySettingsShowTheBagOfTheOpenItemSlots()
+    {
+        File.WriteAllText(Path.Combine(home.strDir, "data", "GetItemSlotRes.json"),
+            "{ \"ItemSlot\": { \"ItemSlot1\": 1, \"ItemSlot2\": 0, \"ItemSlot3\": 3, \"ItemSlot4\": -2, \"ItemSlot5\": -2 } }");
+        Open();
+        Program.Send(O, "OnClickNewSortFrame", null);
+        Until(() => Shown(O + "/SPartyCompositionSetting/_btnItem")
+            && GameObject.Find("Canvas/scene/" + O + "/SPartyCompositionSetting/_btnItem").GetComponent<Image>().sprite?.name == "bi31");
     }
 }

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -80,5 +81,56 @@ public sealed class PartsTests : IClassFixture<HomeFixture>
         Program.Send(D + "/PopupMetal", "OnClickYes", null);
         Until(() => Count("PartsDevelopReq") == 1 && Text(D + "/_topBar/_textParts") == "5/100");
         Assert.Equal("900", Text(D + "/_topBar/_textMaterial"));
+    }
+
+    // Two developments: the reveal plays from its bundle, then the result list holds both parts.
+    [Fact]
+    public void TwoDevelopmentsPlayTheRevealAndListBothParts()
+    {
+        const string R = "ProductionCanvas/dev_scene/root/";
+        File.WriteAllText(Path.Combine(home.strDir, "data", "PartsDevelopRes.json"), "{ \"GetParts\": [ { \"PartsSn\": 2010, \"PartsId\": 200000001 }, { \"PartsSn\": 2011, \"PartsId\": 100000002 } ] }");
+        Program.Send("SBase/_goRight", "OnClickMenu", "SBase/_goRight/Menu/menu31");
+        Until(() => Shown(D + "/_topBar/_textParts") && Text(D + "/_topBar/_textParts") == "4/100");
+        Program.Send(D + "/_goRightFrame", "OnClickDevCntPlus", null);
+        Program.Send(D, "OnClickDevelop", null);
+        Until(() => Shown(D + "/PopupMetal/_text"));
+        Program.Send(D + "/PopupMetal", "OnClickYes", null);
+        Until(() => GameObject.Find(R + "dev_scene_1_root_ani/70") != null);
+        Until(() => GameObject.Find(R + "btnParts1/_txtDevLv") != null);
+        Assert.Equal("Lv.2", GameObject.Find(R + "btnParts0/_txtDevLv").GetComponent<Text>().text);   // the long cannon
+        Assert.Equal("Lv.1", GameObject.Find(R + "btnParts1/_txtDevLv").GetComponent<Text>().text);   // the top
+        Assert.Equal("Headquarters Lv.1", Text(D + "/_goRightFrame/_lvLog/Content/c0/_text1"));   // the develop log's row
+    }
+
+    // The sort popup's toggles are wired to its OnToggle handlers: the player drops the close-combat genre and sorts by develop level.
+    [Fact]
+    public void TheSortPopupFiltersAGenreOutAndSortsTheList()
+    {
+        const string S = M + "/PopupSortParts";
+        OpenWeapons();
+        Program.Send(M + "/_sortBar", "OnClickSort", null);
+        Until(() => Shown(S + "/_goCategory/Toggle1"));
+        Program.Send(S + "/_goCategory/Toggle1", "OnPointerClick", null);
+        Program.Send(S, "OnToggleCategory", "Canvas/scene/" + S + "/_goCategory/Toggle1");
+        Program.Send(S + "/_goBasic/Toggle8", "OnPointerClick", null);
+        Program.Send(S, "OnToggleBasic", "Canvas/scene/" + S + "/_goBasic/Toggle8");
+        Program.Send(S, "OnClickOK", null);
+        Until(() => !Shown(S) && !Shown(M + "/_listView/Content/c1/_txtEquip"));
+        Assert.Equal("Lv.2", Text(M + "/_listView/Content/c0/_txtDevLv"));   // only the long cannon is left
+        Assert.Equal("Develop level", Text(M + "/_sortBar/_btnSort/Child0"));
+        Home(M);
+    }
+
+    [Fact]
+    public void TheBasePickerListsTheBasesAndGoesBack()
+    {
+        Program.Send("SBase/_goRight", "OnClickMenu", "SBase/_goRight/Menu/menu31");
+        Until(() => Shown(D + "/_txtBaseName") && Text(D + "/_txtBaseName") != "");
+        Program.Send(D, "OnClickChangeBase", null);
+        Until(() => Shown(D + "/DevelopBase/_list/Content/c0/_textName"));
+        Assert.Equal("Headquarters", Text(D + "/DevelopBase/_list/Content/c0/_textName"));
+        Assert.Equal("Bases", Text(D + "/DevelopBase/BaseList/textList"));
+        Program.Send(D + "/DevelopBase", "OnClickBack", null);
+        Until(() => !Shown(D + "/DevelopBase"));
     }
 }

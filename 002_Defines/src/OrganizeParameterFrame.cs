@@ -63,7 +63,7 @@ public class OrganizeParameterFrame : MonoBehaviour
 		{
 			Transform trChild = transform.GetChild(i);
 			if (trChild.name.StartsWith("stats"))
-				Destroy(trChild.gameObject);
+				DestroyImmediate(trChild.gameObject);
 		}
 
 		E_PARAMETER_USED eUsed;
@@ -81,5 +81,8 @@ public class OrganizeParameterFrame : MonoBehaviour
 			GameObject goGraph = StatsGraphs.InstantiatePrefab(goRow, i, eUsed);
 			goGraph.GetComponent<StatsGraphs>().SetArrowActive(E_PARTS_PURPOSE.EMPTY != ePurpose);
 		}
+
+		if (null != tank)
+			StatsValuesMgr.Cal_CurrentTankStats(tank, E_CHOICE_GRAPH_CHART.NONE_VIEW);
 	}
 }

@@ -66,9 +66,16 @@ public class StatsValues
 
 	public void CreateFactors(Tank tank)
 	{
+		// What one point of a stat's parts and crew share is worth in the tank's shown value
+		// (coefficients, units); 1 where the tank has no share of that stat.
 		_afFactors = new float[ROW_MAX];
+		float[] afView = __viewValues(tank);
+		__splitTank(tank);
 		for (int i = 0; i < _afFactors.Length; ++i)
-			_afFactors[i] = 1f;
+		{
+			float fRaw = _afParts[i] + _afUnits[i];
+			_afFactors[i] = 0f < fRaw && 0f < afView[i] ? afView[i] / fRaw : 1f;
+		}
 	}
 
 	/// <summary>The limits of the tank's parts, one per E_STATS_CATEGORIES.</summary>
@@ -583,7 +590,7 @@ public class StatsValues
 		GameObject goFrame = GameObject.Find("OrganizeParameterFrame");
 		if (null == goFrame)
 			return new StatsGraphs[0];
-		// The frame's children as they are (rows are made in index order); rows destroyed this frame are skipped.
+		// The frame's children as they are (rows are made in index order; InitParameterFrame removes old rows at once).
 		System.Collections.Generic.List<StatsGraphs> list = new System.Collections.Generic.List<StatsGraphs>();
 		Transform trFrame = goFrame.transform;
 		for (int i = 0; i < trFrame.childCount; ++i)

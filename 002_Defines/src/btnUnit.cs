@@ -82,4 +82,41 @@ public class btnUnit : NUIObject
 			AppUI.SetText( _txtLv, string.Empty );
 		}
 	}
+
+	/// <summary>
+	/// Opens the unit picker on this slot's crew seat, as btnParts opens the parts picker: the last
+	/// character of the button name is the E_UNIT_TYPE (1 commander, 2 attacker, 3 driver).
+	/// </summary>
+	public void OnClickButton( RectTransform rt )
+	{
+		if( null != SFriendDetail._this ) return;
+
+		Loading.ShowSpin();
+
+		SoundOutputManager.PlaySE ( SoundOutputManager.E_SOUND.se_tap_move, false );
+
+		Defines.E_UNIT_TYPE eUnitType = ( Defines.E_UNIT_TYPE )int.Parse( rt.name.Substring( rt.name.Length - 1 ) );
+
+		if( null != SOrganize._this )
+		{
+			SOrganize._this.TweenOut( false );
+			if( true == SOrganize._this._IsRadarChartOn )
+			{
+				SOrganize._this._IsRadarChartOn = false;
+				Destroy( SOrganize._this._goChart );
+			}
+			else if( true == SOrganize._this._IsStatsFrameOn )
+			{
+				SOrganize._this._IsStatsFrameOn = false;
+				Destroy( SOrganize._this._goFrame );
+			}
+			SOrganize._this._iParameterButtonClickCount = 0;
+
+			App.sceneManager.AddSubScene( SOrganize._this.gameObject, "SOrganize/SOrganizeUnit", true, false, eUnitType, ( Defines.E_TEAMS_TYPE )SOrganize._this._iTeamIdx );
+		}
+		else
+		{
+			Loading.HideSpin();
+		}
+	}
 }
