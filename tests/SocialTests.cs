@@ -107,7 +107,7 @@ public sealed class SocialTests : IClassFixture<HomeFixture>
         string strMaterial = Text(Q + "/_topbar/_textMaterial");
 
         Program.Send(Q + "/_listview/Content/c0/_btnCell", "OnPointerClick", null);
-        Until(() => Shown(Q + "/PopupQuestReward/Reward0/Text"));
+        Until(() => Shown(Q + "/PopupQuestReward/Reward0/Text") && Text(Q + "/PopupQuestReward/Reward0/Text") != "");
         Assert.Equal(1, Count("QuestRewardReq"));
         Assert.Equal("Material x 500", Text(Q + "/PopupQuestReward/Reward0/Text"));
         Assert.Equal((int.Parse(strMaterial, System.Globalization.NumberStyles.AllowThousands) + 500).ToString("n0"), Text(Q + "/_topbar/_textMaterial"));
