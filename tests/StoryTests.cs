@@ -166,4 +166,56 @@ public sealed class StoryTests : IDisposable
         Until(() => Received().Contains("ChangePlayerNameReq"));
         Until(() => GameObject.Find("overlay/toast/_text") != null && Text("overlay/toast/_text") == string.Format(Say(9050), "Hanako"));
     }
+
+    /// <summary>The tutorial guide's text (data-src/texteng/TutorialText_eng.tsv), once its page shows; then its tap on.</summary>
+    static void Guide(int iPrefab, string strText)
+    {
+        string strPage = "overlay/Tutorial/" + iPrefab + "/page1";
+        Until(() => GameObject.Find(strPage + "/guide") != null);
+        Assert.Equal(strText, Text(strPage + "/guide"));
+        Program.Send(strPage + "/next", "OnClick", null);
+    }
+
+    [Fact]
+    public void ANewPlayerGoesFromThePrologueThroughTheFirstBattleAndTheFirstUnitToTheMissionsWithTheGuide()
+    {
+        foreach (string strFile in Directory.GetFiles(Path.Combine(World.FindUp("stubs"), "GameServer", "data-newplayer")))
+            File.Copy(strFile, Data(Path.GetFileName(strFile)), true);
+        TouchTheTitle(0);
+        Until(() => GameObject.Find("SDrama/LwfFull") != null);
+        Program.Send("SDrama/LwfFull", "DispatchEvent", "STOP_FLASH");   // the prologue's end: episode 101's battle, its forced team
+        Until(() => GameObject.Find("SBattleResult/_btnTransBG") != null);
+        for (int i = 0; i < 20 && GameObject.Find("SPersonality/PersonalityMain/LwfMain") == null; ++i)
+        {
+            Program.Send(GameObject.Find("SBattleResult/PopupReward") != null ? "SBattleResult/PopupReward" : "SBattleResult/_btnTransBG",
+                GameObject.Find("SBattleResult/PopupReward") != null ? "OnClickYes" : "OnPointerClick", null);
+            Host.Wait(1);
+        }
+        Program.Send("SPersonality/PersonalityMain/LwfMain", "DispatchEvent", "RESULT_A");
+        Until(() => GameObject.Find("ProductionCanvas/gacha_scene(Clone)/root/gacha_scene_0_ani") != null);
+        Program.Send("ProductionCanvas/gacha_scene(Clone)/root/gacha_scene_0_ani", "BackScene", null);   // the first unit's reveal
+        Guide(2001, "Your first unit has joined. Here you see its details; tap Back to go on.");
+        while (GameObject.Find("overlay/PopupError") != null)   // the preview tank's empty team (parts 0)
+            Program.Send("overlay/PopupError", "OnClickYes", null);
+        Program.Send("SPersonality/SUnitDetail", "OnClickBack", null);
+        Until(() => GameObject.Find("SPersonality/PersonalityMain/LwfMain") != null);
+        Program.Send("SPersonality/PersonalityMain/LwfMain", "DispatchEvent", "STOP_FLASH");
+        Until(() => GameObject.Find("SDrama/LwfFull") != null);
+        Program.Send("SDrama/LwfFull", "DispatchEvent", "GOTO_NAMEIN");
+        Until(() => GameObject.Find("SDrama/PopupInputName/InputField") != null);
+        Program.Send("SDrama/PopupInputName/InputField", "Append", "Tanaka");
+        Program.Send("SDrama/PopupInputName", "OnClickYes", null);
+        Until(() => GameObject.Find("SDrama/PopupInputName") == null);
+        Program.Send("SDrama/LwfFull", "DispatchEvent", "STOP_FLASH");
+        Until(() => GameObject.Find("SWorldMap/base1") != null);
+        Program.Send("SWorldMap", "OnClickBase", "SWorldMap/base1");   // the base choice, then drama 3
+        Until(() => SharedData.iTutorialSequence == 9 && GameObject.Find("SDrama/LwfFull") != null);
+        Program.Send("SDrama/LwfFull", "DispatchEvent", "STOP_FLASH");
+        Guide(2003, "This is your base. Tap Sortie to choose your first mission.");
+        Program.Send("SBase", "OnClickSortie", null);
+        Guide(2004, "Choose a chapter, then the mission to sortie on.");
+        Until(() => TutorialManager._this == null);
+        Assert.Equal(11, SharedData.iTutorialSequence);
+        Assert.Equal(9, System.Text.RegularExpressions.Regex.Matches(Received(), "UpdateTutorialSequenceReq").Count);   // steps 1 2 4 5 6 7 9 10 11
+    }
 }

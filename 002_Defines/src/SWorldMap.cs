@@ -5,7 +5,8 @@ using System.Text.RegularExpressions;
 /// <summary>
 /// World map screen: lists the player's bases, and moving to one is asked of the server with
 /// BaseUpdate. Each base button is named "base" + its base id. When the server agrees, the chosen
-/// base becomes the player's and home opens.
+/// base becomes the player's and home opens; a new player's first choice (tutorial step 8, as STitle
+/// reads it) goes on to drama 3 first, whose end opens home.
 /// </summary>
 public class SWorldMap : NUIGameScene
 {
@@ -65,6 +66,9 @@ public class SWorldMap : NUIGameScene
 	{
 		SharedData.stPlayer.iBaseId = _iSelectBaseId;
 		Loading.HideSpin(false);
-		App.sceneManager.ChangeScene("SBase", true);
+		if (SharedData.iTutorialSequence < (int)Defines.E_TUTORIAL_SEQ.S9_DRAMA_VOICEROID)
+			App.sceneManager.ChangeScene("SDrama", true, 3, Defines.E_EPISODE_TYPE.STORY);
+		else
+			App.sceneManager.ChangeScene("SBase", true);
 	}
 }

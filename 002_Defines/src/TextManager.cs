@@ -217,6 +217,7 @@ public class TextManager
 		LoadAfterPatch( "GalleryText_"+strLanguage, E_TYPE.GALLERY, ref dicGallery );
 		LoadAfterPatch( "gatyasetting" + strLanguage, E_TYPE.GATYA_SETTING, ref dicGatyaSetting );
 		LoadAfterPatch( "TutorialName_" + strLanguage, E_TYPE.TUTORIAL_NAME, ref dicTutorialName );
+		TutorialTextManager.Load();
 		LoadAfterPatch( "ArtistAndActor"+strLanguage, E_TYPE.ARTIST_ACTOR_NAME, ref dicArtistAndActor );
 		LoadAfterPatch( "preparedhagane"+strLanguage, E_TYPE.PREPARED_HAGANE_TEXT, ref dicPrepared );
 		LoadAfterPatch( "gatyabonus"+strLanguage, E_TYPE.GATYA_BONUS, ref dicGatyaBonus );

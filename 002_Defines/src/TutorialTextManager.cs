@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// <summary>
 /// The lines the tutorial's guide speaks, by group: the patched text table
 /// "TutorialText_<lang>" (rows of int group, string text; the rows of a group in the order they
-/// are shown). Read on first use after the patch.
+/// are shown). Read by TextManager.InitAfterPatch, while the patched texts are still loaded.
 /// </summary>
 public class TutorialTextManager
 {
@@ -26,7 +26,7 @@ public class TutorialTextManager
 		return null;
 	}
 
-	private static void Load()
+	public static void Load()
 	{
 		_strLanguage = App.language.GetLowerText();
 		_dicGroup = new Dictionary<int, string[]>();
