@@ -91,4 +91,24 @@ public sealed class RecruitTests : IClassFixture<HomeFixture>
         Until(() => GameObject.Find("ProductionCanvas") == null);
         BackHome(F);
     }
+    [Fact]
+    public void TheRecruitsUnitListShowsItsUnits()
+    {
+        OpenRecruit();
+        Program.Send(R, "OnClickUnitList", R + "/ListRecruit/ListViewRecruit/_rtWheel/c0");
+        Until(() => GameObject.Find(R + "/PopupRecruitUnitList/_cell/i0/_txtName") != null);
+        Assert.Equal("Unit 1", Text(R + "/PopupRecruitUnitList/_cell/i0/_txtName"));
+        BackHome(R);
+    }
+    [Fact]
+    public void ALiberationUnlocksTheRecruitment()
+    {
+        OpenRecruit();
+        Program.Send(R, "OnClickLiberlation", null);
+        Until(() => GameObject.Find(R + "/PopupRecruitLiberlation") != null);
+        Program.Send(R + "/PopupRecruitLiberlation", "OnClickYes", null);
+        Until(() => Count("UnitRecruitPaidUnlockReq") == 1 && !SUnitRecruit._this._btnLiberlation.interactable);
+        Assert.True(GatyaSettingByteManager.gatyaData.param.Find(1001).bUnLock);
+        BackHome(R);
+    }
 }

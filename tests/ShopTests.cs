@@ -137,4 +137,53 @@ public sealed class ShopTests : IClassFixture<ShopFixture>
         int iTotal = charge.GetProperty("CurCashPaid").GetInt32() + charge.GetProperty("CurCashFree").GetInt32();
         Assert.Equal(iTotal.ToString("n0"), ShopFixture.Text("SShop/_topbar/_textTamaHagane"));
     }
+    [Fact]
+    public void TheBuyCountLeftLimitsAPurchaseAndOneTheFpCantPayIsRefused()
+    {
+        shop.OpenTab(2, 201);
+        Program.Send("SShop/_list/Content/c1", "OnPointerClick", null);   // item 103: 2 a player, 1 bought
+        ShopFixture.Until(() => GameObject.Find("SShop/PopupShop") != null);
+        Assert.Equal("1", ShopFixture.Text("SShop/PopupShop/_textRemainCnt"));
+        Program.Send("SShop/PopupShop", "OnClickPlus", null);
+        Assert.Equal("50", ShopFixture.Text("SShop/PopupShop/_text52"));
+        Program.Send("SShop/PopupShop", "OnClickNo", null);
+        ShopFixture.Until(() => GameObject.Find("SShop/PopupShop") == null);
+
+        int iBuys = Count(shop.Log, "ShopItemBuyReq");
+        Program.Send("SShop/_list/Content/c2", "OnPointerClick", null);   // item 104: 500 FP
+        ShopFixture.Until(() => GameObject.Find("SShop/PopupShop") != null);
+        Program.Send("SShop/PopupShop", "OnClickYes", null);
+        ShopFixture.Until(() => GameObject.Find("SShop/PopupBoard") != null);
+        Assert.Equal("Not enough FP.", ShopFixture.Text("SShop/PopupBoard/_text"));
+        Assert.Equal(iBuys, Count(shop.Log, "ShopItemBuyReq"));
+    }
+    [Fact]
+    public void TheChargeBonusIsAddedAndShownOnEntering()
+    {
+        JsonElement bonus = Json("TotalChargedBonusRes.json").GetProperty("Bonus")[0];
+        int iFp = Json("StartGameRes.json").GetProperty("Property").GetProperty("Fp").GetInt32();
+        ShopFixture.Until(() => SharedData.stProperty.iFp == iFp + bonus.GetProperty("ObjectCount").GetInt32());
+        Program.Send("SShop/_shopNpc", "OnClickBonusEventLock", null);
+        ShopFixture.Until(() => GameObject.Find("SShop/PopupChargeBonus") != null);
+        Assert.Equal("FP x" + bonus.GetProperty("ObjectCount").GetInt32(), ShopFixture.Text("SShop/PopupChargeBonus/_txtNameAndCount"));
+        Program.Send("SShop/PopupChargeBonus", "OnClickConfirm", null);
+        ShopFixture.Until(() => GameObject.Find("SShop/PopupChargeBonus") == null);
+    }
+    [Fact]
+    public void ABonusRecruitFromItsNoticeLinkIsBoughtAtThePickedLevel()
+    {
+        // A notice's "scene://SShop/2" link opens the shop on its bonus recruit tab.
+        App.sceneManager.ChangeScene("SBase", false);
+        ShopFixture.Until(() => GameObject.Find("SShop") == null && GameObject.Find("SBase/_goRight/Menu/menu34") != null);
+        App.sceneManager.ChangeScene("SShop", false, "Notice", (int)Defines.E_SHOP_TAB.GATYA_BONUS);
+        ShopFixture.Until(() => GameObject.Find("SShop/_goRight/GatyaTab2/_list/Content/c0") != null);
+        Program.Send("SShop/_goRight/GatyaTab2/_list/Content/c0", "OnPointerClick", null);
+        ShopFixture.Until(() => GameObject.Find("SShop/_goRight/GatyaList/_list/Content/c0") != null);
+        Program.Send("SShop/_goRight/GatyaList/_list/Content/c0", "OnPointerClick", null);
+        ShopFixture.Until(() => GameObject.Find("SShop/PopupShopGatya/_lv/Content/c0") != null);
+        Program.Send("SShop/PopupShopGatya/_lv/Content/c0", "OnPointerClick", null);
+        int iBuys = Count(shop.Log, "ShopItemBuyReq");
+        Program.Send("SShop/PopupShopGatya", "OnClickYes", null);
+        ShopFixture.Until(() => Count(shop.Log, "ShopItemBuyReq") == iBuys + 1 && GameObject.Find("SShop/PopupBoard") != null);
+    }
 }

@@ -148,4 +148,81 @@ public sealed class UnitTests : IClassFixture<UnitHome>, IDisposable
 			Text(Manage + "/SUnitPromotionResult/explanation"));
 		Assert.Equal(1, SharedData.FindUnit(1001).iLevelRaise);
 	}
+	[Fact]
+	public void AnExpItemRaisesTheUnitsLevel()
+	{
+		const string Use = Manage + "/SUnitUseItem";
+		Program.Send(Manage + "/_listView/Content/c1/_btnCell", "OnPointerClick", null);
+		Program.Send(Manage, "OnClickItem", null);
+		Until(() => GameObject.Find(Use + "/_listview/Content/c1") != null);
+		Program.Send(Use + "/_listview/Content/c1", "OnClickUse", null);   // item 101: 100 exp each
+		Program.Send(Use, "OnClickPlus", null);
+		Program.Send(Use, "OnClickPlus", null);
+		Assert.Equal("2", Text(Use + "/_goItemFrame/count"));
+		Program.Send(Use, "OnClickYes", null);
+		Until(() => home.Log().Contains("UseItemUnit2Req"));
+		Until(() => Text(Use + "/_goLeft/Text") == "Lv4");
+	}
+
+	[Fact]
+	public void ADestroyedUnitLeavesTheListAndItsFameAndFpArePaid()
+	{
+		Program.Send(Manage, "OnClickFire", null);
+		Until(() => GameObject.Find(Manage + "/SUnitDestruction") != null);
+		Program.Send(Manage + "/_listView/Content/c0/_btnCell", "OnPointerClick", null);   // unit 1003, of the two in no team
+		Program.Send(Manage + "/SUnitDestruction", "OnClickDestruction", null);
+		Until(() => home.Log().Contains("UnitBreakReq") && GameObject.Find(Manage + "/_listView/Content/c1") == null);
+		Assert.Null(SharedData.FindUnit(1003));
+		Program.Send(Manage + "/SUnitDestruction", "OnClickBack", null);
+		Until(() => GameObject.Find(Manage + "/_listView/Content/c3") != null && GameObject.Find(Manage + "/_listView/Content/c4") == null);
+		Program.Send(Manage, "OnClickBack", null);
+		Until(() => GameObject.Find("Canvas/scene/SBase/_topBar/_textFame") != null);
+		Assert.Equal("310", Text("Canvas/scene/SBase/_topBar/_textFame"));
+		Assert.Equal("4/50", Text("Canvas/scene/SBase/_topBar/_textUnit"));
+	}
+	[Fact]
+	public void AUnitGoesIntoKeepAndBack()
+	{
+		Program.Send(Manage, "OnClickKeep", null);
+		Until(() => GameObject.Find(Manage + "/SUnitKeep") != null);
+		Program.Send(Manage + "/_listView/Content/c0/_btnCell", "OnPointerClick", null);   // unit 1003, of the two in no team
+		Program.Send(Manage + "/SUnitKeep", "OnClickKeep", null);
+		Until(() => home.Log().Contains("UnitKeepInReq") && SharedData.tableMyUnitKeep.Find(1003) != null);
+		Assert.Null(SharedData.tableMyUnit.Find(1003));
+		Program.Send(Manage, "OnClickRightKeep", null);   // the keep's list
+		Until(() => GameObject.Find(Manage + "/_listView/Content/c0") != null);
+		Program.Send(Manage + "/_listView/Content/c0/_btnCell", "OnPointerClick", null);
+		Program.Send(Manage + "/SUnitKeep", "OnClickKeep", null);
+		Until(() => home.Log().Contains("UnitKeepOutReq") && SharedData.tableMyUnit.Find(1003) != null);
+	}
+	[Fact]
+	public void APerkPickedForASlotIsSentAndShownInTheDetail()
+	{
+		const string Detail = Manage + "/SUnitDetail", Perks = Detail + "/SUnitPerkSetting";
+		const string Box = Detail + "/_goRightFrame/list/content/abillity/leterbox1";
+		Program.Send(Manage + "/_listView/Content/c0", "OnClickDetail", null);
+		Until(() => GameObject.Find(Box) != null);
+		Program.Send(Detail, "OnClickPerkSetting", Box);
+		Until(() => GameObject.Find(Perks + "/_listView/Content/c0") != null);
+		Program.Send(Perks, "OnClickPerks", Perks + "/_listView/Content/c0");   // perk 1, the server's only one
+		Until(() => home.Log().Contains("UnitPerkUpdateReq") && GameObject.Find(Perks) == null);
+		Assert.Equal(1, SharedData.FindUnit(1001).aiPerkId[0]);
+		Until(() => GameObject.Find(Box + "/name")?.GetComponent<Text>().text == "Attack up");
+		Program.Send(Detail, "OnClickBack", null);
+		Until(() => GameObject.Find(Detail) == null);
+	}
+	[Fact]
+	public void AFriendshipItemRaisesThePartnersFriendship()
+	{
+		const string Use = Manage + "/SUnitUseItem";
+		File.WriteAllText(Path.Combine(home.strDir, "data", "UseItemUnit2Res.json"),
+			"{ \"UnitData\": { \"UnitSn\": 1001, \"UnitId\": 1, \"Level\": 5, \"Exp\": 750, \"PartnerFlag\": 1, \"ImageId\": 1, \"FriendShipPoint\": 1000 } }");
+		Program.Send(Manage, "OnClickItem", null);   // the partner, unit 1001, is the one picked
+		Until(() => GameObject.Find(Use + "/_listview/Content/c2") != null);
+		Program.Send(Use + "/_listview/Content/c2", "OnClickUse", null);   // item 501, a gift every unit likes
+		Program.Send(Use, "OnClickPlus", null);
+		Assert.Equal("1", Text(Use + "/_goItemFrame/count"));
+		Program.Send(Use, "OnClickYes", null);
+		Until(() => home.Log().Contains("UseItemUnit2Req") && SharedData.FindUnit(1001).iFriendshipPnt == 1000);
+	}
 }

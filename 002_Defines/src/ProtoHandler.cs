@@ -2704,6 +2704,8 @@ public class ProtoHandler : MonoBehaviour, Obsanor.ProtoWebClientHandler {
     }
 
 	public void ReqTotalChargedBonus() {
+		TotalChargedBonusReq up = new TotalChargedBonusReq();
+		client.Request( up );
     }
 
     public void ReqStartGame()
