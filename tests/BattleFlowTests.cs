@@ -1,3 +1,4 @@
+using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -87,6 +88,154 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
         StartTheBattleOfEpisode1At(0);
         Until(() => Count("UpdateMissionFailedReq") == iLost + 1);
         Assert.Equal(iWon, Count("UpdateStoryMissionReq"));
+        LeaveTheResultForHome();
+    }
+
+    // The event tab's daily banner, its list, the open daily (the second row), a difficulty, the sortie's start.
+    void StartTheOpenDailyMissionAt(int iDifficulty)
+    {
+        Until(() => Shown("SBase") && !Loading.IsActive());
+        Program.Send("SBase", "OnClickSortie", null);
+        Until(() => Shown("SMission/_goRight/sortframe/Text") && Text("SMission/_goRight/sortframe/Text") == "All missions");
+        Program.Send("SMission/_goRight/List/BG/ToggleGroup/Toggle1", "OnPointerClick", null);
+        Program.Send("SMission", "OnToggleBottom", "Canvas/scene/SMission/_goRight/List/BG/ToggleGroup/Toggle1");
+        Until(() => Shown("SMission/_listView/Content/c0"));
+        Program.Send("SMission/_listView/Content/c0", "OnSubmit", null);
+        Until(() => Shown("SMission/SMissionSub/_listView/Content/c1/_txtRemainCount"));
+        Program.Send("SMission/SMissionSub/_listView/Content/c1", "OnSubmit", null);
+        const string Open = "SMission/SMissionSub/DailyMissionListPopup/_listView/Content/c1";
+        Until(() => Shown(Open + "/_txtLock") && Text(Open + "/_txtLock") == "Open");
+        Program.Send(Open, "OnSubmit", null);
+        Until(() => Shown("SMission/SMission3/_listView/Content/c3/_txtDifficult"));
+        Host.Wait(0.5f);
+        Program.Send("SMission/SMission3/_listView/Content/c" + iDifficulty, "OnSubmit", null);
+        Until(() => Shown("SMission/SMission3/SSortie/_goLeft/BlackBoard/txtMap"));
+        Host.Wait(0.5f);
+        Program.Send("SSortie", "OnClickStart", null);
+        Until(() => SBattle._this != null && Shown("SBattle/Tanks/TankP1"));
+    }
+
+    [Fact]
+    public void AnOpenDailyMissionRunsFromItsListToItsReportedResult()
+    {
+        StartTheOpenDailyMissionAt(1);
+        Until(() => Count("UpdateDailyMissionReq") == 1);
+        Until(() => Shown("SBattleResult/Title/missionName"));
+        Assert.Equal("Supply Line Defense", Text("SBattleResult/Title/missionName"));
+        LeaveTheResultForHome();
+    }
+
+    // The daily episode allows continues: Easy is lost after 2 seconds, and again right after each continue.
+    [Fact]
+    public void ALostDailyIsContinuedFreeThenWithItemsThenGivenUp()
+    {
+        StartTheOpenDailyMissionAt(0);
+        const string Popup = "SBattle/_battleFadeOut/popupcontinue/";
+        Until(() => Shown(Popup + "_freeInfoText"));
+        Assert.Equal("1", Text(Popup + "_continueCurCountText"));   // StartGameRes's free continue
+        Program.Send(Popup + "_btnContinueYes", "OnPointerClick", null);
+        System.Func<int> Popups = () => Object.FindObjectsOfType<popupcontinue>().Length;
+        Until(() => Count("BattleContinueReq") == 1 && Popups() == 2);
+        Assert.True(Shown(Popup + "_continueRevangeCallImg"));   // no free one left: the continue item's offer
+        Program.Send(Popup + "_btnContinueYes", "OnPointerClick", null);
+        Until(() => Count("BattleContinueReq") == 2 && Popups() == 3);
+        Program.Send(Popup + "_btnContinueNo", "OnPointerClick", null);
+        Until(() => Count("UpdateMissionFailedReq") == 1);
+        LeaveTheResultForHome();
+    }
+
+    [Fact]
+    public void AMaterialFeverAfterAWonStoryBattleIsReportedAndLeadsToTheResult()
+    {
+        string strAnswer = Path.Combine(home.strDir, "data", "UpdateStoryMissionRes.json");
+        File.WriteAllText(strAnswer, File.ReadAllText(strAnswer).Replace("\"Rank\": 3", "\"Rank\": 3, \"OccurMaterialFever\": true"));
+        StartTheBattleOfEpisode1At(1);
+        Until(() => GameObject.Find("ProductionCanvas/MaterialScene") != null);   // the episode's fever boss came out
+        foreach (string strEvent in new[] { "StartTimer", "TimeOver", "EndGame" })   // the fever scene's animation events
+        {
+            Program.Send("ProductionCanvas/MaterialScene", strEvent, null);
+            Host.Wait(1);
+        }
+        Until(() => Count("MaterialFeverReq") == 1 && GameObject.Find("ProductionCanvas/EndPopup/bg") != null);
+        Program.Send("ProductionCanvas/EndPopup/bg", "OnPointerClick", null);
+        Until(() => Shown("SBattleResult/_txtClearTime2"));
+        LeaveTheResultForHome();
+    }
+
+    [Fact]
+    public void AFinishedRaidsRewardIsConfirmedAndAnOpenRaidsBattleReachesItsResultAndHome()
+    {
+        Until(() => Shown("SBase") && !Loading.IsActive());
+        Program.Send("SBase", "OnClickSortie", null);
+        Until(() => Shown("SMission/_goRight/sortframe/Text") && Text("SMission/_goRight/sortframe/Text") == "All missions");
+        Program.Send("SMission/_goRight/List/BG/ToggleGroup/Toggle2", "OnPointerClick", null);
+        Program.Send("SMission", "OnToggleBottom", "Canvas/scene/SMission/_goRight/List/BG/ToggleGroup/Toggle2");
+        Until(() => Shown("SMission/_listView/Content/c1/_txtGauge"));
+        Program.Send("SMission/_listView/Content/c1", "OnSubmit", null);   // the finished raid: its reward
+        Until(() => Shown("SMission/RaidRewardAttend/cell0/_txtName"));
+        Assert.Equal("Commander : Kaede", Text("SMission/RaidRewardAttend/cell0/_txtName"));
+        Program.Send("SMission/RaidRewardAttend", "OnClickConfirm", null);
+        Until(() => Shown("SMission/resultPopup/_text"));
+        Program.Send("SMission/resultPopup", "OnClickYes", null);
+
+        Program.Send("SMission/_listView/Content/c0", "OnSubmit", null);
+        Until(() => Shown("SMission/SRaidMission2/_txtMVPName"));
+        Program.Send("SRaidMission2", "OnClickCell", null);
+        Until(() => GameObject.Find("SSortie") != null);
+        Host.Wait(1);
+        Program.Send("SSortie", "OnClickStart", null);
+        Until(() => Count("UpdateRaidMissionReq") == 1);
+        Until(() => Shown("SBattleResult/Title/missionName"));
+        LeaveTheResultForHome();
+        Assert.Equal("315", Text("SBase/_topBar/_textFame"));   // 300 and the raid battle's reward of 15
+    }
+
+    [Fact]
+    public void TheCommandMapGivesAnOrderAnItemIsUsedAndTheMissionIsGivenUp()
+    {
+        StartTheBattleOfEpisode1At(1);
+        const string Order = "SBattle/_uiCommand/_cmdOrder/_toggleGroup/T1";
+        Host.Wait(2);   // the battle's start
+        Program.Send("SBattle", "OnClickAttckAndCommand", "0");
+        Until(() => Shown(Order + "/Text"));
+        Assert.Equal("Stop and attack", Text(Order + "/Text"));
+        Program.Send(Order, "OnPointerClick", null);
+        Program.Send("SBattle/_uiCommand/_cmdOrder", "OnToggleOrder", "Canvas/scene/" + Order);
+        Assert.Equal("On", Text(Order + "/OnOff/Text"));
+        Program.Send("SBattle", "OnClickAttckAndCommand", "1");
+        Assert.Equal(BattleUICommand.OrderType.MOVE_STOP_ATTACK, SBattle._this._uiCommand.GetOrder(SBattle._this._SelectTank._iTankId));
+
+        Program.Send("SBattle/_uiAttack", "OnClickItemBag", null);   // the bag: StartStoryMissionRes's item in slot 1
+        Until(() => Shown("SBattle/_uiAttack/btnItem/slots/Slots0/_txtExpain"));
+        Assert.Equal("Battle itemx1", Text("SBattle/_uiAttack/btnItem/slots/Slots0/_txtExpain"));
+        Program.Send("Slots0", "OnClickEachSlots", "Slots0");
+
+        Program.Send("SBattle/_uiHeader", "OnClickGiveUp", null);
+        Until(() => Shown("SBattle/PopupMetal/_text"));
+        Assert.Equal("Give up this mission?", Text("SBattle/PopupMetal/_text"));
+        Program.Send("SBattle/PopupMetal/_btnYes", "OnPointerClick", null);
+        Until(() => Count("UpdateMissionFailedReq") == 1 && Count("UseItemBattleReq") == 1);
+        LeaveTheResultForHome();
+    }
+
+    [Fact]
+    public void ASpecialMissionFromTheCharacterTabRunsToItsReportedResult()
+    {
+        Until(() => Shown("SBase") && !Loading.IsActive());
+        Program.Send("SBase", "OnClickSortie", null);
+        Until(() => Shown("SMission/_goRight/sortframe/Text") && Text("SMission/_goRight/sortframe/Text") == "All missions");
+        Program.Send("SMission/_goRight/List/BG/ToggleGroup/Toggle3", "OnPointerClick", null);
+        Program.Send("SMission", "OnToggleBottom", "Canvas/scene/SMission/_goRight/List/BG/ToggleGroup/Toggle3");
+        Until(() => Shown("SMission/_listView/Content/c0/_txtMissionName"));
+        Program.Send("SMission/_listView/Content/c0", "OnSubmit", null);
+        Until(() => Shown("SMission/SMission3/_listView/Content/c3/_txtDifficult"));
+        Host.Wait(0.5f);
+        Program.Send("SMission/SMission3/_listView/Content/c1", "OnSubmit", null);
+        Until(() => Shown("SMission/SMission3/SSortie/_goLeft/BlackBoard/txtMap"));
+        Host.Wait(0.5f);
+        Program.Send("SSortie", "OnClickStart", null);
+        Until(() => Count("UpdateSpecialMissionReq") == 1 && Count("StartSpecialMissionReq") == 1);
+        Until(() => Shown("SBattleResult/Title/missionName"));
         LeaveTheResultForHome();
     }
 }

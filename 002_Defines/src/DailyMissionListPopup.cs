@@ -132,15 +132,14 @@ public class DailyMissionListPopup : NUIGameScene  {
                     {
                         case Defines.E_EVENT_TYPE.eDaily:
                             {
-                                // Reads the list from the mission scene, so SMission._this must be
-                                // set here.
-                                List<Defines.STBaseMission> listMissions = SMission._this._listDaily;
+                                // Reads the list from the mission sub-scene, which the daily answer fills.
+                                List<Defines.STBaseMission> listMissions = SMissionSub._this._listDaily;
                                 App.sceneManager.BackScene(true, listMissions, iIdx, _iGenre);
                             }
                             break;
                         case Defines.E_EVENT_TYPE.eEventFever:
                             {
-                                List<Defines.STBaseMission> listMissions = SMission._this._listEventFever;
+                                List<Defines.STBaseMission> listMissions = SMissionSub._this._listEventFever;
                                 App.sceneManager.BackScene(true, listMissions, iIdx, _iGenre);
                             }
                             break;

@@ -95,6 +95,12 @@ public class SMissionSub : NUIGameScene
     public override void ReturnStart(string strLastScene, params object[] aParam)
     {
         base.ReturnStart(strLastScene, aParam);
+        // Destroys the SMission3 instance left by the sub-scene opened in OnClickCellChange, if it
+        // still exists, before SMission may open a new one from the daily list.
+        if (null != SMission3._this)
+        {
+            Destroy(SMission3._this);
+        }
         // Returns from these popups are handed to SMission. Any other return slides this panel
         // back in by mission kind.
         if (strLastScene == "DailyMissionListPopup" || strLastScene == "PopupBoard" || strLastScene == "TimeNotOpenEventMission")
@@ -123,13 +129,6 @@ public class SMissionSub : NUIGameScene
                     TweenIn(IsRaidMission: true);
                     break;
             }
-        }
-
-        // Destroys the SMission3 instance left by the sub-scene opened in OnClickCellChange, if it
-        // still exists.
-        if (null != SMission3._this)
-        {
-            Destroy(SMission3._this);
         }
     }
 
