@@ -1024,13 +1024,12 @@ public class BattleTankManager : SingletonMono<BattleTankManager>{
 
     /// <summary>
     /// Load counts as complete once every tank has reached BallonEnter or a later state.
-    /// (BallonEnter is E_TANK_STATE.MAIN here.)
     /// </summary>
     public bool IsTankLoadCompleted()
     {
         foreach (var elem in _listTank)
         {
-            if ((int)elem.tank._eState < (int)Tank.E_TANK_STATE.MAIN)
+            if ((int)elem.tank._eState < (int)Tank.eState.BallonEnter)
             {
                 return false;
             }

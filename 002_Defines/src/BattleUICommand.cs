@@ -53,6 +53,8 @@ public class BattleUICommand : NUIGameScene {
     MOVE_STOP_ATTACK,
     DELEGATE_TO_UNIT,
     MOVE_ONLY,
+    ASK_FIRE = MOVE_ATTACK,
+    MOVE_AND_ATTACK = MOVE_ATTACK,
   }
 
   // 戦車ごとの攻撃方法格納の定数

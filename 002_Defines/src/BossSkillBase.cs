@@ -1316,7 +1316,7 @@ public class BossSkillBase
 			{
 				return;
 			}
-			if (_bossSkillData._targetPosType == BossSkillData.eTargetPosType.None)
+			if (_bossSkillData._targetPosType == BossSkillData.eTargetPosType.Default)
 			{
 				Tank tank = null;
 				int listCount = targetList.Count;
@@ -1405,7 +1405,7 @@ public class BossSkillBase
 	/// </summary>
 	protected void __setTarget()
 	{
-		if (_bossSkillData._targetType_For_Target == BossSkillData.eTargetType_For_Target.AttackerTank && _bossSkillData._targetType == BossSkillData.eTargetType.None && _bossSkillData._iTargetCount > 0)
+		if (_bossSkillData._targetType_For_Target == BossSkillData.eTargetType_For_Target.AttackerTank && _bossSkillData._targetType == BossSkillData.eTargetType.Default && _bossSkillData._iTargetCount > 0)
 		{
 			_targetTankList.Add(_attackerTank);
 		}
@@ -1746,8 +1746,7 @@ public class BossSkillBase
 		cmSign.fZSize = 0f;
 		// Width and height types take precedence when either is not Default; only when both are
 		// Default does the combined size type apply.
-		// (Default is the enums' None.)
-		if (_bossSkillData._cmWidthSizeType == BossSkillData.eCMSignSize_Width_Type.None && _bossSkillData._cmHeightSizeType == BossSkillData.eCMSignSize_Height_Type.None)
+		if (_bossSkillData._cmWidthSizeType == BossSkillData.eCMSignSize_Width_Type.Default && _bossSkillData._cmHeightSizeType == BossSkillData.eCMSignSize_Height_Type.Default)
 		{
 			if (_bossSkillData._cmSizeType == BossSkillData.eCMSignSizeType.Value)
 			{

@@ -46,6 +46,7 @@ public class BossSkillData
 	public enum eCMSignSize_Width_Type
 	{
 		None,
+		Default = None,
 
 		Size,
 	}
@@ -53,6 +54,7 @@ public class BossSkillData
 	public enum eCMSignSize_Height_Type
 	{
 		None,
+		Default = None,
 
 		Size,
 		TargetPos1_To_TargetPos2,
@@ -74,6 +76,7 @@ public class BossSkillData
 	public enum eTargetPosType
 	{
 		None,
+		Default = None,
 		Random,
 		ShortDistance,
 		Random_Distance_Pos,
@@ -83,6 +86,7 @@ public class BossSkillData
 	public enum eTargetType
 	{
 		None,
+		Default = None,
 	}
 
 	public enum eTargetType_For_Target

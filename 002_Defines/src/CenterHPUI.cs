@@ -95,6 +95,7 @@ public class CenterHPUI : MonoBehaviour {
 	{
 		Left = 0,
 		Right,
+		CUR_TANK_HP = Left,
 	};
 	
 	// HPGaugeBar...

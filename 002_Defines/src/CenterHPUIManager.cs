@@ -10,14 +10,13 @@ public class CenterHPUIManager : MonoBehaviour
     public CenterHPUI _leftHP;
     public CenterHPUI _rightHP;
 
-    // CUR_TANK_HP below is CenterHPUIType.Left.
     /// <summary>
     /// Answers for the bar on the opposite side: a CUR_TANK_HP type asks the right bar, every other
     /// type asks the left bar.
     /// </summary>
     public bool IsOtherHPUI_ActiveHPUI(CenterHPUI.CenterHPUIType type)
     {
-        if (type == CenterHPUI.CenterHPUIType.Left)
+        if (type == CenterHPUI.CenterHPUIType.CUR_TANK_HP)
             return _rightHP.IsActiveHPUI();
         else
             return _leftHP.IsActiveHPUI();
@@ -29,7 +28,7 @@ public class CenterHPUIManager : MonoBehaviour
     /// </summary>
     public bool IsOtherHPUI_ShowingHideing(CenterHPUI.CenterHPUIType type)
     {
-        if (type == CenterHPUI.CenterHPUIType.Left)
+        if (type == CenterHPUI.CenterHPUIType.CUR_TANK_HP)
             return _rightHP.IsShowingHideing();
         else
             return _leftHP.IsShowingHideing();
@@ -43,7 +42,7 @@ public class CenterHPUIManager : MonoBehaviour
     {
         // Switches the opposite bar's gauge into eChange, using the same CUR_TANK_HP-to-right
         // mapping.
-        if (type == CenterHPUI.CenterHPUIType.Left)
+        if (type == CenterHPUI.CenterHPUIType.CUR_TANK_HP)
             _rightHP.ChangeGaugeBarState(CenterHPUI.eGaugeBarState.eChange);
         else
             _leftHP.ChangeGaugeBarState(CenterHPUI.eGaugeBarState.eChange);

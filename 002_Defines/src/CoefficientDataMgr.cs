@@ -112,6 +112,6 @@ public class CoefficientDataMgr : Singleton<CoefficientDataMgr>
 	{
 		string strValue = null;
 		_dicText.TryGetValue(strName, out strValue);
-		return strValue ?? string.Empty;
+		return strValue;
 	}
 }

@@ -23,8 +23,7 @@ public class ExperienceManager
 		int iMaxExp = stExp.iBeforeLevelMaxExp;
 		float fExp = stExp.iBeforeExp;
 
-		if (null != imgLevelUp)
-			imgLevelUp.gameObject.SetActive(false);
+		imgLevelUp.gameObject.SetActive(false);
 		AppUI.SetText(txtLevel, strLevel + iLevel);
 
 		while (true)
@@ -52,8 +51,7 @@ public class ExperienceManager
 				iMinExp = stExp.iAfterLevelMinExp;
 			fExp = iMinExp;
 			AppUI.SetText(txtLevel, strLevel + iLevel);
-			if (null != imgLevelUp)
-				imgLevelUp.gameObject.SetActive(true);
+			imgLevelUp.gameObject.SetActive(true);
 			SetGauge(imgGauge, 0f);
 			yield return null;
 		}
@@ -71,7 +69,6 @@ public class ExperienceManager
 
 	static void SetGauge(Image imgGauge, float fRate)
 	{
-		if (null != imgGauge)
-			imgGauge.fillAmount = Mathf.Clamp01(fRate);
+		imgGauge.fillAmount = Mathf.Clamp01(fRate);
 	}
 }

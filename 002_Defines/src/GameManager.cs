@@ -257,6 +257,7 @@ public class GameManager : ga.util.Singleton<GameManager>
         HIDE,
         STANDBY,
         SHOW,
+        NOT_USING = HIDE,
         NULL        = 0x7FFFFFFF//最大値。
     }
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// A stand-in for the platform's local-notification bridge: no notification service runs here, so a
-/// request is only kept as the one pending notification, and nothing reads it.
+/// request does nothing.
 /// </summary>
 public class NativeMgr : MonoBehaviour
 {
@@ -20,9 +20,6 @@ public class NativeMgr : MonoBehaviour
 		}
 	}
 
-	// Fuel still missing when the fuel-full notification was last asked for; 0 means none.
-	private int _iFuelPushMissing = 0;
-
 	void Awake()
 	{
 		_instance = this;
@@ -35,10 +32,9 @@ public class NativeMgr : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Replaces the fuel-full notification; with no fuel missing there is none.
+	/// Would replace the fuel-full notification.
 	/// </summary>
 	public void registerFuelLocalPush(int iMissingFuel)
 	{
-		_iFuelPushMissing = (0 < iMissingFuel) ? iMissingFuel : 0;
 	}
 }

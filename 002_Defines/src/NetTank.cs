@@ -328,7 +328,7 @@ public class NetTank : Tank
         {
             return ;
         }
-        if(NetTank_AttackState.eAttackState.eNone == data._attackState)
+        if(NetTank_AttackState.eAttackState.eSetupComplete == data._attackState)
         {
             if (null != _subWeapon)
             {

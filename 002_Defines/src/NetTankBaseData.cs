@@ -448,6 +448,7 @@ public class NetTank_AttackState : NetTankBaseData
         ePreliminary,   //예비
         eFire,          //공격타이밍
         eFired,         //피탄
+        eSetupComplete = eNone,
     }
 
     public eAttackState _attackState;

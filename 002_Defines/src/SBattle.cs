@@ -2440,6 +2440,8 @@ public class SBattle : NUIGameScene {
 		Sequence_BGM = 1,
 		Boss_BGM = 2,
 		Skill_NormalBGM = 3,
+		Skill_1 = Skill_NormalBGM,
+		Skill_2 = Skill_SpecialBGM,
 		Skill_SpecialBGM = 4
 	};
 	

@@ -895,7 +895,8 @@ public class SBattleResult : NUIGameScene
 			int iRareCnt = 0;
 			for (int i = 0; i < iListCnt; ++i)
 			{
-				STDropItem stItem = (STDropItem)_listGainItems[i];   // SBattle fills the list with STDropItems
+				// SBattle fills the list with STDropItems.
+				STDropItem stItem = (STDropItem)_listGainItems[i];
 
 				if (stItem.ObjectCount > 0)
 				{

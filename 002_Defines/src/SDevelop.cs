@@ -600,8 +600,7 @@ public class SDevelop : NUIBaseScene
             for (int i = 0; i < iCount; i++)
             {
 				// Part ids carry their category in the digits from 100,000,000 up, so the quotient
-				// is compared with E_TANK_PARTS values. For example, an id of 312345678 gives 3.
-				// The quotient is one above E_TANK_PARTS (as AppUI.cs reads it), hence the - 1 below.
+				// less one is compared with E_TANK_PARTS values. For example, an id of 312345678 gives 3, LEG.
 				int iPartsType = _listDevelop_l0[i].iPartsId / 100000000;
 				string strDevPartsType = string.Empty;
 				string strName = string.Empty;

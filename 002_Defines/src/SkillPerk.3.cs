@@ -2608,7 +2608,7 @@ public partial class SkillPerk
 				{
 					if( eff.iValue2 == 1 || eff.iValue2 == 2 )
 					{
-						SBattle.eBattleBGMPlayType playType = eff.iValue2 == 1 ? SBattle.eBattleBGMPlayType.Skill_NormalBGM : SBattle.eBattleBGMPlayType.Skill_SpecialBGM;
+						SBattle.eBattleBGMPlayType playType = eff.iValue2 == 1 ? SBattle.eBattleBGMPlayType.Skill_1 : SBattle.eBattleBGMPlayType.Skill_2;
 						if( SBattle._this.IsAblePlayBattleBGM( playType ) )
 						{
 							SBattle._this.PlayBattleBGM( eff.iValue1, playType );

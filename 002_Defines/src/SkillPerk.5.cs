@@ -96,7 +96,7 @@ public partial class SkillPerk
     }
     protected void __playerChangeOrder(BattleUICommand.OrderType orderType, SkillPerkEff eff)
     {
-        if (orderType == BattleUICommand.OrderType.MOVE_ATTACK)
+        if (orderType == BattleUICommand.OrderType.ASK_FIRE)
         {
             if (eff.iSkillPerkIndex == 32)
             {

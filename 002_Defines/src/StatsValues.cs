@@ -340,19 +340,19 @@ public class StatsValues
 	public float Cal_PureWeaponStats(int iWeaponId)
 	{
 		TankWeaponData.Param w = TeamDatabase.GetTankWeaponData(iWeaponId);
-		return null == w ? 0f : ((w.iAttackMin + w.iAttackMax) / 2f + w.iCritical + w.iAccuracy + w.iReload + w.iRangeMax) / 5f;
+		return ((w.iAttackMin + w.iAttackMax) / 2f + w.iCritical + w.iAccuracy + w.iReload + w.iRangeMax) / 5f;
 	}
 
 	public float Cal_PureTopStats(int iTopId)
 	{
 		TankTopData.Param t = TeamDatabase.GetTankTopData(iTopId);
-		return null == t ? 0f : (t.iHealth + t.iSearch + t.iReduction) / 3f;
+		return (t.iHealth + t.iSearch + t.iReduction) / 3f;
 	}
 
 	public float Cal_PureLegStats(int iLegId)
 	{
 		TankLegData.Param l = TeamDatabase.GetTankLegData(iLegId);
-		return null == l ? 0f : (l.iSpeed + l.iAccel + l.iRadius) / 3f;
+		return (l.iSpeed + l.iAccel + l.iRadius) / 3f;
 	}
 
 	public float Cal_PureSetHaganeStats(int iSetId)
@@ -365,19 +365,19 @@ public class StatsValues
 	public float Cal_WeaponLimitsAverage(int iWeaponId)
 	{
 		TankWeaponData.Param w = TeamDatabase.GetTankWeaponData(iWeaponId);
-		return null == w ? 0f : (w.iAttackLimit + w.iCriticalLimit + w.iAccuracyLimit + w.iReloadLimit + w.iRangeLimit) / 5f;
+		return (w.iAttackLimit + w.iCriticalLimit + w.iAccuracyLimit + w.iReloadLimit + w.iRangeLimit) / 5f;
 	}
 
 	public float Cal_TopLimitsAverage(int iTopId)
 	{
 		TankTopData.Param t = TeamDatabase.GetTankTopData(iTopId);
-		return null == t ? 0f : (t.iHealthLimit + t.iSearchLimit + t.iReductionLimit) / 3f;
+		return (t.iHealthLimit + t.iSearchLimit + t.iReductionLimit) / 3f;
 	}
 
 	public float Cal_LegLimitsAverage(int iLegId)
 	{
 		TankLegData.Param l = TeamDatabase.GetTankLegData(iLegId);
-		return null == l ? 0f : (l.iSpeedLimit + l.iAccelLimit + l.iRadiusLimit) / 3f;
+		return (l.iSpeedLimit + l.iAccelLimit + l.iRadiusLimit) / 3f;
 	}
 
 	public float Cal_SetHaganeLimitsAverage(int iSetId)

@@ -739,14 +739,13 @@ public partial class Tank : BaseMonoBehaviour
 		if( IsPlayerTank() ) {
 			// The pinch balloon only moves from NOT_USING to STANDBY, so it is not re-queued every
 			// frame while HP stays low.
-			// (NOT_USING is eBalloonFlag.HIDE.)
 			if(_HP.GetRate() <= GameManager.BORDER_PLAYER_PINCH_RATE) {
-				if(ga.util.Singleton<GameManager>.instance.Battle_GetBalloonFlag(_iTankId, GameManager.eBalloonType.PLAYER_PINCH) == GameManager.eBalloonFlag.HIDE) {
+				if(ga.util.Singleton<GameManager>.instance.Battle_GetBalloonFlag(_iTankId, GameManager.eBalloonType.PLAYER_PINCH) == GameManager.eBalloonFlag.NOT_USING) {
 					ga.util.Singleton<GameManager>.instance.Battle_ChangeBalloonFlag(_iTankId, GameManager.eBalloonType.PLAYER_PINCH, GameManager.eBalloonFlag.STANDBY);
 				}
 			}
 			else {
-				if(ga.util.Singleton<GameManager>.instance.Battle_GetBalloonFlag(_iTankId, GameManager.eBalloonType.PLAYER_PINCH) != GameManager.eBalloonFlag.HIDE) {
+				if(ga.util.Singleton<GameManager>.instance.Battle_GetBalloonFlag(_iTankId, GameManager.eBalloonType.PLAYER_PINCH) != GameManager.eBalloonFlag.NOT_USING) {
 					ga.util.Singleton<GameManager>.instance.Battle_ChangeBalloonFlag(_iTankId, GameManager.eBalloonType.PLAYER_PINCH, GameManager.eBalloonFlag.HIDE);
 				}
 			}
@@ -754,13 +753,13 @@ public partial class Tank : BaseMonoBehaviour
 			switch(_eAttackState) {
 			default:
 				// 戦闘中吹き出しを表示待機状態から非表示に
-				if(ga.util.Singleton<GameManager>.instance.Battle_GetBalloonFlag(_iTankId, GameManager.eBalloonType.FIGHTING) != GameManager.eBalloonFlag.HIDE) {
+				if(ga.util.Singleton<GameManager>.instance.Battle_GetBalloonFlag(_iTankId, GameManager.eBalloonType.FIGHTING) != GameManager.eBalloonFlag.NOT_USING) {
 					ga.util.Singleton<GameManager>.instance.Battle_ChangeBalloonFlag(_iTankId, GameManager.eBalloonType.FIGHTING, GameManager.eBalloonFlag.HIDE);
 				}
 				break;
 			case E_ATTACK_STATE.ATTACK:
 				// アタックステートなら戦闘中吹き出しを表示待機状態に
-				if(_fieldObjectTarget == null && ga.util.Singleton<GameManager>.instance.Battle_GetBalloonFlag(_iTankId, GameManager.eBalloonType.FIGHTING) == GameManager.eBalloonFlag.HIDE) {
+				if(_fieldObjectTarget == null && ga.util.Singleton<GameManager>.instance.Battle_GetBalloonFlag(_iTankId, GameManager.eBalloonType.FIGHTING) == GameManager.eBalloonFlag.NOT_USING) {
 					ga.util.Singleton<GameManager>.instance.Battle_ChangeBalloonFlag(_iTankId, GameManager.eBalloonType.FIGHTING, GameManager.eBalloonFlag.STANDBY);
 				}
 				break;

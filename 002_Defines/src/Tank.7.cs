@@ -526,6 +526,7 @@ public partial class Tank : BaseMonoBehaviour
 		ENEMY_FOUND=1,
 		ATTACK=2,
 		ATTACK_Wait=3,
+		INTERVAL=NONE,
 	}
 
 	/// <summary>
@@ -577,6 +578,12 @@ public partial class Tank : BaseMonoBehaviour
 		DEAD_DAMAGE, 
 		
 		DEAD,
+	};
+	
+	// BattleTankManager.IsTankLoadCompleted's name for MAIN.
+	public enum eState
+	{
+		BallonEnter = E_TANK_STATE.MAIN,
 	};
 	
 	public enum E_ITEM_CHEST

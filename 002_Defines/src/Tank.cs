@@ -156,7 +156,7 @@ public partial class Tank : BaseMonoBehaviour
 	[HideInInspector]
 	public E_MOVE_STATE				_eMoveState;							//!< 今の戦車の移動の状態
 	
-	protected E_ATTACK_STATE		_eAttackState	= E_ATTACK_STATE.NONE;				//!< 攻撃の状態
+	protected E_ATTACK_STATE		_eAttackState	= E_ATTACK_STATE.INTERVAL;				//!< 攻撃の状態
 	
 	[HideInInspector]
 	public Tank						_tankAttackTarget;		// 攻撃対象(戦車).

@@ -317,7 +317,7 @@ public class TankAIController
 			return;
 		}
 		
-		if( order == BattleUICommand.OrderType.MOVE_ATTACK){
+		if( order == BattleUICommand.OrderType.MOVE_AND_ATTACK){
 			_setMoveAIType =AIMoveType.eMoveToWayPoint;
 			_setAttackAIType =AIAttackType.eMovingAttack;
 		}

@@ -826,7 +826,7 @@ public class ForcedTeamData
 	{
 		get;
 		set;
-	}
+	} = UnitType.Commander;
 
 	[ProtoMember(14)]
 	public int SkillId2
@@ -840,7 +840,7 @@ public class ForcedTeamData
 	{
 		get;
 		set;
-	}
+	} = UnitType.Commander;
 
 	/// <summary>
 	/// Perk id arrays arrive as null when sent empty. Readers should not assume three entries.

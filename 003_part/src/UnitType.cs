@@ -3,12 +3,12 @@
 /// </summary>
 public enum UnitType : byte
 {
-    // Commander is 0: the serializer (ProtoSerializer.35.cs:99) leaves Commander out as the default.
-    Commander = 0,
-    Attacker = 1,
-    Driver = 2,
-    Enemy = 3,
-    TANK = 4,
+    Unknown = 0,
+    Commander = 1,
+    Attacker = 2,
+    Driver = 3,
+    Enemy = 4,
+    TANK = 5,
 
     COMMANDER = Commander,
     ATTACKER = Attacker,

@@ -102,7 +102,7 @@ namespace Defines
 
         protected int __applyWeaponBroken(int iAttack, bool bWeaponBroken_Apply)
         {
-            if (bWeaponBroken_Apply && this._ownerTank != null && this._ownerTank.IsWeaponBroken())
+            if (bWeaponBroken_Apply && this._ownerTank.IsWeaponBroken())
                 return iAttack * this._ownerTank.GetWeaponBroken_Capa() / 100;
             return iAttack;
         }

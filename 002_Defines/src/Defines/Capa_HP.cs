@@ -78,8 +78,6 @@ namespace Defines
 
         public void AddLog_Int_CapaData()
         {
-            if (this._ownerTank == null)
-                return;
             ga.util.Singleton<BattleNetManager>.instance.AddLog_Int_CapaData(this._ownerTank, TankCapabilityType.HP, this.iValue, this.iAddValue, this.iAddValue_Limit, this.iAddPercentage, this.iAddPercentage_Limit);
         }
     }

@@ -75,8 +75,6 @@ namespace Defines
 
         protected void __addLog_Float(TankCapabilityType capaType)
         {
-            if (this._ownerTank == null)
-                return;
             ga.util.Singleton<BattleNetManager>.instance.AddLog_Float_CapaData(this._ownerTank, capaType, this.fValue, this.iAddValue, this.iAddValue_Limit, this.fAddRate, this.fAddRate_Limit);
         }
     }

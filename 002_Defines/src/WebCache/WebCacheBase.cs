@@ -53,15 +53,8 @@ namespace WebCache
             error = string.IsNullOrEmpty(_www.error) ? null : _www.error;
             if (null == error)
             {
-                try
-                {
-                    Directory.CreateDirectory(Path.GetDirectoryName(fullFileName));
-                    File.WriteAllBytes(fullFileName, _www.bytes);
-                }
-                catch (System.Exception ex)
-                {
-                    error = ex.Message;
-                }
+                Directory.CreateDirectory(Path.GetDirectoryName(fullFileName));
+                File.WriteAllBytes(fullFileName, _www.bytes);
             }
             _www.Dispose();
             isDone = true;
