@@ -11,18 +11,22 @@ using Xunit;
 /// the long-tap menu, the player box, the fuel box. The game server stand-in answers with the shipped data.
 /// Each test starts and ends at home.
 /// </summary>
-public sealed class HomeFixture : IDisposable
+public class HomeFixture : IDisposable
 {
     public readonly string strDir = Path.Combine(Path.GetTempPath(), "home-" + Guid.NewGuid().ToString("N"));
     readonly StringWriter writer = new StringWriter();
     readonly TextWriter log;   // the server writes from its own threads; the synchronized writer locks on itself
     readonly GameServer.Server server;
 
-    public HomeFixture()
+    public HomeFixture() : this(null) { }
+
+    /// <summary>A player of its own: answers edits the server's answers folder before the start.</summary>
+    protected HomeFixture(Action<string> answers)
     {
         Directory.CreateDirectory(Path.Combine(strDir, "data"));
         foreach (string strFile in Directory.GetFiles(Path.Combine(World.FindUp("stubs"), "GameServer", "data"), "*.json"))
             File.Copy(strFile, Path.Combine(strDir, "data", Path.GetFileName(strFile)));
+        answers?.Invoke(Path.Combine(strDir, "data"));
         server = GameServer.Server.Start(World.FreePort(), Path.Combine(strDir, "data"), World.DataSrc, log = TextWriter.Synchronized(writer));
         World.Setup(Path.Combine(strDir, "persistent"), server.Port);
 

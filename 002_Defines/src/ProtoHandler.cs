@@ -1043,6 +1043,8 @@ public class ProtoHandler : MonoBehaviour, Obsanor.ProtoWebClientHandler {
 
 		if( null != SPartyCompositionSetting._this )
 			SPartyCompositionSetting._this.ResPartySlotUnlock( res );
+		else if( null != SOrganize._this )
+			SOrganize._this.ResPartySlotUnlock( res );
 	}
 	
 	public void		ResPartsDestruction( short result, PartsDestructionReq req, PartsDestructionRes res ) {
