@@ -177,7 +177,7 @@ public sealed class StoryTests : IDisposable
     }
 
     [Fact]
-    public void ANewPlayerGoesFromThePrologueThroughTheFirstBattleAndTheFirstUnitToTheMissionsWithTheGuide()
+    public void ANewPlayerGoesFromThePrologueThroughTheFirstBattlesAndTheFirstUnitBackHomeWithTheGuide()
     {
         foreach (string strFile in Directory.GetFiles(Path.Combine(World.FindUp("stubs"), "GameServer", "data-newplayer")))
             File.Copy(strFile, Data(Path.GetFileName(strFile)), true);
@@ -213,9 +213,30 @@ public sealed class StoryTests : IDisposable
         Program.Send("SDrama/LwfFull", "DispatchEvent", "STOP_FLASH");
         Guide(2003, "This is your base. Tap Sortie to choose your first mission.");
         Program.Send("SBase", "OnClickSortie", null);
-        Guide(2004, "Choose a chapter, then the mission to sortie on.");
+        Guide(2004, "Choose a chapter, then the mission to sortie on.");   // a guide's end moves the step on: 12
+        Program.Send("SMission", "OnToggleBottom", "Canvas/scene/SMission/_goRight/List/BG/ToggleGroup/Toggle0");
+        Until(() => GameObject.Find("SMission/_listView/Content/c0") != null);
+        Program.Send("SMission/_listView/Content/c0", "OnSubmit", null);
+        Until(() => GameObject.Find("SMission2/_goRight/List/BG/ToggleGroup/Toggle0") != null);
+        Program.Send("SMission2", "OnToggleBottom", "Canvas/scene/SMission/SMission2/_goRight/List/BG/ToggleGroup/Toggle0");
+        Until(() => GameObject.Find("SMission2/_listView/Content/c0") != null);
+        Program.Send("SMission2/_listView/Content/c0", "OnSubmit", null);   // episode 104
+        Until(() => GameObject.Find("SMission3/_listView/Content/c1") != null);
+        Host.Wait(0.5f);
+        Program.Send("SMission3/_listView/Content/c1", "OnSubmit", null);
+        Guide(2005, "This is the sortie screen. Check your team, then tap Start.");   // step 13
         Until(() => TutorialManager._this == null);
-        Assert.Equal(11, SharedData.iTutorialSequence);
-        Assert.Equal(9, System.Text.RegularExpressions.Regex.Matches(Received(), "UpdateTutorialSequenceReq").Count);   // steps 1 2 4 5 6 7 9 10 11
+        Program.Send("SSortie", "OnClickStart", null);
+        Until(() => GameObject.Find("SBattleResult/_btnTransBG") != null);   // cleared: step 14, home's guide
+        for (int i = 0; i < 20 && GameObject.Find("overlay/Tutorial/2007/page1/guide") == null; ++i)
+        {
+            if (GameObject.Find("SBattleResult/PopupReward") != null)
+                Program.Send("SBattleResult/PopupReward", "OnClickYes", null);
+            else if (GameObject.Find("SBattleResult/_btnTransBG") != null)
+                Program.Send("SBattleResult/_btnTransBG", "OnPointerClick", null);
+            Host.Wait(1);
+        }
+        Guide(2007, "Mission cleared. Your base has grown; keep going with the next missions.");
+        Until(() => SharedData.iTutorialSequence == 15 && 13 == System.Text.RegularExpressions.Regex.Matches(Received(), "UpdateTutorialSequenceReq").Count);   // steps 1 2 4 5 6 7 9-15
     }
 }

@@ -50,6 +50,8 @@ public class TutorialManager : MonoBehaviour
 	private bool _bBattlePause = false;
 	private List<TutorialPage> _listPage = new List<TutorialPage>();
 	private int _iPageCur = -1;
+	// The step the end of a sequence tutorial moves to; 0 for the others.
+	private Defines.E_TUTORIAL_SEQ _eSeqEnd = 0;
 
 	// Checks ---------------------------------------------------------------------------------
 
@@ -148,11 +150,12 @@ public class TutorialManager : MonoBehaviour
 	// Playing ---------------------------------------------------------------------------------
 
 	/// <summary>
-	/// One tutorial at a time: a request while one plays is dropped.
+	/// One tutorial at a time: a request while one plays is dropped. A sequence tutorial (iSeq -1)
+	/// moves the step past eSeq when it ends.
 	/// </summary>
 	public static void PlayTutorial(string strFile, int iSeq, Defines.E_TUTORIAL_SEQ eSeq)
 	{
-		Create(strFile, false);
+		Create(strFile, false, (SEQ_NO_BIT == iSeq) ? eSeq + 1 : 0);
 	}
 
 	/// <summary>
@@ -160,10 +163,10 @@ public class TutorialManager : MonoBehaviour
 	/// </summary>
 	public static void PlayTutorial_Battle(string strTutorialData, bool bIsBattlePause)
 	{
-		Create(strTutorialData, bIsBattlePause);
+		Create(strTutorialData, bIsBattlePause, 0);
 	}
 
-	private static void Create(string strFile, bool bBattlePause)
+	private static void Create(string strFile, bool bBattlePause, Defines.E_TUTORIAL_SEQ eSeqEnd)
 	{
 		if (null != _this)
 			return;
@@ -173,6 +176,7 @@ public class TutorialManager : MonoBehaviour
 		TutorialManager manager = go.AddComponent<TutorialManager>();
 		manager._strFile = strFile;
 		manager._bBattlePause = bBattlePause;
+		manager._eSeqEnd = eSeqEnd;
 	}
 
 	void Awake()
@@ -353,6 +357,8 @@ public class TutorialManager : MonoBehaviour
 		Loading.HideSpin(false);
 		if (_this == this)
 			_this = null;
+		if (0 != _eSeqEnd)
+			ReqTutorialSeq(_eSeqEnd);
 		Destroy(gameObject);
 	}
 }
