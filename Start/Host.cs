@@ -35,6 +35,7 @@ public static class Host
         new GameObject("EventSystem").AddComponent<EventSystem>();
         var uiCamera = new GameObject("UI Camera"); uiCamera.AddComponent<Camera>(); uiCamera.AddComponent<AudioListener>();
         new GameObject("BG Camera").AddComponent<Camera>();
+        new GameObject("Cameras");   // the scene's camera group, hidden while an evolution plays (SEvolutionProduction.cs:152)
         new GameObject("PreviewTank").AddComponent<PreviewTank>();
         var root = new GameObject("SRoot");
         root.AddComponent<ImageByWWW>();

@@ -179,11 +179,20 @@ public sealed class ShopTests : IClassFixture<ShopFixture>
         ShopFixture.Until(() => GameObject.Find("SShop/_goRight/GatyaTab2/_list/Content/c0") != null);
         Program.Send("SShop/_goRight/GatyaTab2/_list/Content/c0", "OnPointerClick", null);
         ShopFixture.Until(() => GameObject.Find("SShop/_goRight/GatyaList/_list/Content/c0") != null);
+        Assert.Equal("Bonus recruit", ShopFixture.Text("SShop/_goRight/GatyaList/_list/Content/c0/_text1"));   // gatyabonuseng
         Program.Send("SShop/_goRight/GatyaList/_list/Content/c0", "OnPointerClick", null);
         ShopFixture.Until(() => GameObject.Find("SShop/PopupShopGatya/_lv/Content/c0") != null);
         Program.Send("SShop/PopupShopGatya/_lv/Content/c0", "OnPointerClick", null);
         int iBuys = Count(shop.Log, "ShopItemBuyReq");
         Program.Send("SShop/PopupShopGatya", "OnClickYes", null);
         ShopFixture.Until(() => Count(shop.Log, "ShopItemBuyReq") == iBuys + 1 && GameObject.Find("SShop/PopupBoard") != null);
+    }
+    [Fact]
+    public void ABirthdayEnteredForTheAgeCheckGoesToTheServer()
+    {
+        PopupAgeVerification popup = PopupAgeVerification.InstantiatePopup(GameObject.Find("Canvas/scene/SShop"), null, null, Defines.E_SHOP_TAB.TAMAHAGANE);
+        popup._ipfBirth.text = "20000101";
+        Program.Send("SShop/PopupAgeVerification", "OnClickYes", null);
+        ShopFixture.Until(() => shop.Log.Contains("BillingBirthReq") && GameObject.Find("SShop/PopupAgeVerification") == null);
     }
 }

@@ -225,4 +225,53 @@ public sealed class UnitTests : IClassFixture<UnitHome>, IDisposable
 		Program.Send(Use, "OnClickYes", null);
 		Until(() => home.Log().Contains("UseItemUnit2Req") && SharedData.FindUnit(1001).iFriendshipPnt == 1000);
 	}
+	[Fact]
+	public void AnEvolutionUsesItsMaterialAndRaisesTheRarity()
+	{
+		const string Evo = Manage + "/SUnitEvolution";
+		Program.Send(Manage + "/_listView/Content/c1/_btnCell", "OnPointerClick", null);   // unit 1002: row 2 evolves with one more unit 2
+		Program.Send(Manage, "OnClickEvolution", null);
+		Until(() => GameObject.Find(Evo + "/_listView/Content/c0") != null);
+		Program.Send(Evo + "/_listView/Content/c0/_btnCell", "OnPointerClick", null);   // unit 1012
+		Program.Send(Evo + "/_btnEvolution", "OnPointerClick", null);
+		Program.Send(Evo + "/popup1", "OnClickYes", null);
+		Until(() => GameObject.Find(Evo + "/goProduction/SEvolutionProduction/Evolution") != null);
+		Program.Send(Evo + "/goProduction/SEvolutionProduction/Evolution", "EndGame", null);   // the animation's last event
+		Until(() => GameObject.Find(Evo + "/PopupBoard/_text") != null);
+		Assert.Null(SharedData.FindUnit(1012));
+		Assert.Equal(11, (int)SharedData.FindUnit(1002).eRarity);
+		Program.Send(Evo, "OnClickBack", null);
+	}
+	[Fact]
+	public void TheHeartOnACardMakesItsUnitThePartner()
+	{
+		const string Heart = Manage + "/CardFrame/cardframe/_friendship";
+		Program.Send(Manage + "/_listView/Content/c3/_btnCell", "OnPointerClick", null);   // unit 1003, its gauge full
+		Until(() => GameObject.Find(Heart + "/_imgPossiblePartner") != null);
+		Program.Send(Heart + "/_imgPossiblePartner", "OnPointerClick", null);
+		Program.Send(Heart, "OnClickYes", null);   // it replaces unit 1001
+		Until(() => home.Log().Contains("UpdatePartnerReq"));
+		Assert.Equal(1003, SharedData.stPartnerUnit.lUnitSn);
+		Assert.Equal(0, SharedData.FindUnit(1001).iPartnerFlag);
+	}
+	[Fact]
+	public void ASuccessionPassesTheMaterialsPerkToTheBase()
+	{
+		const string Succ = Manage + "/SUnitSuccession";
+		Program.Send(Manage + "/_listView/Content/c0/_btnCell", "OnPointerClick", null);   // unit 1001, with perk 1
+		Program.Send(Manage, "OnClickSuccession", null);
+		Until(() => GameObject.Find(Succ + "/_listBasePerkView/Content/c1") != null);
+		File.WriteAllText(Path.Combine(home.strDir, "data", "UnitPerkListRes.json"), "{ \"PerkIdList\": [ { \"PerkId\": 2, \"PosIndex\": 1 } ] }");   // the material's perks
+		Program.Send(Succ, "OnClickMaterial", Succ + "/_goCenter/frame/stuff/touch");
+		Until(() => GameObject.Find(Succ + "/_listView/Content/c0") != null);
+		Host.Wait(1);   // the list slides in before a pick counts
+		Program.Send(Succ + "/_listView/Content/c0", "OnPointerClick", null);   // unit 1003
+		Until(() => GameObject.Find(Succ + "/_listStuffView/Content/c0") != null);
+		Program.Send(Succ + "/_listBasePerkView/Content/c0", "OnPointerClick", null);   // the base's empty slot
+		Program.Send(Succ + "/_listStuffView/Content/c0", "OnPointerClick", null);   // perk 2
+		Program.Send(Succ, "OnClickSuccession", null);
+		Program.Send(Succ + "/popup1", "OnClickYes", null);
+		Until(() => home.Log().Contains("UnitSuccessionReq"));
+		Until(() => SharedData.FindUnit(1001).aiPerkId[0] == 2);
+	}
 }

@@ -2701,6 +2701,9 @@ public class ProtoHandler : MonoBehaviour, Obsanor.ProtoWebClientHandler {
 
     public void ReqBillingBirth(DateTime Birthday)
     {
+        BillingBirthReq up = new BillingBirthReq();
+        up.Birthday = Birthday;
+        client.Request( up );
     }
 
 	public void ReqTotalChargedBonus() {

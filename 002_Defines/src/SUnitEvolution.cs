@@ -1160,7 +1160,7 @@ public class SUnitEvolution : NUIBaseScene
         if (bEvolution)
         {
             GameObject goProduction = _this.transform.FindChild("goProduction").gameObject;
-            App.sceneManager.AddSubScene(goProduction, "SUnitManage/SEvolutionProduction", true, false, goProduction, _stPrevBaseUnit, _stBaseUnit);
+            App.sceneManager.AddSubScene(goProduction, "SUnitManage/SEvolutionProduction", true, false, new object[] { goProduction, _stPrevBaseUnit, _stBaseUnit });
             // The base card is redrawn with the evolved unit 2 s later, after the production
             // sub-scene has started.
             Invoke("SetCard", 2.0f);
