@@ -2703,6 +2703,9 @@ public class ProtoHandler : MonoBehaviour, Obsanor.ProtoWebClientHandler {
 
     public void ReqBillingBirth(DateTime Birthday)
     {
+        BillingBirthReq up = new BillingBirthReq();
+        up.Birthday = Birthday;
+        client.Request( up );
     }
 
 	public void ReqTotalChargedBonus() {
