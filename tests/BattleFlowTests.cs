@@ -91,8 +91,9 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
         LeaveTheResultForHome();
     }
 
-    // The event tab's daily banner, its list, the open daily (the second row), a difficulty, the sortie's start.
-    void StartTheOpenDailyMissionAt(int iDifficulty)
+    // The event tab's daily banner, its list (row 1: the dailies, row 0: the fevers), the open one (the dailies' second
+    // row, the fevers' first), a difficulty, the sortie's start.
+    void StartTheOpenDailyMissionAt(int iDifficulty, int iList = 1)
     {
         Until(() => Shown("SBase") && !Loading.IsActive());
         Program.Send("SBase", "OnClickSortie", null);
@@ -102,8 +103,8 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
         Until(() => Shown("SMission/_listView/Content/c0"));
         Program.Send("SMission/_listView/Content/c0", "OnSubmit", null);
         Until(() => Shown("SMission/SMissionSub/_listView/Content/c1/_txtRemainCount"));
-        Program.Send("SMission/SMissionSub/_listView/Content/c1", "OnSubmit", null);
-        const string Open = "SMission/SMissionSub/DailyMissionListPopup/_listView/Content/c1";
+        Program.Send("SMission/SMissionSub/_listView/Content/c" + iList, "OnSubmit", null);
+        string Open = "SMission/SMissionSub/DailyMissionListPopup/_listView/Content/c" + iList;
         Until(() => Shown(Open + "/_txtLock") && Text(Open + "/_txtLock") == "Open");
         Program.Send(Open, "OnSubmit", null);
         Until(() => Shown("SMission/SMission3/_listView/Content/c3/_txtDifficult"));
@@ -122,6 +123,41 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
         Until(() => Count("UpdateDailyMissionReq") == 1);
         Until(() => Shown("SBattleResult/Title/missionName"));
         Assert.Equal("Supply Line Defense", Text("SBattleResult/Title/missionName"));
+        LeaveTheResultForHome();
+    }
+
+    // The event tab's second banner (GetEventMissionBannerRes), its event mission (GetEventMissionsRes), Normal.
+    [Fact]
+    public void AnEventMissionFromTheEventTabsBannerRunsToItsReportedResult()
+    {
+        Until(() => Shown("SBase") && !Loading.IsActive());
+        Program.Send("SBase", "OnClickSortie", null);
+        Until(() => Shown("SMission/_goRight/sortframe/Text") && Text("SMission/_goRight/sortframe/Text") == "All missions");
+        Program.Send("SMission/_goRight/List/BG/ToggleGroup/Toggle1", "OnPointerClick", null);
+        Program.Send("SMission", "OnToggleBottom", "Canvas/scene/SMission/_goRight/List/BG/ToggleGroup/Toggle1");
+        Until(() => Shown("SMission/_listView/Content/c1"));
+        Program.Send("SMission/_listView/Content/c1", "OnSubmit", null);
+        const string Sub = "SMission/SMissionSub/";
+        Until(() => Shown(Sub + "_listView/Content/c0/_txtMissionName"));
+        Assert.Equal("The Spring Offensive", Text(Sub + "_listView/Content/c0/_txtMissionName"));
+        Program.Send(Sub + "_listView/Content/c0", "OnSubmit", null);
+        Until(() => Shown(Sub + "SMission3/_listView/Content/c3/_txtDifficult"));
+        Host.Wait(0.5f);
+        Program.Send(Sub + "SMission3/_listView/Content/c1", "OnSubmit", null);
+        Until(() => Shown(Sub + "SMission3/SSortie/_goLeft/BlackBoard/txtMap"));
+        Host.Wait(0.5f);
+        Program.Send("SSortie", "OnClickStart", null);
+        Until(() => Count("StartEventMissionReq") == 1);   // the episode has no drama: the battle starts
+        Until(() => Count("UpdateEventMission2Req") == 1 && Shown("SBattleResult/Title/missionName"));
+        Assert.Equal("The Spring Offensive", Text("SBattleResult/Title/missionName"));
+        LeaveTheResultForHome();
+    }
+
+    [Fact]
+    public void AnOpenFeverMissionRunsFromTheFeverListToItsReportedResult()
+    {
+        StartTheOpenDailyMissionAt(1, 0);
+        Until(() => Count("UpdateDailyMissionReq") == 1 && Shown("SBattleResult/Title/missionName"));
         LeaveTheResultForHome();
     }
 
