@@ -214,16 +214,7 @@ public sealed class StoryTests : IDisposable
         Guide(2003, "This is your base. Tap Sortie to choose your first mission.");
         Program.Send("SBase", "OnClickSortie", null);
         Guide(2004, "Choose a chapter, then the mission to sortie on.");   // a guide's end moves the step on: 12
-        Program.Send("SMission", "OnToggleBottom", "Canvas/scene/SMission/_goRight/List/BG/ToggleGroup/Toggle0");
-        Until(() => GameObject.Find("SMission/_listView/Content/c0") != null);
-        Program.Send("SMission/_listView/Content/c0", "OnSubmit", null);
-        Until(() => GameObject.Find("SMission2/_goRight/List/BG/ToggleGroup/Toggle0") != null);
-        Program.Send("SMission2", "OnToggleBottom", "Canvas/scene/SMission/SMission2/_goRight/List/BG/ToggleGroup/Toggle0");
-        Until(() => GameObject.Find("SMission2/_listView/Content/c0") != null);
-        Program.Send("SMission2/_listView/Content/c0", "OnSubmit", null);   // episode 104
-        Until(() => GameObject.Find("SMission3/_listView/Content/c1") != null);
-        Host.Wait(0.5f);
-        Program.Send("SMission3/_listView/Content/c1", "OnSubmit", null);
+        Mission("c1");   // episode 104 (the list runs from the last)
         Guide(2005, "This is the sortie screen. Check your team, then tap Start.");   // step 13
         Until(() => TutorialManager._this == null);
         Program.Send("SSortie", "OnClickStart", null);
@@ -237,6 +228,26 @@ public sealed class StoryTests : IDisposable
             Host.Wait(1);
         }
         Guide(2007, "Mission cleared. Your base has grown; keep going with the next missions.");
-        Until(() => SharedData.iTutorialSequence == 15 && 13 == System.Text.RegularExpressions.Regex.Matches(Received(), "UpdateTutorialSequenceReq").Count);   // steps 1 2 4 5 6 7 9-15
+        Until(() => SharedData.iTutorialSequence == 16 && TutorialManager._this == null);   // no caller waits at 15
+        Program.Send("SBase", "OnClickSortie", null);
+        Mission("c0");   // episode 108
+        Guide(2009, "This mission is a key one. Check your team, then tap Start.");
+        Until(() => SharedData.iTutorialSequence == 17 && 14 == System.Text.RegularExpressions.Regex.Matches(Received(), "UpdateTutorialSequenceReq").Count);   // steps 1 2 4 5 6 7 9-14 16 17
+    }
+
+    /// <summary>The new player's chapter 1 on the missions screen, its mission at strCell, the sortie.</summary>
+    static void Mission(string strCell)
+    {
+        Until(() => GameObject.Find("SMission/_goRight/List/BG/ToggleGroup/Toggle0") != null);
+        Program.Send("SMission", "OnToggleBottom", "Canvas/scene/SMission/_goRight/List/BG/ToggleGroup/Toggle0");
+        Until(() => GameObject.Find("SMission/_listView/Content/c0") != null);
+        Program.Send("SMission/_listView/Content/c0", "OnSubmit", null);
+        Until(() => GameObject.Find("SMission2/_goRight/List/BG/ToggleGroup/Toggle0") != null);
+        Program.Send("SMission2", "OnToggleBottom", "Canvas/scene/SMission/SMission2/_goRight/List/BG/ToggleGroup/Toggle0");
+        Until(() => GameObject.Find("SMission2/_listView/Content/" + strCell) != null);
+        Program.Send("SMission2/_listView/Content/" + strCell, "OnSubmit", null);
+        Until(() => GameObject.Find("SMission3/_listView/Content/c1") != null);
+        Host.Wait(0.5f);
+        Program.Send("SMission3/_listView/Content/c1", "OnSubmit", null);
     }
 }

@@ -155,7 +155,10 @@ public class TutorialManager : MonoBehaviour
 	/// </summary>
 	public static void PlayTutorial(string strFile, int iSeq, Defines.E_TUTORIAL_SEQ eSeq)
 	{
-		Create(strFile, false, (SEQ_NO_BIT == iSeq) ? eSeq + 1 : 0);
+		// The next number is where the callers wait (13, 17, 19, 21, 23, 25); none waits at 15, so
+		// home's second guide hands straight over to the episode 108 sortie.
+		Defines.E_TUTORIAL_SEQ eSeqEnd = (Defines.E_TUTORIAL_SEQ.S14_BASE_2_PREFAB2007 == eSeq) ? Defines.E_TUTORIAL_SEQ.S16_SORTIE_EP108_PREFAB2009 : eSeq + 1;
+		Create(strFile, false, (SEQ_NO_BIT == iSeq) ? eSeqEnd : 0);
 	}
 
 	/// <summary>
