@@ -130,6 +130,39 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
     [Fact]
     public void AnEventMissionFromTheEventTabsBannerRunsToItsReportedResult()
     {
+        StartTheEventMissionAt(1);
+        Until(() => Count("UpdateEventMission2Req") == 1 && Shown("SBattleResult/Title/missionName"));
+        Assert.Equal("The Spring Offensive", Text("SBattleResult/Title/missionName"));
+        LeaveTheResultForHome();
+    }
+
+    // Easy (seq4001_0.seq): enemy 2 (EnemyData.tsv, a 1 second wind-up) fires at the player's tank and hits it.
+    [Fact]
+    public void TheEventMissionsEnemyFiresAndThePlayersTankTakesDamage()
+    {
+        StartTheEventMissionAt(0);
+        Until(() => Shown("SBattle/Tanks/TankP1"));
+        Tank tank = GameObject.Find("Canvas/scene/SBattle/Tanks/TankP1").GetComponent<Tank>();
+        Until(() => tank._HP.GetRate() < 1f);
+        Until(() => Count("UpdateEventMission2Req") == 1 && Shown("SBattleResult/Title/missionName"));
+        LeaveTheResultForHome();
+    }
+
+    // Hard (seq4001_2.seq, open by EventMissionData's iOpenDiff): its conversation (c_eng.tsv) holds the battle; a tap ends it.
+    [Fact]
+    public void TheEventMissionsConversationPlaysInBattleAndATapEndsIt()
+    {
+        StartTheEventMissionAt(2);
+        const string Conv = "SBattle/_goSConversationParent/SConversation";
+        Until(() => Shown(Conv + "/Cell1/_textConv") && Text(Conv + "/Cell1/_textConv") == "Hold the spring line!");
+        Program.Send(Conv, "OnClickTouch", null);
+        Until(() => !Shown(Conv));
+        Until(() => Count("UpdateEventMission2Req") == 1 && Shown("SBattleResult/Title/missionName"));
+        LeaveTheResultForHome();
+    }
+
+    void StartTheEventMissionAt(int iDifficulty)
+    {
         Until(() => Shown("SBase") && !Loading.IsActive());
         Program.Send("SBase", "OnClickSortie", null);
         Until(() => Shown("SMission/_goRight/sortframe/Text") && Text("SMission/_goRight/sortframe/Text") == "All missions");
@@ -143,14 +176,11 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
         Program.Send(Sub + "_listView/Content/c0", "OnSubmit", null);
         Until(() => Shown(Sub + "SMission3/_listView/Content/c3/_txtDifficult"));
         Host.Wait(0.5f);
-        Program.Send(Sub + "SMission3/_listView/Content/c1", "OnSubmit", null);
+        Program.Send(Sub + "SMission3/_listView/Content/c" + iDifficulty, "OnSubmit", null);
         Until(() => Shown(Sub + "SMission3/SSortie/_goLeft/BlackBoard/txtMap"));
         Host.Wait(0.5f);
         Program.Send("SSortie", "OnClickStart", null);
         Until(() => Count("StartEventMissionReq") == 1);   // the episode has no drama: the battle starts
-        Until(() => Count("UpdateEventMission2Req") == 1 && Shown("SBattleResult/Title/missionName"));
-        Assert.Equal("The Spring Offensive", Text("SBattleResult/Title/missionName"));
-        LeaveTheResultForHome();
     }
 
     [Fact]
