@@ -214,12 +214,33 @@ public sealed class StoryTests : IDisposable
         Guide(2003, "This is your base. Tap Sortie to choose your first mission.");
         Program.Send("SBase", "OnClickSortie", null);
         Guide(2004, "Choose a chapter, then the mission to sortie on.");   // a guide's end moves the step on: 12
-        Mission("c1");   // episode 104 (the list runs from the last)
+        Mission("c2");   // episode 104 (the list runs from the last: 122, 108, 104)
         Guide(2005, "This is the sortie screen. Check your team, then tap Start.");   // step 13
         Until(() => TutorialManager._this == null);
         Program.Send("SSortie", "OnClickStart", null);
-        Until(() => GameObject.Find("SBattleResult/_btnTransBG") != null);   // cleared: step 14, home's guide
-        for (int i = 0; i < 20 && GameObject.Find("overlay/Tutorial/2007/page1/guide") == null; ++i)
+        Results("overlay/Tutorial/2007/page1/guide");   // cleared: step 14, home's guide
+        Guide(2007, "Mission cleared. Your base has grown; keep going with the next missions.");
+        Until(() => SharedData.iTutorialSequence == 16 && TutorialManager._this == null);   // no caller waits at 15
+        Program.Send("SBase", "OnClickSortie", null);
+        Mission("c1");   // episode 108
+        Guide(2009, "This mission is a key one. Check your team, then tap Start.");
+        Until(() => SharedData.iTutorialSequence == 17 && 14 == System.Text.RegularExpressions.Regex.Matches(Received(), "UpdateTutorialSequenceReq").Count);   // steps 1 2 4 5 6 7 9-14 16 17
+        Until(() => TutorialManager._this == null);
+        Program.Send("SSortie", "OnClickStart", null);
+        Results("SBase");
+        Program.Send("SBase", "OnClickSortie", null);
+        Mission("c0");   // episode 122: its clear moves the tutorial to 18
+        Until(() => GameObject.Find("SSortie") != null);
+        Host.Wait(1);
+        Program.Send("SSortie", "OnClickStart", null);
+        Until(() => SharedData.iTutorialSequence == 18 && 15 == System.Text.RegularExpressions.Regex.Matches(Received(), "UpdateTutorialSequenceReq").Count);
+    }
+
+    /// <summary>Taps the battle result through until strPath shows.</summary>
+    static void Results(string strPath)
+    {
+        Until(() => GameObject.Find("SBattleResult/_btnTransBG") != null);
+        for (int i = 0; i < 20 && GameObject.Find(strPath) == null; ++i)
         {
             if (GameObject.Find("SBattleResult/PopupReward") != null)
                 Program.Send("SBattleResult/PopupReward", "OnClickYes", null);
@@ -227,12 +248,6 @@ public sealed class StoryTests : IDisposable
                 Program.Send("SBattleResult/_btnTransBG", "OnPointerClick", null);
             Host.Wait(1);
         }
-        Guide(2007, "Mission cleared. Your base has grown; keep going with the next missions.");
-        Until(() => SharedData.iTutorialSequence == 16 && TutorialManager._this == null);   // no caller waits at 15
-        Program.Send("SBase", "OnClickSortie", null);
-        Mission("c0");   // episode 108
-        Guide(2009, "This mission is a key one. Check your team, then tap Start.");
-        Until(() => SharedData.iTutorialSequence == 17 && 14 == System.Text.RegularExpressions.Regex.Matches(Received(), "UpdateTutorialSequenceReq").Count);   // steps 1 2 4 5 6 7 9-14 16 17
     }
 
     /// <summary>The new player's chapter 1 on the missions screen, its mission at strCell, the sortie.</summary>
