@@ -22,25 +22,38 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
     static bool Shown(string strPath) => GameObject.Find("Canvas/scene/" + strPath) != null;
     int Count(string strReq) => Regex.Matches(home.Log, "POST " + strReq + " ").Count;
 
-    void StartTheBattleOfEpisode1At(int iDifficulty)
+    // From home: sortie, the mission screen's tab (0 story, 1 event, 2 raid, 3 character) tapped.
+    void OpenMissionTab(int iTab)
     {
         Until(() => Shown("SBase") && !Loading.IsActive());   // home, its loading screen gone
         Program.Send("SBase", "OnClickSortie", null);
         Until(() => Shown("SMission/_goRight/sortframe/Text") && Text("SMission/_goRight/sortframe/Text") == "All missions");
-        Program.Send("SMission", "OnToggleBottom", "Canvas/scene/SMission/_goRight/List/BG/ToggleGroup/Toggle0");
+        if (0 != iTab)   // the story tab is on already: a tap would turn it off
+            Program.Send("SMission/_goRight/List/BG/ToggleGroup/Toggle" + iTab, "OnPointerClick", null);
+        Program.Send("SMission", "OnToggleBottom", "Canvas/scene/SMission/_goRight/List/BG/ToggleGroup/Toggle" + iTab);
+    }
+
+    // The mission's difficulty list (strMission3: its SMission3), a difficulty, then the sortie screen's start.
+    void Sortie(string strMission3, int iDifficulty)
+    {
+        Until(() => Shown(strMission3 + "/_listView/Content/c3/_txtDifficult"));
+        Host.Wait(0.5f);
+        Program.Send(strMission3 + "/_listView/Content/c" + iDifficulty, "OnSubmit", null);
+        Until(() => Shown(strMission3 + "/SSortie/_goLeft/BlackBoard/txtMap"));
+        Host.Wait(0.5f);
+        Program.Send("SSortie", "OnClickStart", null);
+    }
+
+    void StartTheBattleOfEpisode1At(int iDifficulty)
+    {
+        OpenMissionTab(0);
         Until(() => Shown("SMission/_listView/Content/c0/_txtAct"));
         Program.Send("SMission/_listView/Content/c0", "OnSubmit", null);
         Until(() => Shown("SMission/SMission2/_goLeft/imgPanel/Text") && Text("SMission/SMission2/_goLeft/imgPanel/Text") == "Chapter 1");
         Program.Send("SMission2", "OnToggleBottom", "Canvas/scene/SMission/SMission2/_goRight/List/BG/ToggleGroup/Toggle0");
         Until(() => Shown("SMission/SMission2/_listView/Content/c0/_txtAct"));
         Program.Send("SMission2/_listView/Content/c0", "OnSubmit", null);
-        Until(() => Shown(M3 + "/_listView/Content/c3/_txtDifficult"));
-        Host.Wait(0.5f);
-        Program.Send(M3 + "/_listView/Content/c" + iDifficulty, "OnSubmit", null);
-        Until(() => Shown(M3 + "/SSortie/_goLeft/BlackBoard/txtMap"));
-        Host.Wait(0.5f);
-
-        Program.Send("SSortie", "OnClickStart", null);
+        Sortie(M3, iDifficulty);
         Until(() => Shown("SDrama"));
         Host.Wait(1);
         Program.Send("SDrama", "OnClickSkipYes", null);
@@ -95,11 +108,7 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
     // row, the fevers' first), a difficulty, the sortie's start.
     void StartTheOpenDailyMissionAt(int iDifficulty, int iList = 1)
     {
-        Until(() => Shown("SBase") && !Loading.IsActive());
-        Program.Send("SBase", "OnClickSortie", null);
-        Until(() => Shown("SMission/_goRight/sortframe/Text") && Text("SMission/_goRight/sortframe/Text") == "All missions");
-        Program.Send("SMission/_goRight/List/BG/ToggleGroup/Toggle1", "OnPointerClick", null);
-        Program.Send("SMission", "OnToggleBottom", "Canvas/scene/SMission/_goRight/List/BG/ToggleGroup/Toggle1");
+        OpenMissionTab(1);
         Until(() => Shown("SMission/_listView/Content/c0"));
         Program.Send("SMission/_listView/Content/c0", "OnSubmit", null);
         Until(() => Shown("SMission/SMissionSub/_listView/Content/c1/_txtRemainCount"));
@@ -107,12 +116,7 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
         string Open = "SMission/SMissionSub/DailyMissionListPopup/_listView/Content/c" + iList;
         Until(() => Shown(Open + "/_txtLock") && Text(Open + "/_txtLock") == "Open");
         Program.Send(Open, "OnSubmit", null);
-        Until(() => Shown("SMission/SMission3/_listView/Content/c3/_txtDifficult"));
-        Host.Wait(0.5f);
-        Program.Send("SMission/SMission3/_listView/Content/c" + iDifficulty, "OnSubmit", null);
-        Until(() => Shown("SMission/SMission3/SSortie/_goLeft/BlackBoard/txtMap"));
-        Host.Wait(0.5f);
-        Program.Send("SSortie", "OnClickStart", null);
+        Sortie("SMission/SMission3", iDifficulty);
         Until(() => SBattle._this != null && Shown("SBattle/Tanks/TankP1"));
     }
 
@@ -163,23 +167,14 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
 
     void StartTheEventMissionAt(int iDifficulty)
     {
-        Until(() => Shown("SBase") && !Loading.IsActive());
-        Program.Send("SBase", "OnClickSortie", null);
-        Until(() => Shown("SMission/_goRight/sortframe/Text") && Text("SMission/_goRight/sortframe/Text") == "All missions");
-        Program.Send("SMission/_goRight/List/BG/ToggleGroup/Toggle1", "OnPointerClick", null);
-        Program.Send("SMission", "OnToggleBottom", "Canvas/scene/SMission/_goRight/List/BG/ToggleGroup/Toggle1");
+        OpenMissionTab(1);
         Until(() => Shown("SMission/_listView/Content/c1"));
         Program.Send("SMission/_listView/Content/c1", "OnSubmit", null);
         const string Sub = "SMission/SMissionSub/";
         Until(() => Shown(Sub + "_listView/Content/c0/_txtMissionName"));
         Assert.Equal("The Spring Offensive", Text(Sub + "_listView/Content/c0/_txtMissionName"));
         Program.Send(Sub + "_listView/Content/c0", "OnSubmit", null);
-        Until(() => Shown(Sub + "SMission3/_listView/Content/c3/_txtDifficult"));
-        Host.Wait(0.5f);
-        Program.Send(Sub + "SMission3/_listView/Content/c" + iDifficulty, "OnSubmit", null);
-        Until(() => Shown(Sub + "SMission3/SSortie/_goLeft/BlackBoard/txtMap"));
-        Host.Wait(0.5f);
-        Program.Send("SSortie", "OnClickStart", null);
+        Sortie(Sub + "SMission3", iDifficulty);
         Until(() => Count("StartEventMissionReq") == 1);   // the episode has no drama: the battle starts
     }
 
@@ -231,11 +226,7 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
     [Fact]
     public void AFinishedRaidsRewardIsConfirmedAndAnOpenRaidsBattleReachesItsResultAndHome()
     {
-        Until(() => Shown("SBase") && !Loading.IsActive());
-        Program.Send("SBase", "OnClickSortie", null);
-        Until(() => Shown("SMission/_goRight/sortframe/Text") && Text("SMission/_goRight/sortframe/Text") == "All missions");
-        Program.Send("SMission/_goRight/List/BG/ToggleGroup/Toggle2", "OnPointerClick", null);
-        Program.Send("SMission", "OnToggleBottom", "Canvas/scene/SMission/_goRight/List/BG/ToggleGroup/Toggle2");
+        OpenMissionTab(2);
         Until(() => Shown("SMission/_listView/Content/c1/_txtGauge"));
         Program.Send("SMission/_listView/Content/c1", "OnSubmit", null);   // the finished raid: its reward
         Until(() => Shown("SMission/RaidRewardAttend/cell0/_txtName"));
@@ -287,19 +278,10 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
     [Fact]
     public void ASpecialMissionFromTheCharacterTabRunsToItsReportedResult()
     {
-        Until(() => Shown("SBase") && !Loading.IsActive());
-        Program.Send("SBase", "OnClickSortie", null);
-        Until(() => Shown("SMission/_goRight/sortframe/Text") && Text("SMission/_goRight/sortframe/Text") == "All missions");
-        Program.Send("SMission/_goRight/List/BG/ToggleGroup/Toggle3", "OnPointerClick", null);
-        Program.Send("SMission", "OnToggleBottom", "Canvas/scene/SMission/_goRight/List/BG/ToggleGroup/Toggle3");
+        OpenMissionTab(3);
         Until(() => Shown("SMission/_listView/Content/c0/_txtMissionName"));
         Program.Send("SMission/_listView/Content/c0", "OnSubmit", null);
-        Until(() => Shown("SMission/SMission3/_listView/Content/c3/_txtDifficult"));
-        Host.Wait(0.5f);
-        Program.Send("SMission/SMission3/_listView/Content/c1", "OnSubmit", null);
-        Until(() => Shown("SMission/SMission3/SSortie/_goLeft/BlackBoard/txtMap"));
-        Host.Wait(0.5f);
-        Program.Send("SSortie", "OnClickStart", null);
+        Sortie("SMission/SMission3", 1);
         Until(() => Count("UpdateSpecialMissionReq") == 1 && Count("StartSpecialMissionReq") == 1);
         Until(() => Shown("SBattleResult/Title/missionName"));
         LeaveTheResultForHome();
