@@ -1,7 +1,7 @@
 namespace Defines
 {
 	/// <summary>
-	/// The tutorial step stored in SharedData.iTutorialSequence: Sn is step n (SMission2 checks step 18 for S18). SEQ_CHECK_PARTS and SEQ_FLASH_TEAM resume on the organize screen, so they take the steps beside S20 and S22.
+	/// The tutorial step stored in SharedData.iTutorialSequence: Sn is step n (SMission2 checks step 18 for S18). SEQ_CHECK_PARTS and SEQ_FLASH_TEAM are S20 and S22 as the organize screen knows them: it plays their guides (2011, 2012).
 	/// </summary>
 	public enum E_TUTORIAL_SEQ
 	{
@@ -19,9 +19,9 @@ namespace Defines
 		S14_BASE_2_PREFAB2007 = 14,
 		S16_SORTIE_EP108_PREFAB2009 = 16,
 		S18_MISSION_AFTER_EP122_PREFAB2010 = 18,
-		SEQ_CHECK_PARTS = 19,
+		SEQ_CHECK_PARTS = 20,
 		S20_ORGANIZE_1_PREFAB2011 = 20,
-		SEQ_FLASH_TEAM = 21,
+		SEQ_FLASH_TEAM = 22,
 		S22_ORGANIZE_2_PREFAB2012 = 22,
 		S23_FREE_1 = 23,
 		S24_WORLDMAP_PREFAB2015 = 24,

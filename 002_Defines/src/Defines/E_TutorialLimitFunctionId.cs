@@ -2,6 +2,6 @@ namespace Defines
 {
 	public enum E_TutorialLimitFunctionId
 	{
-		SORTIE_MISSION_MENU,
+		SORTIE_MISSION_MENU = 105,
 	}
 }
