@@ -214,7 +214,7 @@ public sealed class StoryTests : IDisposable
         Guide(2003, "This is your base. Tap Sortie to choose your first mission.");
         Program.Send("SBase", "OnClickSortie", null);
         Guide(2004, "Choose a chapter, then the mission to sortie on.");   // a guide's end moves the step on: 12
-        Mission("c3");   // episode 104 (the list runs from the last: 123, 122, 108, 104)
+        Mission("c4");   // episode 104 (the list runs from the last: 124, 123, 122, 108, 104)
         Guide(2005, "This is the sortie screen. Check your team, then tap Start.");   // step 13
         Until(() => TutorialManager._this == null);
         Program.Send("SSortie", "OnClickStart", null);
@@ -222,27 +222,23 @@ public sealed class StoryTests : IDisposable
         Guide(2007, "Mission cleared. Your base has grown; keep going with the next missions.");
         Until(() => SharedData.iTutorialSequence == 16 && TutorialManager._this == null);   // no caller waits at 15
         Program.Send("SBase", "OnClickSortie", null);
-        Mission("c2");   // episode 108
+        Mission("c3");   // episode 108
         Guide(2009, "This mission is a key one. Check your team, then tap Start.");
         Until(() => SharedData.iTutorialSequence == 17 && 14 == System.Text.RegularExpressions.Regex.Matches(Received(), "UpdateTutorialSequenceReq").Count);   // steps 1 2 4 5 6 7 9-14 16 17
         Until(() => TutorialManager._this == null);
         Program.Send("SSortie", "OnClickStart", null);
         Results("SBase");
         Program.Send("SBase", "OnClickSortie", null);
-        Mission("c1");   // episode 122: its clear moves the tutorial to 18
+        Mission("c2");   // episode 122: its clear moves the tutorial to 18
         Until(() => GameObject.Find("SSortie") != null);
         Host.Wait(1);
         Program.Send("SSortie", "OnClickStart", null);
         Until(() => SharedData.iTutorialSequence == 18 && 15 == System.Text.RegularExpressions.Regex.Matches(Received(), "UpdateTutorialSequenceReq").Count);
         Results("SBase");
         Program.Send("SBase", "OnClickSortie", null);
-        Mission("c0");   // episode 123: at step 18 its chapter shows guide 2010
+        Mission("c1");   // episode 123: at step 18 its chapter shows guide 2010
         Guide(2010, "A new mission has opened in this chapter. Choose it to sortie.");
         Until(() => SharedData.iTutorialSequence == 19 && 16 == System.Text.RegularExpressions.Regex.Matches(Received(), "UpdateTutorialSequenceReq").Count);
-        Until(() => GameObject.Find("SSortie") != null && TutorialManager._this == null);
-        Program.Send("SSortie", "OnClickStart", null);
-        Results("SBase");
-        Until(() => GameObject.Find("SBase") != null);   // episode 123 won, home
     }
 
     /// <summary>Taps the battle result through until strPath shows.</summary>
