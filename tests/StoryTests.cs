@@ -58,11 +58,11 @@ public sealed class StoryTests : IDisposable
         Program.Send(strScene, "OnToggle", strToggle);
     }
 
-    /// <summary>A first run (English, guest) up to the title's touch, the server at the given tutorial step.</summary>
-    void TouchTheTitle(int iTutorialStep)
+    /// <summary>A first run (English, guest) up to the title's touch, the server at the given tutorial step (and unlocks told, strBattle).</summary>
+    void TouchTheTitle(int iTutorialStep, string strBattle = "0,0,0,0")
     {
         File.WriteAllText(Data("GetTutorialRes.json"),
-            "{ \"Sequence\": " + iTutorialStep + ", \"Ui\": [0,0,0,0], \"Battle\": [0,0,0,0], \"SawDrama\": [0,0,0,0] }");
+            "{ \"Sequence\": " + iTutorialStep + ", \"Ui\": [0,0,0,0], \"Battle\": [" + strBattle + "], \"SawDrama\": [0,0,0,0] }");
         server = GameServer.Server.Start(World.FreePort(), Path.Combine(strDir, "data"), World.DataSrc, log);
         World.Setup(Path.Combine(strDir, "persistent"), server.Port);
         Until(() => GameObject.Find("PopLanguage") != null);
@@ -207,8 +207,8 @@ public sealed class StoryTests : IDisposable
         Program.Send("SDrama/PopupInputName", "OnClickYes", null);
         Until(() => GameObject.Find("SDrama/PopupInputName") == null);
         Program.Send("SDrama/LwfFull", "DispatchEvent", "STOP_FLASH");
-        Until(() => GameObject.Find("SWorldMap/base1") != null);
-        Program.Send("SWorldMap", "OnClickBase", "SWorldMap/base1");   // the base choice, then drama 3
+        Until(() => GameObject.Find("SWorldMap/base1000") != null);
+        Program.Send("SWorldMap", "OnClickBase", "SWorldMap/base1000");   // the base choice, then drama 3
         Until(() => SharedData.iTutorialSequence == 9 && GameObject.Find("SDrama/LwfFull") != null);
         Program.Send("SDrama/LwfFull", "DispatchEvent", "STOP_FLASH");
         Guide(2003, "This is your base. Tap Sortie to choose your first mission.");
@@ -239,6 +239,52 @@ public sealed class StoryTests : IDisposable
         Mission("c1");   // episode 123: at step 18 its chapter shows guide 2010
         Guide(2010, "A new mission has opened in this chapter. Choose it to sortie.");
         Until(() => SharedData.iTutorialSequence == 19 && 16 == System.Text.RegularExpressions.Regex.Matches(Received(), "UpdateTutorialSequenceReq").Count);
+    }
+
+    [Fact]
+    public void APlayerAtStep19OrganizesEachNewTeamWithTheGuideAndEndsTheTutorialWithTheWorldMapsGuide()
+    {
+        foreach (string strFile in Directory.GetFiles(Path.Combine(World.FindUp("stubs"), "GameServer", "data-newplayer")))
+            File.Copy(strFile, Data(Path.GetFileName(strFile)), true);
+        File.WriteAllText(Data("StartGameRes.json"), File.ReadAllText(Data("StartGameRes.json")).Replace("\"LastStoryId\": 0", "\"LastStoryId\": 122"));
+        TouchTheTitle(19, "0,0,112,6");   // team positions 4, 5 and 2 told already
+        Battle("c1");   // episode 123: its clear moves the tutorial to 20 and opens team position 3
+        Until(() => SharedData.iTutorialSequence == 20 && GameObject.Find("SBase/PopupLF/_text") != null);
+        Assert.Equal(Say(19203), Text("SBase/PopupLF/_text"));
+        Program.Send("SBase/PopupLF", "OnClickYes", null);
+        Organize(2011, "This is the team screen. Check the parts your team has on: weapon, top and legs.");   // 21
+        Battle("c1");   // episode 123 again: 22
+        Until(() => SharedData.iTutorialSequence == 22);
+        Organize(2012, "Team position 3 is open now. Pick a team with the toggles at the top, then fill its slots.");   // 23
+        Battle("c0");   // episode 124: row 105 opens base 2000 (24), and home on base 1000 plays the world map's guide
+        Until(() => SharedData.iTutorialSequence == 24 && GameObject.Find("SBase/PopupLF/_text") != null);
+        Assert.Equal(Say(19105), Text("SBase/PopupLF/_text"));
+        Guide(2015, "A new base is open. Choose your base on the world map.");
+        Until(() => SharedData.iTutorialSequence == 25 && 6 == System.Text.RegularExpressions.Regex.Matches(Received(), "UpdateTutorialSequenceReq").Count);   // 20 to 25
+    }
+
+    /// <summary>From home, the new player's mission at strCell, its sortie and battle, the result tapped through.</summary>
+    static void Battle(string strCell)
+    {
+        Until(() => GameObject.Find("SBase/_goRight/Menu/menu21") != null && TutorialManager._this == null);
+        Host.Wait(1);
+        Program.Send("SBase", "OnClickSortie", null);
+        Mission(strCell);
+        Until(() => GameObject.Find("SSortie") != null);
+        Host.Wait(1);
+        Program.Send("SSortie", "OnClickStart", null);
+        Results("SBase");
+    }
+
+    /// <summary>From home, the organize screen with the step's guide, then back home.</summary>
+    static void Organize(int iGuide, string strText)
+    {
+        Until(() => GameObject.Find("SBase/_goRight/Menu/menu21") != null);
+        Host.Wait(1);
+        Program.Send("SBase/_goRight", "OnClickMenu", "SBase/_goRight/Menu/menu21");
+        Guide(iGuide, strText);
+        Until(() => TutorialManager._this == null);
+        Program.Send("SOrganize", "OnClickBack", "false");
     }
 
     /// <summary>Taps the battle result through until strPath shows.</summary>
