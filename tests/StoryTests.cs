@@ -234,9 +234,10 @@ public sealed class StoryTests : IDisposable
         Host.Wait(1);
         Program.Send("SSortie", "OnClickStart", null);
         Until(() => SharedData.iTutorialSequence == 18 && 15 == System.Text.RegularExpressions.Regex.Matches(Received(), "UpdateTutorialSequenceReq").Count);
-        Results("SBase");
+        Results("SBase/PopupLF");   // team position 2 opens (row 202)
+        Program.Send("SBase/PopupLF", "OnClickYes", null);
         Program.Send("SBase", "OnClickSortie", null);
-        Mission("c1");   // episode 123: at step 18 its chapter shows guide 2010
+        Chapter();   // holding episode 123, at step 18: guide 2010
         Guide(2010, "A new mission has opened in this chapter. Choose it to sortie.");
         Until(() => SharedData.iTutorialSequence == 19 && 16 == System.Text.RegularExpressions.Regex.Matches(Received(), "UpdateTutorialSequenceReq").Count);
     }
@@ -247,7 +248,7 @@ public sealed class StoryTests : IDisposable
         foreach (string strFile in Directory.GetFiles(Path.Combine(World.FindUp("stubs"), "GameServer", "data-newplayer")))
             File.Copy(strFile, Data(Path.GetFileName(strFile)), true);
         File.WriteAllText(Data("StartGameRes.json"), File.ReadAllText(Data("StartGameRes.json")).Replace("\"LastStoryId\": 0", "\"LastStoryId\": 122"));
-        TouchTheTitle(19, "0,0,112,6");   // team positions 4, 5 and 2 told already
+        TouchTheTitle(19, "0,0,112,6");   // team positions 4, 5 and 2 and the fixed teams told already
         Battle("c1");   // episode 123: its clear moves the tutorial to 20 and opens team position 3
         Until(() => SharedData.iTutorialSequence == 20 && GameObject.Find("SBase/PopupLF/_text") != null);
         Assert.Equal(Say(19203), Text("SBase/PopupLF/_text"));
@@ -301,13 +302,19 @@ public sealed class StoryTests : IDisposable
         }
     }
 
-    /// <summary>The new player's chapter 1 on the missions screen, its mission at strCell, the sortie.</summary>
-    static void Mission(string strCell)
+    /// <summary>The new player's chapter 1 on the missions screen.</summary>
+    static void Chapter()
     {
         Until(() => GameObject.Find("SMission/_goRight/List/BG/ToggleGroup/Toggle0") != null);
         Program.Send("SMission", "OnToggleBottom", "Canvas/scene/SMission/_goRight/List/BG/ToggleGroup/Toggle0");
         Until(() => GameObject.Find("SMission/_listView/Content/c0") != null);
         Program.Send("SMission/_listView/Content/c0", "OnSubmit", null);
+    }
+
+    /// <summary>The new player's chapter 1, its mission at strCell, the sortie.</summary>
+    static void Mission(string strCell)
+    {
+        Chapter();
         Until(() => GameObject.Find("SMission2/_goRight/List/BG/ToggleGroup/Toggle0") != null);
         Program.Send("SMission2", "OnToggleBottom", "Canvas/scene/SMission/SMission2/_goRight/List/BG/ToggleGroup/Toggle0");
         Until(() => GameObject.Find("SMission2/_listView/Content/" + strCell) != null);
