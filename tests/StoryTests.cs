@@ -58,11 +58,11 @@ public sealed class StoryTests : IDisposable
         Program.Send(strScene, "OnToggle", strToggle);
     }
 
-    /// <summary>A first run (English, guest) up to the title's touch, the server at the given tutorial step (and unlocks told, strBattle).</summary>
-    void TouchTheTitle(int iTutorialStep, string strBattle = "0,0,0,0")
+    /// <summary>A first run (English, guest) up to the title's touch, the server at the given tutorial step.</summary>
+    void TouchTheTitle(int iTutorialStep)
     {
         File.WriteAllText(Data("GetTutorialRes.json"),
-            "{ \"Sequence\": " + iTutorialStep + ", \"Ui\": [0,0,0,0], \"Battle\": [" + strBattle + "], \"SawDrama\": [0,0,0,0] }");
+            "{ \"Sequence\": " + iTutorialStep + ", \"Ui\": [0,0,0,0], \"Battle\": [0,0,0,0], \"SawDrama\": [0,0,0,0] }");
         server = GameServer.Server.Start(World.FreePort(), Path.Combine(strDir, "data"), World.DataSrc, log);
         World.Setup(Path.Combine(strDir, "persistent"), server.Port);
         Until(() => GameObject.Find("PopLanguage") != null);
@@ -177,7 +177,7 @@ public sealed class StoryTests : IDisposable
     }
 
     [Fact]
-    public void ANewPlayerGoesFromThePrologueThroughTheFirstBattlesAndTheFirstUnitBackHomeWithTheGuide()
+    public void ANewPlayerGoesFromThePrologueToTheTutorialsEndWithTheGuideAtEachStep()
     {
         foreach (string strFile in Directory.GetFiles(Path.Combine(World.FindUp("stubs"), "GameServer", "data-newplayer")))
             File.Copy(strFile, Data(Path.GetFileName(strFile)), true);
@@ -240,16 +240,8 @@ public sealed class StoryTests : IDisposable
         Chapter();   // holding episode 123, at step 18: guide 2010
         Guide(2010, "A new mission has opened in this chapter. Choose it to sortie.");
         Until(() => SharedData.iTutorialSequence == 19 && 16 == System.Text.RegularExpressions.Regex.Matches(Received(), "UpdateTutorialSequenceReq").Count);
-    }
-
-    [Fact]
-    public void APlayerAtStep19OrganizesEachNewTeamWithTheGuideAndEndsTheTutorialWithTheWorldMapsGuide()
-    {
-        foreach (string strFile in Directory.GetFiles(Path.Combine(World.FindUp("stubs"), "GameServer", "data-newplayer")))
-            File.Copy(strFile, Data(Path.GetFileName(strFile)), true);
-        File.WriteAllText(Data("StartGameRes.json"), File.ReadAllText(Data("StartGameRes.json")).Replace("\"LastStoryId\": 0", "\"LastStoryId\": 122"));
-        TouchTheTitle(19, "0,0,112,6");   // team positions 4, 5 and 2 and the fixed teams told already
-        Battle("c1");   // episode 123: its clear moves the tutorial to 20 and opens team position 3
+        Pick("c1");   // episode 123: its clear moves the tutorial to 20 and opens team position 3
+        Start();
         Until(() => SharedData.iTutorialSequence == 20 && GameObject.Find("SBase/PopupLF/_text") != null);
         Assert.Equal(Say(19203), Text("SBase/PopupLF/_text"));
         Program.Send("SBase/PopupLF", "OnClickYes", null);
@@ -261,7 +253,7 @@ public sealed class StoryTests : IDisposable
         Until(() => SharedData.iTutorialSequence == 24 && GameObject.Find("SBase/PopupLF/_text") != null);
         Assert.Equal(Say(19105), Text("SBase/PopupLF/_text"));
         Guide(2015, "A new base is open. Choose your base on the world map.");
-        Until(() => SharedData.iTutorialSequence == 25 && 6 == System.Text.RegularExpressions.Regex.Matches(Received(), "UpdateTutorialSequenceReq").Count);   // 20 to 25
+        Until(() => SharedData.iTutorialSequence == 25 && 22 == System.Text.RegularExpressions.Regex.Matches(Received(), "UpdateTutorialSequenceReq").Count);   // and 18 to 25
     }
 
     /// <summary>From home, the new player's mission at strCell, its sortie and battle, the result tapped through.</summary>
@@ -271,6 +263,12 @@ public sealed class StoryTests : IDisposable
         Host.Wait(1);
         Program.Send("SBase", "OnClickSortie", null);
         Mission(strCell);
+        Start();
+    }
+
+    /// <summary>The sortie's start, its battle, the result tapped through to home.</summary>
+    static void Start()
+    {
         Until(() => GameObject.Find("SSortie") != null);
         Host.Wait(1);
         Program.Send("SSortie", "OnClickStart", null);
@@ -315,6 +313,12 @@ public sealed class StoryTests : IDisposable
     static void Mission(string strCell)
     {
         Chapter();
+        Pick(strCell);
+    }
+
+    /// <summary>The chapter's mission at strCell, the sortie.</summary>
+    static void Pick(string strCell)
+    {
         Until(() => GameObject.Find("SMission2/_goRight/List/BG/ToggleGroup/Toggle0") != null);
         Program.Send("SMission2", "OnToggleBottom", "Canvas/scene/SMission/SMission2/_goRight/List/BG/ToggleGroup/Toggle0");
         Until(() => GameObject.Find("SMission2/_listView/Content/" + strCell) != null);
