@@ -228,13 +228,8 @@ public sealed class StoryTests : IDisposable
         Until(() => TutorialManager._this == null);
         Program.Send("SSortie", "OnClickStart", null);
         Results("SBase");
-        Program.Send("SBase", "OnClickSortie", null);
-        Mission("c2");   // episode 122: its clear moves the tutorial to 18
-        Until(() => GameObject.Find("SSortie") != null);
-        Host.Wait(1);
-        Program.Send("SSortie", "OnClickStart", null);
-        Until(() => SharedData.iTutorialSequence == 18 && 15 == System.Text.RegularExpressions.Regex.Matches(Received(), "UpdateTutorialSequenceReq").Count);
-        Results("SBase/PopupLF");   // team position 2 opens (row 202)
+        Battle("c2");   // episode 122: its clear moves the tutorial to 18 and opens team position 2 (row 202)
+        Until(() => SharedData.iTutorialSequence == 18 && 15 == System.Text.RegularExpressions.Regex.Matches(Received(), "UpdateTutorialSequenceReq").Count && GameObject.Find("SBase/PopupLF") != null);
         Program.Send("SBase/PopupLF", "OnClickYes", null);
         Program.Send("SBase", "OnClickSortie", null);
         Chapter();   // holding episode 123, at step 18: guide 2010
