@@ -83,23 +83,24 @@ public sealed class PartsTests : IClassFixture<HomeFixture>
         Assert.Equal("900", Text(D + "/_topBar/_textMaterial"));
     }
 
-    // Two developments: the reveal plays from its bundle, then the result list holds both parts.
+    // Three developments: the reveal plays from its bundle, then the result list and the develop log hold all three parts.
     [Fact]
-    public void TwoDevelopmentsPlayTheRevealAndListBothParts()
+    public void ThreeDevelopmentsPlayTheRevealAndListAllThreeParts()
     {
-        const string R = "ProductionCanvas/dev_scene/root/";
-        File.WriteAllText(Path.Combine(home.strDir, "data", "PartsDevelopRes.json"), "{ \"GetParts\": [ { \"PartsSn\": 2010, \"PartsId\": 200000001 }, { \"PartsSn\": 2011, \"PartsId\": 100000002 } ] }");
+        const string R = "ProductionCanvas/dev_scene/root/", L = D + "/_goRightFrame/_lvLog/Content/c";
+        File.WriteAllText(Path.Combine(home.strDir, "data", "PartsDevelopRes.json"), "{ \"GetParts\": [ { \"PartsSn\": 2010, \"PartsId\": 200000001 }, { \"PartsSn\": 2011, \"PartsId\": 100000002 }, { \"PartsSn\": 2012, \"PartsId\": 300000001 } ] }");
         Program.Send("SBase/_goRight", "OnClickMenu", "SBase/_goRight/Menu/menu31");
         Until(() => Shown(D + "/_topBar/_textParts") && Text(D + "/_topBar/_textParts") == "4/100");
+        Program.Send(D + "/_goRightFrame", "OnClickDevCntPlus", null);
         Program.Send(D + "/_goRightFrame", "OnClickDevCntPlus", null);
         Program.Send(D, "OnClickDevelop", null);
         Until(() => Shown(D + "/PopupMetal/_text"));
         Program.Send(D + "/PopupMetal", "OnClickYes", null);
         Until(() => GameObject.Find(R + "dev_scene_1_root_ani/70") != null);
-        Until(() => GameObject.Find(R + "btnParts1/_txtDevLv") != null);
+        Until(() => GameObject.Find(R + "btnParts2/_txtDevLv") != null);
         Assert.Equal("Lv.2", GameObject.Find(R + "btnParts0/_txtDevLv").GetComponent<Text>().text);   // the long cannon
         Assert.Equal("Lv.1", GameObject.Find(R + "btnParts1/_txtDevLv").GetComponent<Text>().text);   // the top
-        Assert.Equal("Headquarters Lv.1", Text(D + "/_goRightFrame/_lvLog/Content/c0/_text1"));   // the develop log's row
+        Assert.Equal(new[] { ": Tracks Lv.1 ★ COMMON", ": Turret Lv.1 ★ COMMON", ": Cannon Lv.2 ★ RARE" }, new[] { Text(L + "0/_text3"), Text(L + "1/_text3"), Text(L + "2/_text3") });   // the develop log's rows, newest first
     }
 
     // The sort popup's toggles are wired to its OnToggle handlers: the player drops the close-combat genre and sorts by develop level.
