@@ -170,12 +170,12 @@ public sealed class ShopTests : IClassFixture<ShopFixture>
         ShopFixture.Until(() => GameObject.Find("SShop/PopupChargeBonus") == null);
     }
     [Fact]
-    public void ABonusRecruitFromItsNoticeLinkIsBoughtAtThePickedLevel()
+    public void ABonusRecruitFromItsHomeBannerIsBoughtAtThePickedLevel()
     {
-        // A notice's "scene://SShop/2" link opens the shop on its bonus recruit tab.
-        App.sceneManager.ChangeScene("SBase", false);
-        ShopFixture.Until(() => GameObject.Find("SShop") == null && GameObject.Find("SBase/_goRight/Menu/menu34") != null);
-        App.sceneManager.ChangeScene("SShop", false, "Notice", (int)Defines.E_SHOP_TAB.GATYA_BONUS);
+        // Back home; the third banner's "scene://SShop?p=2" opens the shop on its bonus recruit tab.
+        Program.Send("SShop", "OnClickBack", null);
+        ShopFixture.Until(() => GameObject.Find("SShop") == null && GameObject.Find("SBase/_baseLeft/_bannerList/_rtWheel/c2/_btnBanner") != null);
+        Program.Send("SBase/_baseLeft/_bannerList/_rtWheel/c2/_btnBanner", "OnPointerClick", null);
         ShopFixture.Until(() => GameObject.Find("SShop/_goRight/GatyaTab2/_list/Content/c0") != null);
         Program.Send("SShop/_goRight/GatyaTab2/_list/Content/c0", "OnPointerClick", null);
         ShopFixture.Until(() => GameObject.Find("SShop/_goRight/GatyaList/_list/Content/c0") != null);
