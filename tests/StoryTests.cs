@@ -195,8 +195,7 @@ public sealed class StoryTests : IDisposable
         Until(() => GameObject.Find("ProductionCanvas/gacha_scene(Clone)/root/gacha_scene_0_ani") != null);
         Program.Send("ProductionCanvas/gacha_scene(Clone)/root/gacha_scene_0_ani", "BackScene", null);   // the first unit's reveal
         Guide(2001, "Your first unit has joined. Here you see its details; tap Back to go on.");
-        while (GameObject.Find("overlay/PopupError") != null)   // the preview tank's empty team (parts 0)
-            Program.Send("overlay/PopupError", "OnClickYes", null);
+        Assert.Null(GameObject.Find("overlay/PopupError"));   // the preview tank's team without parts shows the dummy ones
         Program.Send("SPersonality/SUnitDetail", "OnClickBack", null);
         Until(() => GameObject.Find("SPersonality/PersonalityMain/LwfMain") != null);
         Program.Send("SPersonality/PersonalityMain/LwfMain", "DispatchEvent", "STOP_FLASH");

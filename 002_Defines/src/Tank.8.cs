@@ -163,6 +163,10 @@ public partial class Tank : BaseMonoBehaviour
             iLegID = _stTeamData.iPartsLegId;
             iTopID = _stTeamData.iPartsTopId;
             iWeaponID = _stTeamData.iPartsWeaponId;
+            // A team without a part shows the dummy one, as SOrganizeParts does when a part is taken off.
+            if (0 == iWeaponID) iWeaponID = Define.WEAPON_DUMMY_ID;
+            if (0 == iTopID) iTopID = Define.TOP_DUMMY_ID;
+            if (0 == iLegID) iLegID = Define.LEG_DUMMY_ID;
 
             // The player's own parts are held by serial: an owned set gives all three ids, an
             // owned part wins over the stored id (as btnParts and SharedData.GetWTLIcon read them).
