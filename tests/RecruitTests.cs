@@ -98,6 +98,7 @@ public sealed class RecruitTests : IClassFixture<HomeFixture>
         Program.Send(R, "OnClickUnitList", R + "/ListRecruit/ListViewRecruit/_rtWheel/c0");
         Until(() => GameObject.Find(R + "/PopupRecruitUnitList/_cell/i0/_txtName") != null);
         Assert.Equal("Unit 1", Text(R + "/PopupRecruitUnitList/_cell/i0/_txtName"));
+        Assert.Equal("SSR units", Text(R + "/PopupRecruitUnitList/_cell/bar1/_text1"));
         BackHome(R);
     }
     [Fact]
@@ -106,6 +107,7 @@ public sealed class RecruitTests : IClassFixture<HomeFixture>
         OpenRecruit();
         Program.Send(R, "OnClickLiberlation", null);
         Until(() => GameObject.Find(R + "/PopupRecruitLiberlation") != null);
+        Assert.Equal("Release the recruitment of Standard recruitment? (1 left, 0 needed)", Text(R + "/PopupRecruitLiberlation/_text1"));
         Program.Send(R + "/PopupRecruitLiberlation", "OnClickYes", null);
         Until(() => Count("UnitRecruitPaidUnlockReq") == 1 && !SUnitRecruit._this._btnLiberlation.interactable);
         Assert.True(GatyaSettingByteManager.gatyaData.param.Find(1001).bUnLock);

@@ -236,6 +236,7 @@ public sealed class UnitTests : IClassFixture<UnitHome>, IDisposable
 		Program.Send(Evo + "/_btnEvolution", "OnPointerClick", null);
 		Program.Send(Evo + "/popup1", "OnClickYes", null);
 		Until(() => GameObject.Find(Evo + "/goProduction/SEvolutionProduction/Evolution") != null);
+		Until(() => SEvolutionProduction._this._sprPrevCard.sprite?.name == "u2c.jpg");   // the card's image, a blank one
 		Program.Send(Evo + "/goProduction/SEvolutionProduction/Evolution", "EndGame", null);   // the animation's last event
 		Until(() => GameObject.Find(Evo + "/PopupBoard/_text") != null);
 		Assert.Null(SharedData.FindUnit(1012));
