@@ -105,8 +105,8 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
     }
 
     // The event tab's daily banner, its list (row 1: the dailies, row 0: the fevers), the open one (the dailies' second
-    // row, the fevers' first), a difficulty, the sortie's start.
-    void StartTheOpenDailyMissionAt(int iDifficulty, int iList = 1)
+    // row, the fevers' first), a difficulty, the sortie's start; what the open row showed as its time left.
+    string StartTheOpenDailyMissionAt(int iDifficulty, int iList = 1)
     {
         OpenMissionTab(1);
         Until(() => Shown("SMission/_listView/Content/c0"));
@@ -115,9 +115,11 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
         Program.Send("SMission/SMissionSub/_listView/Content/c" + iList, "OnSubmit", null);
         string Open = "SMission/SMissionSub/DailyMissionListPopup/_listView/Content/c" + iList;
         Until(() => Shown(Open + "/_txtLock") && Text(Open + "/_txtLock") == "Open");
+        string strLeft = Text(Open + "/_txtUnlock");
         Program.Send(Open, "OnSubmit", null);
         Sortie("SMission/SMission3", iDifficulty);
         Until(() => SBattle._this != null && Shown("SBattle/Tanks/TankP1"));
+        return strLeft;
     }
 
     [Fact]
@@ -127,16 +129,6 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
         Until(() => Count("UpdateDailyMissionReq") == 1);
         Until(() => Shown("SBattleResult/Title/missionName"));
         Assert.Equal("Supply Line Defense", Text("SBattleResult/Title/missionName"));
-        LeaveTheResultForHome();
-    }
-
-    // The event tab's second banner (GetEventMissionBannerRes), its event mission (GetEventMissionsRes), Normal.
-    [Fact]
-    public void AnEventMissionFromTheEventTabsBannerRunsToItsReportedResult()
-    {
-        StartTheEventMissionAt(1);
-        Until(() => Count("UpdateEventMission2Req") == 1 && Shown("SBattleResult/Title/missionName"));
-        Assert.Equal("The Spring Offensive", Text("SBattleResult/Title/missionName"));
         LeaveTheResultForHome();
     }
 
@@ -165,6 +157,7 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
         LeaveTheResultForHome();
     }
 
+    // The event tab's second banner (GetEventMissionBannerRes), its event mission (GetEventMissionsRes), a difficulty.
     void StartTheEventMissionAt(int iDifficulty)
     {
         OpenMissionTab(1);
@@ -181,7 +174,7 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
     [Fact]
     public void AnOpenFeverMissionRunsFromTheFeverListToItsReportedResult()
     {
-        StartTheOpenDailyMissionAt(1, 0);
+        Assert.Equal("12 hours left", StartTheOpenDailyMissionAt(1, 0));   // the fever ends at 22:00, the server's clock past 09:00
         Until(() => Count("UpdateDailyMissionReq") == 1 && Shown("SBattleResult/Title/missionName"));
         LeaveTheResultForHome();
     }

@@ -110,7 +110,7 @@ public sealed class OrganizeTests : IClassFixture<HomeFixture>
         Until(() => Shown(O + "/AutoOrganize/_goButtonGroup/Category3/_btnThis"));
         Program.Send(O + "/AutoOrganize/_goButtonGroup/Category3/_btnThis", "OnPointerClick", null);   // assault: the long cannon on tracks
         Until(() => Shown(O + "/PopupAutoResult/_btnYes"));
-        Assert.NotEqual("Lv.5", Text(O + "/_goRight/btnUnit1/lv"));   // the commander it picked, not the team's
+        Assert.Equal("Lv.3", Text(O + "/_goRight/btnUnit1/lv"));   // attacker 1001 (Lv.5), driver 1003 (its unit owned once), so commander 1002
         Program.Send(O + "/PopupAutoResult", "OnClickYes", null);
         Until(() => Count("UpdateTeamListReq") == 1);
     }

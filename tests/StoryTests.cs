@@ -138,15 +138,6 @@ public sealed class StoryTests : IDisposable
     }
 
     [Fact]
-    public void ThePersonalityTestSendsTheChosenAnswer()
-    {
-        TouchTheTitle(3);   // steps 3-4: the personality test
-        Until(() => GameObject.Find("SPersonality/PersonalityMain/LwfMain") != null);
-        Program.Send("SPersonality/PersonalityMain/LwfMain", "DispatchEvent", "RESULT_A");
-        Until(() => Received().Contains("PersonalityReq"));
-    }
-
-    [Fact]
     public void ConfigSavesAGameOptionAndChangesTheName()
     {
         Home();

@@ -257,7 +257,7 @@ public sealed class UnitTests : IClassFixture<UnitHome>, IDisposable
 	[Fact]
 	public void ASuccessionPassesTheMaterialsPerkToTheBase()
 	{
-		const string Succ = Manage + "/SUnitSuccession";
+		const string Succ = Manage + "/SUnitSuccession", Detail = Manage + "/SUnitDetail";
 		Program.Send(Manage + "/_listView/Content/c0/_btnCell", "OnPointerClick", null);   // unit 1001, with perk 1
 		Program.Send(Manage, "OnClickSuccession", null);
 		Until(() => GameObject.Find(Succ + "/_listBasePerkView/Content/c1") != null);
@@ -271,7 +271,14 @@ public sealed class UnitTests : IClassFixture<UnitHome>, IDisposable
 		Program.Send(Succ + "/_listStuffView/Content/c0", "OnPointerClick", null);   // perk 2
 		Program.Send(Succ, "OnClickSuccession", null);
 		Program.Send(Succ + "/popup1", "OnClickYes", null);
-		Until(() => home.Log().Contains("UnitSuccessionReq"));
-		Until(() => SharedData.FindUnit(1001).aiPerkId[0] == 2);
+		Until(() => home.Log().Contains("UnitSuccessionReq") && GameObject.Find(Succ + "/UnitManageProductions") != null);
+		Program.Send(Succ + "/UnitManageProductions", "OnClickLock", null);   // a tap skips the animation
+		Until(() => GameObject.Find(Succ + "/PopupBoard") != null);
+		Program.Send(Succ + "/PopupBoard", "OnClickYes", null);
+		Program.Send(Succ, "OnClickBack", null);
+		Until(() => GameObject.Find(Succ) == null);
+		Program.Send(Manage + "/_listView/Content/c0", "OnClickDetail", null);   // the base's perks: the answer's PerkId1
+		Until(() => GameObject.Find(Detail + "/_goRightFrame/list/content/abillity/leterbox1/name")?.GetComponent<Text>().text == "Defense up");
+		Program.Send(Detail, "OnClickBack", null);
 	}
 }
