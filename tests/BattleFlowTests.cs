@@ -198,6 +198,8 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
         System.Func<int> Popups = () => Object.FindObjectsOfType<popupcontinue>().Length;
         Until(() => Count("BattleContinueReq") == 1 && Popups() == 2);
         Assert.True(Shown(Popup + "_continueRevangeCallImg"));   // no free one left: the continue item's offer
+        popupcontinue pOffer = System.Array.Find(Object.FindObjectsOfType<popupcontinue>(), p => p._continueRevangeCallImg.gameObject.activeSelf);
+        Assert.Equal("10", pOffer._continueCurCountText.text);   // the continue item's (id 2) count in the inventory, not item 1's 3
         Program.Send(Popup + "_btnContinueYes", "OnPointerClick", null);
         Until(() => Count("BattleContinueReq") == 2 && Popups() == 3);
         Program.Send(Popup + "_btnContinueNo", "OnPointerClick", null);

@@ -212,18 +212,20 @@ public sealed class UnitTests : IClassFixture<UnitHome>, IDisposable
 		Until(() => GameObject.Find(Detail) == null);
 	}
 	[Fact]
-	public void AFriendshipItemRaisesThePartnersFriendship()
+	public void AFriendshipItemRaisesANotYetPartnersFriendship()
 	{
 		const string Use = Manage + "/SUnitUseItem";
 		File.WriteAllText(Path.Combine(home.strDir, "data", "UseItemUnit2Res.json"),
-			"{ \"UnitData\": { \"UnitSn\": 1001, \"UnitId\": 1, \"Level\": 5, \"Exp\": 750, \"PartnerFlag\": 1, \"ImageId\": 1, \"FriendShipPoint\": 1000 } }");
-		Program.Send(Manage, "OnClickItem", null);   // the partner, unit 1001, is the one picked
+			"{ \"UnitData\": { \"UnitSn\": 1002, \"UnitId\": 2, \"Level\": 3, \"Exp\": 300, \"PartnerFlag\": -1, \"ImageId\": 2, \"FriendShipPoint\": 5200 } }");
+		Program.Send(Manage + "/_listView/Content/c1/_btnCell", "OnPointerClick", null);   // unit 1002, not yet a partner, at 42%
+		Program.Send(Manage, "OnClickItem", null);
 		Until(() => GameObject.Find(Use + "/_listview/Content/c2") != null);
-		Program.Send(Use + "/_listview/Content/c2", "OnClickUse", null);   // item 501, a gift every unit likes
+		Program.Send(Use + "/_listview/Content/c2", "OnClickUse", null);   // item 501, a gift every unit likes: 1000 points
 		Program.Send(Use, "OnClickPlus", null);
 		Assert.Equal("1", Text(Use + "/_goItemFrame/count"));
+		Assert.Equal("52.0%", Text(Use + "/_goItemFrame/Friendship/_txtPercentage"));   // before the server answers
 		Program.Send(Use, "OnClickYes", null);
-		Until(() => home.Log().Contains("UseItemUnit2Req") && SharedData.FindUnit(1001).iFriendshipPnt == 1000);
+		Until(() => home.Log().Contains("UseItemUnit2Req") && SharedData.FindUnit(1002).iFriendshipPnt == 5200);
 	}
 	[Fact]
 	public void AnEvolutionUsesItsMaterialAndRaisesTheRarity()

@@ -4,6 +4,6 @@
 public enum USER_PARTY_STATE
 {
 	none,
-	weakness,
-	best,
+	weakness = -1,
+	best = 1,
 }

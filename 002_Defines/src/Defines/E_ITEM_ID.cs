@@ -2,7 +2,7 @@ namespace Defines
 {
 	public enum E_ITEM_ID
 	{
-		FUEL_HALF,
+		FUEL_HALF = 1,
 		EPISODE_CONTINUE,
 	}
 }

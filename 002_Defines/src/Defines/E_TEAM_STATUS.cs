@@ -5,6 +5,6 @@ namespace Defines
 	/// </summary>
 	public enum E_TEAM_STATUS
 	{
-		TEAM_OPEN = 1,
+		TEAM_OPEN = 0,
 	}
 }

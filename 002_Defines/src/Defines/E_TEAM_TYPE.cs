@@ -4,8 +4,8 @@ namespace Defines
 	{
 		OWN,
 		FRIEND,
-		MUST_ATTEND_ALLY,
+		MUST_ATTEND_ALLY = 3,
 		TRAINING,
-		RANDOM,
+		RANDOM = 2,
 	}
 }

@@ -3,7 +3,7 @@ namespace Defines
 	public enum eMechaPartsType
 	{
 		ALL,
-		WEAPON,
+		WEAPON = 2,
 		TOP,
 		LEG,
 	}
