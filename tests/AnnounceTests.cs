@@ -119,6 +119,7 @@ public sealed class AnnounceTests : IDisposable
         Assert.Equal("Day 7", HomeFixture.Text(E + "c6/_txtDay"));
         Assert.Null(GameObject.Find(E + "c0/_goBlink"));   // days 1 and 2 claimed: day 2 blinks as today's
         Assert.Null(GameObject.Find(E + "c1/_goLastGet"));
+        Assert.Null(GameObject.Find(E + "c2/_goLastGet") ?? GameObject.Find(E + "c2/_goBlink"));   // day 3 unclaimed: neither mark
         Program.Send("SBase/LoginBonus/EventLoginBonus", "OnClickConfirm", null);
         Until(() => GameObject.Find("SBase/PopFriendPoint/Text2") != null);
         Assert.Equal("You received 20 FP from friends.", HomeFixture.Text("SBase/PopFriendPoint/Text2"));

@@ -117,8 +117,9 @@ namespace UnityEngine
         // script and the objects it holds: "field = child/path, child/path"; or an object field of the root's script and
         // the object it is: "field = child/path"; or a field the prefab left empty: "field ="; a field of a child's
         // script is "child/path.field", and "/" is the root; a value the prefab held in a script's field:
-        // "child/path: Script(field=value)"; a path ending in "/": that object holds only the children the layout and its
-        // scripts' fields name, so a lookup of any other child finds none), gives the placeholder those.
+        // "child/path: Script(field=value)"; an object the prefab held inactive: "child/path: inactive"; a path ending
+        // in "/": that object holds only the children the layout and its scripts' fields name, so a lookup of any other
+        // child finds none), gives the placeholder those.
         internal static void Layout(GameObject g, string path, string[] lines = null)
         {
             var file = lines != null ? path : Path.Combine(Resources.root, path + ".prefab");
@@ -203,6 +204,7 @@ namespace UnityEngine
                 {
                     // "Script(field=value)": a value the prefab held in a field of that script.
                     var n = entry.Split('(')[0].Trim();
+                    if (n == "inactive") { t.go.self = false; continue; }   // "child/path: inactive": the prefab held it inactive
                     if (n == "RectTransform" && t is RectTransform rt)
                     {
                         // "RectTransform(sizeDelta=W H)": the rectangle's size as the prefab held it.
