@@ -26,11 +26,11 @@ public sealed class OrganizeTests : IClassFixture<HomeFixture>
     [Fact]
     public void AWeaponPickedForTheFirstTeamIsSentToTheServer()
     {
-        Program.Send("SBase/_goRight", "OnClickMenu", "SBase/_goRight/Menu/menu21");
-        Until(() => Shown(O + "/_goRight/btnUnit3/lv") && Text(O + "/_goRight/btnUnit3/lv") != "");
+        Open();
         Assert.Equal("Weapon", Text(O + "/_goRight/btnParts0/type"));
         Assert.Equal("Driver", Text(O + "/_goRight/btnUnit3/type"));
         Assert.Equal("Lv.2", Text(O + "/_goRight/btnUnit3/lv"));
+        Assert.Equal("21", Attack());
 
         Program.Send(O + "/_goRight/btnParts0", "OnClickButton", "Canvas/scene/" + O + "/_goRight/btnParts0");
         Until(() => Shown(P + "/Right/ToggleGroup/Toggle1"));
@@ -44,6 +44,7 @@ public sealed class OrganizeTests : IClassFixture<HomeFixture>
         Program.Send(P, "OnClickConfirm", null);
         Until(() => Count("UpdateTeamListReq") == 1 && !Shown(P));
         Assert.StartsWith("<size=22>32</size>\n/100", Text(O + "/_txtWeight"));   // 12 t long cannon + 20 t turret on 100 t tracks, as team 1 redraws it
+        Assert.Equal("31", Attack());   // the long cannon hits harder
     }
 
     void Open()
@@ -60,21 +61,6 @@ public sealed class OrganizeTests : IClassFixture<HomeFixture>
         Program.Send(O, "OnClickDisplay", null);
         Until(() => Shown(F) && Regex.IsMatch(Text(F), @"^\d+$"));
         return Text(F);
-    }
-
-    [Fact]
-    public void TheParameterFrameShowsTheTeamsValuesAndFollowsAPartSwap()
-    {
-        Open();
-        Assert.Equal("21", Attack());
-        Program.Send(O + "/_goRight/btnParts0", "OnClickButton", "Canvas/scene/" + O + "/_goRight/btnParts0");
-        Until(() => Shown(P + "/Right/ToggleGroup/Toggle1"));
-        Program.Send(P, "OnToggleBottom", "Canvas/scene/" + P + "/Right/ToggleGroup/Toggle1");
-        Until(() => Shown(P + "/_listView/Content/c1/_btnCell"));
-        Program.Send(P + "/_listView/Content/c1/_btnCell", "OnPointerClick", null);
-        Program.Send(P, "OnClickConfirm", null);
-        Until(() => Count("UpdateTeamListReq") == 1 && !Shown(P));
-        Assert.Equal("31", Attack());   // the long cannon hits harder
     }
 
     [Fact]

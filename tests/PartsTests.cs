@@ -68,21 +68,6 @@ public sealed class PartsTests : IClassFixture<HomeFixture>
         Home(M);
     }
 
-    [Fact]
-    public void ADevelopmentConfirmedIsSentAndItsPartAndMaterialCountInTheTopBar()
-    {
-        Program.Send("SBase/_goRight", "OnClickMenu", "SBase/_goRight/Menu/menu31");
-        Until(() => Shown(D + "/_topBar/_textParts") && Text(D + "/_topBar/_textParts") == "4/100");
-        Assert.Equal("1,200", Text(D + "/_topBar/_textMaterial"));
-
-        Program.Send(D, "OnClickDevelop", null);   // 300 material, the pickers' start
-        Until(() => Shown(D + "/PopupMetal/_text"));
-        Assert.Equal("Develop for 300 material?\nMaterial 1200 -> 900", Text(D + "/PopupMetal/_text"));
-        Program.Send(D + "/PopupMetal", "OnClickYes", null);
-        Until(() => Count("PartsDevelopReq") == 1 && Text(D + "/_topBar/_textParts") == "5/100");
-        Assert.Equal("900", Text(D + "/_topBar/_textMaterial"));
-    }
-
     // Three developments: the reveal plays from its bundle, then the result list and the develop log hold all three parts.
     [Fact]
     public void ThreeDevelopmentsPlayTheRevealAndListAllThreeParts()
@@ -91,11 +76,15 @@ public sealed class PartsTests : IClassFixture<HomeFixture>
         File.WriteAllText(Path.Combine(home.strDir, "data", "PartsDevelopRes.json"), "{ \"GetParts\": [ { \"PartsSn\": 2010, \"PartsId\": 200000001 }, { \"PartsSn\": 2011, \"PartsId\": 100000002 }, { \"PartsSn\": 2012, \"PartsId\": 300000001 } ] }");
         Program.Send("SBase/_goRight", "OnClickMenu", "SBase/_goRight/Menu/menu31");
         Until(() => Shown(D + "/_topBar/_textParts") && Text(D + "/_topBar/_textParts") == "4/100");
+        Assert.Equal("1,200", Text(D + "/_topBar/_textMaterial"));
         Program.Send(D + "/_goRightFrame", "OnClickDevCntPlus", null);
         Program.Send(D + "/_goRightFrame", "OnClickDevCntPlus", null);
-        Program.Send(D, "OnClickDevelop", null);
+        Program.Send(D, "OnClickDevelop", null);   // 300 material, the pickers' start, three times
         Until(() => Shown(D + "/PopupMetal/_text"));
+        Assert.Equal("Develop for 900 material?\nMaterial 1200 -> 300", Text(D + "/PopupMetal/_text"));
         Program.Send(D + "/PopupMetal", "OnClickYes", null);
+        Until(() => Count("PartsDevelopReq") == 1 && Text(D + "/_topBar/_textParts") == "7/100");
+        Assert.Equal("300", Text(D + "/_topBar/_textMaterial"));
         Until(() => GameObject.Find(R + "dev_scene_1_root_ani/70") != null);
         Until(() => GameObject.Find(R + "btnParts2/_txtDevLv") != null);
         Assert.Equal("Lv.2", GameObject.Find(R + "btnParts0/_txtDevLv").GetComponent<Text>().text);   // the long cannon

@@ -39,7 +39,7 @@ public class PatchTests : IDisposable
             Assert.True(File.Exists(Path.Combine(strPdp, "datas.pp")));
             Assert.Equal(iArchives, IniManager.Instance.GetInt("PatchRevision", 0));
             Assert.Equal(1, TeamDatabase.GetUnit(1).iLibId);                          // a DataUnit row
-            Assert.Equal(100000001, TeamDatabase.GetTankWeaponData(100000001).iId);
+            Assert.Equal("weapon_0001", TeamDatabase.GetTankWeaponData(100000001).strFileName);   // a DataTankWeapon row
             Assert.Equal("Commander", TextManager.Get(2101).strText);                  // text<lang>.pp
             Assert.Equal("Updating resources", TextManager.Get(1, TextManager.E_TYPE.TEXT_IN_GAME).strText);   // Resources
 

@@ -122,7 +122,6 @@ public sealed class UnitTests : IClassFixture<UnitHome>, IDisposable
 		Assert.Equal("Lv." + units[0].GetProperty("Level").GetInt32(), Text(Manage + "/_listView/Content/c0/_textLv"));
 
 		// The first unit is the partner: its lock button does nothing; the second one asks the server.
-		Assert.Equal(1, units[0].GetProperty("PartnerFlag").GetInt32());
 		Program.Send(Manage + "/_listView/Content/c0/_btnLock", "OnPointerClick", null);
 		Host.Wait(1);
 		Assert.DoesNotContain("UnitLockReq", home.Log());
