@@ -224,8 +224,22 @@ public sealed class UnitTests : IClassFixture<UnitHome>, IDisposable
 		Program.Send(Use, "OnClickPlus", null);
 		Assert.Equal("1", Text(Use + "/_goItemFrame/count"));
 		Assert.Equal("52.0%", Text(Use + "/_goItemFrame/Friendship/_txtPercentage"));   // before the server answers
-		Program.Send(Use, "OnClickYes", null);
-		Until(() => home.Log().Contains("UseItemUnit2Req") && SharedData.FindUnit(1002).iFriendshipPnt == 5200);
+		TextWriter console = Console.Out;
+		StringWriter logged = new StringWriter();
+		Console.SetOut(TextWriter.Synchronized(logged));
+		try
+		{
+			Program.Send(Use, "OnClickYes", null);
+			Until(() => home.Log().Contains("UseItemUnit2Req") && SharedData.FindUnit(1002).iFriendshipPnt == 5200);
+			// Past 50% the popup compares the unit's skill slots 0 and 1: row 2's skills 2 and 4.
+			Until(() => GameObject.Find(Use + "/PopupFriendShipUp/_txtExplain")?.GetComponent<Text>().text.Contains("↓") == true);
+			Assert.Matches("Defense up[^↓]*↓[^↓]*Armor up", Text(Use + "/PopupFriendShipUp/_txtExplain"));
+			Assert.DoesNotContain("Exception:", logged.ToString());
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
 	}
 	[Fact]
 	public void AnEvolutionUsesItsMaterialAndRaisesTheRarity()
