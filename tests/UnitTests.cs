@@ -86,14 +86,22 @@ public sealed class UnitTests : IClassFixture<UnitHome>, IDisposable
 
 	static string Text(string strPath) => GameObject.Find(strPath).GetComponent<Text>().text;
 
+	/// <summary>What the game logs while act runs.</summary>
+	static string Logged(Action act)
+	{
+		TextWriter console = Console.Out;
+		StringWriter logged = new StringWriter();
+		Console.SetOut(TextWriter.Synchronized(logged));
+		try { act(); }
+		finally { Console.SetOut(console); }
+		return logged.ToString();
+	}
+
 	[Fact]
 	public void TheDetailShowsTheUnitOnceThePreviewTankIsBuilt()
 	{
 		const string Detail = Manage + "/SUnitDetail";
-		TextWriter console = Console.Out;
-		StringWriter logged = new StringWriter();
-		Console.SetOut(TextWriter.Synchronized(logged));
-		try
+		string strLog = Logged(() =>
 		{
 			Program.Send(Manage + "/_listView/Content/c0", "OnClickDetail", null);
 			Until(() => GameObject.Find(Detail + "/_goRight/unitframe/cardframe/cardframe/_txtName") != null);
@@ -103,12 +111,8 @@ public sealed class UnitTests : IClassFixture<UnitHome>, IDisposable
 			Until(() => GameObject.Find(Detail + "/_goLeft").transform.localPosition.x == 0);
 			Tank tank = GameObject.Find("PreviewTank").GetComponent<PreviewTank>()._tank;
 			Assert.Equal(1001, tank._stCommander.lUnitSn);
-			Assert.DoesNotContain("Exception:", logged.ToString());
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
+		});
+		Assert.DoesNotContain("Exception:", strLog);
 		Program.Send(Detail, "OnClickBack", null);
 		Until(() => GameObject.Find(Detail) == null);
 	}
@@ -223,22 +227,15 @@ public sealed class UnitTests : IClassFixture<UnitHome>, IDisposable
 		Program.Send(Use, "OnClickPlus", null);
 		Assert.Equal("1", Text(Use + "/_goItemFrame/count"));
 		Assert.Equal("52.0%", Text(Use + "/_goItemFrame/Friendship/_txtPercentage"));   // before the server answers
-		TextWriter console = Console.Out;
-		StringWriter logged = new StringWriter();
-		Console.SetOut(TextWriter.Synchronized(logged));
-		try
+		string strLog = Logged(() =>
 		{
 			Program.Send(Use, "OnClickYes", null);
 			Until(() => home.Log().Contains("UseItemUnit2Req") && SharedData.FindUnit(1002).iFriendshipPnt == 5200);
 			// Past 50% the popup compares the unit's skill slots 0 and 1: row 2's skills 2 and 4.
 			Until(() => GameObject.Find(Use + "/PopupFriendShipUp/_txtExplain")?.GetComponent<Text>().text.Contains("↓") == true);
 			Assert.Matches("Defense up[^↓]*↓[^↓]*Armor up", Text(Use + "/PopupFriendShipUp/_txtExplain"));
-			Assert.DoesNotContain("Exception:", logged.ToString());
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
+		});
+		Assert.DoesNotContain("Exception:", strLog);
 	}
 	[Fact]
 	public void AnEvolutionUsesItsMaterialAndRaisesTheRarity()
