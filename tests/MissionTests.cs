@@ -1,3 +1,4 @@
+using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -69,6 +70,17 @@ public sealed class MissionTests : IClassFixture<HomeFixture>
         Assert.Equal(1, Count("DropObjectReq"));
         Assert.Equal(1001, SharedData.iEpisodeId);
         Assert.Equal(0, SharedData.iDifficultyCurrentmission);
+    }
+
+    [Fact]
+    public void AClearedDifficultysRewardDetailMarksItsRewardObtained()
+    {
+        File.WriteAllText(Path.Combine(home.strDir, "data", "GetStoryMissionsRes.json"),
+            "{ \"Missions\": { \"1\": [ { \"EpisodeId\": 1001, \"Rank\": [2, 0, 0, 0], \"ClearState\": [true, false, false, false], \"NeedFuel\": [10, 8, 6, 5] } ] } }");
+        OpenDifficultiesOfTheFirstEpisode();
+        Program.Send(M3 + "/_listView/Content/c0/rewardicon/btnDetail", "OnPointerClick", null);   // Easy, cleared at rank 2
+        Until(() => Shown(M3 + "/RewardDetailSingle/_txtBottomTitle"));
+        Assert.True(GameObject.Find("Canvas/scene/" + M3 + "/RewardDetailSingle/_imgBottomGet").GetComponent<UnityEngine.UI.Image>().enabled);
     }
 
     [Fact]

@@ -326,7 +326,7 @@ public class SMission3 : NUIGameScene
 		CellMission3	cell	=	rtCell.GetComponent<CellMission3>();
 		EpisodeData.STReward	stReward = cell._stData.stReward;
 		EpisodeData.STReward	stRSReward = cell._stData.stRewardSRank;
-		int		iRank	= cell._iRank;
+		int		iRank	= cell._stData.iRank;
 
 
 		// Picks the detail popup by which rewards exist: both, first-clear only, or S-rank only.

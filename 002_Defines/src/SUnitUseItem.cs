@@ -1137,6 +1137,7 @@ public class SUnitUseItem : NUIGameScene {
         if (_iItemType == (int)eItemType.eFriendShip && _stBaseUnit.IsMaxFriendShipPoint())
         {
 			string strExplain = TextManager.Get(1230).strText + "\n";
+			SharedData.GetUnitTotalCapa(_stBaseUnit, false);
 			float fAttack = _stBaseUnit.GetTotalUnitsCapa_Attack(SharedData._iTempUnit_AttackAdd);
 			float fAccuracy = _stBaseUnit.GetTotalUnitsCapa_Accuracy(SharedData._iTempUnit_AccuracyAdd);
 			float fHP = _stBaseUnit.GetTotalUnitsCapa_HP(SharedData._iTempUnit_HPAdd);
