@@ -287,6 +287,39 @@ public sealed class HomeTests : IClassFixture<HomeFixture>
         Host.Wait(1);
     }
 
+    /// <summary>Taps the notice board's progress notice that names the episode.</summary>
+    static void TapProgressNotice(string strEpisode)
+    {
+        const string L = "SBase/PopupNotice/_lvNotice";
+        OpenNoticeBoard();
+        Program.Send(L, "MoveToVertical", "5");
+        string strCell = null;
+        Until(() => (strCell = Enumerable.Range(0, 7).Select(i => L + "/Content/c" + i + "/_cell2")
+            .FirstOrDefault(s => GameObject.Find(s + "/_textMain") != null && Text(s + "/_textMain") == "Cleared " + strEpisode + ".")) != null);
+        Program.Send(strCell + "/_btnCell", "OnPointerClick", null);
+    }
+
+    [Fact]
+    public void ANoticeAboutADailyEpisodeOpensItsSortieAndOnesAboutAnEventOrEmergencyEpisodeCloseTheSpinner()
+    {
+        File.WriteAllText(Path.Combine(home.strDir, "data", "NoticeListRes.json"), @"{ ""Hash"": 2, ""PlayNoticeList"": [
+            { ""NoticeSn"": 21, ""Contents"": ""{\""messageId\"":2,\""param\"":\""2001\""}"", ""NoticeType"": 2, ""messageId"": 2, ""param3"": 2001 },
+            { ""NoticeSn"": 22, ""Contents"": ""{\""messageId\"":2,\""param\"":\""4001\""}"", ""NoticeType"": 2, ""messageId"": 2, ""param3"": 4001 },
+            { ""NoticeSn"": 23, ""Contents"": ""{\""messageId\"":2,\""param\"":\""3001\""}"", ""NoticeType"": 2, ""messageId"": 2, ""param3"": 3001 } ] }");
+        TapProgressNotice("The Spring Offensive");   // event episode 4001
+        Until(() => Count("GetEventMissionsReq") == 1 && !Loading.IsActive());
+        CloseNoticeBoard();
+        TapProgressNotice("The Iron Fortress");   // emergency episode 3001
+        Until(() => Count("GetRaidMissionsReq") == 1 && !Loading.IsActive());
+        CloseNoticeBoard();
+
+        TapProgressNotice("Supply Line Defense");   // daily episode 2001
+        Until(() => GameObject.Find("SSortie/_goLeft/BlackBoard/txtStory2") != null && GameObject.Find("Canvas/scene/SBase") == null);
+        Assert.Equal("Supply Line Defense", Text("SSortie/_goLeft/BlackBoard/txtStory2"));
+        Host.Wait(1);
+        LongTapHome("SSortie");
+    }
+
     /// <summary>Back home from another screen by the long-tap menu.</summary>
     static void LongTapHome(string strScene)
     {

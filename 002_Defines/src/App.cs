@@ -62,6 +62,8 @@ public class App
 			eLang = Language.E_LANGUAGE.JPN;
 		language = new Language(eLang);
 
+		Defines.Define.Init();
+
 		// The history starts empty, so the title is loaded as a screen of its own rather than
 		// taken for one already on top.
 		sceneManager = new SceneManager(moParent, FIRST_SCENE_NAME);

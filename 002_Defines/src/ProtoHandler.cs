@@ -1632,6 +1632,8 @@ public class ProtoHandler : MonoBehaviour, Obsanor.ProtoWebClientHandler {
 			SMissionSub._this.ResGetEventMission( res );
 		else if( null != SMission._this )
 			SMission._this.ResGetEventMission( res );
+		else if( null != PopupNotice._this )
+			PopupNotice._this._moveScene.ResGetEventMission( res );
 	}
 	
 	public void		ResStartEventMission( short result, StartEventMissionReq req, StartEventMissionRes res ) {
@@ -1684,6 +1686,8 @@ public class ProtoHandler : MonoBehaviour, Obsanor.ProtoWebClientHandler {
 			SMissionSub._this.ResGetDailyMission( res );
 		else if( null != SMission._this )
 			SMission._this.ResGetDailyMission( res );
+		else if( null != PopupNotice._this )
+			PopupNotice._this._moveScene.ResGetDailyMission( res );
 	}
 
 	/// <summary>
@@ -2016,6 +2020,8 @@ public class ProtoHandler : MonoBehaviour, Obsanor.ProtoWebClientHandler {
 
 		if( null != SMission._this )
 			SMission._this.ResGetRaidMission( res );
+		else if( null != PopupNotice._this )
+			PopupNotice._this._moveScene.ResGetRaidMissions( res );
 	}
 
 	public void		ResGatyaSetting2(short result, GetGatyaSetting2Req req, GetGatyaSetting2Res res) {
