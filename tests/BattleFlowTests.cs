@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -23,7 +24,7 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
     int Count(string strReq) => Regex.Matches(home.Log, "POST " + strReq + " ").Count;
 
     // From home: sortie, the mission screen's tab (0 story, 1 event, 2 raid, 3 character) tapped.
-    void OpenMissionTab(int iTab)
+    static void OpenMissionTab(int iTab)
     {
         Until(() => Shown("SBase") && !Loading.IsActive());   // home, its loading screen gone
         Program.Send("SBase", "OnClickSortie", null);
@@ -34,7 +35,7 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
     }
 
     // The mission's difficulty list (strMission3: its SMission3), a difficulty, then the sortie screen's start.
-    void Sortie(string strMission3, int iDifficulty)
+    static void Sortie(string strMission3, int iDifficulty)
     {
         Until(() => Shown(strMission3 + "/_listView/Content/c3/_txtDifficult"));
         Host.Wait(0.5f);
@@ -44,7 +45,7 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
         Program.Send("SSortie", "OnClickStart", null);
     }
 
-    void StartTheBattleOfEpisode1At(int iDifficulty)
+    internal static void StartTheBattleOfEpisode1At(int iDifficulty)
     {
         OpenMissionTab(0);
         Until(() => Shown("SMission/_listView/Content/c0/_txtAct"));
@@ -280,5 +281,40 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
         Until(() => Count("UpdateSpecialMissionReq") == 1 && Count("StartSpecialMissionReq") == 1);
         Until(() => Shown("SBattleResult/Title/missionName"));
         LeaveTheResultForHome();
+    }
+}
+
+/// <summary>A player whose first team holds skill 1 (Attack up) of its commander (unit serial 1001) and no second skill.</summary>
+public sealed class TeamSkillFixture : HomeFixture
+{
+    public TeamSkillFixture() : base(strData =>
+    {
+        string strStart = Path.Combine(strData, "StartGameRes.json");
+        JsonNode start = JsonNode.Parse(File.ReadAllText(strStart));
+        start["Teams"][0]["TeamSkills"][0] = JsonNode.Parse("{ \"UnitSn\": 1001, \"SkillId\": 1 }");
+        File.WriteAllText(strStart, start.ToJsonString());
+    }) { }
+}
+
+public sealed class TeamSkillTests : IClassFixture<TeamSkillFixture>
+{
+    public TeamSkillTests(TeamSkillFixture home) { }
+
+    // The team's skill reaches its tank: the gauge names it, and its use (DataSkill row 1: attack +10 for 30 s) raises the tank's attack.
+    [Fact]
+    public void TheTeamsSkillIsOnTheBattlesGaugeAndItsUseRaisesTheTanksAttack()
+    {
+        BattleFlowTests.StartTheBattleOfEpisode1At(1);
+        const string G = "SBattle/_uiAttack/_skillGauge";
+        HomeFixture.Until(() => GameObject.Find("Canvas/scene/" + G + "/_textSkillName1") != null);
+        Host.Wait(0.5f);   // the gauge's first frames: its skill descriptions closed
+        Assert.Equal("Attack up", HomeFixture.Text(G + "/_textSkillName1"));
+        Assert.Equal("10", HomeFixture.Text(G + "/_textSkillCost1"));
+        Assert.Equal("0", HomeFixture.Text(G + "/_textSkillCost2"));   // no second skill: a blank slot
+        Tank tank = SBattle._this._SelectTank;
+        int iAttack = tank._attack.GetMax();
+        Program.Send(G, "OnClickUseSkill", "0");
+        HomeFixture.Until(() => tank._attack.GetMax() == iAttack + 10);
+        HomeFixture.Until(() => tank.GetSkillPerk().GetSkill(0).fCurCoolTime > 0);   // its cooldown runs once the skill's scene ends
     }
 }

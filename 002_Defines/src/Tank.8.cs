@@ -129,6 +129,28 @@ public partial class Tank : BaseMonoBehaviour
             }
         }
 
+        // The team's two skills in slots 0 and 1, each of the crew member whose serial owns it; where
+        // no crew serial matches (a fixed team), the team's unit type (1-3) names the member.
+        int[] aiSkillId = { _stTeamData.iSkillID1, _stTeamData.iSkillID2 };
+        long[] alOwnerSn = { _stTeamData.iSkillOwnerUniSn1, _stTeamData.iSkillOwnerUniSn2 };
+        UnitType[] aeUnitType = { _stTeamData.eUnitType1, _stTeamData.eUnitType2 };
+        for (int iSlot = 0; iSlot < aiSkillId.Length; iSlot++)
+        {
+            if (aiSkillId[iSlot] <= 0)
+            {
+                continue;
+            }
+            int iUnitIndex = (int)aeUnitType[iSlot];
+            for (int iCrew = 0; iCrew < aCrew.Length; iCrew++)
+            {
+                if (null != aCrew[iCrew] && aCrew[iCrew].lUnitSn == alOwnerSn[iSlot])
+                {
+                    iUnitIndex = iCrew + 1;
+                }
+            }
+            _skillPerk.AddSkill(iUnitIndex, aiSkillId[iSlot], iSlot);
+        }
+
         Reset_UnitsCapa_AddValue();
     }
 
