@@ -93,8 +93,61 @@ public partial class Tank : BaseMonoBehaviour
         _endAttackSubState = new EndAttackSub(EndBase_AttackSubState);
 
         __setCreating();
+        __setEnemySkill();
 
         StartCoroutine(CoInitTank());
+    }
+
+    /// <summary>
+    /// The skills of an enemy's data row (up to three, slot = row position) fire when their condition
+    /// is met (SkillCondition): a boss skill through the tank's BossSkillMgr, as Start_BossSkill makes
+    /// them, any other through the tank's SkillPerk, in the slot OnSkill reads.
+    /// </summary>
+    private void __setEnemySkill()
+    {
+        EnemyData.Param stEnemyData = EnemyManager.Get(_iEnemyDataId);
+        if (!IsEnemyTank() || null == stEnemyData)
+        {
+            return;
+        }
+
+        for (int i = 0; i < stEnemyData.aSkillParam.Length; i++)
+        {
+            STSkillParam stSkill = stEnemyData.aSkillParam[i];
+            if (stSkill.iId <= 0)
+            {
+                continue;
+            }
+            if (null == _skillCondition)
+            {
+                _skillCondition = new SkillCondition();
+                _skillCondition.InitSkillCondition(this);
+            }
+
+            BossSkillBase bossSkill = null;
+            if (stSkill.bBossSkill)
+            {
+                if (null == _bossSkillMgr)
+                {
+                    _bossSkillMgr = new BossSkillMgr();
+                    _bossSkillMgr.InitBossSkillMgr(this);
+                    bossSkill = _bossSkillMgr.CreateBossSkill(stSkill.iId);
+                }
+                else
+                {
+                    bossSkill = _bossSkillMgr.GetBossSkillBase(stSkill.iId);
+                    if (null == bossSkill)
+                    {
+                        bossSkill = _bossSkillMgr.CreateBossSkill(stSkill.iId);
+                    }
+                }
+            }
+            else
+            {
+                _skillPerk.AddSkill(0, stSkill.iId, i);
+            }
+            _skillCondition.AddSkillCondition(stSkill, bossSkill, _bossSkillMgr, i);
+        }
     }
 
     /// <summary>
