@@ -133,14 +133,18 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
         LeaveTheResultForHome();
     }
 
-    // Easy (seq4001_0.seq): enemy 2 (EnemyData.tsv, a 1 second wind-up) fires at the player's tank and hits it.
+    // Easy (seq4001_0.seq): enemy 2 (EnemyData.tsv, a 1 second wind-up) fires at the player's tank and hits it; its row's
+    // skill 1 (every 2 seconds of battle, condition 300) raises its own attack by 10 (DataSkill row 1).
     [Fact]
-    public void TheEventMissionsEnemyFiresAndThePlayersTankTakesDamage()
+    public void TheEventMissionsEnemyFiresAndThePlayersTankTakesDamageAndItsSkillFires()
     {
         StartTheEventMissionAt(0);
-        Until(() => Shown("SBattle/Tanks/TankP1"));
+        Until(() => Shown("SBattle/Tanks/TankP1") && Shown("SBattle/Tanks/TankE2"));
         Tank tank = GameObject.Find("Canvas/scene/SBattle/Tanks/TankP1").GetComponent<Tank>();
-        Until(() => tank._HP.GetRate() < 1f);
+        Tank enemy = GameObject.Find("Canvas/scene/SBattle/Tanks/TankE2").GetComponent<Tank>();
+        Until(() => enemy._attack != null);
+        int iAttack = enemy._attack.GetMax();
+        Until(() => tank._HP.GetRate() < 1f && enemy._attack.GetMax() == iAttack + 10);
         Until(() => Count("UpdateEventMission2Req") == 1 && Shown("SBattleResult/Title/missionName"));
         LeaveTheResultForHome();
     }

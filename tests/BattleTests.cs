@@ -88,35 +88,4 @@ public class BattleTests
             Object.DestroyImmediate(go);
         }
     }
-
-    // Enemy 2 of the event mission's Easy battle (seq4001_0.seq) holds, in its EnemyData row, skill 1 every 2 seconds of
-    // battle at a 100% chance (condition 300); the skill's DataSkill row raises its own tank's attack by 10 for 30 s.
-    [Fact]
-    public void AnEnemysSkillFromItsRowFiresOnItsConditionAndReachesTheEnemyTank()
-    {
-        using HomeFixture home = new HomeFixture();
-        const string Tab = "SMission/_goRight/List/BG/ToggleGroup/Toggle1", Sub = "SMission/SMissionSub/";
-        Program.Send("SBase", "OnClickSortie", null);
-        HomeFixture.Until(() => Shown(Tab));
-        Program.Send(Tab, "OnPointerClick", null);
-        Program.Send("SMission", "OnToggleBottom", "Canvas/scene/" + Tab);
-        HomeFixture.Until(() => Shown("SMission/_listView/Content/c1"));
-        Program.Send("SMission/_listView/Content/c1", "OnSubmit", null);
-        HomeFixture.Until(() => Shown(Sub + "_listView/Content/c0/_txtMissionName"));
-        Program.Send(Sub + "_listView/Content/c0", "OnSubmit", null);
-        HomeFixture.Until(() => Shown(Sub + "SMission3/_listView/Content/c3/_txtDifficult"));
-        Host.Wait(0.5f);
-        Program.Send(Sub + "SMission3/_listView/Content/c0", "OnSubmit", null);
-        HomeFixture.Until(() => Shown(Sub + "SMission3/SSortie/_goLeft/BlackBoard/txtMap"));
-        Host.Wait(0.5f);
-        Program.Send("SSortie", "OnClickStart", null);
-        HomeFixture.Until(() => Shown("SBattle/Tanks/TankE2"));
-
-        Tank enemy = GameObject.Find("Canvas/scene/SBattle/Tanks/TankE2").GetComponent<Tank>();
-        HomeFixture.Until(() => enemy._attack != null);
-        int iAttack = enemy._attack.GetMax();
-        HomeFixture.Until(() => enemy._attack.GetMax() == iAttack + 10);
-    }
-
-    static bool Shown(string strPath) => GameObject.Find("Canvas/scene/" + strPath) != null;
 }

@@ -296,6 +296,7 @@ public sealed class HomeTests : IClassFixture<HomeFixture>
         string strCell = null;
         Until(() => (strCell = Enumerable.Range(0, 7).Select(i => L + "/Content/c" + i + "/_cell2")
             .FirstOrDefault(s => GameObject.Find(s + "/_textMain") != null && Text(s + "/_textMain") == "Cleared " + strEpisode + ".")) != null);
+        Until(() => !Loading.IsActive());   // home's tip closed: the notice's own spinner can show
         Program.Send(strCell + "/_btnCell", "OnPointerClick", null);
     }
 
