@@ -24,13 +24,23 @@ public static class World
 
     public static string DataSrc => Path.Combine(FindUp("stubs"), "GameServer", "data-src");
 
+    /// <summary>A free port below the system's range for outgoing connections (32768 up), so that no connection
+    /// of a test running beside this one takes it between this probe and the server's start.</summary>
     public static int FreePort()
     {
-        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int iPort = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        return iPort;
+        System.Random random = new System.Random();
+        while (true)
+        {
+            int iPort = 20000 + random.Next(12000);
+            try
+            {
+                TcpListener probe = new TcpListener(IPAddress.Loopback, iPort);
+                probe.Start();
+                probe.Stop();
+                return iPort;
+            }
+            catch (SocketException) { }
+        }
     }
 
     /// <summary>Builds the root as the start does, on a copy of Resources whose config names the given port.</summary>
