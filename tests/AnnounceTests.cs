@@ -132,8 +132,12 @@ public sealed class AnnounceTests : IDisposable
         Home();
         Until(() => Regex.Matches(Log, "POST GetRepeatBaseInfoReq ").Count > 2);
         Answer("GetRepeatBaseInfoRes.json", "2024-04-01", "2030-01-01");
-        Host.Wait(1);
-        int iCount = Regex.Matches(Log, "POST GetRepeatBaseInfoReq ").Count;
+        int iCount = 0;
+        for (int i = 0; i < 30 && iCount != Regex.Matches(Log, "POST GetRepeatBaseInfoReq ").Count; ++i)   // the asks already queued are sent
+        {
+            iCount = Regex.Matches(Log, "POST GetRepeatBaseInfoReq ").Count;
+            Host.Wait(1);
+        }
         Host.Wait(2);
         Assert.Equal(iCount, Regex.Matches(Log, "POST GetRepeatBaseInfoReq ").Count);
     }

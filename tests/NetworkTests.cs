@@ -14,12 +14,13 @@ public sealed class NetworkFixture : IDisposable
 {
     public readonly string strData = Path.Combine(Path.GetTempPath(), "net-" + Guid.NewGuid().ToString("N"));
     public readonly StringWriter log = new StringWriter();
+    public readonly TextWriter sync;   // the server writes log from its own threads; the synchronized writer locks on itself
     public readonly GameServer.Server server;
 
     public NetworkFixture()
     {
         Directory.CreateDirectory(strData);
-        server = GameServer.Server.Start(World.FreePort(), strData, null, log);
+        server = GameServer.Server.Start(World.FreePort(), strData, null, sync = TextWriter.Synchronized(log));
         World.Setup(Path.Combine(strData, "persistent"), server.Port);
         PlayerLoop.Run(0.5f);   // the title opens
     }
@@ -45,7 +46,7 @@ public class NetworkTests : IClassFixture<NetworkFixture>
 
     static void Pump(Func<bool> done)
     {
-        for (int i = 0; i < 500 && !done(); ++i)
+        for (int i = 0; i < 3000 && !done(); ++i)
         {
             PlayerLoop.Step(1 / 30f);
             Thread.Sleep(10);
@@ -91,6 +92,6 @@ public class NetworkTests : IClassFixture<NetworkFixture>
         ProtoHandler._this.ReqAuth(1, "id", "token", DeviceOS.Android, Market.Google, "1.0.0", "0", 0);
         Pump(() => ProtoHandler._this.client.Suid == 77);
         ProtoHandler._this.ReqGetFuel();
-        Pump(() => f.log.ToString().Contains("POST GetFuelReq mode=2 suid=77 hash=3405691582 "));
+        Pump(() => { lock (f.sync) return f.log.ToString().Contains("POST GetFuelReq mode=2 suid=77 hash=3405691582 "); });
     }
 }

@@ -41,7 +41,7 @@ public sealed class ShopFixture : IDisposable
 
     public string Data(string strFile) => Path.Combine(strDir, "data", strFile);
 
-    public string Log => writer.ToString();
+    public string Log { get { lock (log) return writer.ToString(); } }
 
     public static void Until(Func<bool> done)
     {
@@ -121,21 +121,18 @@ public sealed class ShopTests : IClassFixture<ShopFixture>
     {
         shop.OpenTab(1, 101);
         int iCharges = Count(shop.Log, "BillingChargeReq");
+        JsonElement charge = Json("BillingChargeRes.json");
+        int iTotal = charge.GetProperty("CurCashPaid").GetInt32() + charge.GetProperty("CurCashFree").GetInt32();
         LocalIAPMgr.Store.bAnswerPaid = true;
         try
         {
             Program.Send("SShop/_list/Content/c0", "OnPointerClick", null);
-            ShopFixture.Until(() => Count(shop.Log, "BillingChargeReq") == iCharges + 1);
-            Host.Wait(1);
+            ShopFixture.Until(() => Count(shop.Log, "BillingChargeReq") == iCharges + 1 && ShopFixture.Text("SShop/_topbar/_textTamaHagane") == iTotal.ToString("n0"));
         }
         finally
         {
             LocalIAPMgr.Store.bAnswerPaid = false;
         }
-
-        JsonElement charge = Json("BillingChargeRes.json");
-        int iTotal = charge.GetProperty("CurCashPaid").GetInt32() + charge.GetProperty("CurCashFree").GetInt32();
-        Assert.Equal(iTotal.ToString("n0"), ShopFixture.Text("SShop/_topbar/_textTamaHagane"));
     }
     [Fact]
     public void TheBuyCountLeftLimitsAPurchaseAndOneTheFpCantPayIsRefused()
