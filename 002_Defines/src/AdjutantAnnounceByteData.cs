@@ -84,12 +84,13 @@ public class AdjutantAnnounceByteData
 		}
 
 		/// <summary>
-		/// Copies from another row but resolves the text right away, so this row keeps the source's
-		/// text string rather than its id.
+		/// Copies from another row, including its text id, and resolves the text right away, so this
+		/// row keeps the source's text string as well as its id.
 		/// </summary>
 		public void Set(AdjutantAnnounceByteData.Param param)
 		{
 			this.eType = param.eType;
+			this.iTextId = param.iTextId;
 			this.strText = param.GetText();
 			this.strSceneUrl = param.strSceneUrl;
 			this.bVisibleCheck = param.bVisibleCheck;
