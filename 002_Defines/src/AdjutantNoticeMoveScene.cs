@@ -173,8 +173,9 @@ public class AdjutantNoticeMoveScene : MonoBehaviour {
                     //캐릭터 스토리
                 case Defines.E_EPISODE_TYPE.CHARACTER_STORY:
                     _eMission = Defines.E_MISSION.CHARACTER_STORY;
-                    // Character story sends no request, so _IsServerComplete stays false and
-                    // coWait keeps the spinner up unless a response handler sets it.
+                    // Character story sends no request, so the wait is released here and the
+                    // spinner closes without a scene change.
+                    _IsServerComplete = true;
                     break;
             }
 
