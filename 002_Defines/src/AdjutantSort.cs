@@ -46,8 +46,8 @@ public class AdjutantSort : NUIBaseScene
 				toggle.isOn	= true;
 			}
 			
-			// _text ends up holding the last toggle's label, so the listener passes that text for
-			// every toggle.
+			// _text ends up holding the last toggle's label; each listener is given its own
+			// toggle's text.
 			_text			= toggle.transform.GetChild( 1 ).GetComponent< Text >();
 
 			AppUI.SetText( _text, TextManager.Get( 2511 + i, TextManager.E_TYPE.TEXT ) );
@@ -59,7 +59,7 @@ public class AdjutantSort : NUIBaseScene
 	{
 		toggle.onValueChanged.AddListener( ( bool value ) =>
 		{
-			AdjutantList._this.OnToggleSort( i, _text.text, toggle );
+			AdjutantList._this.OnToggleSort( i, strText, toggle );
 		});
 	}
 
