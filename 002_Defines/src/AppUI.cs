@@ -47,9 +47,10 @@ public class AppUI{
 
 		case "GrowthResult":
 		case "SGrowth":
-			// Unlike the case above, there is no fallback here when the base record is null, so a
-			// missing base stops this path before the name is built.
+			// As in the case above, image id 1000 is used when no base record is found.
 			BaseByteData.Param baseParamGrowth = BasementManager.Get (SharedData.stPlayer.iBaseId);
+			if (null == baseParamGrowth)
+			{ baseParamGrowth = new BaseByteData.Param (); baseParamGrowth.iImgId = 1000; }
 			// Growth scenes use the "bgg" prefix with the same base image id, and no time-of-day
 			// suffix.
 			strBgUrl = "bgg"+baseParamGrowth.iImgId;
@@ -134,6 +135,7 @@ public class AppUI{
 	public static void SetImageByAB( Image image, WWW www, string strFile, bool bNativeSize = false ){
 		if( null == www.assetBundle ){
 			Debug.LogError( string.Format( "AssetBundle == null : SetImageByAB() : {0}", strFile ) );
+			return;
 		}
 		Texture2D texture = www.assetBundle.LoadAsset<Texture2D>( strFile );
 		// The pivot is Vector2.zero (bottom-left), not the centre, at 100 pixels per unit, and the
@@ -239,17 +241,17 @@ public class AppUI{
 			case Defines.E_TANK_PARTS.WEAPON:{
 				partsData = TeamDatabase.GetTankWeaponData(iPartId);
 				// iObjectParam picks the icon variant appended after the icon id.
-				strFile = string.Format("{0}_{1}.png", partsData.strIconId, iObjectParam );
+				if( null != partsData ) strFile = string.Format("{0}_{1}.png", partsData.strIconId, iObjectParam );
 				break;
 			}
 			case Defines.E_TANK_PARTS.TOP:{
 				partsData = TeamDatabase.GetTankTopData( iPartId );
-				strFile = string.Format("{0}_{1}.png", partsData.strIconId, iObjectParam );
+				if( null != partsData ) strFile = string.Format("{0}_{1}.png", partsData.strIconId, iObjectParam );
 				break;
 			}
 			case Defines.E_TANK_PARTS.LEG:{
 				partsData = TeamDatabase.GetTankLegData( iPartId );
-				strFile = string.Format("{0}_{1}.png", partsData.strIconId, iObjectParam );
+				if( null != partsData ) strFile = string.Format("{0}_{1}.png", partsData.strIconId, iObjectParam );
 				break;
 			}
 			}
