@@ -158,6 +158,14 @@ public class BattlePrefabCutIn : MonoBehaviour
     protected void __updateDefault( float fDeltaTime ) { }
     protected void __endDefault() { }
 
+    // Restores the battle and ends the cut-in when it cannot be played.
+    private void AbortBattlePrefabCutIn()
+    {
+        ga.util.Singleton< PauseManager >.instance.SetPause( PauseManager.E_PAUSE.OBJECT_3D, false );
+        EndBattlePrefabCutIn();
+        ChangeBattlePrefabCutInState( BattlePrefabCutInState.eEnd );
+    }
+
 
     /// <summary>
     /// Pauses 3D objects and starts the asset load. The wipe begins in the same frame, so the load
@@ -281,7 +289,7 @@ public class BattlePrefabCutIn : MonoBehaviour
         }
         else
         {
-            ChangeBattlePrefabCutInState( BattlePrefabCutInState.eEnd );
+            AbortBattlePrefabCutIn();
         }
 
 
@@ -481,7 +489,7 @@ public class BattlePrefabCutIn : MonoBehaviour
             // preObject is always null at this point, so any load error ends the cut-in.
             if ( preObject == null  )
             {
-                ChangeBattlePrefabCutInState( BattlePrefabCutInState.eEnd );
+                AbortBattlePrefabCutIn();
                 yield break;
             }
         }
@@ -491,7 +499,7 @@ public class BattlePrefabCutIn : MonoBehaviour
         if ( preObject == null )
         {
             Debug.LogWarning( "Battle Ani Object1 Prefab == null" );
-            ChangeBattlePrefabCutInState( BattlePrefabCutInState.eEnd );
+            AbortBattlePrefabCutIn();
             yield break;
         }
 
@@ -502,7 +510,7 @@ public class BattlePrefabCutIn : MonoBehaviour
         if ( goObject == null )
         {
             Debug.LogWarning( "Battle Ani Object2 Prefab == null" );
-            ChangeBattlePrefabCutInState( BattlePrefabCutInState.eEnd );
+            AbortBattlePrefabCutIn();
             yield break;
         }
 
