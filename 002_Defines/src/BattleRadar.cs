@@ -417,7 +417,7 @@ public class BattleRadar : MonoBehaviour
     /// </summary>
     public void Update()
     {
-        if (null == _camera)
+        if (null == _camera || null == SBattle._this._uiPlayer._tankSelect)
         {
             return;
         }
@@ -463,7 +463,7 @@ public class BattleRadar : MonoBehaviour
                     // The icon pools grow by index and never shrink. Icon i always belongs to list
                     // entry i, so removing entries from the manager's list would shift which icon
                     // shows which tank.
-                    if (_listTransIcon_playerNPC.Count < i + 1)
+                    while (_listTransIcon_playerNPC.Count < i + 1)
                     {
                         Transform transform = Instantiate<Transform>(this._goIconTr);
                         // Names are only labels for the hierarchy: player, NPC or enemy, followed
@@ -487,7 +487,7 @@ public class BattleRadar : MonoBehaviour
                 Tank tank = tankList[i];
                 if (null != tank)
                 {
-                    if (_listTransIcon_enemy.Count < i + 1)
+                    while (_listTransIcon_enemy.Count < i + 1)
                     {
                         Transform transform = Instantiate<Transform>(this._goIconTr);
                         transform.name = "ie" + (i + 1).ToString();
@@ -507,7 +507,7 @@ public class BattleRadar : MonoBehaviour
                 FieldObject fieldObject = fieldObjectList[i].fieldObject;
                 if (fieldObject != null)
                 {
-                    if (_listTransIcon_fieldObject.Count < i + 1)
+                    while (_listTransIcon_fieldObject.Count < i + 1)
                     {
                         Transform transform = Instantiate<Transform>(this._goIconTr);
                         transform.name = ((fieldObject._eSide != E_TANK_SIDE.PLAYER) ? ("ieo" + (i + 1).ToString()) : ("ipo" + (i + 1).ToString()));
