@@ -762,6 +762,10 @@ public class BattleTankManager : SingletonMono<BattleTankManager>{
 
         if (_bEnemyFieldObjectAllSearched == true)
         {
+            if (!_dicAllSearchTarget_fieldObject.ContainsKey(Defines.E_TANK_SIDE.PLAYER))
+            {
+                _dicAllSearchTarget_fieldObject.Add(Defines.E_TANK_SIDE.PLAYER, new List<FieldObject>());
+            }
             foreach (var elem in _listFieldObject)
             {
                 if (elem == null)
@@ -834,6 +838,9 @@ public class BattleTankManager : SingletonMono<BattleTankManager>{
 		if (_listTank == null) {
 			return;
 		}
+
+		_listPlayerSide.Remove(tank);
+		_listEnemySide.Remove(tank);
 
 		// Iterates backwards so RemoveAt does not skip entries. It also clears other tanks' attack
 		// target when it points at the removed tank.
