@@ -451,7 +451,11 @@ public class BattleUIAttack : NUIGameScene
                         if ( fieldObject.IsNonTargetting ){
                             continue;
                         }
-                        // This uses _SelectTank without the null check that the tank branch has.
+                        // With no selected tank, this object is passed over, as in the tank branch.
+                        if ( SBattle._this._SelectTank == null )
+                        {
+                            continue;
+                        }
                         if ( SBattle._this._SelectTank._AiController.GetReserveTarget_FieldObject() == fieldObject )
                         {
                             fieldObject = null;
@@ -468,7 +472,7 @@ public class BattleUIAttack : NUIGameScene
                 }
                 // A tap that hits nothing valid clears any existing reserved target and plays the
                 // deselect sound. If nothing is reserved, nothing happens.
-                if ( isTargetted == false )
+                if ( isTargetted == false && SBattle._this._SelectTank != null )
                 {
                     if ( SBattle._this._SelectTank._AiController.GetReserveTarget_Tank() != null || SBattle._this._SelectTank._AiController.GetReserveTarget_FieldObject() != null )
                     {
