@@ -560,6 +560,7 @@ public class BattleUISkill : MonoBehaviour
         // Set directly so the state is eNone even when this is called from Update on death without
         // going through a state change.
         this._curPlayerSkillSceneState = BattleUISkill.PlayerSkillSceneState.eNone;
+        this._endPlayerSkillScene = new BattleUISkill.EndPlayerSkillScene(this.__endDefault);
         SBattle._this._uiCanvasHPMgr.SetActiveCanvasHP(true);
     }
     private void Start()
