@@ -14,8 +14,11 @@ public class BlackBoardHand : MonoBehaviour
 
 	void Awake( )
 	{
-		_imgHand = GetComponent<Image>( );
-		Hide( );
+		if( null == _imgHand )
+		{
+			_imgHand = GetComponent<Image>( );
+			Hide( );
+		}
 	}
 
 	public void Show( Vector2 v2Pos )
