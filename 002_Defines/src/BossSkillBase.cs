@@ -947,6 +947,10 @@ public class BossSkillBase
 		for (int i = 0; i < _targetTankList.Count; i++)
 		{
 			tank = _targetTankList[i];
+			if (tank == null)
+			{
+				continue;
+			}
 			__playEffect(tank, actionValue.strName, (Tank.GameObjectNodeType)actionValue.iValue2, actionValue.iValue1, Quaternion.identity, bIsLocalRot: true, (actionValue.iValue3 == 1) ? true : false, iSide);
 		}
 	}
@@ -957,6 +961,10 @@ public class BossSkillBase
 		for (int i = 0; i < _targetTankList.Count; i++)
 		{
 			tank = _targetTankList[i];
+			if (tank == null)
+			{
+				continue;
+			}
 			SingletonMono<SoundManager>.instance.Play(actionValue.iValue1, tank.SubLeg.gameObject);
 		}
 	}
@@ -1498,7 +1506,7 @@ public class BossSkillBase
 			_bIsTopRot = false;
 			return;
 		}
-		if (_targetPosList.Count < 0)
+		if (_targetPosList.Count < 1)
 		{
 			_bIsTopRot = false;
 			return;
@@ -1597,7 +1605,7 @@ public class BossSkillBase
 			return false;
 		}
 		GameObject node_GameObject = _skillMgr._tank.GetNode_GameObject((Tank.GameObjectNodeType)actionValue.iValue2);
-		Vector3 vDir = vTargetPos - node_GameObject.transform.position;
+		Vector3 vDir = vTargetPos - ((node_GameObject != null) ? node_GameObject.transform.position : _skillMgr._tank.transform.position);
 		vDir.Normalize();
 		Quaternion qRot = Quaternion.identity;
 		qRot.SetLookRotation(vDir);
