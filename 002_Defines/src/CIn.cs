@@ -49,9 +49,8 @@ public class CIn
 		_writer = new System.IO.BinaryWriter(_stream);
 		_stream.Write(abyData, 0, iBuffSize);
 
-		// Writing already advanced Position to iBuffSize; this adds iBuffSize again, so Position
-		// starts past the written bytes and reads begin there.
-		_stream.Position += iBuffSize;
+		// Writing left Position at iBuffSize; reset it so reads start at the first byte.
+		_stream.Position = 0;
 	}
 
 	/// <summary>
