@@ -63,7 +63,7 @@ public class COut
 	/// </summary>
 	public byte[] ToArray(int iOffset, int iSize)
 	{
-		byte[] data = new byte[iSize];
+		byte[] data = new byte[iOffset + iSize];
 		int pos = Seek;
 		Seek = 0;
 		_stream.Read(data, iOffset, iSize);
@@ -344,8 +344,8 @@ public class COut
 	public COut Push(string arg, string codepage = "utf-8") {
 		byte[] _arg = _encoder.GetBytes(arg);
 		if (NetEndian.IsBigEndian) {
-			byte[] _argEndian = new byte[_arg.Length];
-			for ( int iCount_Asc = 0; iCount_Asc < _argEndian.Length; iCount_Asc++ )
+			byte[] _argEndian = (byte[])_arg.Clone();
+			for ( int iCount_Asc = 0; iCount_Asc + 1 < _argEndian.Length; iCount_Asc += 2 )
 			{
 				_argEndian[iCount_Asc] = _arg[iCount_Asc+1];
 				_argEndian[iCount_Asc+1] = _arg[iCount_Asc];
@@ -361,9 +361,9 @@ public class COut
 	public COut Push(uint iLength, string arg, string codepage = "utf-8") {
 		byte[] _arg = _encoder.GetBytes(arg);
 		if (NetEndian.IsBigEndian) {
-			byte[] _argEndian = new byte[iLength];
+			byte[] _argEndian = (byte[])_arg.Clone();
 
-            for ( int iCount_Asc = 0; iCount_Asc < _argEndian.Length; iCount_Asc++ )
+            for ( int iCount_Asc = 0; iCount_Asc + 1 < _argEndian.Length; iCount_Asc += 2 )
 			{
 				_argEndian[iCount_Asc] = _arg[iCount_Asc+1];
 				_argEndian[iCount_Asc+1] = _arg[iCount_Asc];
@@ -469,8 +469,8 @@ public class COut
 		}
 
 		byte[] bys = BitConverter.GetBytes(arg);
-		_writer.Write(bys);
 		iRetPos = (int)_stream.Position;
+		_writer.Write(bys);
 		return this;
 	}
 
@@ -482,8 +482,8 @@ public class COut
 		}
 
 		byte[] bys = BitConverter.GetBytes(arg);
-		_writer.Write(bys);
 		iRetPos = (int)_stream.Position;
+		_writer.Write(bys);
 		return this;
 	}
 
@@ -491,7 +491,7 @@ public class COut
 		byte[] _arg = new byte[arg.Length];
 		System.Buffer.BlockCopy(arg, 0, _arg, 0, arg.Length);
 		if (NetEndian.IsBigEndian) {
-			System.Array.Reverse(arg);
+			System.Array.Reverse(_arg);
 		}
 		iRetPos = (int)_stream.Position;
 		_writer.Write(_arg);
@@ -500,14 +500,14 @@ public class COut
 	}
 
 	/// <summary>
-	/// The prefix written here is the full array length as an int. iRetPos points past that prefix,
+	/// The prefix written here is iLength. iRetPos points past that prefix,
 	/// at the first data byte.
 	/// </summary>
 	public COut Push(uint iLength, byte[] arg, out int iRetPos) {
 		byte[] _arg = new byte[arg.Length];
 		System.Buffer.BlockCopy(arg, 0, _arg, 0, arg.Length);
 
-		_writer.Write(_arg.Length);
+		_writer.Write(iLength);
 		iRetPos = (int)_stream.Position;
 		if (NetEndian.IsBigEndian) {
 			System.Array.Reverse(arg);
@@ -519,10 +519,10 @@ public class COut
 	}
 
 	public COut Push(char[] arg, out int iRetPos) {
-		byte[] _arg = new byte[arg.Length];
-		System.Buffer.BlockCopy(arg, 0, _arg, 0, arg.Length);
+		byte[] _arg = new byte[arg.Length * 2];
+		System.Buffer.BlockCopy(arg, 0, _arg, 0, arg.Length * 2);
 		if (NetEndian.IsBigEndian) {
-			System.Array.Reverse(arg);
+			System.Array.Reverse(_arg);
 		}
 		iRetPos = (int)_stream.Position;
 		_writer.Write(_arg);
@@ -534,7 +534,7 @@ public class COut
 		byte[] _arg = new byte[arg.Length];
 		System.Buffer.BlockCopy(arg, 0, _arg, 0, arg.Length);
 
-		_writer.Write(_arg.Length);
+		_writer.Write(iLength);
 		iRetPos = (int)_stream.Position;
 		if (NetEndian.IsBigEndian) {
 			System.Array.Reverse(arg);
@@ -548,8 +548,8 @@ public class COut
 	public COut Push(string arg, out int iRetPos, string codepage = "utf-8") {
 		byte[] _arg = _encoder.GetBytes(arg);
 		if (NetEndian.IsBigEndian) {
-			byte[] _argEndian = new byte[_arg.Length];
-			for (int iCount_Asc = 0; iCount_Asc < _argEndian.Length; iCount_Asc++)
+			byte[] _argEndian = (byte[])_arg.Clone();
+			for (int iCount_Asc = 0; iCount_Asc + 1 < _argEndian.Length; iCount_Asc += 2)
 			{
 				_argEndian[iCount_Asc] = _arg[iCount_Asc + 1];
 				_argEndian[iCount_Asc + 1] = _arg[iCount_Asc];
@@ -565,8 +565,8 @@ public class COut
 	public COut Push(uint iLength, string arg, out int iRetPos, string codepage = "utf-8") {
 		byte[] _arg = _encoder.GetBytes(arg);
 		if (NetEndian.IsBigEndian) {
-			byte[] _argEndian = new byte[_arg.Length];
-			for (int iCount_Asc = 0; iCount_Asc < _argEndian.Length; iCount_Asc++)
+			byte[] _argEndian = (byte[])_arg.Clone();
+			for (int iCount_Asc = 0; iCount_Asc + 1 < _argEndian.Length; iCount_Asc += 2)
 			{
 				_argEndian[iCount_Asc] = _arg[iCount_Asc + 1];
 				_argEndian[iCount_Asc + 1] = _arg[iCount_Asc];
@@ -669,17 +669,17 @@ public class COut
 		byte[] _arg = new byte[arg.Length];
 		System.Buffer.BlockCopy(arg, 0, _arg, 0, arg.Length);
 		if (NetEndian.IsBigEndian) {
-			System.Array.Reverse(arg);
+			System.Array.Reverse(_arg);
 		}
 
 		return ReplacePacket(iPos, _arg);
 	}
 
 	public bool Replace(int iPos, char[] arg) {
-		byte[] _arg = new byte[arg.Length];
-		System.Buffer.BlockCopy(arg, 0, _arg, 0, arg.Length);
+		byte[] _arg = new byte[arg.Length * 2];
+		System.Buffer.BlockCopy(arg, 0, _arg, 0, arg.Length * 2);
 		if (NetEndian.IsBigEndian) {
-			System.Array.Reverse(arg);
+			System.Array.Reverse(_arg);
 		}
 
 		return ReplacePacket(iPos, _arg);
