@@ -15,6 +15,7 @@ public class CellConversation : MonoBehaviour
   public Image _imgNext;
   public Text _textConv;
   bool _bWaitTime = false;
+  bool _bSlideIn = false;
 
   STSpeech _stSpeech;
   /// <summary>
@@ -91,9 +92,11 @@ public class CellConversation : MonoBehaviour
       _stSpeech.bOneStep = true;
     }
 
+    _bSlideIn = false;
     switch (stConver.eEffectIn)
     {
       case ConversationTextManager.E_EFFECT.LEFT:
+        _bSlideIn = true;
         AppUI.SetLocalPosition(gameObject.transform, -1000f, float.NaN, float.NaN);
         iTween.MoveTo(gameObject, 
           iTween.Hash(
@@ -103,6 +106,7 @@ public class CellConversation : MonoBehaviour
             "oncomplete", "AfterTween"));
         break;
       case ConversationTextManager.E_EFFECT.RIGHT:
+        _bSlideIn = true;
         AppUI.SetLocalPosition(gameObject.transform, 1000f, float.NaN, float.NaN);
         iTween.MoveTo(gameObject, 
           iTween.Hash(
@@ -131,6 +135,7 @@ public class CellConversation : MonoBehaviour
 
   void AfterTween()
   {
+    _bSlideIn = false;
     _stSpeech.bOneStep = true;
   }
 
@@ -249,6 +254,14 @@ public class CellConversation : MonoBehaviour
 
     if (_stConver.eSide != _eSide)
       return false;
+
+    if (_bSlideIn)
+    {
+      _bSlideIn = false;
+      iTween.Stop(gameObject);
+      AppUI.SetLocalPosition(gameObject.transform, 0f, float.NaN, float.NaN);
+      _stSpeech.bOneStep = true;
+    }
 
     if (_stSpeech.bOneStep)
     {
