@@ -148,6 +148,7 @@ public class CellDevelop_10 : NUIObject
         AppUI.SetImage(transform.FindChild("btnParts").GetComponent<Image>(), spr);
         // Empty slots show the item box and disable both buttons; the switch below still runs for
         // them.
+        _imgItemBox.gameObject.SetActive(false);
         if (stDevParts.lPartsSn <= 0)
         {
             _imgItemBox.gameObject.SetActive(true);
