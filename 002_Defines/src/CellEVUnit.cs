@@ -58,8 +58,8 @@ public class CellEVUnit : MonoBehaviour
 		else
 			AppUI.SetTransparence(_imgUsed);
 
-		// Greyed cells cannot be clicked. The else branch restores clicking when the cell is
-		// entered with other data.
+		// Greyed cells cannot be clicked. The else branch restores clicking and colours when the
+		// cell is entered with other data.
 		if (stData.IsGrayScale)
 		{
 			GetComponent<Button>().interactable = false;
@@ -72,7 +72,16 @@ public class CellEVUnit : MonoBehaviour
 			AppUI.SetGrayColor(_imgUsed);
 		}
 		else
+		{
 			GetComponent<Button>().interactable = true;
+
+			AppUI.SetDefaultColor(_imgCell);
+			AppUI.SetDefaultColor(_imgIcon);
+			AppUI.SetDefaultColor(_imgRarity);
+			AppUI.SetDefaultColor(_imgGage);
+			AppUI.SetDefaultColor(_imgLock);
+			AppUI.SetDefaultColor(_imgUsed);
+		}
 	}
 
 	IEnumerator coImage()
