@@ -62,10 +62,10 @@ public class CellGalleryUnit : MonoBehaviour
     {
         if (null != CellGalleryUnit._selected)
         {
-            CellGalleryUnit._selected._btnCell.interactable = true;
+            CellGalleryUnit._selected._btnCell.interactable = CellGalleryUnit._selected._stUnit.bHave;
         }
         // A non-interactable button marks the selected cell; the previously selected cell is made
-        // clickable again first.
+        // clickable again first if its unit is owned.
         _btnCell.interactable = false;
         CellGalleryUnit._selected = this;
     }
