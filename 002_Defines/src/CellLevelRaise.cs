@@ -21,7 +21,7 @@ public class CellLevelRaise : MonoBehaviour
 	{
 		GameObject goCell = GameObject.Instantiate(goPrefab) as GameObject;
 		AppUI.SetLocalPosition(goCell.transform, -258.0f + 175 * iIdx);
-		goCell.transform.SetParent(goParent.transform);
+		goCell.transform.SetParent(goParent.transform, false);
 		goCell.name = "Item" + iIdx;
 		CellLevelRaise pCell = goCell.GetComponent<CellLevelRaise>();
 		pCell.SetUpStart(stUnit, iIdx);
