@@ -210,6 +210,10 @@ public class CellMission3 : NUIObject
 				{
 					_iRank					= stBaseMission.listRanks[iIdx];
 				}
+				else
+				{
+					_iRank					= 0;
+				}
 
 				// 리스트에서 소비연료를 가져옴
 				bool					bIsNeedFuelUsing	= false;
