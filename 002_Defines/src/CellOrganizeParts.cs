@@ -236,8 +236,7 @@ public class CellOrganizeParts : MonoBehaviour
         {
             idxType = 0;
             // 장착중인 파트가 아니면 유닛마다 move가 안 되도록
-            if(_stData.bEquiped == false)
-                _btnCell.interactable = false;
+            _btnCell.interactable = (_stData.bEquiped == true);
         }
         else
         {
