@@ -182,7 +182,7 @@ public class CellOrganizeUnit : MonoBehaviour
             }
             if (stData.IsUsedLock_WhenEmptyTeam == true) {
                 _btnCell.interactable = false;
-            } else {
+            } else if (stData.stUnit.bTraining == false) {
                 _btnCell.interactable = true;
             }
         } else if (stData.IsSameGroupId) {
