@@ -50,6 +50,7 @@ public class CellRaidMission : MonoBehaviour {
 	public void Enter(Defines.STRaidMission data, int iIdx)
 	{
         _stRaid = data;
+        _IsTimeEnd = false;
 
         AppUI.SetText(_txtName, TextManager.Get(data.iEpisodeId, TextManager.E_TYPE.EPISODE));
         // Shows the level text joined to the mission level, so level 5 reads as that text followed
@@ -97,11 +98,15 @@ public class CellRaidMission : MonoBehaviour {
         }
         
         // Runs after the owner check so the completed background replaces the owner background.
-        // The stamp is only switched on here, never off.
+        // The stamp is shown for completed missions and hidden otherwise.
         if(data.IsCompleteMission)
         {
             _imgStampGet.gameObject.SetActive(true);
             AppUI.SetImage(GetComponent<Image>(), _asprCell[2]);
+        }
+        else
+        {
+            _imgStampGet.gameObject.SetActive(false);
         }
 
         AppUI.SetText(_txtAttendCount, data.iJointCount.ToString());
@@ -148,9 +153,9 @@ public class CellRaidMission : MonoBehaviour {
             // text.
             System.TimeSpan date = new System.TimeSpan(_stRaid.EndDate.Ticks - SharedData.lServerTimeTick);
 
-            // Once all three parts reach zero or go negative, the text stays at 00:00:00 and the
-            // flag stops any later updates.
-            if (date.Hours > 0 || date.Minutes > 0 || date.Seconds > 0)
+            // Once the days and all three shown parts reach zero or go negative, the text stays at
+            // 00:00:00 and the flag stops any later updates.
+            if (date.Days > 0 || date.Hours > 0 || date.Minutes > 0 || date.Seconds > 0)
             {
                 AppUI.SetText(_txtRemainTime, string.Format("{0:d2}:{1:d2}:{2:d2}", date.Hours, date.Minutes, date.Seconds));
             }
