@@ -59,6 +59,10 @@ public class CellRecruit : MonoBehaviour
 				_stData = null;
 			}
 		}
+		if (null != _stData && Defines.E_GACHA_TYPE.TIME_LIMIT == _stData.eGachaType)
+		{
+			SetTime();
+		}
 		return;
 	}
 
@@ -169,6 +173,7 @@ public class CellRecruit : MonoBehaviour
 
 		// Remaining guaranteed count = max - used: max 30 with 12 used shows 18.
 		MAX_SSRCOUNT = _stData.iSSRMaxCount;
+		_imgSSRRemainCount.gameObject.SetActive(true);
 		AppUI.SetImageByLocal(_imgSSRRemainCount.gameObject, string.Format("img/ham3_{0}.png", strLang));
 		_textSSRRemainCount.enabled = true;
 		AppUI.SetText(_textSSRRemainCount, (MAX_SSRCOUNT - stData.iSSRCount).ToString());
