@@ -63,7 +63,7 @@ public class CellRecruitTop : MonoBehaviour
 
 		string strFileNEtc = string.Format("btnRecruitEtc_n_{0}.png", strLang);
 		string strFilePEtc = string.Format("btnRecruitEtc_p_{0}.png", strLang);
-		if (_dicSprite.ContainsKey(strFileNEtc))
+		if (_dicSprite.ContainsKey(strFileNEtc) && _dicSprite.ContainsKey(strFilePEtc))
 		{
 			Sprite sprN = _dicSprite[strFileNEtc];
 			Sprite sprP = _dicSprite[strFilePEtc];
