@@ -737,6 +737,9 @@ public class CenterHPUI : MonoBehaviour {
 				return;
 			}
 		}
+		if ( _curAddIconState == eAddIconState.eAdd && _curAddData != null && _curAddData._tank == tank && _curAddData._object == obj ) {
+			return;
+		}
 		for ( int i = 0; i < _centerHPDataList.Count; ++i ) {
 			if ( _centerHPDataList[ i ]._tank == tank && _centerHPDataList[ i ]._object == obj ) {
 				return;
