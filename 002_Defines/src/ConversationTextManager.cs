@@ -21,10 +21,10 @@ public class ConversationTextManager : NUIBaseScene
 
   static IEnumerator CoLoad()
   {
-    // Reads conver<lang>.pp from persistent data once per process. After that the cached
-    // dictionary is reused, and only the entry for the language is parsed again.
+    // Reads conver<lang>.pp from persistent data when the cached dictionary lacks the entry for the
+    // language. Otherwise the cached dictionary is reused, and only that entry is parsed again.
     string strLang = App.language.GetLowerText();
-    if (null == _dicData)
+    if (null == _dicData || false == _dicData.ContainsKey("c_" + strLang))
     {
       WWW www = new WWW(string.Format("file:///{0}/conver{1}.pp",
         Application.persistentDataPath, strLang));
