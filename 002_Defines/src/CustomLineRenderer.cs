@@ -90,8 +90,8 @@ public class CustomLineRenderer : BaseMonoBehaviour
 		// レンダラー有効フラグ更新
 		UpdateMeshRendererEnabled();
 		
-		// チェンジフラグクリア　メッシュの更新はする必要ない
-		m_ChangedFlag = eChangedFlag.eCHANGED_FLAG_NOTHING;
+		// チェンジフラグ設定　頂点があるならメッシュを全部作る
+		m_ChangedFlag = (m_Points.Count > 1) ? eChangedFlag.eCHANGED_FLAG_ALL : eChangedFlag.eCHANGED_FLAG_NOTHING;
 		
 		// 初期化済みフラグ
 		m_IsInitialized = true;
