@@ -105,10 +105,10 @@ public class DailyMissionListPopup : NUIGameScene  {
 
     public bool OnClickCell(RectTransform rtCell)
     {
-        // The cell index is read from the digits in the cell name, so a cell named "c3" gives 3.
-        // This is the shuttle index set in getShuttleView, not necessarily the data position.
-        int iIdx = int.Parse(Regex.Replace(rtCell.name, "[^0-9.]", ""));
+        // The cell index is the position of the cell's mission in the mission list, not the
+        // shuttle index set in getShuttleView.
         CellDailyLong item = rtCell.GetComponent<CellDailyLong>();
+        int iIdx = _listMissions.IndexOf(item._stData.stBaseMission);
         // An iEventState of 0 marks a general mission. Any other value is treated as
         // STDailyMission, and the cast below relies on that.
         if (item._stData.stBaseMission.iEventState == 0)
