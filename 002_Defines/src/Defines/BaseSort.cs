@@ -81,9 +81,9 @@ namespace Defines
 				}
 				break;
 
-			// Two keys are summed here. Equal iLibId with higher rarity gives +100, which sorts
-			// lower rarity first. Differing iLibId combined with an opposite rarity difference
-			// cancels to 0, and only the iId tie-break then decides.
+			// Two keys are used here. Equal iLibId with higher rarity gives +100, which sorts
+			// lower rarity first. Rarity is compared only when iLibId is equal, so units of the
+			// same type stay grouped.
 			case E_SORT_UNIT.SAME_TYPE:
 				if (a.iLibId > b.iLibId)
 				{
@@ -93,7 +93,7 @@ namespace Defines
 				{
 					iWeight += 100;
 				}
-				if (a.eRarity > b.eRarity)
+				else if (a.eRarity > b.eRarity)
 				{
 					iWeight += 100;
 				}
