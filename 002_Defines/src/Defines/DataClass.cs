@@ -864,8 +864,8 @@ namespace Defines
                     {
                         if (a.GetWeapon() != null && b.GetWeapon() != null)
                         {
-                            if (a.GetWeapon().iAttackMax > b.GetWeapon().iAttackMax) { iWeight -= 100; }
-                            else if (a.GetWeapon().iAttackMax < b.GetWeapon().iAttackMax) { iWeight += 100; }
+                            if (a.GetWeapon().iAttackMin > b.GetWeapon().iAttackMin) { iWeight -= 100; }
+                            else if (a.GetWeapon().iAttackMin < b.GetWeapon().iAttackMin) { iWeight += 100; }
                         }
                     }
                     break;
