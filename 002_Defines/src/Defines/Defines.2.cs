@@ -708,8 +708,8 @@ namespace Defines{
 			// Level 1 or below always returns the base value, before any division, so a zero iMin
 			// at level 1 is returned as is.
 			if(iCurLevel <= 1) { return iMin; }
-			// When min equals max the stat returns 0, not iMin, for every level above 1.
-			if(iMax == iMin) { return 0; }
+			// When min equals max the stat returns iMin for every level above 1.
+			if(iMax == iMin) { return iMin; }
 
 			float m = (float)iMax / iMin;
     		float n = 1.0f / (iMaxLevelRaise-1.0f);
