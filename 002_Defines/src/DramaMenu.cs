@@ -109,8 +109,11 @@ public class DramaMenu : NUIBaseScene
         _trSlateMenu.SetParent( _trSlateParent );
         _trSlateSkip.SetParent(  _trSlateParent );
 
-        // Closing the menu always resumes drama playback.
-        SDrama._this.Play();
+        // Closing the menu resumes drama playback when a drama scene exists.
+        if( null != SDrama._this )
+        {
+            SDrama._this.Play();
+        }
 
         DestroyImmediate(base.gameObject);
         return true;
