@@ -814,9 +814,10 @@ public class EffectManager : ga.util.SingletonMono<EffectManager>
             return;
         }
 
-        // Only the ParticleSystem on the slot's root object is recoloured. Children are not
-        // changed.
-        ParticleSystem particle = _effectSource[i_slot_id].GetComponent<ParticleSystem>();
+        // Only the ParticleSystem on the effect's root object (the wrapper's child) is recoloured.
+        // Children are not changed.
+        Transform effectRoot = _effectSource[i_slot_id].transform.childCount > 0 ? _effectSource[i_slot_id].transform.GetChild(0) : null;
+        ParticleSystem particle = effectRoot != null ? effectRoot.GetComponent<ParticleSystem>() : null;
         if (particle == null)
         {
             return;
