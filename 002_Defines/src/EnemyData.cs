@@ -45,10 +45,8 @@ public class EnemyData
 					for (i = 0; i < num; i++)
 					{
 						num3 = t_ByteToStringArray.ReadShort();
-						// A row whose id is zero or less is skipped, but only its id has been
-						// read. Its remaining bytes stay in the stream, so the next row would
-						// start mid-record.
-						if (num3 > 0)
+						// A row whose id is zero or less is still read in full, so the next row
+						// starts at its own record, but it is not added to the table.
 						{
 							EnemyData.Param param = new EnemyData.Param();
 							param.iId = num3;
@@ -128,7 +126,10 @@ public class EnemyData
 							param.iMaterial = (int)t_ByteToStringArray.ReadShort();
 							// Reads must stay in exactly this order and width, since the file has
 							// no per-field markers.
-							this.param.Add(param.iId, param);
+							if (num3 > 0)
+							{
+								this.param.Add(param.iId, param);
+							}
 						}
 					}
 				}
