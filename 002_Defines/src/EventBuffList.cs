@@ -25,7 +25,7 @@ using Defines;
 			GameObject go	= Instantiate(goPrefab);
 			go.name			= "EventBuffList";
 			
-			go.transform.SetParent(goParent.transform);
+			go.transform.SetParent(goParent.transform, false);
 		}
 
 		void Awake() {
@@ -74,6 +74,15 @@ using Defines;
 		public void OnClickExit()
 		{
 			Destroy(this.gameObject);
+		}
+
+		void OnDestroy()
+		{
+			if(_bStartServerComm)
+			{
+				_bStartServerComm = false;
+				Loading.HideSpin(false);
+			}
 		}
 
 		public void ResEventBuffSkill( EventBuffSkillRes res)
