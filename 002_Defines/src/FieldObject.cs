@@ -447,9 +447,8 @@ public class FieldObject : BaseMonoBehaviour
     protected void UpdateDieState(float fDeltaTime)
     {
         // Nothing in the death sequence runs until CreateChangeModel has produced the destroyed
-        // model; without a "_d" prefab the object stays in None, never counts as dead, and is
-        // never hidden here.
-        if (_goChangeModel != null)
+        // model; without a "_d" prefab the sequence runs with no destroyed model to show.
+        if (_goChangeModel != null || _goChangeModelPrefab == null)
         {
             _fWaitDeadErase += fDeltaTime;
             // The None step runs once only: it swaps the intact model for the destroyed one,
@@ -461,9 +460,10 @@ public class FieldObject : BaseMonoBehaviour
                 SetRenderOnOff(_goModel, false);
                 SetColliderOnOff(_goModel, false);
 
-                SetRenderOnOff(_goChangeModel, true);
+                if (_goChangeModel != null)
+                    SetRenderOnOff(_goChangeModel, true);
 
-                Animation ani = _goChangeModel.GetComponent<Animation>();
+                Animation ani = _goChangeModel != null ? _goChangeModel.GetComponent<Animation>() : null;
                 if (ani != null)
                 {
                     ani.Play();
@@ -524,7 +524,8 @@ public class FieldObject : BaseMonoBehaviour
                     }
 
                     _curDieState = eDieState.FadeOut;
-                    ChangeAlphaShader(_goChangeModel);
+                    if (_goChangeModel != null)
+                        ChangeAlphaShader(_goChangeModel);
                 }
             }
             else if (_curDieState == eDieState.FadeOut)
@@ -534,7 +535,8 @@ public class FieldObject : BaseMonoBehaviour
                     // Fade runs from 5 s to 8 s after the count step: at 6.5 s alpha is Lerp(1, 0,
                     // 0.5) = 0.5, and from 8 s on it stays 0 because Lerp clamps.
                     float fAlpha = Mathf.Lerp(1, 0, (_fWaitDeadErase - 5.0f) / 3.0f);
-                    ChangeAlpha(_goChangeModel, fAlpha);
+                    if (_goChangeModel != null)
+                        ChangeAlpha(_goChangeModel, fAlpha);
 
                     if (_fWaitDeadErase >= 8.0f)
                     {
