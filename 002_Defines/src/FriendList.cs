@@ -68,6 +68,7 @@ public class FriendList : NUIBaseScene
 					else
 					{
 						Debug.LogError(string.Format("ListBattleFriend[{0}]", i) + "was null");
+						continue;
 					}
 					
 					// The friend whose suid matches the one already chosen in SSortie is flagged
@@ -82,7 +83,7 @@ public class FriendList : NUIBaseScene
 				
 				// Only the first used friend is moved to the front. The others keep their order: a
 				// match at index 3 gives 3, 0, 1, 2, 4.
-				for(int i = 0; i < iBattleFriendNum; ++i)
+				for(int i = 0; i < _listData.Count; ++i)
 				{	
 					EfficientAdapter.STData data = _listData[i];
 					if(data.stBattleFriend.lSuid == SSortie._this._lFriendSuid)
@@ -152,6 +153,7 @@ public class FriendList : NUIBaseScene
 			else
 			{
 				Debug.LogError(string.Format("ListBattleFriend[{0}]", i) + "was null");
+				continue;
 			}
 			
 			_listData.Add(stData);
