@@ -196,6 +196,7 @@ public class Friendship : MonoBehaviour {
 		
 		// 1 is eAfter; the unit is then synced back into the shared list.
 		_stUnit.iPartnerFlag = 1;
+		_ePartnerState = ePartnerFlag.eAfter;
 
 		SharedData.stPartnerUnit = _stUnit;
 
@@ -366,7 +367,7 @@ public class Friendship : MonoBehaviour {
 		}
 
 		// Asset Bundle 이 없는 경우...
-		GameObject		goPrefab = (GameObject)www.assetBundle.LoadAsset("aikata_engage", typeof(GameObject));
+		GameObject		goPrefab = null == www.assetBundle ? null : (GameObject)www.assetBundle.LoadAsset("aikata_engage", typeof(GameObject));
 		if(null == goPrefab)
 		{
 			Loading.HideSpin(false);
