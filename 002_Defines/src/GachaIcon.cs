@@ -12,7 +12,7 @@ public class GachaIcon : MonoBehaviour {
 	{
 		int iImgId = stUnit.iId;
 		// The unit counts as new when its library index is not yet set in SharedData.baHaveUnit.
-		bool bIsNew = !SharedData.baHaveUnit[stUnit.iLibId];
+		bool bIsNew = stUnit.iLibId >= SharedData.baHaveUnit.Length || !SharedData.baHaveUnit[stUnit.iLibId];
 
 		_imgTwinkle2.enabled = false;
 		// The delay grows 0.2 seconds for each position, so the icon at iSeq 3 starts growing and
