@@ -209,8 +209,7 @@ public class HPGauge : MonoBehaviour
 
     protected void __setHP(FieldObject fieldObj, int iDamage)
     {
-        // For field objects, a gain only arms the front drain; no destination fill or front
-        // position is computed.
+        // For field objects, a gain arms the front drain and places the heal chunk as for tanks.
         if (iDamage > 0.0f)
         {   // 데미지 입었을 경우 HP바(life) 추가
             if (_bIsFrontGaugeBarEmpty == false)
@@ -220,6 +219,19 @@ public class HPGauge : MonoBehaviour
                 _bIsBackGaugeBarEmpty = false;
                 _imgGauge_Back.fillAmount = 0.0f;
             }
+
+            // HP값 설정
+            float fCurRate = fieldObj.GetHPRate();
+            float fDestHP = (float)fieldObj._iCurHP + iDamage;
+            float fDestRate = Mathf.Clamp(fDestHP / fieldObj.GetMaxHP(), 0.0f, 1.0f);
+
+            float fPos = -102.0f + (fDestRate * 102.0f);
+            Vector3 v3Pos = _imgGauge_Front.gameObject.transform.localPosition;
+            v3Pos.x = fPos;
+            _imgGauge_Front.gameObject.transform.localPosition = v3Pos;
+
+            _imgGauge_Front.fillAmount = fDestRate - fCurRate;
+            _imgGauge.fillAmount = fDestRate - _imgGauge_Front.fillAmount;
         }
         else
         {   // 데미지 입었을 경우 HP바(empty) 감소
