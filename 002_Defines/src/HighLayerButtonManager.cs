@@ -73,7 +73,7 @@ public class HighLayerButtonManager : MonoBehaviour
 
         // Expects the second child of Canvas/scene to exist; otherwise GetChild throws.
         Transform trsCanvas = GameObject.Find("Canvas/scene").transform.GetChild(1);
-        goButton.transform.SetParent(trsCanvas);
+        goButton.transform.SetParent(trsCanvas, false);
         
         Canvas cCanvas = goButton.AddComponent<Canvas>();
         // The override canvas lets the caller's sorting order place this button above other UI.
