@@ -239,17 +239,13 @@ public class ImageByWWW : MonoBehaviour {
     }
 
     /// <summary>
-    /// Releases one reference per cached request, then forgets them all. A coroutine still waiting
-    /// will later release its own reference on an object already removed from the table.
+    /// Forgets all cached requests without releasing their references: each reference belongs to
+    /// a coroutine still waiting, which releases it itself when its load ends.
     /// </summary>
     public static void Clear()
     {
         lock (_dicSameAB)
         {
-            foreach (var pair in _dicSameAB)
-            {
-                pair.Value.ReleaseRef();
-            }
             _dicSameAB.Clear();
         }
     }
@@ -287,7 +283,16 @@ public class ImageByWWW : MonoBehaviour {
 
     public static void SetImageByAB(GameObject go, string strFile, bool bNativeSize, OnComplete onComplete=null)
     {
-        _this.StartCoroutine(CoImageByByAB(go, strFile, bNativeSize, 0.5f, 0.5f));
+        _this.StartCoroutine(CoImageByABWithCallback(go, strFile, bNativeSize, onComplete));
+    }
+
+    private static IEnumerator CoImageByABWithCallback(GameObject go, string strFile, bool bNativeSize, OnComplete onComplete)
+    {
+        yield return _this.StartCoroutine(CoImageByByAB(go, strFile, bNativeSize, 0.5f, 0.5f));
+        if (onComplete != null)
+        {
+            onComplete(go);
+        }
     }
 
 	/// <summary>
@@ -412,6 +417,7 @@ public class ImageByWWW : MonoBehaviour {
 			if (_dicCheckBreak [go]) {
 
 				_dicCheckBreak.Remove (go);
+				_dicCheckDelegate.Remove (go);
 
 				return;
 			}
@@ -474,6 +480,17 @@ public class ImageByWWW : MonoBehaviour {
         if (null != strError)
         {            
             Debug.Log(strError + "  " + cacheBase.filename);
+
+            for (int i = 0; i < cacheBase.GetUserObjects().Length; i++)
+            {
+                GameObject failedGo = (GameObject)cacheBase.GetUserObjects()[i];
+                if (null == failedGo)
+                {
+                    continue;
+                }
+                _dicCheckDelegate.Remove(failedGo);
+                _dicCheckBreak.Remove(failedGo);
+            }
 
             return false;
         }       
