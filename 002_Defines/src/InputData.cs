@@ -45,6 +45,7 @@ public class InputData : MonoBehaviour
 	protected Vector2 _v2ScreenSize;
 
 	private bool	_bClickOn;
+	private bool	_bTwoFingerPrev;
 
 	// Use this for initialization
 	protected virtual void Start()
@@ -72,8 +73,8 @@ public class InputData : MonoBehaviour
 
 		if (Input.GetButtonUp("Fire1"))
 		{
-			// A release that became a flick is not counted as a tap.
-			if (m_bFlick == false)
+			// A release that became a flick, or whose press was ignored, is not counted as a tap.
+			if (m_bFlick == false && (null == InputManager._this._cameraUI || _bClickOn))
 			{
 				_iTapCount++;
 			}
@@ -132,6 +133,11 @@ public class InputData : MonoBehaviour
 				return;
 			}
 			// 二本指で触ってるとき.
+			if (! _bTwoFingerPrev) {
+				_v3TouchPrevFire1Pos = new Vector3(Input.touches [0].position.x, Input.touches [0].position.y, this.position.z);
+				_v3TouchPrevFire2Pos = new Vector3(Input.touches [1].position.x, Input.touches [1].position.y, this.position.z);
+			}
+			_bTwoFingerPrev = true;
 			_fPinchPrevDistanceSqr = (_v3TouchPrevFire1Pos - _v3TouchPrevFire2Pos).sqrMagnitude;
 			// 現在.
 			_fPinchCurrDistanceSqr = (Input.touches[0].position - Input.touches[1].position).sqrMagnitude;
@@ -186,6 +192,7 @@ public class InputData : MonoBehaviour
 
 			//多分ピンチじゃないなら消してもいい
 			m_bTwoFingerSwipe = false;
+			_bTwoFingerPrev = false;
 			 
 		}
 
