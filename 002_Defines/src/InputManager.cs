@@ -28,6 +28,7 @@ public class InputManager : MonoBehaviour
 	void Awake ()
 	{
 		_this = this;
+		_fDeadFlickSqr = _fDeadFlick * _fDeadFlick;
 		_inputData = gameObject.AddComponent<InputData>();
 	}
 
