@@ -24,10 +24,11 @@ public class LWFPersonality : LWFObjectEx {
 
         foreach (KeyValuePair<int, SoundManager.STAudioInfo> pair in SoundManager.instance._dicAudioClipData)
         {
-            // The null entry is only logged; the next line still reads it and throws.
+            // The null entry is logged and skipped.
             if( null == pair.Value )
             {
                 Debug.Log( pair.Key );
+                continue;
             }
 
             int iIndex = pair.Value.param.strPath.LastIndexOf("/");
