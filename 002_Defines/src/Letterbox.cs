@@ -271,7 +271,7 @@ public class letterbox : MonoBehaviour
 
 		// With 9 rows or fewer, all rows fit, so vertical scrolling and the bar are turned off and
 		// the bar is moved to x 309.
-		if (iButtonCount < 10)
+		if (iButtonCount < 10 && null != SPartsDetail._this)
 		{
 			SPartsDetail._this._scrollRect.vertical = false;
 			SPartsDetail._this._scrollRect.verticalScrollbar.enabled = false;
