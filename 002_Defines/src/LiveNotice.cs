@@ -106,6 +106,8 @@ public class LiveNotice : MonoBehaviour
                         }
                         break;
                     default:
+                        if (_bScroll)
+                            break;
                         AppUI.SetText(_text, notice.strNotice);
                         
                         // Sets the end of the scroll: the text must travel its preferred width
