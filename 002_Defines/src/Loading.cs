@@ -84,13 +84,12 @@ public class Loading : NUIBaseScene
         {
             _fTimeAutoHide += Time.deltaTime;
 
-            // After 60 s the pending close is cancelled and the timer reset; the overlay itself is
-            // not hidden here.
+            // After 60 s the overlay is closed on the next check and the timer reset.
             if (TIME_AUTO_HIDE < _fTimeAutoHide)
             {
                 _bAutoHide = false;
                 _fTimeAutoHide = 0f;
-                _bTimeClose = false;
+                _bTimeClose = true;
                 _fTimeClose = 0f;
             }
         }
@@ -279,11 +278,12 @@ public class Loading : NUIBaseScene
         {
             case E_TYPE.TIP:
                 // While a close callback is pending, further HideTip calls are ignored, so the
-                // first delay and callback win.
-                if(_this._deleComplete == null)
+                // first delay and callback win. Once ShowTip has called the close off, HideTip
+                // starts it again and the earlier callback still runs, before this one.
+                if(_this._deleComplete == null || !_this._bTimeClose)
                 {
                     _this._bTimeClose = true;
-                    _this._deleComplete = dele;
+                    _this._deleComplete += dele;
                     _this._fTimeClose = fTimeClose;
                 }
                 break;
