@@ -202,11 +202,11 @@ public class NUIBannerList : NUIBaseListView
 					
 					// The shuttle jumps one full set width the other way and its data position
 					// follows. For example, 7 shuttles of width 120 jump 840.
-					shuttle.iPosition -= _Adapter.getShuttleCount();
+					shuttle.iPosition -= _listShuttle.Count;
 					
 					// Re Position
-					float fX = -_Adapter.getShuttleWidth() * _Adapter.getShuttleCount();
-					shuttle.rtShuttle.Translate(fX, 0, 0);
+					float fX = -_Adapter.getShuttleWidth() * _listShuttle.Count;
+					shuttle.rtShuttle.localPosition += new Vector3(fX, 0, 0);
 				}
 				else
 				{
@@ -216,11 +216,11 @@ public class NUIBannerList : NUIBaseListView
 
 						StartCoroutine(_Adapter.OutShuttle(shuttle.rtShuttle, shuttle.iIdx, shuttle.iPosition));
 					}
-					shuttle.iPosition += _Adapter.getShuttleCount();
+					shuttle.iPosition += _listShuttle.Count;
 					
 					// Re Position
-					float fX = _Adapter.getShuttleWidth() * _Adapter.getShuttleCount();
-					shuttle.rtShuttle.Translate(fX, 0, 0);
+					float fX = _Adapter.getShuttleWidth() * _listShuttle.Count;
+					shuttle.rtShuttle.localPosition += new Vector3(fX, 0, 0);
 				}
 			}
 			else
@@ -359,7 +359,7 @@ public class NUIBannerList : NUIBaseListView
 		Debug.Log("MoveTo " + iCell);
 
 		// Jumps straight to the cell without animation and drops any queued steps.
-		float fX = _Adapter.getShuttleWidth() * iCell;
+		float fX = -_Adapter.getShuttleWidth() * iCell;
 
 		Vector3 pos = _rtWheel.anchoredPosition;
 		pos.x = fX;
