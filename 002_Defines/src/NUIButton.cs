@@ -41,6 +41,12 @@ public class NUIButton : Button
             onLongPress.RemoveAllListeners();
         }
 
+        if (_bLongpressed)
+        {
+            _bLongpressed = false;
+            _IsAlreadyLongTabUse = false;
+        }
+
         if (bUseLongtapEffect)
         {
             // The long tap image belongs to SRoot and is shared by all buttons, so a destroyed
@@ -69,7 +75,7 @@ public class NUIButton : Button
 
                 _IsAlreadyLongTabUse = false;
                 _bLongpressed = false;
-                _fPressedTime = -DELAY_LONG_TAP;
+                _fPressedTime = DELAY_LONG_TAP;
                 if (bUseLongtapEffect)
                 {
                     SRoot._this._imgLongTapEffect.gameObject.SetActive(false);
