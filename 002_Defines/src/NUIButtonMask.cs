@@ -25,10 +25,10 @@ public class NUIButtonMask : Button
 
         // 크기 조절
         Texture2D texture = (Texture2D)GetComponent<RawImage>().mainTexture;
-        // The collider is the texture size times the local scale, so a 128×64 texture at scale 0.5
-        // gives 64×32.
-        float fX = texture.width * transform.localScale.x;
-        float fY = texture.height * transform.localScale.y;
+        // The collider is the texture size in local units, so a 128×64 texture gives 128×64 at
+        // any scale.
+        float fX = texture.width;
+        float fY = texture.height;
         BoxCollider coll = GetComponent<BoxCollider>();
         coll.size = new Vector3(fX, fY);
 
@@ -55,8 +55,8 @@ public class NUIButtonMask : Button
 
             // 크기 조절
             Texture2D texture = (Texture2D)button.GetComponent<RawImage>().mainTexture;
-            float fX = texture.width * button.transform.localScale.x;
-            float fY = texture.height * button.transform.localScale.y;
+            float fX = texture.width;
+            float fY = texture.height;
             BoxCollider coll = hit.collider.GetComponent<BoxCollider>();
             coll.size = new Vector3(fX, fY);
 
