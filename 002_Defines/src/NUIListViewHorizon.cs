@@ -17,7 +17,7 @@ public class NUIListViewHorizon : NUIBaseListView
             bool bLowLimit = fPosX <= _fLimitLeft ? true : false;
 
             // A cell past an edge jumps by count × width to the opposite end, and its data index
-            // shifts by count. With 5 cells 100 wide, it moves 500 units.
+            // shifts by count × jump. With 5 cells 100 wide, it moves 500 units.
             if (bTopLimit || bLowLimit)
             {
                 if (bTopLimit)
@@ -30,10 +30,10 @@ public class NUIListViewHorizon : NUIBaseListView
                         StartCoroutine(_Adapter.OutShuttle(scrollShuttle.rtShuttle, scrollShuttle.iIdx, scrollShuttle.iPosition));
                     }
                                         
-                    scrollShuttle.iPosition -= _Adapter.getShuttleCount();
-                    float fPosEyr = -_Adapter.getShuttleWidth() * _Adapter.getShuttleCount();
+                    scrollShuttle.iPosition -= _Adapter.getShuttleCount() * _Adapter.getShuttleSeekJump();
+                    float fPosEyr = -_Adapter.getShuttleWidth() * scrollShuttle.rtShuttle.localScale.x * _Adapter.getShuttleCount();
 
-                    scrollShuttle.rtShuttle.Translate(fPosEyr, 0, 0);
+                    scrollShuttle.rtShuttle.localPosition += new Vector3(fPosEyr, 0, 0);
                 }
                 else if (bLowLimit)
                 {
@@ -42,10 +42,10 @@ public class NUIListViewHorizon : NUIBaseListView
                         scrollShuttle.eSide = E_MOVE.LEFT;
                         StartCoroutine(_Adapter.OutShuttle(scrollShuttle.rtShuttle, scrollShuttle.iIdx, scrollShuttle.iPosition));
                     }                    
-                    scrollShuttle.iPosition += _Adapter.getShuttleCount();
-                    float fPosEyr = _Adapter.getShuttleWidth() * _Adapter.getShuttleCount();
+                    scrollShuttle.iPosition += _Adapter.getShuttleCount() * _Adapter.getShuttleSeekJump();
+                    float fPosEyr = _Adapter.getShuttleWidth() * scrollShuttle.rtShuttle.localScale.x * _Adapter.getShuttleCount();
 
-                    scrollShuttle.rtShuttle.Translate(fPosEyr, 0, 0);
+                    scrollShuttle.rtShuttle.localPosition += new Vector3(fPosEyr, 0, 0);
                 }
             }
             else
