@@ -44,13 +44,13 @@ public class NUIListViewItem : NUIBaseListView
                     }
 
                     // A row leaving past the top is moved a full pool length down and now stands
-                    // for the item shuttle-count positions later. Example: 6 rows, row at position
-                    // 2 becomes position 8.
-                    shuttle.iPosition += _Adapter.getShuttleCount();
+                    // for the item shuttle-count times seek-jump positions later. Example: 6 rows,
+                    // jump 1, row at position 2 becomes position 8.
+                    shuttle.iPosition += _Adapter.getShuttleCount() * _Adapter.getShuttleSeekJump();
                     // Shift distance is row size times pool size, so the recycled row lands
                     // directly after the last pooled row without a gap.
-                    float fPos = -_Adapter.getShuttleWidth() * _Adapter.getShuttleCount();
-                    shuttle.rtShuttle.Translate(0f, fPos, 0f);
+                    float fPos = -_Adapter.getShuttleWidth() * shuttle.rtShuttle.localScale.y * _Adapter.getShuttleCount();
+                    shuttle.rtShuttle.localPosition += new Vector3(0f, fPos, 0f);
                 }
                 else if (bBottom)
                 {
@@ -60,9 +60,9 @@ public class NUIListViewItem : NUIBaseListView
                         StartCoroutine(_Adapter.OutShuttle(shuttle.rtShuttle, shuttle.iIdx, shuttle.iPosition));
                     }
 
-                    shuttle.iPosition -= _Adapter.getShuttleCount();
-                    float fPos = _Adapter.getShuttleWidth() * _Adapter.getShuttleCount();
-                    shuttle.rtShuttle.Translate(0f, fPos, 0f);
+                    shuttle.iPosition -= _Adapter.getShuttleCount() * _Adapter.getShuttleSeekJump();
+                    float fPos = _Adapter.getShuttleWidth() * shuttle.rtShuttle.localScale.y * _Adapter.getShuttleCount();
+                    shuttle.rtShuttle.localPosition += new Vector3(0f, fPos, 0f);
                 }
             }
             else
@@ -99,7 +99,7 @@ public class NUIListViewItem : NUIBaseListView
             {
                 NUIItemButton bt = _rtContent.GetChild(i).GetComponent<NUIItemButton>();
                 // Loop runs over every child of the content, and each child with a transform
-                // creates its own drag icon; the field ends up holding the last one created.
+                // creates its own drag icon in place of the one before; the field holds the last.
                 if (bt.GetThisTransform() != null)
                 {
                     Canvas canvas = DragMe.FindInParents<Canvas>(this.gameObject);
@@ -109,6 +109,8 @@ public class NUIListViewItem : NUIBaseListView
                         return;
                     }
 
+                    if (null != _DraggingIcon)
+                        Destroy(_DraggingIcon);
                     _DraggingIcon = new GameObject("frameicon");
 
                     // Parented to the canvas and put last so the icon draws above the list instead
