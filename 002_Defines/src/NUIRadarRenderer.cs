@@ -146,6 +146,8 @@ public class NUIRadarRenderer : MonoBehaviour
 		}
 
 		// 버텍스 UV 정보를 Mesh에 할당
+		if ( _meshFilter.sharedMesh.vertexCount > aVert.Length )
+			_meshFilter.sharedMesh.Clear();
 		_meshFilter.sharedMesh.vertices = aVert;
 		_meshFilter.sharedMesh.uv = aUV;
 	}
