@@ -273,6 +273,7 @@ public class NUIWheeView : NUIBaseListView
         {            
             // Down events fire only when the press starts inside the wheel rect, and only then are
             // later moves tracked.
+            _bInSide = false;
             if (IsInside(Input.mousePosition, out vec3Hit))
             {
                 _bInSide = true;
