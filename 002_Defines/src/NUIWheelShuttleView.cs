@@ -277,7 +277,7 @@ public class NUIWheelShuttleView : NUIBaseListView
                                 // wrapping around the data count, so the visible items stay
                                 // consecutive.
                                 int iNextIdx = shuttle.iIdx + 1;
-                                if ( _Adapter.getShuttleCount() <= iNextIdx)
+                                if ( _listShuttle.Count <= iNextIdx)
                                     iNextIdx = 0;
                                     
                                 Shuttle nextShuttle = _listShuttle[iNextIdx];
@@ -292,7 +292,7 @@ public class NUIWheelShuttleView : NUIBaseListView
                             {
                                 int iNextIdx = shuttle.iIdx - 1;
                                 if ( 0 > iNextIdx )
-                                    iNextIdx = _Adapter.getShuttleCount() - 1;
+                                    iNextIdx = _listShuttle.Count - 1;
                                 
                                 Shuttle nextShuttle = _listShuttle[iNextIdx];
                                 shuttle.iPosition = nextShuttle.iPosition + 1;
@@ -366,9 +366,9 @@ public class NUIWheelShuttleView : NUIBaseListView
             addShuttle.iIdx = i;
             addShuttle.iPosition = addShuttle.iIdx * _Adapter.getShuttleSeekJump();
 
-            // Remembered indices are read by slot number, so the saved list must hold at least as
-            // many entries as shuttles made now.
-            if (_bRememeber && 0 < _listStatic.Count)
+            // Remembered indices are read by slot number; slots beyond the saved list keep their
+            // default index and position.
+            if (_bRememeber && i < _listStatic.Count)
             {
                 Shuttle shuttle = _listStatic[i];
                 addShuttle.iIdx = shuttle.iIdx;
@@ -394,6 +394,8 @@ public class NUIWheelShuttleView : NUIBaseListView
             float f = _fAngleRemem - MENU_ANGLE * temp;
             if (45 <= f)
                 temp += 1;
+            else if (-45 >= f)
+                temp -= 1;
 
             _fTotalAngle = temp * MENU_ANGLE;
             _rtWheel.localRotation = Quaternion.AngleAxis(_fTotalAngle, Vector3.forward);
