@@ -182,7 +182,7 @@ namespace Obsanor
                                         // The peeked head is the in-flight request itself, so this
                                         // removes it and lets the next one start.
                                         readyQueue.Dequeue();
-                                        currentRAR = null;
+                                        Abort();
                                     }
                                     else
                                     {
