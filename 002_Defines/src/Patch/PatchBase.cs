@@ -197,6 +197,9 @@ namespace Patch
             Dictionary<string, byte[]> dicZip = ZipLib.Decompress(_wwwPatchObject.url, _wwwPatchObject.bytes);
             if(dicZip == null)
             {
+                Debug.LogError("_patchManager.StopPatch  UnpackSaveZip null == dicZip");
+                this._patchManager.StopPatch(_iRevision);
+                _wwwPatchObject.Dispose();
                 yield break;
             }
 
