@@ -341,9 +341,25 @@ namespace Patch
         {
             STATE_ACYNC state = asyncResult.AsyncState as STATE_ACYNC;
             FileStream fs = state.fs;
-            fs.EndWrite(asyncResult);
-            fs.Close();
-            fs = null;
+            try
+            {
+                fs.EndWrite(asyncResult);
+            }
+            catch (Exception e)
+            {
+                string str = "EndWriteCallback : " + state.filename + "\n" + e.ToString();
+                Debug.LogError(str);
+                lock (_listError)
+                {
+                    _listError.Add(str);
+                }
+                return;
+            }
+            finally
+            {
+                fs.Close();
+                fs = null;
+            }
 
             lock (_listAcync)
             {
