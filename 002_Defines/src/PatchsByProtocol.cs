@@ -42,7 +42,7 @@ public class PatchsByProtocol : MonoBehaviour
         }
         Loading.HideSpin(false);
 
-        if (null != res.PatchFileList)
+        if (null != res.PatchFileList && 0 < res.PatchFileList.Count)
         {
             Debug.Log(string.Format("res.PatchFileList {0} / {1}", _iRevisionTotal, res.PatchFileList.Count));
             foreach (PatchFileInfo info in res.PatchFileList)
@@ -318,8 +318,8 @@ public class PatchsByProtocol : MonoBehaviour
                 {
                     case E_EXT_NAME.IOS:
                     case E_EXT_NAME.AOS:
-                        int iLoc2 = strName.LastIndexOf("/");
                         strName = strName.Replace("\\", "/");
+                        int iLoc2 = strName.LastIndexOf("/");
                         if (false == IsUnderPath(strPath, strPath + "/" + strName))
                         {
                             Debug.LogError("PatchCompletedUnpack path out of data folder " + strName);
