@@ -174,9 +174,9 @@ public class PatchsByTxt : MonoBehaviour
             string strError = "patch url\n" + www.error + "\n" + www.url;
             Debug.LogError(strError);
 
-            // On failure this retries with the revision request rather than the list request, and
-            // it does not update _wwwUrl.
-            StartCoroutine(WaitForRequestUrl(_wwwRev));
+            // On failure this retries the list request with a new download.
+            _wwwUrl = new WWW(www.url);
+            StartCoroutine(WaitForRequestUrl(_wwwUrl, bJson));
 
             if (null != _delegateLog)
                 _delegateLog("failed patch");
@@ -388,10 +388,8 @@ public class PatchsByTxt : MonoBehaviour
                 {
                     case E_Extname.IOS:
                     case E_Extname.AOS:
-                        // The slash position is taken before backslashes are converted, so a name
-                        // that only uses backslashes gets no folder created.
-                        int iFind = strName.LastIndexOf("/");
                         strName = strName.Replace("\\","/");
+                        int iFind = strName.LastIndexOf("/");
                         // Entries whose resolved path leaves persistent storage are skipped but
                         // still count as handled.
                         if (false == IsInsideFolder(strPath, strPath + "/" + strName))
