@@ -653,8 +653,8 @@ public class PathFindingManager : BaseMonoBehaviour
                         m_CalcCheckConnectableInfo.start_collision_min_x = -n_ToMinimumConnbectableWidth;
                         m_CalcCheckConnectableInfo.start_collision_max_x = n_ToMinimumConnbectableWidth;
 
-                        // This second test reuses the ray origins set up for the narrow width.
-                        // Only the width fields change here; SetupRayOrigin is not called again.
+                        // This second test rebuilds the ray origins for the wider width.
+                        m_CalcCheckConnectableInfo.SetupRayOrigin();
                         if (!CheckConnectablePoint(m_CalcCheckConnectableInfo))
                         {
                             n_calced_dist *= 5;
@@ -709,6 +709,7 @@ public class PathFindingManager : BaseMonoBehaviour
 
                     m_CalcCheckConnectableInfo.start_collision_min_x = -n_SafeConnbectableWidth;
                     m_CalcCheckConnectableInfo.start_collision_max_x = n_SafeConnbectableWidth;
+                    m_CalcCheckConnectableInfo.SetupRayOrigin();
 
                     bool n_is_additional_connectable = true;
                     if (!CheckConnectablePoint(m_CalcCheckConnectableInfo))
@@ -746,7 +747,7 @@ public class PathFindingManager : BaseMonoBehaviour
                 n_StartEndPointConnectInfo.connect_from_point = m_StartPoint;
                 // This direct start-to-end edge is stored in the end point's incoming list with
                 // the start point as its source, so the search can finish in a single step.
-                n_StartEndPointConnectInfo.cost = m_CalcCheckConnectableInfo.calced_dist;
+                n_StartEndPointConnectInfo.cost = n_calced_dist;
 
                 io_Request.end_connect_list.Add(n_StartEndPointConnectInfo);
             }
