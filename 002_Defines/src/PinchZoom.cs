@@ -214,7 +214,7 @@ public class PinchZoom : MonoBehaviour {
         {
             // Drag adds the raw screen-pixel delta to the world position, which assumes one world
             // unit equals one pixel on this camera.
-            Vector3 vPos = new Vector2(Input.GetTouch(0).position.x - _vPrePos.x, Input.GetTouch(0).position.y - _vPrePos.y);
+            Vector3 vPos = new Vector2(Input.GetTouch(0).deltaPosition.x, Input.GetTouch(0).deltaPosition.y);
             vPos = transform.position + vPos;
             vPos = __calcPosInCanMoveRect(vPos);
             transform.position = vPos;
