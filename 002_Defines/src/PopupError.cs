@@ -67,8 +67,8 @@ public class PopupError : NUIPopupScene
 
 		if( ! _dicCheck.ContainsKey( str ) )
 		{
-			// The shown text is recorded too, so a repeat of it while it is pending is dropped
-			// rather than queued.
+			// The shown text is recorded too, so a repeat of it is dropped until the popup
+			// starts showing it.
 			_dicCheck.Add( str, 0 );
 		}
 		return App.sceneManager.AddPopup( goParent, "PopupError", null, true, str, eAction ).GetComponent<PopupError>();
@@ -86,6 +86,7 @@ public class PopupError : NUIPopupScene
 		_this = this;
 
 		string str = (string)aoParam[ 0 ]; 
+		_dicCheck.Remove( str );
 		E_ACTION eAction = E_ACTION.NONE;
 		// The action argument is optional. With only the text, the action is NONE.
 		if( 2 <= aoParam.Length )
