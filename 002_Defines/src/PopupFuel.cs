@@ -172,7 +172,13 @@ public class PopupFuel : NUIPopupScene
 		// On result -1805 the popup just closes, with no refresh and no toast.
 		if (result == -1805)
 		{
+			Loading.HideSpin();
 			App.sceneManager.BackScene(true);
+
+			if(null != PopupFuelList._this)
+			{
+				PopupFuelList._this.gameObject.SetActive(true);
+			}
 		}
 		else
 		{
