@@ -128,10 +128,12 @@ public class PopupNoticeUpdate : NUIPopupScene
 		{
 		case E_TYPE.UPDATE:
 			string str = App.gameConfig.GetString( "url_" + App.GetOS() );
+			Application.OpenURL( str );
 			break;
 
 		case E_TYPE.TWITTER:
 			string str2 = App.gameConfig.GetString( "url_twitter" );
+			Application.OpenURL( str2 );
 			break;
 
 		case E_TYPE.NEW_PATCH:
