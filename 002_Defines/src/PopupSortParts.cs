@@ -94,6 +94,15 @@ public class PopupSortParts : NUIBaseScene
 		StartCoroutine( CoPreStart2( aoParam ) );
 	}
 
+	private static void CopySortBase( STSortBase stSrc, STSortBase stDst )
+	{
+		stDst.iBasic = stSrc.iBasic;
+		stDst.iParameter = stSrc.iParameter;
+		stDst.eRarity = stSrc.eRarity;
+		stDst.eSetHagane = stSrc.eSetHagane;
+		stDst.bUpDown = stSrc.bUpDown;
+	}
+
 	public IEnumerator CoPreStart2( object[] aoParam )
 	{
 		int iCategoryCount = 0;
@@ -111,7 +120,9 @@ public class PopupSortParts : NUIBaseScene
 		switch( _eParts )
 		{
 			case Defines.E_PARTS_TYPE.WEAPON:
-				_stSortWeapon = SortBar._stSortWeapon;
+				CopySortBase( SortBar._stSortWeapon, _stSortWeapon );
+				_stSortWeapon.eCategory = SortBar._stSortWeapon.eCategory;
+				_stSortWeapon.eAmmo = SortBar._stSortWeapon.eAmmo;
 				_goType.SetActive( true );
 				AppUI.SetText( _textType, TextManager.Get( 30108, TextManager.E_TYPE.TEXT ) );
 				iCategoryCount = 8;
@@ -123,7 +134,9 @@ public class PopupSortParts : NUIBaseScene
 				iTextId = 30111;
 				break;
 			case Defines.E_PARTS_TYPE.TOP:
-				_stSortTop = SortBar._stSortTop;
+				CopySortBase( SortBar._stSortTop, _stSortTop );
+				_stSortTop.eCategory = SortBar._stSortTop.eCategory;
+				_stSortTop.eSearch = SortBar._stSortTop.eSearch;
 				_goType.SetActive( true );
 				AppUI.SetText( _textType, TextManager.Get( 30109, TextManager.E_TYPE.TEXT ) );
 				iCategoryCount = 5;
@@ -135,7 +148,8 @@ public class PopupSortParts : NUIBaseScene
 				iTextId = 30105;
 				break;
 			case Defines.E_PARTS_TYPE.LEG:
-				_stSortLeg = SortBar._stSortLeg;
+				CopySortBase( SortBar._stSortLeg, _stSortLeg );
+				_stSortLeg.eCategory = SortBar._stSortLeg.eCategory;
 				_goType.SetActive( false );
 				iCategoryCount = 5;
 				iCategoryTextId = 33005;
