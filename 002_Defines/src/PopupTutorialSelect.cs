@@ -81,8 +81,8 @@ public class PopupTutorialSelect : NUIPopupScene
         // The short tutorial uses the same file name with a "sim_" prefix.
         TutorialManager.PlayTutorial("sim_" + strFile, iSeq, eTuto);
 
-        // Unlike OnClickNormal, the key here is chosen by iSeq == -1, not by _iPrefab.
-        if (iSeq == -1)
+        // As in OnClickNormal, the key here is chosen by _iPrefab.
+        if (_iPrefab < 3000)
             IniManager.Instance.SetString("TUTO2000_GROUP", _iGroup + "@simple");
         else
             IniManager.Instance.SetString("TUTO3000_GROUP", _iGroup + "@simple");
