@@ -316,6 +316,11 @@ public class Production_grade : MonoBehaviour
             Loading.HideSpin(false);
         }
 
+        if (_IsProductionEnd)
+        {
+            yield break;
+        }
+
         switch (_iEffectLevel)
         {
             case 3:
