@@ -2409,15 +2409,15 @@ public class ProtoHandler : MonoBehaviour, Obsanor.ProtoWebClientHandler {
 	public void		ResUnitKeepIn(short result, UnitKeepInReq req, UnitKeepInRes res) {
 		if( result != 0 ) { SetLog( MethodBase.GetCurrentMethod().Name, result ); return; }
 
-		// The check is on the manage screen, but the call goes to the keep screen.
-		if( SUnitManage._this )
+		// Forwarded only while the keep screen is open.
+		if( SUnitKeep._this )
 			SUnitKeep._this.ResUnitKeepIn( res );
 	}
 	
 	public void		ResUnitKeepOut(short result, UnitKeepOutReq req, UnitKeepOutRes res) {
 		if( result != 0 ) { SetLog( MethodBase.GetCurrentMethod().Name, result ); return; }
 
-		if( SUnitManage._this )
+		if( SUnitKeep._this )
 			SUnitKeep._this.ResUnitKeepOut( res );
 	}
 
