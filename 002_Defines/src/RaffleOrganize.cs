@@ -130,6 +130,7 @@ public class RaffleOrganize : MonoBehaviour
         _iAttackerLibId = 0;
         _iDriverLibId = 0;
         _IsSearchEnd = false;
+        _IsSearchingSuccess = false;
 
         _strErrorCommon = TextManager.Get(3507, TextManager.E_TYPE.TEXT).strText;
         _strErrorPartsCommon = TextManager.Get(SharedData.stPlayer.iBaseId + 902, TextManager.E_TYPE.BASEMENT).strText;
@@ -673,7 +674,7 @@ public class RaffleOrganize : MonoBehaviour
         bool _IsSearchTop = false;
         bool _IsBool = false;
 
-        while (!_IsBool)
+        while (!_IsBool && iTopCount > 0)
         {
             int iSumWeight = _listAutoWeapon[_iResultIdxWeapon].iWeight + _listAutoTop[_iResultIdxTop].iWeight;
 
@@ -809,6 +810,7 @@ public class RaffleOrganize : MonoBehaviour
                     AutoOrganize._this.ChangeBalloonText(_strErrorPartsCommon, 11.0f, -183.0f);
                 }
 
+                _IsSearchEnd = true;
                 return;
             }
         }
