@@ -329,6 +329,7 @@ public class RaidCooperationList : NUIGameScene
 		{
 			AppUI.Toast(TextManager.Get(43020, TextManager.E_TYPE.TEXT).strText, 3.0f);
             Debug.LogRed("RaidUnitedFriends was Null!!");
+            Loading.HideSpin();
             App.sceneManager.BackScene();
 			return;
 		}
