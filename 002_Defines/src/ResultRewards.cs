@@ -142,7 +142,7 @@ public class ResultRewards : NUIBase
 			{
 				this.SetIcon_Text(this._stGainItem);
 			}
-			if (this._fTotalTime >= this._animator.GetCurrentAnimatorClipInfo(0).Length)
+			if (this._fTotalTime >= this._animator.GetCurrentAnimatorStateInfo(0).length)
 			{
 				this._IsExecution = true;
 			}
