@@ -1645,8 +1645,10 @@ public class SBattle : NUIGameScene {
 		_stRaidMission.lRaidNoticeSn = res.LastNoticeSn;
 
 		if(ga.util.Singleton<BattleNetManager>.instance != null) {
-			// The response resets the disconnect timer, which stops the 7-second disconnect check.
+			// The response clears the request flag and resets the disconnect timer, which stops the
+			// 7-second disconnect check.
 			_fCurReqRaidMissionLog = 0f;
+			_bIsSendReqRaidMissionLog = false;
 			ga.util.Singleton<BattleNetManager>.instance.SetRealTimeLog(res);
 		}
 	}
