@@ -970,7 +970,7 @@ public class SBattleResult : NUIGameScene
 					{
 						// Each next cell that is rare is revealed only after its entry effect has
 						// run, plus one second. This staggers rare items.
-						if ((i + 1) <= (iArrayCnt1 - 1))
+						if ((i + 1) <= (iArrayCnt1 - 1) && null != _agoRewards[i + 1])
 						{
 							ResultRewards rewardData = _agoRewards[i + 1].transform.GetComponent<ResultRewards>();
 
@@ -997,6 +997,10 @@ public class SBattleResult : NUIGameScene
 				int iDiaCnt = 0;
 				for (int i = 0; i < iArrayCnt; ++i)
 				{
+					if (null == _agoRewards[i])
+					{
+						continue;
+					}
 					ResultRewards rewardData = _agoRewards[i].transform.GetComponent<ResultRewards>();
 
 					if (rewardData._stGainItem.ObjectRarity == 1)
