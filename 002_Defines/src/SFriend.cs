@@ -144,6 +144,7 @@ public class SFriend : NUIGameScene
             {
                 int iToggle = (int)aoParam[1];
                 var NoticeToggle = _goRight.transform.FindChild(string.Format("ToggleGroup/Toggle{0}", iToggle)).GetComponent<Toggle>();
+                _eType = E_SFRIEND_TYPE.NONE;
                 NoticeToggle.isOn = true;
 
                 // _eType is set here, so if the toggle handler runs afterwards it sees no change
@@ -268,15 +269,31 @@ public class SFriend : NUIGameScene
                 break;
         }
 
-        // Polls every TWEEN_DELAY until the Res handler clears the flag. If no response ever
-        // arrives, SetList never runs for this switch.
-        while (_IsCommunicateToServer == true)
+        // Polls every TWEEN_DELAY until the Res handler clears the flag and the current tab's list
+        // has arrived. If no response ever arrives, SetList never runs for this switch.
+        while (_IsCommunicateToServer == true || IsListLoaded(_eType) == false)
         {
             yield return new WaitForSeconds(TWEEN_DELAY);
         }
         SetList(_eType);
 
         yield return null;
+    }
+
+    private bool IsListLoaded(E_SFRIEND_TYPE eType)
+    {
+        switch (eType)
+        {
+            case E_SFRIEND_TYPE.APPLICATION:
+                return _IsFirstExecute_Random;
+            case E_SFRIEND_TYPE.CONFIRM_WAIT:
+                return _IsFirstExecute_FriendInvitation;
+            case E_SFRIEND_TYPE.APPLICATION_SUMMARY:
+                return _IsFirstExecute_FriendRequests;
+            case E_SFRIEND_TYPE.FRIEND_SUMMARY:
+                return _IsFirstExecute_FriendList;
+        }
+        return true;
     }
 
     private void SetList(E_SFRIEND_TYPE eType)
@@ -851,9 +868,9 @@ public class SFriend : NUIGameScene
             _listInvitations.Remove(stData);
         }
 
-        // The friend list is fetched again only if it was already loaded and not empty. Otherwise
+        // The friend list is fetched again only if it was already loaded. Otherwise
         // the first visit to that tab fetches it.
-        if (_listFriendList.Count > 0)
+        if (_listFriendList.Count > 0 || _IsFirstExecute_FriendList == true)
         {
             _IsCommunicateToServer = true;
             Loading.ShowSpin();
