@@ -29,8 +29,8 @@ public class SLongTap : MonoBehaviour
 
         if(_bPressed)
         {
-            // The timer adds the fixed step in every frame, not the real frame time.
-            _fTime += Time.fixedDeltaTime;
+            // The timer adds the real frame time in every frame.
+            _fTime += Time.deltaTime;
             // The menu opens 0.2 s past the configured coefficient; the flag is cleared first so
             // it opens only once per press.
             if (Singleton<CoefficientDataMgr>.instance.Coef_LongTab + 0.2f <= _fTime)
