@@ -773,7 +773,9 @@ public class SMission : NUIGameScene
                     _IsOnceWork = true;
                     _IsResponseList = false;
                     _stShortRemainTimeDailyMission = null;
+                    _IsDailyPop = true;
                     _listDaily.Clear();
+                    _listEventFever.Clear();
                     _listIntegratedEvent.Clear();
                     _listIntegratedEvent.Add(null);
                     _listIntegratedEvent.Add(null);
