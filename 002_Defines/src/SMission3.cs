@@ -353,7 +353,9 @@ public class SMission3 : NUIGameScene
 	/// </summary>
 	public void OnClickRewardDetail()
 	{
-		EpisodeData.Param	param	=	ga.util.Singleton<EpisodeManager>.instance.GetEpisodeData(_listMissions[_iMissionIdx].iEpisodeId);
+		Defines.STBaseMission	stMission	=	(null == SMission2._this && SMission._eMission == Defines.E_MISSION.NORMAL)
+			? _listChapter[_iChapterIdx - 1].listMission[_iMissionIdx] : _listMissions[_iMissionIdx];
+		EpisodeData.Param	param	=	ga.util.Singleton<EpisodeManager>.instance.GetEpisodeData(stMission.iEpisodeId);
 
 		// Index 4 is past the four difficulties (0-3) used by SetListView, so this reads a
 		// separate all-clear reward entry.
@@ -365,15 +367,15 @@ public class SMission3 : NUIGameScene
 
 		if(0 < stReward.iCount && 0 < stRewardSR.iCount)
 		{
-			App.sceneManager.AddSubScene(gameObject, "SMission/RewardDetail", true, false, Defines.E_MISSION_REWARD.ALL, stReward, stRewardSR, _listMissions[_iMissionIdx].listRanks);
+			App.sceneManager.AddSubScene(gameObject, "SMission/RewardDetail", true, false, Defines.E_MISSION_REWARD.ALL, stReward, stRewardSR, stMission.listRanks);
 		}
 		else if(0 < stReward.iCount && stRewardSR.iCount == 0)
 		{
-			App.sceneManager.AddSubScene(gameObject, "SMission/RewardDetailSingle", true, false, Defines.E_MISSION_REWARD.ALL_FIRST, stReward, _listMissions[_iMissionIdx].listRanks);
+			App.sceneManager.AddSubScene(gameObject, "SMission/RewardDetailSingle", true, false, Defines.E_MISSION_REWARD.ALL_FIRST, stReward, stMission.listRanks);
 		}
 		else if(stReward.iCount == 0 && 0 < stRewardSR.iCount)
 		{
-			App.sceneManager.AddSubScene(gameObject, "SMission/RewardDetailSingle", true, false, Defines.E_MISSION_REWARD.ALL_SRANK, stRewardSR, _listMissions[_iMissionIdx].listRanks);
+			App.sceneManager.AddSubScene(gameObject, "SMission/RewardDetailSingle", true, false, Defines.E_MISSION_REWARD.ALL_SRANK, stRewardSR, stMission.listRanks);
 		}
 	}
 
