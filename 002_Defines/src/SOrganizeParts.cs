@@ -207,12 +207,12 @@ public class SOrganizeParts : NUIGameScene
 
 			for( int j = 0; j < stParty2.alTeamSn.Length; j++ )
 			{
-				if( stParty.aiTeamStats[j] != 0 )
+				if( stParty2.aiTeamStats[j] != 0 )
 				{
 					continue;
 				}
 
-				STTeamData stTeam = SharedData.FindTeam( stParty.alTeamSn[j] );
+				STTeamData stTeam = SharedData.FindTeam( stParty2.alTeamSn[j] );
 
 				if( null != stTeam )
 				{
