@@ -938,10 +938,10 @@ public class SOrganizeUnit : NUIGameScene
             // parts.
             if (snWeapon == snTop && snTop == snLeg)
             {
+                snSet = snWeapon;
                 snWeapon = 0;
                 snTop = 0;
                 snLeg = 0;
-                snSet = snWeapon;
             }
 
             if (snWeapon > 0)
@@ -1475,7 +1475,7 @@ public class SOrganizeUnit : NUIGameScene
 
         //탱크 부품이 전원 세팅되지 않았다.
         //전조?    탑or하체
-        if (tank._stTopData.iGenre == 4 || tank._stTopData.iGenre == 5)
+        if (tank._stTopData != null && (tank._stTopData.iGenre == 4 || tank._stTopData.iGenre == 5))
         {
             if (tank._stTopData != null &&  tank._stLegData != null && tank._stCommander != null && tank._stAttacker != null && tank._stDriver != null)   //유닛도 체크해라 (체크확인)
             {
@@ -1640,11 +1640,11 @@ public class SOrganizeUnit : NUIGameScene
             if (SOrganizeUnit._this._eUnits == b2.eUnitJob) iPriority += 5000000;
 
             //만약 어느 한 쪽이 사용 중인 설계도고, 그에 대한 중복 기갑이 다른 팀 혹은 뒤 직업에 이미 배치되어있다면 가중치를 준다.
-            if (a.bTraining) iPriority += 100000;
-            else if (b.bTraining) iPriority -= 100000;
+            if (a.bTraining && !b.bTraining) iPriority += 100000;
+            else if (b.bTraining && !a.bTraining) iPriority -= 100000;
 
-            if (a2.IsSameGroupId) iPriority += 10000;
-            else if (b2.IsSameGroupId) iPriority -= 10000;
+            if (a2.IsSameGroupId && !b2.IsSameGroupId) iPriority += 10000;
+            else if (b2.IsSameGroupId && !a2.IsSameGroupId) iPriority -= 10000;
 
 
             return CompareUnit(a, b, _iSign, iPriority);
