@@ -1278,9 +1278,8 @@ public class SPartsManage : NUIBaseScene
                 }
             }
 
-            // listSortData[0] throws when no owned part matches the chosen type, so this needs at
-            // least one match.
-            if (null == PopupSetUpgrade._this )
+            // The top bar shows the first owned part of the chosen type when at least one matches.
+            if (null == PopupSetUpgrade._this && listSortData.Count > 0)
                 _topBar.Set(_eParts, listSortData[0].stParts.iId);
             
             RedrawList(_eParts);
