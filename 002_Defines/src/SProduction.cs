@@ -375,6 +375,7 @@ public class SProduction : NUIBaseScene
         switch (_eState)
         {
             case E_STATE.ACT1:
+                if (_bLoaded == false) break;
                 _goAct1.SetActive(false);
                 SetState(E_STATE.ACT2);
                 break;
