@@ -162,6 +162,7 @@ public class SQuest : NUIBaseScene
 	
 	public void OnToggle(Toggle toggle)
 	{
+		bool bReq = false;
 		if (toggle.isOn == true)
 		{
 			Debug.Log("OnToggle " + toggle.name);
@@ -178,6 +179,7 @@ public class SQuest : NUIBaseScene
 				// sends a new request every time this tab is picked.
 				if (_listQuest.Count == 0)
 				{
+					bReq = true;
 					Loading.ShowSpin();
 					ProtoHandler._this.ReqQuestList();
 				}
@@ -192,6 +194,7 @@ public class SQuest : NUIBaseScene
 				if (_bReqAchieve == false)
 				{
 					Loading.ShowSpin();
+					bReq = true;
 					ProtoHandler._this.ReqAchievementList(1);
 				}
 				else
@@ -205,6 +208,7 @@ public class SQuest : NUIBaseScene
 				if (_bReqAchieveComplete == false)
 				{
 					Loading.ShowSpin();
+					bReq = true;
 					ProtoHandler._this.ReqAchievementList(2);
 				}
 				else
@@ -219,9 +223,9 @@ public class SQuest : NUIBaseScene
 			_toggleLast = toggle;
 		}
 		
-		// Runs on both on and off events. The spinner shown above for a request is hidden here
-		// right away, and the response handler is what shows the list.
-		Loading.HideSpin();
+		// Runs on both on and off events. The spinner shown above for a request stays up until
+		// the response handler shows the list.
+		if (bReq == false) Loading.HideSpin();
 	}
 	
 	public bool OnClickCellQuest(RectTransform rt)
@@ -350,6 +354,7 @@ public class SQuest : NUIBaseScene
 	
 	public void ResQuestReward(QuestRewardRes res)
 	{
+		if (null == res) Loading.HideSpin();
 		if (null != res)
 		{
 			// Assumes res.Quest and res.QuestRewards are present once res is not null.
