@@ -209,10 +209,10 @@ public class SRaidMission2 : NUIGameScene
                 System.TimeSpan timespan = new System.TimeSpan(lDeltaTime);
 
                 // Udpate to next remained duration
-                if (timespan.Hours > 0 || timespan.Minutes > 0 || timespan.Seconds > 0)
+                if (timespan.Days > 0 || timespan.Hours > 0 || timespan.Minutes > 0 || timespan.Seconds > 0)
                 {
                     AppUI.SetText(_txtToEnd, "[ " + TextManager.Get(43009).strText + string.Format(@"<size=30><color=""#ffff00ff""> {0:d2}:{1:d2}:{2:d2}</color></size> ]",
-                        timespan.Hours,
+                        (int)timespan.TotalHours,
                         timespan.Minutes,
                         timespan.Seconds), -1);
                 }
