@@ -305,10 +305,10 @@ public class SRaidMissionChatting : NUIGameScene
 			stData.stUnit				= SharedData.tableMyUnit.GetList()[i];
 
 			// With no previous selection, the server's saved unit is checked; if none is saved
-			// (serial 0 or below), the first owned unit is checked instead.
+			// (serial 0 or below) or it is no longer owned, the first owned unit is checked instead.
 			if(null == _stLastCellData_Character) 
 			{
-				if(_stRaidMission.lRaidChatUnitSn > 0)
+				if(_stRaidMission.lRaidChatUnitSn > 0 && null != SharedData.tableMyUnit.Find(_stRaidMission.lRaidChatUnitSn))
 				{
 					if(_stRaidMission.lRaidChatUnitSn == stData.stUnit.lUnitSn)
 					{
@@ -607,6 +607,7 @@ public class SRaidMissionChatting : NUIGameScene
 		if (null != _lastcell)
 		{
 			_lastcell.RedrawIcon ();
+			AppUI.SetItemImage (_imgRepresentativeCharacter, Defines.E_OBJECT_KIND.UNIT, _stLastCellData_Character.stUnit.GetImgId ());
 		} 
 		else 
 		{
