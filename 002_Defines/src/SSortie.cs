@@ -602,12 +602,12 @@ public class SSortie : NUIGameScene
             yield return null;
         }
 
-        // A failed mask load only waits one frame and carries on, so the assetBundle accesses
-        // below then throw.
+        // A failed mask load shows an error and stops the setup, as the map load does.
         if (null == wwwMask.assetBundle)
         {
             PopupError.InstantiatePopup(this.gameObject, String.Format("Load failed {0} Mask", strMaskName), PopupError.E_ACTION.NONE);
-            yield return null;
+            TweenIn();
+            yield break;
         }
 
         Texture2D texMask = wwwMask.assetBundle.LoadAsset(String.Format("mask_{0}_{1}", mapName, episode.iFilterID), typeof(Texture2D)) as Texture2D;
@@ -845,7 +845,7 @@ public class SSortie : NUIGameScene
             default:
                 if (aoParam != null)
                 {
-                    if (aoParam.Length > 0)
+                    if (aoParam.Length > 1)
                     {
                         bHardwareBackButton = (bool)aParam[1];
 
@@ -1021,12 +1021,12 @@ public class SSortie : NUIGameScene
             int iNum = int.Parse(Regex.Replace(toggle.name, "[^0-9.]", String.Empty));
 
             _stParty = SharedData.listMyParty[iNum];
-            _iPartyNum = iNum;
 
             if (_bScroll == false)
             {
                 StartCoroutine(coChange(iNum));
             }
+            _iPartyNum = iNum;
 
             for (int k = 0; k < 3; k++)
             {
@@ -1125,8 +1125,8 @@ public class SSortie : NUIGameScene
             }
         }
 
-        // _iPartyNum is also set by OnToggleParty before this coroutine starts. In that case the
-        // interval computes to zero and the wheel does not move.
+        // _iPartyNum is also set by OnToggleParty right after this coroutine starts, once the
+        // interval has been computed.
         _iPartyNum = iPartyNum;
         yield return null;
     }
@@ -1936,10 +1936,9 @@ public class SSortie : NUIGameScene
             {
                 if (_stBaseMission.IsForcedMission == false && _stBaseMission.IsRaidMission == false)
                 {
-                    if (TutorialLimitFunction._eTeamOpen >= E_TEAM_OPEN.T_1_4)
+                    if (TutorialLimitFunction._eTeamOpen >= E_TEAM_OPEN.T_1_4 && _listBattleFriends.Count > 0)
                     {
-                        // This takes the first list entry as the default friend, so a non-null but
-                        // empty TeamFourList would throw here.
+                        // This takes the first list entry as the default friend.
                         _stSelectBattleFriend = _listBattleFriends[0];
                         _bFriendSlot1State = true;
 
