@@ -37,6 +37,7 @@ public class SUnitEvolution : NUIBaseScene
     private GameObject      _goSlot;
     private GameObject      _goStuff;
     public  Button          _btnEvolution;
+    private GameObject      _goEffectCamera;
     
                             
     private Defines.E_RARITY_CARD
@@ -182,9 +183,10 @@ public class SUnitEvolution : NUIBaseScene
 
     public override bool OnPreDestroy()
     {
-        if (null != GameObject.Find("EffectCamera"))
+        GameObject goEffectCamera = (null != _goEffectCamera) ? _goEffectCamera : GameObject.Find("EffectCamera");
+        if (null != goEffectCamera)
         {
-            GameObject.Find("EffectCamera").SetActive(true);
+            goEffectCamera.SetActive(true);
         }
 
         TweenOut();
@@ -203,10 +205,10 @@ public class SUnitEvolution : NUIBaseScene
                     bool bOk = (bool)aParam[0];
                     if (bOk)
                     {
-                        // Evolution goes ahead only on Yes and only when the picked count equals
-                        // the required count. _iCounting excludes iEvolutionCurrentCount, so this
-                        // is a stricter test than the one that enables the button.
-                        if (_iCounting == _iSelectMax)
+                        // Evolution goes ahead only on Yes and only when the server count plus the
+                        // picked count equals the required count, the same test that enables the
+                        // button.
+                        if (_stBaseUnit.iEvolutionCurrentCount + _iCounting == _iSelectMax)
                         {
                             if (_listSelectedUnit.Count != 0)
                             {
@@ -1041,9 +1043,11 @@ public class SUnitEvolution : NUIBaseScene
 
     public void OnClickEvolution()
     {
-        if (null != GameObject.Find("EffectCamera"))
+        GameObject goEffectCamera = GameObject.Find("EffectCamera");
+        if (null != goEffectCamera)
         {
-            GameObject.Find("EffectCamera").SetActive(false);
+            _goEffectCamera = goEffectCamera;
+            goEffectCamera.SetActive(false);
         }
 
         // 이벤트 종료로 인하여 진화 못하게 막음.
