@@ -1398,9 +1398,11 @@ public class SUnitManage : NUIBaseScene
 	}	
 	public void ResUpdateUnitImage(UpdateUnitImageRes res)
 	{
-		// Only owned units are looked up, and a unit that is missing is added from the response so
-		// the card can still show.
+		// Owned and kept units are looked up, and a unit that is missing is added from the response
+		// so the card can still show.
 		Defines.STUnitData stUnitData = SharedData.tableMyUnit.Find(res.Unit.UnitSn);
+		if(stUnitData == null)
+			stUnitData = SharedData.tableMyUnitKeep.Find(res.Unit.UnitSn);
 		if(stUnitData != null)
 			stUnitData.SetProto(res.Unit);
 		else
