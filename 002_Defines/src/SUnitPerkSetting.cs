@@ -425,6 +425,8 @@ public class SUnitPerkSetting : NUIGameScene
     {
         _listSortData.Clear();
 
+        _cellLastPerkSort = null;
+
         ChangeTitleText(E_TITLE_TEXT_TYPE.eSortPerk1);
         
         AppUI.SetLocalPosition(_goSortButton.transform, -661f, float.NaN, float.NaN);
@@ -475,14 +477,13 @@ public class SUnitPerkSetting : NUIGameScene
         {
             if (_listData[i].iPerkId != _listSortData[i].iPerkId)
             {
-                if (!_dicDuplicate.ContainsKey(i))
-                    _dicDuplicate.Add(i, null);
-
                 for (int j = 0; j < iPerkSize; j++)
                 {
                     if (!_dicDuplicate.ContainsKey(j))
                         if (_listData[i].iPerkId == _listSortData[j].iPerkId)
                         {                            
+                            _dicDuplicate.Add(j, null);
+
                             UnitPerkData changePosData = new UnitPerkData();
                             
                             changePosData.PerkId = _listSortData[j].iPerkId;
@@ -682,7 +683,7 @@ public class SUnitPerkSetting : NUIGameScene
         else
         {
             // After the swap, _cellLastPerkSort refers to the cell tapped second, because of the
-            // ref swap. It is not cleared here.
+            // ref swap. It is cleared once the swap is done.
             Swap(ref _cellLastPerkSort, ref _thisCellPerk);
 
             _cellLastPerkSort._stData.bGray = true;
@@ -694,6 +695,8 @@ public class SUnitPerkSetting : NUIGameScene
             _adapter.notifyDataSetChanged(false);
 
             ChangeTitleText(E_TITLE_TEXT_TYPE.eSortPerk1);
+
+            _cellLastPerkSort = null;
         }
     }
     
