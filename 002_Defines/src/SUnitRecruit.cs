@@ -901,8 +901,9 @@ public class SUnitRecruit : NUIBaseScene
 
 		bool isListDataUpdate = false;
 
-		// If the Find above returned null, param is null here and this switch throws, so the
-		// adapter refresh below never runs.
+		// If the Find above returned null, the switch is skipped and the adapter refresh below
+		// still runs.
+		if (null != param)
 		switch (param.eGachaType)
 		{
 		case Defines.E_GACHA_TYPE.TIME_LIMIT:
