@@ -172,6 +172,7 @@ public class SUnitUseItem : NUIGameScene {
                 {
                     Debug.LogBlue("파트너 팝업 정상 동작");
                     bool bAlram = (bool)aParam[0];
+                    _bRequestFriendshipItem = bAlram;
 
                     if (bAlram)
                         ProtoHandler._this.ReqUseItemUnit2(_stBaseUnit.lUnitSn, _stInven.lInventorySn, _iBaseCount);
@@ -1045,6 +1046,7 @@ public class SUnitUseItem : NUIGameScene {
     public void ResUseItemUnit2(UseItemUnit2Res res)
     {
         _res = res;
+        _bRequestFriendshipItem = false;
         STExperience stExp = new STExperience();
         // The server unit becomes the new base. The screen's old unit is kept only to build the
         // experience animation and carry over fields the response does not hold.
