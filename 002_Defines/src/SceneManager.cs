@@ -23,12 +23,12 @@ public class SceneManager
 
         public STScene(string strName, bool bPrefab = true)
         {
-            // A prefab path such as "A/B" keeps only the text after the last '/', so that it
+            // A prefab path such as "A/B" keeps only the text after the first '/', so that it
             // matches the name InstantiateScene gives the object. A name with no '/' is kept
-            // whole, because LastIndexOf returns -1.
+            // whole, because IndexOf returns -1.
             if (bPrefab)
             {
-                int idx = strName.LastIndexOf("/");
+                int idx = strName.IndexOf("/");
                 name = strName.Substring(idx + 1);
             }
             else
@@ -200,14 +200,14 @@ public class SceneManager
             if (null != goTemp)
             {
                 NUIBaseScene baseScene = goTemp.GetComponent<NUIBaseScene>();
-                // Sleeping on the main thread blocks every frame, so _bDestroying can only change
-                // on another thread while this loop waits.
+                // The wait yields one frame at a time, so the old screen can finish destroying
+                // while this loop waits.
                 if (baseScene._bDestroying == true)
                 {
                     Debug.LogError("Having Same Scene " + strScene);
-                    while (baseScene._bDestroying == true)
+                    while (null != baseScene && baseScene._bDestroying == true)
                     {
-                        System.Threading.Thread.Sleep(100);
+                        yield return null;
                     }
                 }
             }
@@ -305,7 +305,7 @@ public class SceneManager
 		{
 			int iCount = _listSubScene.Count - 1;
 			STSubScene stData = _listSubScene[iCount];
-            NUIBaseScene baseScene = stData.goCurrent.GetComponent<NUIBaseScene>();
+            NUIBaseScene baseScene = null != stData.goCurrent ? stData.goCurrent.GetComponent<NUIBaseScene>() : null;
 
 			if (bLockBackbutton)
 			{
@@ -316,7 +316,7 @@ public class SceneManager
             if (stData.bChildScene)
 			{
 				bBeforeScene = false;
-				string strSub = stData.goCurrent.name;
+				string strSub = null != stData.goCurrent ? stData.goCurrent.name : string.Empty;
 				if (null != stData.goCurrent)
 					baseScene.OnPreDestroy();
 
