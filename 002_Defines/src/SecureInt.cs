@@ -14,6 +14,7 @@ public class SecureInt
 
     public SecureInt()
     {
+        _iValue = ~0;
     }
     public void SetCallback(CallbackGotCheat callback)
     {
