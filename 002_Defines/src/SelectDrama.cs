@@ -140,6 +140,7 @@ public class SelectDrama : NUIGameScene {
 				p.iEpisodeId = listParam[i].iEpisodeId;
 				p.iWhat = listParam[i].iWhat;
 				p.strName1 = listParam[i].strName2;
+				p.strName2 = listParam[i].strName2;
 				p.strSoundName1 = listParam[i].strSoundName2;
 				p.iDigestCnt1 = listParam[i].iDigestCnt2;
 				p.iChapter1 = listParam[i].iChapter2;
