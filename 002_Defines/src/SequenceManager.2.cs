@@ -64,7 +64,7 @@ public partial class SequenceManager : ga.util.Singleton<SequenceManager>
 				case E_SEQUENCE.CHECK_ENEMY_DEFEAT:		bIsBreakNextChart = CheckEnemy_Defeat( iCheckChartGroupIndex, param.iLabel, param.iGotoLabel, param.iParam1 );	break;
 				case E_SEQUENCE.CHECK_ENEMY_DEFEAT_MIDDLE:	bIsBreakNextChart = CheckEnemy_DefeatMiddle( iCheckChartGroupIndex, param.iLabel, param.iGotoLabel, param.iParam1 );	break;
 				case E_SEQUENCE.CHECK_ENEMY_DEFEAT_UNIQUE:	bIsBreakNextChart = CheckEnemy_DefeatUnique( iCheckChartGroupIndex, param.iLabel, param.iGotoLabel, param.iParam1 );	break;
-				case E_SEQUENCE.CHECK_ENEMY_DEFEAT_B_BEFORE_A:	break;
+				case E_SEQUENCE.CHECK_ENEMY_DEFEAT_B_BEFORE_A:	_listSequence[ iCheckChartGroupIndex ].iCurrentChart += 1;	break;
 				case E_SEQUENCE.CHECK_ENEMY_WIPE:	bIsBreakNextChart = CheckEnemy_Wipe( iCheckChartGroupIndex, param.iLabel, param.iGotoLabel );	break;
 				case E_SEQUENCE.CHECK_PLAYER_IN_AREA:	bIsBreakNextChart = CheckPlayer_InArea( iCheckChartGroupIndex, param.iLabel, param.iGotoLabel, param.iParam1, param.iParam2 );	break;
 				case E_SEQUENCE.CHECK_PLAYER_IN_AREA_UNIQUE:	bIsBreakNextChart = CheckPlayer_InAreaUnique( iCheckChartGroupIndex, param.iLabel, param.iGotoLabel, param.iParam1, param.iParam2 );	break;
@@ -244,6 +244,10 @@ public partial class SequenceManager : ga.util.Singleton<SequenceManager>
 					else
 					{
 					}
+				}
+				else
+				{
+					_listSequence[ iCheckChartGroupIndex ].iCurrentChart += 1;
 				}
 					// If the boss tank index does not resolve, this command is retried on every
 					// update without advancing.
