@@ -335,8 +335,7 @@ public partial class SequenceManager : ga.util.Singleton<SequenceManager>
 		
 		bool bIsLeave = false;
 		
-		// The reference tank is not excluded from ListTank. If it is a player tank, its zero
-		// distance to itself keeps bIsLeave false for any range of 0 or more.
+		// The reference tank is skipped in ListTank, so its zero distance to itself does not count.
 		if( dTank != null )
 		{
 			bIsLeave = true;
@@ -344,6 +343,10 @@ public partial class SequenceManager : ga.util.Singleton<SequenceManager>
 			Vector3 vHitPos = dTank.transform.position;
 			for( int i=0; i<ListTank.Count; ++i )
 			{
+				if( ListTank[ i ] == dTank )
+				{
+					continue;
+				}
 				bIsLeave = __isLeaveFormPos( vHitPos, ListTank[ i ].transform.position, iParam2 );
 				if( bIsLeave == false )
 				{
@@ -614,6 +617,12 @@ public partial class SequenceManager : ga.util.Singleton<SequenceManager>
 		// lSuid with iParam1 and iParam2. On a replay, when the stored flag is non-zero, the step
 		// advances without showing the tutorial. Otherwise the flag is written and saved before
 		// the tutorial plays.
+		// Before the fade-in state the step returns false without advancing. It is retried, so the
+		// tutorial is neither lost nor shown over the loading screen.
+		if( SBattle._this._eBattleState < SBattle.E_BATTLE_STATE.FADE_IN )
+		{
+			return false;
+		}
 		if (SharedData.iEpisodeId == 108) {
 			string key = string.Format("{0}_Ep108Check_{1}_{2}", SharedData.stPlayer.lSuid, iParam1, iParam2);
 			int replay = PlayerPrefs.GetInt (key, 0);
@@ -628,12 +637,6 @@ public partial class SequenceManager : ga.util.Singleton<SequenceManager>
 
 		// 튜토리얼 실행하라는 명령이다.
 		bool bIsOnTutorial = ( iParam3 == 0 ) ? true : false ;
-		// Before the fade-in state the step returns false without advancing. It is retried, so the
-		// tutorial is neither lost nor shown over the loading screen.
-		if( SBattle._this._eBattleState < SBattle.E_BATTLE_STATE.FADE_IN )
-		{
-			return false;
-		}
 		
 		// FFade가 끝난 후에 튜토리얼을 발동한다.
 		if( SBattle._this._eBattleState == SBattle.E_BATTLE_STATE.FADE_IN )
