@@ -903,9 +903,9 @@ public partial class SequenceManager : ga.util.Singleton<SequenceManager>
 			// 1000 at 30 gives 1000 - 300 = 700. The value is clamped at 0, so a percentage above
 			// 100 passes at once.
 			int iBorderDamage = Mathf.Max( iMaxHP - iMaxHP * iParam1 / 100, 0 );
-			// Damage is measured from FirstHP, not from the maximum HP, so a tank that starts
-			// below its maximum needs more damage to pass.
-			if( tank._HP.FirstHP - tank._HP.GetCurHP() >= iBorderDamage ) {
+			// Damage is measured from the maximum HP, so damage taken before the battle also
+			// counts towards the threshold.
+			if( iMaxHP - tank._HP.GetCurHP() >= iBorderDamage ) {
 				// 次に進める
 				_listSequence[iIndex].iCurrentChart++;
 				return true;
