@@ -715,7 +715,7 @@ public partial class SequenceManager : Singleton<SequenceManager>
 		// from the component created above.
 		Tank tank = SingletonMono<BattleTankManager>.instance.GetTankIdx(side, iTankID);
 
-		if(type == eCteateTankType.BonusEnemy_Tank)
+		if(type == eCteateTankType.BonusEnemy_Tank && tank != null)
 			tank._bIsBonusEnemy = true;
 
 		if(tank != null)
