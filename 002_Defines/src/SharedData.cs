@@ -639,14 +639,19 @@ public class SharedData
                     continue;
                 }
                 Defines.STTeamData team = SharedData.FindTeam(party.alTeamSn[ii]);
+                if (team == null)
+                    continue;
                 Defines.STUnitData comm = tableMyUnit.Find(team.lUnitCommanderSn);
                 Defines.STUnitData attacker = tableMyUnit.Find(team.lUnitAttackerSn);
                 Defines.STUnitData driver = tableMyUnit.Find(team.lUnitDriverSn);
                 // Add throws on a duplicate key, so each crew serial must appear only once across
-                // open teams and training.
-                dicUnit.Add(comm.lUnitSn, comm);
-                dicUnit.Add(attacker.lUnitSn, attacker);
-                dicUnit.Add(driver.lUnitSn, driver);
+                // open teams and training. An empty crew slot adds nothing.
+                if (comm != null)
+                    dicUnit.Add(comm.lUnitSn, comm);
+                if (attacker != null)
+                    dicUnit.Add(attacker.lUnitSn, attacker);
+                if (driver != null)
+                    dicUnit.Add(driver.lUnitSn, driver);
             }
         }
 
@@ -679,36 +684,47 @@ public class SharedData
             {
 
                 Defines.STTeamData team = SharedData.FindTeam(party.alTeamSn[ii]);
+                if (team == null)
+                    continue;
                 Defines.STUnitData comm = tableMyUnit.Find(team.lUnitCommanderSn);
                 Defines.STUnitData attacker = tableMyUnit.Find(team.lUnitAttackerSn);
                 Defines.STUnitData driver = tableMyUnit.Find(team.lUnitDriverSn);
 
                 // In the skipped slot the crew get only their slot index. Their serials are left
-                // out of both dicUnit and alSns.
+                // out of both dicUnit and alSns. An empty crew slot is passed over.
                 if ( ii == iSkipTeam )
                 {
-                    comm.iTeamId = ii;
-                    attacker.iTeamId = ii;
-                    driver.iTeamId = ii;
+                    if (comm != null)
+                        comm.iTeamId = ii;
+                    if (attacker != null)
+                        attacker.iTeamId = ii;
+                    if (driver != null)
+                        driver.iTeamId = ii;
                 }
                 else
                 {
-                    comm._eJob = Defines.E_UNIT_TYPE.COMMANDER;
-                    attacker._eJob = Defines.E_UNIT_TYPE.ATTACKER;
-                    driver._eJob = Defines.E_UNIT_TYPE.DRIVER;
-
-                    comm.iTeamId = ii;
-                    attacker.iTeamId = ii;
-                    driver.iTeamId = ii;
-
-                    Debug.LogWarning( comm.GetName() + "   " + comm.iTeamId + "   " + comm.lUnitSn );
-                    dicUnit.Add(comm.lUnitSn, comm);
-                    dicUnit.Add(attacker.lUnitSn, attacker);
-                    dicUnit.Add(driver.lUnitSn, driver);
-
-                    alSns[ii,(int)Defines.E_UNIT_TYPE.COMMANDER] = comm.lUnitSn;
-                    alSns[ii,(int)Defines.E_UNIT_TYPE.ATTACKER] = attacker.lUnitSn;
-                    alSns[ii,(int)Defines.E_UNIT_TYPE.DRIVER] = driver.lUnitSn;
+                    if (comm != null)
+                    {
+                        comm._eJob = Defines.E_UNIT_TYPE.COMMANDER;
+                        comm.iTeamId = ii;
+                        Debug.LogWarning( comm.GetName() + "   " + comm.iTeamId + "   " + comm.lUnitSn );
+                        dicUnit.Add(comm.lUnitSn, comm);
+                        alSns[ii,(int)Defines.E_UNIT_TYPE.COMMANDER] = comm.lUnitSn;
+                    }
+                    if (attacker != null)
+                    {
+                        attacker._eJob = Defines.E_UNIT_TYPE.ATTACKER;
+                        attacker.iTeamId = ii;
+                        dicUnit.Add(attacker.lUnitSn, attacker);
+                        alSns[ii,(int)Defines.E_UNIT_TYPE.ATTACKER] = attacker.lUnitSn;
+                    }
+                    if (driver != null)
+                    {
+                        driver._eJob = Defines.E_UNIT_TYPE.DRIVER;
+                        driver.iTeamId = ii;
+                        dicUnit.Add(driver.lUnitSn, driver);
+                        alSns[ii,(int)Defines.E_UNIT_TYPE.DRIVER] = driver.lUnitSn;
+                    }
                 }
             }
         }
@@ -762,16 +778,18 @@ public class SharedData
             for (int jj = 0; jj < listMyParty[ii].alTeamSn.Length; jj++)
             {
                 Defines.STTeamData team = SharedData.FindTeam(listMyParty[ii].alTeamSn[jj]);
+                if (team == null)
+                    continue;
                 Defines.STUnitData unitCom  = tableMyUnit.Find(team.lUnitCommanderSn);
                 Defines.STUnitData unitAtt  = tableMyUnit.Find(team.lUnitAttackerSn);
                 Defines.STUnitData unitDr   = tableMyUnit.Find(team.lUnitDriverSn);
                 // Duplicates between teams are tolerated here, unlike the training step below,
                 // which uses Add directly.
-                if (dicUnit.ContainsKey(unitCom.lUnitSn) == false)
+                if (unitCom != null && dicUnit.ContainsKey(unitCom.lUnitSn) == false)
                     dicUnit.Add(unitCom.lUnitSn, unitCom);
-                if (dicUnit.ContainsKey(unitAtt.lUnitSn) == false)
+                if (unitAtt != null && dicUnit.ContainsKey(unitAtt.lUnitSn) == false)
                     dicUnit.Add(unitAtt.lUnitSn, unitAtt);
-                if (dicUnit.ContainsKey(unitDr.lUnitSn) == false)
+                if (unitDr != null && dicUnit.ContainsKey(unitDr.lUnitSn) == false)
                     dicUnit.Add(unitDr.lUnitSn, unitDr);
             }
         }
