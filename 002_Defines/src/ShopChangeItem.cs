@@ -16,6 +16,7 @@ public class ShopChangeItem : MonoBehaviour
 
     private Dictionary<string, Sprite> _dicSprite = new Dictionary<string, Sprite>();
     private Dictionary<string, GameObject> _dicCell = new Dictionary<string, GameObject>();
+    private float _baseHeight = float.NaN;
 
 	public void SetChangeItem(ShopTopByteData.Param parmaShopTop)
     {
@@ -111,7 +112,8 @@ public class ShopChangeItem : MonoBehaviour
             int num2 = (iMax % 2) + (iMax - 4) / 2;   //２個増える毎に 44増える
             Debug.LogError(num2);
             RectTransform rtTop = this.gameObject.GetComponent<RectTransform>();
-            AppUI.SetSizeDelta(rtTop, float.NaN, (rtTop.sizeDelta.y + (num * num2)));
+            if (float.IsNaN(_baseHeight)) { _baseHeight = rtTop.sizeDelta.y; }
+            AppUI.SetSizeDelta(rtTop, float.NaN, (_baseHeight + (num * num2)));
             AppUI.SetAnchoredPos(rtTop, float.NaN, -232 + (num2 * rePos));
 
             RectTransform rtList = _goPos.GetComponent<RectTransform>();
