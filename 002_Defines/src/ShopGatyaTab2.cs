@@ -219,11 +219,11 @@ public class ShopGatyaTab2 : NUIBase
             int ret = 0;
             // The open weight of ±10 outweighs the id step of ±1. When both entries are open, only
             // the ids decide.
-            if (true == a.bOpen)
+            if (true == a.bOpen && false == b.bOpen)
             {
                 ret -= 10;
             }
-            else if (true == b.bOpen)
+            else if (true == b.bOpen && false == a.bOpen)
             {
                 ret += 10;
             }
