@@ -104,6 +104,7 @@ public class ShopNpc : MonoBehaviour
             if (0f >= _fTimeMouth)
             {
                 _bMouth = false;
+                _fTimeMouth = 0f;
 
                 _goBalloon.SetActive(false);
                 _btnKaede.enabled = true;
