@@ -213,6 +213,7 @@ public class SkillCondition
             float f_HalfAngle = fAngle * 0.5f;
 
             List<Tank> btl_TankList = ga.util.SingletonMono<BattleTankManager>.instance.GetTankList(side);
+            int i_CurrentTankCount = 0;
             Tank btl_Tank = null;
             for (int i = 0; i < btl_TankList.Count; i++)
             {
@@ -256,6 +257,8 @@ public class SkillCondition
                         float f_Angle = __getAngle(_tank._goNodeTopRotate.transform.forward, v_Dir);
                         if (f_Angle <= f_HalfAngle && f_Angle >= -f_HalfAngle)
                         {
+                            i_CurrentTankCount++;
+
                             // Targets are gathered only when the boss skill aims at condition
                             // targets. The list is cleared again if the roll fails.
                             if (conData._bossSkill != null && conData._bossSkill._bossSkillData._targetType_For_TargetPos == BossSkillData.eTargetType_For_TargetPos.ConditionTarget)
@@ -266,6 +269,8 @@ public class SkillCondition
                     }
                     else
                     {
+                        i_CurrentTankCount++;
+
                         if (conData._bossSkill != null && conData._bossSkill._bossSkillData._targetType_For_TargetPos == BossSkillData.eTargetType_For_TargetPos.ConditionTarget)
                         {
                             _bossSkillMgr.AddConditionTargetList(btl_Tank);
@@ -275,7 +280,7 @@ public class SkillCondition
             }
 
             bool b_PercentageType = __testingRandom(conData._skillParam.iParam1);
-            if (b_PercentageType)
+            if (i_CurrentTankCount > 0 && b_PercentageType)
             {
                 __startSkill(conData);
                 return true;
