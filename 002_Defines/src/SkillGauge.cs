@@ -795,6 +795,12 @@ public class SkillGauge : MonoBehaviour
 
          useSkill.iUsingCount ++;
       }
+      else
+      {
+         _bIsCalcedMoraleCost = true;
+         _bIsAbleToSkill = true;
+         _bIsSkillSceneing = false;
+      }
 
    }
 
