@@ -2413,7 +2413,7 @@ public partial class SkillPerk
 						if( (int)curEffect.skillData.eCategory1 == eff.iValue1 || (int)curEffect.skillData.eCategory2 == eff.iValue1 )
 						{
 							// 이속, 공속 빠르게, 느려지기 설정
-							__offSkillPerk_ByRemoved( eff, ref bRebuildMaxMoraleGauge, ref bRebuildMoraleGaugeSpeed, ref bRebuildFirstAttackTank );
+							__offSkillPerk_ByRemoved( curEffect, ref bRebuildMaxMoraleGauge, ref bRebuildMoraleGaugeSpeed, ref bRebuildFirstAttackTank );
 
 							// 리스트에서 제거
 							__removeSkillPerk( curBuffs, j );
