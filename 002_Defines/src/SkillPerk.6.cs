@@ -1063,10 +1063,10 @@ public partial class SkillPerk
 					else
 					{
 						DelaySkillPerk delaySkillPerk = new DelaySkillPerk();
-						// The child itself is not queued here: the delay entry holds the item's
-						// top-level perk and takes its delay from the top-level iWhenValue2.
-						delaySkillPerk.skill = consumableItemSkillPerkData;
-						delaySkillPerk.fCurLife = consumableItemSkillPerkData.skillData.iWhenValue2;
+						// The delay entry holds the child itself and takes its delay from the
+						// child's own iWhenValue2.
+						delaySkillPerk.skill = unitSkillPerkData;
+						delaySkillPerk.fCurLife = unitSkillPerkData.skillData.iWhenValue2;
 						
 						_delaySkillPerkList.Add(delaySkillPerk);
 					}
