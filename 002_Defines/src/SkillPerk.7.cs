@@ -903,7 +903,7 @@ public partial class SkillPerk
 					else if (unitSkillPerkData.skillData.iWhom1Value == 3 && (tank._iTankId < 0 || tank._iTankId >= 3))
 					{
 					}
-					else if (unitSkillPerkData.skillData.iWhom1Value == 4 && (this._ownerTank != tankList[i] || tank._iTankId != 3 || tank._iTankId != 4))
+					else if (unitSkillPerkData.skillData.iWhom1Value == 4 && (this._ownerTank != tankList[i] || (tank._iTankId != 3 && tank._iTankId != 4)))
 					{
 					}
 					else if (unitSkillPerkData.skillData.iWhom1Value == 5 || unitSkillPerkData.skillData.iWhom1Value != 6 || tank._eTankSide == E_TANK_SIDE.PLAYER)
