@@ -294,7 +294,8 @@ public class SortFrame : MonoBehaviour {
 		{
 			UnityAction<bool> action = (b)=>
 				{
-					OnClickPullDown();
+					if(b)
+						OnClickPullDown();
 				};
 
 			GameObject goLong = LongToggle.InstantiatePrefab(_goLongToggle , _rtToggleGroup.gameObject, i, Defines.E_PARAMETER_TYPE.PARTS , eType, iSortCategory, func, action);
@@ -515,8 +516,11 @@ public class SortFrame : MonoBehaviour {
 	void SetSortText()
 	{
 		_txtSortName.gameObject.SetActive(true);
-		Text txt = _toggleCur.transform.FindChild("Text").GetComponent<Text>();
-		AppUI.SetText(_txtSortName,  txt.text);
+		if(null != _toggleCur)
+		{
+			Text txt = _toggleCur.transform.FindChild("Text").GetComponent<Text>();
+			AppUI.SetText(_txtSortName,  txt.text);
+		}
 		_IsWorkPullDown = false;
 	}
 }
