@@ -578,9 +578,9 @@ public class SoundManager : SingletonMono<SoundManager>
 
     public UnityEngine.AudioSource GetAudioBySlotId(int iSlotId)
     {
-        // Only covers the fixed pool. Battle-voice slot ids return null here. A negative id would
-        // throw.
-        if (iSlotId < _aSoundInfo.Length)
+        // Only covers the fixed pool. Battle-voice slot ids return null here. A negative id
+        // returns null.
+        if (iSlotId >= 0 && iSlotId < _aSoundInfo.Length)
         {
             return _aSoundInfo[iSlotId]._stSource;
         }
@@ -625,11 +625,13 @@ public class SoundManager : SingletonMono<SoundManager>
             loadedData = _dicLoadedSound[strKey];
 
             // Waits for another coroutine to finish loading. Once that load has failed (bIsNull),
-            // this one stops, leaving the slot allocated and marked as loading.
+            // this one stops and hands the slot back.
             while (loadedData.loadedAudioClip == null)
             {
                 if (loadedData.bIsNull)
                 {
+                    curSoundInfo._bAllocated = false;
+                    curSoundInfo._bIsLoading = false;
                     yield break;
                 }
                 else
@@ -673,6 +675,8 @@ public class SoundManager : SingletonMono<SoundManager>
                 www = null;
                 // bIsNull tells any coroutine waiting on this key that it should stop waiting.
                 loadedData.bIsNull = true;
+                loadedData.bIsLoading = false;
+                _dicLoadedSound.Remove(strKey);
             }
         }
         curSoundInfo._stSource.clip = stAudionInfo.clip;
@@ -998,6 +1002,7 @@ public class SoundManager : SingletonMono<SoundManager>
         // slot still in use would match itself too.
         if (param.eCategory == E_SOUND_CATEGORY.BGM && IsPlayAudioClip(soundInfo._stSource.clip) == true)
         {
+            Release(soundInfo);
             return -1;
         }
 
@@ -1204,7 +1209,7 @@ public class SoundManager : SingletonMono<SoundManager>
     {
         foreach (SoundInfo soundInfo in _aSoundInfo)
         {
-            if (soundInfo._eCategory != E_SOUND_CATEGORY.BGM || soundInfo._fUniqueVolume <= 0f)
+            if (soundInfo._eCategory != E_SOUND_CATEGORY.BGM || soundInfo._fUniqueVolume <= 0f || soundInfo._bUse == false)
             {
                 continue;
             }
@@ -1212,6 +1217,7 @@ public class SoundManager : SingletonMono<SoundManager>
             soundInfo._fUniqueVolumeBefore = 1f;
             soundInfo._fUniqueVolumeAfter = 0f;
             soundInfo._fFadeIn = fFadeTime;
+            __stopSoundInfo(soundInfo, soundInfo._iSlotIndex, fFadeTime);
         }
     }
     public bool IsPlay(int iClipIdx)
