@@ -748,7 +748,7 @@ public class StatsGraphs : BaseMonoBehaviour
 		{
 			double dPartsGraphSize = System.Math.Round(fPartsFillRate, 2);
 			double dUnitsGraphSize = System.Math.Round(fUnitsFillRate,2);
-            double dPartnerGraphSize = System.Math.Round(fPartnerMoveRate, 2);
+            double dPartnerGraphSize = System.Math.Round(fPartnerFillRate, 2);
 				
 			// Rounds a fractional width up by one pixel. 12.34 % 12 is 0.34, so it becomes 13.34.
 			// For widths under 1 the int cast is 0, and double % 0 gives NaN, so the test is false
