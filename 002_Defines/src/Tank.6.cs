@@ -548,8 +548,8 @@ public partial class Tank : BaseMonoBehaviour
         {
             if (SOrganize._this == null || SOrganize._this._bIsNotOrganizeScene == true)
             {
-                // Here _stCommander is read without the null check used below.
-                for (int i = 0; i < _stCommander.aiPerkId.Length; i++)
+                // Here _stCommander is read with the same null check used below.
+                for (int i = 0; _stCommander != null && i < _stCommander.aiPerkId.Length; i++)
                 {
                     iNewUnitPerkID = _stCommander.aiPerkId[i];
                     if (iNewUnitPerkID > 0)
