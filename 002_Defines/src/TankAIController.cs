@@ -402,7 +402,7 @@ public class TankAIController
 			return true;
 		}
 
-		return true;
+		return false;
 	}
 	
 	public bool IsSearchRangeIn(FieldObject fieldObjectTarget)
@@ -441,7 +441,7 @@ public class TankAIController
 			return true;
 		}
 
-		return true;
+		return false;
 	}
 	
 	/// <summary>
