@@ -900,6 +900,7 @@ public class TankAiNPC : TankAIBase
                         var theTarget = GetTargetInfo_By_FieldObjectID(_AIController._listAttackableTargetCandidate_FieldObject, nPat);
                         if (theTarget != null)
                         {
+                            vHitPos = theTarget.vHitPoint;
                             targetFieldObject = theTarget.target;
                             outAttackState = Tank.E_ATTACK_STATE.ATTACK;
                         }
@@ -916,11 +917,12 @@ public class TankAiNPC : TankAIBase
                         }
                         else
                         {
-                            // The hit point of this fallback field object is not copied into
-                            // vHitPos, unlike in the default branch.
+                            // The hit point of this fallback field object is copied into
+                            // vHitPos, as in the default branch.
                             var theTarget = GetTargetInfo_By_Nearest(_AIController._listAttackableTargetCandidate_FieldObject);
                             if (theTarget != null)
                             {
+                                vHitPos = theTarget.vHitPoint;
                                 targetFieldObject = theTarget.target;
                                 if (targetFieldObject != null)
                                 {
