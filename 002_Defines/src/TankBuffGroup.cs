@@ -44,16 +44,17 @@ public class TankBuffGroup : MonoBehaviour
 
     public int GetBrokenDebuffCount()
     {
-        return _skillPerkList_Debuff_Player.Count;
+        return _skillPerkList_Debuff_Player.Count(p => p.skillData == null);
     }
     public eBuffType_NonSkillPerkEff GetBrokenDebuff(int iIndex)
     {
-        if(_skillPerkList_Debuff_Player.Count <= iIndex)
+        List<SkillPerk.SkillPerkEff> brokenList = _skillPerkList_Debuff_Player.Where(p => p.skillData == null).ToList();
+        if(brokenList.Count <= iIndex)
         {
             return eBuffType_NonSkillPerkEff.eNone;
         }
 
-        return (eBuffType_NonSkillPerkEff)(_skillPerkList_Debuff_Player[iIndex].iValue1);
+        return (eBuffType_NonSkillPerkEff)(brokenList[iIndex].iValue1);
     }
 
     private void Awake()
