@@ -146,6 +146,7 @@ public class TankCircle : MonoBehaviour
 		// 스킬추가후,타워가 아닌경우에, 공격범위 원 추가로 그림 
 		if( false == ga.util.Singleton<SequenceManager>.instance.IsSkillTank(tankIcon._tank._iTankId) )
         {
+			_rtRangeAttack.gameObject.SetActive(true);
 			float fAttackRange = tankIcon._tank._attackRange.GetRangeMax()*2;
 			float fAttackRangeMin = tankIcon._tank._attackRange.GetRangeMin()*2;
 			_rtRangeAttack.localPosition = _rtRangeSearch.localPosition;
@@ -176,7 +177,7 @@ public class TankCircle : MonoBehaviour
 			// Only an attack circle that is still shown is recoloured.
 			if(true == _rtRangeAttack.gameObject.activeSelf)
 			{
-				_imgRangeAttack.material.color = Color.gray;
+				AppUI.SetColor(_imgRangeAttack, Color.gray);
 			}
 			if(tankIcon._tank.CurDeadSearch_Capa <= 0)
 			{
@@ -205,11 +206,11 @@ public class TankCircle : MonoBehaviour
 			{
 				if (tankIcon._tank.IsWeaponBroken() && tankIcon._tank.GetWeaponBroken_Capa() <= 0)
 				{
-					_imgRangeAttack.material.color = Color.gray;
+					AppUI.SetColor(_imgRangeAttack, Color.gray);
 				}
 				else
 				{
-					_imgRangeAttack.material.color = Color.red;
+					AppUI.SetColor(_imgRangeAttack, Color.red);
 				}
 			}
 		}
