@@ -435,7 +435,7 @@ public class TankPhysics : BaseMonoBehaviour {
 	{
 		if(_iCurIndex_TankMovingPoint < 0) return null;
 
-		int count = m_tankMovingPosList.Count;
+		int count = _iCurTankMovingPosCount;
 		if(count <= 0) return null;
 		
 		if(count <= _iCurIndex_TankMovingPoint + 1)
@@ -891,8 +891,8 @@ public class TankPhysics : BaseMonoBehaviour {
 		}
 
 		// Hitstop, a fully broken leg, a skill scene or a move-blocking perk force zero speed. A
-		// partly broken leg scales the stored speed by its capacity percent every update, so 50
-		// halves it.
+		// partly broken leg caps the stored speed at its capacity percent of the full speed, so 50
+		// allows at most half.
 		if( _tank._fCurHitstopTime > 0f ||
 		    (_tank.IsLegBroken() && _tank.GetLegBroken_Capa() <= 0) ||
 		    SBattle._this.IsSkillSceneingTank(_tank._iTankId) ||
@@ -902,7 +902,7 @@ public class TankPhysics : BaseMonoBehaviour {
 		}
 		else if(_tank.IsLegBroken())
 		{
-			_fCurTankSpeed *= _tank.GetLegBroken_Capa() * 0.01f;
+			_fCurTankSpeed = Mathf.Min(_fCurTankSpeed, _tank._speed.Get() * _tank.GetLegBroken_Capa() * 0.01f);
 		}
 
 		Vector3 vConvey = Vector3.zero;
