@@ -92,9 +92,9 @@ public class TankSubLeg : TankSub {
 		if (!isFindPosition) {
 			targetPosition = missTargetDirection;
 		}
-		// The effect is played at missTargetDirection, not at the ground position found above, and
+		// The effect is played at the ground position found above, and
 		// it is scaled by the attacker's weapon size. The clip index is not used here.
-		SingletonMono<EffectManager>.instance.PlayEffect(strEffectName, false, missTargetDirection, attacker._stWeaponData.fSize);
+		SingletonMono<EffectManager>.instance.PlayEffect(strEffectName, false, targetPosition, attacker._stWeaponData.fSize);
 	}
 
 	public void PlayMissEffectSound(int iRounds, float fPlayTime, string strEffectName,int iSoundClipIndex, Tank attacker) {
@@ -374,6 +374,9 @@ public class TankSubLeg : TankSub {
 			if(_hitDataList[i].fPlayTime <= 0.0f || _hitDataList[i].tankAttacker != null && _hitDataList[i].tankAttacker.IsDead) {
 				if (_hitDataList[i].iEffectSlot >= 0) {
 					SingletonMono<EffectManager>.instance.StopEffectLoop(_hitDataList[i].iEffectSlot);
+				}
+				if (_hitDataList[i].iSoundSlot >= 0) {
+					SingletonMono<SoundManager>.instance.Stop(_hitDataList[i].iSoundSlot);
 				}
 				_hitDataList.RemoveAt(i);
 				i--;
