@@ -25,6 +25,8 @@ public class TitlePVEmbedView : MonoBehaviour
 
 			#elif UNITY_ANDROID
 
+			if(curMovieCtrl != null)
+			{
 			if(Application.systemLanguage == SystemLanguage.Korean)
 			{
 				curMovieCtrl.m_strFileName	= pvFile_Kor;
@@ -35,9 +37,12 @@ public class TitlePVEmbedView : MonoBehaviour
 			}else{
 				curMovieCtrl.m_strFileName	= pvFile_Base;
 			}
+			}
 
 			#elif UNITY_IOS
 
+			if(curMovieCtrl != null)
+			{
 			if(Application.systemLanguage == SystemLanguage.Korean)
 			{
 				curMovieCtrl.m_strFileName	= pvFile_Kor;
@@ -47,6 +52,7 @@ public class TitlePVEmbedView : MonoBehaviour
 				curMovieCtrl.m_strFileName	= pvFile_Jpn;
 			}else{
 				curMovieCtrl.m_strFileName	= pvFile_Base;
+			}
 			}
 
 			#else
