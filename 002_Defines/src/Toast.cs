@@ -45,7 +45,7 @@ public class Toast : MonoBehaviour {
         return transform.GetComponent<Toast>();
     }
 
-    void Start() {
+    void Awake() {
         _imgToast.transform.localScale = Vector3.zero;
         Visible(false);
 
