@@ -13,9 +13,8 @@ public static class TryGetKey
         while (iter.MoveNext())
         {
             V outValue = iter.Current.Value;
-            // Throws if a stored value is null, because Equals is called on the stored value
-            // rather than on the argument.
-            if (outValue.Equals(value))
+            // Compared with the default equality comparer, so a null stored value does not throw.
+            if (EqualityComparer<V>.Default.Equals(outValue, value))
             {
                 key = iter.Current.Key;
                 return true;
