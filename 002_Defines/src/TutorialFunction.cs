@@ -1276,9 +1276,11 @@ public class TutorialFunction : TutorialObject
 			}
 			else
 			{
-				// A click while waiting clears the text, and Reset sets the index back to 0, so
-				// the letter list is rebuilt from the first entry of the group.
+				// A click while waiting clears the text, and the index is kept across Reset, so
+				// the letter list is rebuilt from the next entry of the group.
+				int iTextSeq = _stText.iTextSeq;
 				SetNextText();
+				_stText.iTextSeq = iTextSeq;
 				MakeLetterList(_stText.astrText[_stText.iTextSeq]);
 			}
 		}
@@ -1286,7 +1288,7 @@ public class TutorialFunction : TutorialObject
 		{
 			// Parsing 할 내용이 있을 수 있으니 LateUpdate 를 이용하도록 한다
 			AppUI.SetText(_text, _stText.astrText[_stText.iTextSeq]);
-			SetNextText();
+			_stText.iTextSeq++;
 		}
 	}
 
