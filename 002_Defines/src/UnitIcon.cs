@@ -227,7 +227,7 @@ public class UnitIcon : StageSize
             _iCurCommandMapIconNum = _tank._iCommandMapIconNum;
         }
 
-        if (_tank._iCommandMapIconNum == 0 && img.sprite != _goIconSprite[i])
+        if ((_tank._iCommandMapIconNum == 0 || _tank.IsPlayerTank()) && img.sprite != _goIconSprite[i])
             img.sprite = _goIconSprite[i];
     }
 
