@@ -160,7 +160,9 @@ namespace UnityEngine.UI
 
 			int nLineCnt = 0;
 
-			float fLeft = 0.0f;
+			// The first line is aligned like the others: enum order gives column 0 left, 1 centre, 2 right.
+			int iAnchorCol = (int)_Anchor % 3;
+			float fLeft = iAnchorCol == 0 ? 0.0f : (iAnchorCol == 1 ? fHalfWidthScaled - afLineWidths[0] * 0.5f * size.x : fHalfWidthScaled * 2 - afLineWidths[0] * size.x);
 			float fTop = 0.0f;
 
 			for (int i = 0; i < text.Length; i++)
