@@ -96,8 +96,8 @@ namespace UnityEngine.UI
 			// Slot 0 is the centre and slots 1.._iVertex are the corners.
 			arrPostionPolar[0].x = 0;
 			arrPostionPolar[0].y = 0;
-			arrUVVertex[0].x = 0;
-			arrUVVertex[0].y = 0;
+			arrUVVertex[0].x = 0.5f;
+			arrUVVertex[0].y = 0.5f;
 			for ( int i = 0 ; i < _iVertex ; i++ )
 			{
 				int i2 = i + 1;
@@ -114,8 +114,8 @@ namespace UnityEngine.UI
 				arrPostionPolar[ i2 ].x = _fRadius * fCos;
 				arrPostionPolar[ i2 ].y = _fRadius * fSin;
 
-				arrUVVertex[ i2 ].x = ( _fRadius + fCos ) / ( _fRadius * 2 );
-				arrUVVertex[ i2 ].y = ( _fRadius + fSin ) / ( _fRadius * 2 );
+				arrUVVertex[ i2 ].x = ( _fRadius + arrPostionPolar[ i2 ].x ) / ( _fRadius * 2 );
+				arrUVVertex[ i2 ].y = ( _fRadius + arrPostionPolar[ i2 ].y ) / ( _fRadius * 2 );
 			}
 
 			UIVertex uiVert = UIVertex.simpleVert;
