@@ -307,7 +307,7 @@ public class WayPointSystem : BaseMonoBehaviour
                 return; // .. 현재 위치에서 타겟 지점이 바로 보이므로 패스파인딩을 사용하지 않음
             }
 
-            StartPathFinding();
+            StartPathFinding(v3EndPos);
         }
         else
         {
