@@ -119,6 +119,8 @@ public class SMissionSub : NUIGameScene
                     TweenIn(IsEventMission: true);
                     // Each return in EVENT mode instantiates a new banner and overwrites _goBanner
                     // and _eventMissionBanner.
+                    if (null != _goBanner)
+                        Destroy(_goBanner);
                     _goBanner = EventMissionBanner.InstantiatePrefab(gameObject, _goEventMissionBanner);
                     _eventMissionBanner = _goBanner.GetComponent<EventMissionBanner>();
                     _eventMissionBanner.SetBannerImage(_iDailyMissionId, false, (int)_eType);
@@ -229,9 +231,9 @@ public class SMissionSub : NUIGameScene
     public void OnClickCellChange(int iIdx)
     {
         TweenOut(true);
-        // The clicked index is passed to SMission3 together with the whole mission list of the
-        // current chapter.
-        List<Defines.STBaseMission> DataList = _listChapter[_iChapterIdx].listMission;
+        // The clicked index is passed to SMission3 together with the integrated list the list
+        // view shows.
+        List<Defines.STBaseMission> DataList = _listIntegratedEvent;
         App.sceneManager.AddSubScene(
             gameObject, "SMission/SMission3", true, false, DataList, iIdx);
     }
