@@ -339,6 +339,9 @@ public class btnParts : NUIObject
 	{
 		int iDevLv = 0;
 
+		_ePartsType = ePartsType;
+		_iTextureNumber = iTextureId;
+
 		var stParts = SharedData.tableMyParts.Find( lPartsSetSn );
 		// On a missing serial _stParts keeps its previous value, so the detail view can show the
 		// old part.
