@@ -97,7 +97,7 @@ public class CellCooperation : NUIObject
 
 	public void AddListenerDetail ( Func<RaidCooperationList.EfficientAdapter.STData, bool> func )
 	{
-		this.GetComponent<Button>()
+		_btnDetail
 			.onClick.AddListener( () => { func(_stData); } );
 	}
 
