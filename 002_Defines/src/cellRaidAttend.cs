@@ -77,8 +77,8 @@ public class cellRaidAttend : MonoBehaviour
 			Defines.STRaidMission stCurrentRaid = SMission._this._stCurrentClickRaid;
 			RaidSettingData.Param RaidSettingParam = RaidSettingDataManager.Get( stCurrentRaid.iRaidMissionId );
 
-			// When neither flag is set, none of these branches runs, so the point texts keep
-			// whatever active state and text they already had.
+			// When neither flag is set, the bonus texts are hidden and the point label shows the
+			// contribution.
 			if( stData.stRaidFriend.IsMvp && stData.stRaidFriend.IsDicovery )
 			{
 				int iMvpPnt = RaidSettingParam.iMvpBonusPoint;
@@ -133,6 +133,15 @@ public class cellRaidAttend : MonoBehaviour
 				AppUI.SetLocalPosition( _goMvp_Discover.transform, 111, -71 );
 				AppUI.SetText( _txtDiscoverPnt, TextManager.Get(43024, TextManager.E_TYPE.TEXT).strText + " : " + iDiscoverPnt );
 				AppUI.SetText( _txtContributionPnt, TextManager.Get(43007, TextManager.E_TYPE.TEXT).strText + " : " + iContributionPnt );
+			}
+			else
+			{
+				( _txtMVPPnt.gameObject ).SetActive( false );
+				( _txtDiscoverPnt.gameObject ).SetActive( false );
+				( _txtContributionPnt.gameObject ).SetActive( false );
+				( _txtPoint.gameObject ).SetActive( true );
+
+				AppUI.SetText( _txtPoint, TextManager.Get(43007, TextManager.E_TYPE.TEXT).strText + " : " + stData.stRaidFriend.iContributionPoint );
 			}
 		}
 		else
