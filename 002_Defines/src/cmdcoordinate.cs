@@ -70,7 +70,7 @@ public class cmdcoordinate : MonoBehaviour
 		{
 			pos.x = Mathf.Max( -360, pos.x );
 		}
-        transform.position = pos;
+        transform.localPosition = pos;
 
         float fRevScale = 1.0f / fScale;
 
