@@ -229,8 +229,8 @@ namespace ga.lwfEx
 		/// <returns></returns>
 		protected float calcCharacterSize()
 		{
-			// Does not depend on mSize, so SetFontSize changes only mSize and not the rendered
-			// character size.
+			// Does not depend on mSize; SetFontSize changes the rendered size through the mesh
+			// font size instead.
 			return ( 10f ) * m_LwfConfig.KeepAspectScaleH;
 		}
 
@@ -254,6 +254,7 @@ namespace ga.lwfEx
 			if (m_Context == null) return;
 			// 文字の大きさ変更
 			m_FontParam.mSize = i_Size;
+			m_TextMesh.fontSize = (int)(m_FontParam.mSize + m_FontParam.mSize * 0.12f);
 			m_TextMesh.characterSize = calcCharacterSize();
 			m_TextMesh.lineSpacing = 1f - m_TextMesh.characterSize * 0.01f;
 		}
