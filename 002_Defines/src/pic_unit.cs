@@ -50,6 +50,9 @@ public class CellUnitRecruitBase : MonoBehaviour {
 		// The marker is hidden first so a reused cell does not keep the old marker. It is shown
 		// again only for the remembered base.
 		_rtHero.gameObject.SetActive ( false );
+		_btnCell.interactable = true;
+		if ( _selected == this )
+			_selected = null;
 		if ( _iSelectBase == param.iBaseId )
 			RedrawSelected ();
 	}
@@ -106,7 +109,11 @@ public class CellRecruitUnitOnlyIcon : MonoBehaviour
 			int			index		= iCurLine * NUM_ICON + i;
 
 			if ( index >= listOnlyIcon.Count )
-				break;
+			{
+				_aimgIcon[i].gameObject.SetActive ( false );
+				continue;
+			}
+			_aimgIcon[i].gameObject.SetActive ( true );
 
 			GatyaUnitByteData.Datas  stGatyaUnitData	= listOnlyIcon[index];
 			UnitByteData.Param		stUnitData		= TeamDatabase.GetUnit ( stGatyaUnitData.iUnitId);
