@@ -112,9 +112,8 @@ public class CellRecruit : MonoBehaviour
 
 			string strFileN = string.Format("btnRecruit{0}_n_{1}.png", i+1, strLang);
 			string strFileP = string.Format("btnRecruit{0}_p_{1}.png", i+1, strLang);
-			// Only the normal sprite's key is checked; this assumes the pressed sprite was cached
-			// along with it, or the next lookup throws.
-			if (_dicSprite.ContainsKey(strFileN))
+			// Both sprites must be cached; while either is still loading, both are loaded again.
+			if (_dicSprite.ContainsKey(strFileN) && _dicSprite.ContainsKey(strFileP))
 			{
 				Sprite sprN = _dicSprite[strFileN];
 				Sprite sprP = _dicSprite[strFileP];
@@ -136,7 +135,7 @@ public class CellRecruit : MonoBehaviour
 		// 등급확률
 		string strFileNEtc = string.Format("btnRecruitEtc_n_{0}.png", strLang);
 		string strFilePEtc = string.Format("btnRecruitEtc_p_{0}.png", strLang);
-		if (_dicSprite.ContainsKey(strFileNEtc))
+		if (_dicSprite.ContainsKey(strFileNEtc) && _dicSprite.ContainsKey(strFilePEtc))
 		{
 			Sprite sprN = _dicSprite[strFileNEtc];
 			Sprite sprP = _dicSprite[strFilePEtc];
