@@ -91,7 +91,7 @@ public class CellGalleryParts : MonoBehaviour
 	public void RedrawSelected()
 	{
 		if (_selected != null) {
-			_selected._btnCell.interactable	= true;
+			_selected._btnCell.interactable	= _selected._stParts.bHave;
 		}
 		_btnCell.interactable		= false;
 		
