@@ -162,6 +162,28 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
         LeaveTheResultForHome();
     }
 
+    // A language picked after a conversation was read gives the next conversation from that language's file (c_jpn.tsv).
+    [Fact]
+    public void AConversationReadAfterTheLanguageChangesIsInTheNewLanguage()
+    {
+        ConversationTextManager.Init();
+        Until(() => ConversationTextManager._bComplete);
+        Assert.Equal("Hold the spring line!", ConversationTextManager.GetTextList("seq4001")[0].strSpeech);
+        try
+        {
+            App.language.Set(Language.E_LANGUAGE.JPN);
+            ConversationTextManager.Init();
+            Until(() => ConversationTextManager._bComplete);
+            Assert.Equal("春の戦線を守れ！", ConversationTextManager.GetTextList("seq4001")[0].strSpeech);
+        }
+        finally
+        {
+            App.language.Set(Language.E_LANGUAGE.ENG);
+            ConversationTextManager.Init();
+            Until(() => ConversationTextManager._bComplete);
+        }
+    }
+
     // The event tab's second banner (GetEventMissionBannerRes), its event mission (GetEventMissionsRes), a difficulty.
     void StartTheEventMissionAt(int iDifficulty)
     {
