@@ -84,8 +84,8 @@ public class SoundEffectSetData
 		for (int i = 0; i < num; i++)
 		{
 			num3 = cIn.ReadInt();
-			// Only rows with a positive index are stored. A duplicate index throws in Add.
-			if (num3 > 0)
+			// Every row is read in full, so the next one starts at its own record; only rows with
+			// a positive index are stored. A duplicate index throws in Add.
 			{
 				Param param = new Param();
 				param.iIndex = num3;
@@ -103,7 +103,10 @@ public class SoundEffectSetData
 				param.strEffect5 = cIn.ReadString();
 				param.strEffect6 = cIn.ReadString();
 				param.strEffect7 = cIn.ReadString();
-				this.param.Add(num3, param);
+				if (num3 > 0)
+				{
+					this.param.Add(num3, param);
+				}
 			}
 		}
 	}
