@@ -30,9 +30,9 @@ public class NUIListViewVertical : NUIBaseListView
 						StartCoroutine(_Adapter.OutShuttle(shuttle.rtShuttle, shuttle.iIdx, shuttle.iPosition));
 					}
 
-					shuttle.iPosition += _Adapter.getShuttleCount();
-					float fPos = -_Adapter.getShuttleWidth() * _Adapter.getShuttleCount();
-					shuttle.rtShuttle.Translate(0f, fPos, 0f);
+					shuttle.iPosition += _Adapter.getShuttleCount() * _Adapter.getShuttleSeekJump();
+					float fPos = -_Adapter.getShuttleWidth() * shuttle.rtShuttle.localScale.y * _Adapter.getShuttleCount();
+					shuttle.rtShuttle.localPosition += new Vector3(0f, fPos, 0f);
 				}
 				else if (bBottom)
 				{
@@ -42,9 +42,9 @@ public class NUIListViewVertical : NUIBaseListView
 						StartCoroutine(_Adapter.OutShuttle(shuttle.rtShuttle, shuttle.iIdx, shuttle.iPosition));
 					}
 
-					shuttle.iPosition -= _Adapter.getShuttleCount();
-					float fPos = _Adapter.getShuttleWidth() * _Adapter.getShuttleCount();
-					shuttle.rtShuttle.Translate(0f, fPos, 0f);
+					shuttle.iPosition -= _Adapter.getShuttleCount() * _Adapter.getShuttleSeekJump();
+					float fPos = _Adapter.getShuttleWidth() * shuttle.rtShuttle.localScale.y * _Adapter.getShuttleCount();
+					shuttle.rtShuttle.localPosition += new Vector3(0f, fPos, 0f);
 				}
 			}
 			else
