@@ -41,10 +41,10 @@ public class NUIListViewOrganize : NUIBaseListView
 					
 					// A cell that leaves the top jumps down by a full set of cells and takes the
 					// data positions one set further on.
-					stChild.iPosition += _Adapter.getShuttleCount( );
+					stChild.iPosition += _Adapter.getShuttleCount( ) * _Adapter.getShuttleSeekJump( );
 					
-					float fMoveOffset = -1*(fMoveMax);
-					stChild.rtShuttle.Translate( 0, fMoveOffset, 0 );
+					float fMoveOffset = -1*(fMoveMax) * stChild.rtShuttle.localScale.y;
+					stChild.rtShuttle.localPosition += new Vector3( 0, fMoveOffset, 0 );
 				}
 				else if ( bDownUp )
 				{
@@ -54,10 +54,10 @@ public class NUIListViewOrganize : NUIBaseListView
 						StartCoroutine( _Adapter.OutShuttle( stChild.rtShuttle , stChild.iIdx , stChild.iPosition ) );
 					}
 					
-					stChild.iPosition -= _Adapter.getShuttleCount( );
+					stChild.iPosition -= _Adapter.getShuttleCount( ) * _Adapter.getShuttleSeekJump( );
 					
-					float fMoveOffset = 1*(fMoveMax); 
-					stChild.rtShuttle.Translate( 0, fMoveOffset, 0 );
+					float fMoveOffset = 1*(fMoveMax) * stChild.rtShuttle.localScale.y; 
+					stChild.rtShuttle.localPosition += new Vector3( 0, fMoveOffset, 0 );
 				}
 			}
 			else
