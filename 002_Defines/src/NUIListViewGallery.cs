@@ -47,9 +47,9 @@ public class NUIListViewGallery : NUIBaseListView
 
                     // Wrapping moves the shuttle back one full cycle of data positions, e.g.
                     // position 12 becomes 2 with 10 shuttles.
-                    stShuttle.iPosition -= _Adapter.getShuttleCount(); // 현재 셔틀의 개수만큼 줄임
-                    float fMovePos = -fContentWidth;
-                    stShuttle.rtShuttle.Translate(fMovePos, 0, 0);
+                    stShuttle.iPosition -= _Adapter.getShuttleCount() * _Adapter.getShuttleSeekJump(); // 현재 셔틀의 개수만큼 줄임
+                    float fMovePos = -fContentWidth * stShuttle.rtShuttle.localScale.x;
+                    stShuttle.rtShuttle.localPosition += new Vector3(fMovePos, 0, 0);
                 }
                 else if (bLeft)
                 {
@@ -61,9 +61,9 @@ public class NUIListViewGallery : NUIBaseListView
 
                     // This mirrors the right case, moving forward one cycle, e.g. position 2
                     // becomes 12.
-                    stShuttle.iPosition += _Adapter.getShuttleCount();
-                    float fMovePos = fContentWidth;
-                    stShuttle.rtShuttle.Translate(fMovePos, 0, 0);
+                    stShuttle.iPosition += _Adapter.getShuttleCount() * _Adapter.getShuttleSeekJump();
+                    float fMovePos = fContentWidth * stShuttle.rtShuttle.localScale.x;
+                    stShuttle.rtShuttle.localPosition += new Vector3(fMovePos, 0, 0);
                 }
             }
             else
