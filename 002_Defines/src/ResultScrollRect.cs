@@ -63,6 +63,8 @@ public class ResultScrollRect : MonoBehaviour {
 		this._agoRewards = SBattleResult._this._agoRewards;
 		for(int i=0; i<_iListLength; i++)
 		{
+			if(this._agoRewards[i] == null)
+				continue;
 			ResultRewards rewardrare = this._agoRewards[i].GetComponent<ResultRewards>();
 			if(rewardrare._stGainItem.IsRareDropItem)
 			{
@@ -119,8 +121,8 @@ public class ResultScrollRect : MonoBehaviour {
 				{
 					iLastIndex = _iProductionCnt_From12 * this._iPageCnt;
 				}
-				ResultRewards cReward_ = this._agoRewards[iLastIndex - 1].transform.GetComponent<ResultRewards>();
-				if(cReward_._IsExecution)
+				GameObject goLast = this._agoRewards[iLastIndex - 1];
+				if(goLast == null || goLast.GetComponent<ResultRewards>()._IsExecution)
 				{
 					// At most three lines move per page; pages after the first shift a further 95
 					// units.
