@@ -95,6 +95,17 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
         Until(() => Shown("SBase"));
     }
 
+    // A gained item of zero count gets no reward cell; the reveal goes on past its empty slot to the result's end.
+    [Fact]
+    public void AWonBattleWithAZeroCountGainStillLeadsHome()
+    {
+        string strAnswer = Path.Combine(home.strDir, "data", "UpdateStoryMissionRes.json");
+        File.WriteAllText(strAnswer, File.ReadAllText(strAnswer).Replace("\"ResultGainItem\": [ ", "\"ResultGainItem\": [ { \"ObjectKind\": 3, \"ObjectCount\": 0, \"ObjectRarity\": 4 }, "));
+        StartTheBattleOfEpisode1At(1);
+        Until(() => Shown("SBattleResult/_txtClearTime2") && Text("SBattleResult/_txtClearTime2") != "");
+        LeaveTheResultForHome();
+    }
+
     [Fact]
     public void ALostStoryBattleIsReportedAsFailed()
     {
