@@ -111,6 +111,23 @@ public sealed class PartsTests : IClassFixture<HomeFixture>
         Home(M);
     }
 
+    // Cancel leaves the sort as it was: the list, redrawn on the popup's close, still holds both weapons.
+    [Fact]
+    public void TheSortPopupsCancelKeepsTheListAsItWas()
+    {
+        const string S = M + "/PopupSortParts";
+        OpenWeapons();
+        Program.Send(M + "/_sortBar", "OnClickSort", null);
+        Until(() => Shown(S + "/_goCategory/Toggle1"));
+        Program.Send(S + "/_goCategory/Toggle1", "OnPointerClick", null);
+        Program.Send(S, "OnToggleCategory", "Canvas/scene/" + S + "/_goCategory/Toggle1");
+        Program.Send(S, "OnClickCancel", null);
+        Until(() => !Shown(S));
+        Host.Wait(1);
+        Assert.True(Shown(M + "/_listView/Content/c1/_txtEquip"));   // the close-combat cannon is still listed
+        Home(M);
+    }
+
     [Fact]
     public void TheBasePickerListsTheBasesAndGoesBack()
     {
