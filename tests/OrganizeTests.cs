@@ -77,6 +77,22 @@ public sealed class OrganizeTests : IClassFixture<HomeFixture>
         Until(() => Count("UpdateTeamListReq") == 1 && !Shown(U));
     }
 
+    // A battle result opens team position 2 before the player has crewed it: the first team's picker still opens.
+    [Fact]
+    public void AUnitSlotOpensThePickerWhileAnotherOpenTeamHasNoCrew()
+    {
+        Open();
+        SharedData.listMyParty[0].aiTeamStats[1] = 0;   // team 3002, open and empty
+        try
+        {
+            Program.Send(O + "/_goRight/btnUnit1", "OnClickButton", "Canvas/scene/" + O + "/_goRight/btnUnit1");
+            Until(() => Shown(U + "/_goRight/ToggleGroup/Toggle1"));
+            Program.Send(U, "OnToggleBottom", "Canvas/scene/" + U + "/_goRight/ToggleGroup/Toggle1");
+            Until(() => Shown(U + "/_listView/Content/c1/_btnCell"));
+        }
+        finally { SharedData.listMyParty[0].aiTeamStats[1] = -1; }
+    }
+
     [Fact]
     public void ASkillPickedIsSentAndShownOnItsSlot()
     {
