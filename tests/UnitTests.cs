@@ -215,6 +215,31 @@ public sealed class UnitTests : IClassFixture<UnitHome>, IDisposable
 		Until(() => GameObject.Find(Detail) == null);
 	}
 	[Fact]
+	public void TwoPerksSwappedInTheSortAreBothSent()
+	{
+		const string Detail = Manage + "/SUnitDetail", Perks = Detail + "/SUnitPerkSetting";
+		const string Box = Detail + "/_goRightFrame/list/content/abillity/leterbox1";
+		File.WriteAllText(Path.Combine(home.strDir, "data", "UnitPerkListRes.json"), "{ \"PerkIdList\": [ { \"PerkId\": 1, \"PosIndex\": 1 }, { \"PerkId\": 2, \"PosIndex\": 2 } ] }");
+		File.WriteAllText(Path.Combine(home.strDir, "data", "UnitPerkPosUpdateRes.json"), "{ \"PerkIdList\": [ { \"PerkId\": 2, \"PosIndex\": 1 }, { \"PerkId\": 1, \"PosIndex\": 2 } ] }");
+		Program.Send(Manage + "/_listView/Content/c0", "OnClickDetail", null);
+		Until(() => GameObject.Find(Box) != null);
+		Program.Send(Detail, "OnClickPerkSetting", Box);
+		Until(() => GameObject.Find(Perks + "/_listView/Content/c1") != null);
+		Program.Send(Perks, "OnClickLeftButton", null);   // the sort mode
+		Until(() => GameObject.Find(Perks + "/_listView/Content/c1") != null);
+		Program.Send(Perks, "OnClickPerks", Perks + "/_listView/Content/c0");
+		Program.Send(Perks, "OnClickPerks", Perks + "/_listView/Content/c1");   // perks 1 and 2 change places
+		Program.Send(Perks, "OnClickLeftButton", null);   // confirm
+		Until(() => home.Log().Contains("UnitPerkPosUpdateReq"));
+		var sent = (System.Collections.Generic.List<UnitPerkData>)typeof(SUnitPerkSetting)
+			.GetField("_listChangePerkData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(SUnitPerkSetting._this);
+		Assert.Equal(new[] { "1@2", "2@1" }, sent.ConvertAll(d => d.PerkId + "@" + d.PosIndex).ToArray());
+		Program.Send(Perks, "OnClickBack", null);
+		Until(() => GameObject.Find(Perks) == null);
+		Program.Send(Detail, "OnClickBack", null);
+		Until(() => GameObject.Find(Detail) == null);
+	}
+	[Fact]
 	public void AFriendshipItemRaisesANotYetPartnersFriendship()
 	{
 		const string Use = Manage + "/SUnitUseItem";
