@@ -39,8 +39,13 @@ namespace ga.lwfEx
 			// テキストレンダー生成
 			TextRendererEx result = new TextRendererEx(i_Lwf, i_ObjectId, i_Text);
 
-			// リストに追加
-			if (!m_TextRenderer.Contains(result))
+			// 同名のレンダラーは新しいものに置き換え、なければリストに追加
+			int lIndex = m_TextRenderer.FindIndex(r => r.Name == result.Name);
+			if (lIndex >= 0)
+			{
+				m_TextRenderer[lIndex] = result;
+			}
+			else if (!m_TextRenderer.Contains(result))
 			{
 				m_TextRenderer.Add(result);
 			}
