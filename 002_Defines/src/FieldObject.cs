@@ -1012,6 +1012,8 @@ public class FieldObject : BaseMonoBehaviour
                 // Critical-hit entries have effect slot -1 and carry only a sound.
                 if(_hitDataList[i].iEffectSlot >= 0)
                     EffectManager.instance.StopEffectLoop(_hitDataList[i].iEffectSlot);
+                if(_hitDataList[i].iSoundSlot >= 0)
+                    SoundManager.instance.Stop(_hitDataList[i].iSoundSlot);
                 
                 _hitDataList.RemoveAt(i);
                 --i;
