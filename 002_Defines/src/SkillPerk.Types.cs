@@ -102,7 +102,7 @@ public partial class SkillPerk
 
 		Episode_Type = 42,
 
-		// Unit skill perks (SkillPerk.6.cs): when types 60 to 100 (SkillPerk.4.cs, __isAbleToRemoveEff_By_Die).
+		// Unit skill perks (SkillPerk.When.cs): when types 60 to 100 (SkillPerk.CapaAndEffects.cs, __isAbleToRemoveEff_By_Die).
 		// No table gives their numbers: 60 to 92 follow the order of use, a guess.
 		Instant = 60,
 		Repeat = 61,
