@@ -6,7 +6,7 @@ using ProtoBuf;
 [ProtoContract]
 public class LevelRaise
 {
-    // Not readonly: the serializer (ProtoSerializer.38.cs) reads the server's values into them.
+    // Not readonly: the serializer (ProtoSerializer.LegionAndMailData.cs) reads the server's values into them.
     [ProtoMember(1)]
     public int ConsumeFP = 1;
 
