@@ -8,7 +8,7 @@ using ProtoBuf;
 public class AchievementListReq : Protocol
 {
 	public AchievementListReq()
-		: base((ProtocolID)1101)
+		: base(ProtocolID.AchievementList)
 	{
 	}
 
@@ -20,7 +20,7 @@ public class AchievementListReq : Protocol
 public class AchievementListRes : Protocol
 {
 	public AchievementListRes()
-		: base((ProtocolID)1101)
+		: base(ProtocolID.AchievementList)
 	{
 	}
 

@@ -6,7 +6,7 @@ using ProtoBuf;
 [ProtoContract]
 public class ApnsRegisterReq : Protocol
 {
-	public ApnsRegisterReq() : base((ProtocolID)203) {}
+	public ApnsRegisterReq() : base(ProtocolID.ApnsRegister) {}
 
     [ProtoMember(1)]
    	public string DeviceToken { get; set; }

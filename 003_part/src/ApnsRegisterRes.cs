@@ -6,5 +6,5 @@ using ProtoBuf;
 [ProtoContract]
 public class ApnsRegisterRes : Protocol
 {
-	public ApnsRegisterRes() : base((ProtocolID)203) {}
+	public ApnsRegisterRes() : base(ProtocolID.ApnsRegister) {}
 }

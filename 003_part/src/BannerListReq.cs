@@ -6,7 +6,7 @@ using ProtoBuf;
 [ProtoContract]
 public class BannerListReq : Protocol
 {
-	public BannerListReq() : base((ProtocolID)2702) {}
+	public BannerListReq() : base(ProtocolID.BannerList) {}
 
     [ProtoMember(1)]
    	public long Hash { get; set; }

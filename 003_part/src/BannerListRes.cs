@@ -6,7 +6,7 @@ using ProtoBuf;
 [ProtoContract]
 public class BannerListRes : Protocol
 {
-	public BannerListRes() : base((ProtocolID)2702) {}
+	public BannerListRes() : base(ProtocolID.BannerList) {}
     [ProtoMember(1)]
    	public BannerData[] BannerList { get; set; }
 

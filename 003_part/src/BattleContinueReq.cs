@@ -6,5 +6,5 @@ using ProtoBuf;
 [ProtoContract]
 public class BattleContinueReq : Protocol
 {
-	public BattleContinueReq() : base((ProtocolID)3301) {}
+	public BattleContinueReq() : base(ProtocolID.BattleContinue) {}
 }

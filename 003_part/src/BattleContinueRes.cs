@@ -7,7 +7,7 @@ using System;
 [ProtoContract]
 public class BattleContinueRes : Protocol
 {
-	public BattleContinueRes() : base((ProtocolID)3301) {}
+	public BattleContinueRes() : base(ProtocolID.BattleContinue) {}
     [ProtoMember(1)]
    	public int ContinueItemCount { get; set; }
 

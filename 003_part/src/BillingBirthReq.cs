@@ -7,7 +7,7 @@ using System;
 [ProtoContract]
 public class BillingBirthReq : Protocol
 {
-	public BillingBirthReq() : base((ProtocolID)306) {}
+	public BillingBirthReq() : base(ProtocolID.BillingBirth) {}
 
     [ProtoMember(1)]
    	public DateTime Birthday { get; set; }

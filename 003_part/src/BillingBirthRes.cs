@@ -6,7 +6,7 @@ using ProtoBuf;
 [ProtoContract]
 public class BillingBirthRes : Protocol
 {
-	public BillingBirthRes() : base((ProtocolID)306) {}
+	public BillingBirthRes() : base(ProtocolID.BillingBirth) {}
     [ProtoMember(1)]
    	public byte Birth { get; set; }
 

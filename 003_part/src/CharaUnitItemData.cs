@@ -7,7 +7,7 @@ using ProtoBuf;
 public class ItemSlotUpdateReq : Protocol
 {
 	public ItemSlotUpdateReq()
-		: base((ProtocolID)2502)
+		: base(ProtocolID.ItemSlotUpdate)
 	{
 	}
 
@@ -22,7 +22,7 @@ public class ItemSlotUpdateReq : Protocol
 public class ItemSlotUpdateRes : Protocol
 {
 	public ItemSlotUpdateRes()
-		: base((ProtocolID)2502)
+		: base(ProtocolID.ItemSlotUpdate)
 	{
 	}
 }

@@ -8,7 +8,7 @@ using ProtoBuf;
 public class TitleChangeReq : Protocol
 {
 	public TitleChangeReq()
-		: base((ProtocolID)1902)
+		: base(ProtocolID.TitleChange)
 	{
 	}
 
@@ -20,7 +20,7 @@ public class TitleChangeReq : Protocol
 public class TitleChangeRes : Protocol
 {
 	public TitleChangeRes()
-		: base((ProtocolID)1902)
+		: base(ProtocolID.TitleChange)
 	{
 	}
 }
@@ -29,7 +29,7 @@ public class TitleChangeRes : Protocol
 public class TitleListReq : Protocol
 {
 	public TitleListReq()
-		: base((ProtocolID)1901)
+		: base(ProtocolID.TitleList)
 	{
 	}
 }
@@ -41,7 +41,7 @@ public class TitleListReq : Protocol
 public class TitleListRes : Protocol
 {
 	public TitleListRes()
-		: base((ProtocolID)1901)
+		: base(ProtocolID.TitleList)
 	{
 	}
 

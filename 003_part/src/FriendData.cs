@@ -9,7 +9,7 @@ using ProtoBuf;
 public class FriendAllowReq : Protocol
 {
 	public FriendAllowReq()
-		: base((ProtocolID)1205)
+		: base(ProtocolID.FriendAllow)
 	{
 	}
 
@@ -21,7 +21,7 @@ public class FriendAllowReq : Protocol
 public class FriendAllowRes : Protocol
 {
 	public FriendAllowRes()
-		: base((ProtocolID)1205)
+		: base(ProtocolID.FriendAllow)
 	{
 	}
 }
@@ -34,7 +34,7 @@ public class FriendAllowRes : Protocol
 public class FriendDeleteReq : Protocol
 {
 	public FriendDeleteReq()
-		: base((ProtocolID)1208)
+		: base(ProtocolID.FriendDelete)
 	{
 	}
 
@@ -46,7 +46,7 @@ public class FriendDeleteReq : Protocol
 public class FriendDeleteRes : Protocol
 {
 	public FriendDeleteRes()
-		: base((ProtocolID)1208)
+		: base(ProtocolID.FriendDelete)
 	{
 	}
 }
@@ -55,7 +55,7 @@ public class FriendDeleteRes : Protocol
 public class FriendInvitationsReq : Protocol
 {
 	public FriendInvitationsReq()
-		: base((ProtocolID)1202)
+		: base(ProtocolID.FriendInvitations)
 	{
 	}
 }
@@ -64,7 +64,7 @@ public class FriendInvitationsReq : Protocol
 public class FriendInvitationsRes : Protocol
 {
 	public FriendInvitationsRes()
-		: base((ProtocolID)1202)
+		: base(ProtocolID.FriendInvitations)
 	{
 	}
 
@@ -76,7 +76,7 @@ public class FriendInvitationsRes : Protocol
 public class FriendRandomReq : Protocol
 {
 	public FriendRandomReq()
-		: base((ProtocolID)1210)
+		: base(ProtocolID.FriendRandom)
 	{
 	}
 }
@@ -85,7 +85,7 @@ public class FriendRandomReq : Protocol
 public class FriendRandomRes : Protocol
 {
 	public FriendRandomRes()
-		: base((ProtocolID)1210)
+		: base(ProtocolID.FriendRandom)
 	{
 	}
 
@@ -100,7 +100,7 @@ public class FriendRandomRes : Protocol
 public class FriendRejectReq : Protocol
 {
 	public FriendRejectReq()
-		: base((ProtocolID)1206)
+		: base(ProtocolID.FriendReject)
 	{
 	}
 
@@ -115,7 +115,7 @@ public class FriendRejectReq : Protocol
 public class FriendRejectRes : Protocol
 {
 	public FriendRejectRes()
-		: base((ProtocolID)1206)
+		: base(ProtocolID.FriendReject)
 	{
 	}
 }
@@ -124,7 +124,7 @@ public class FriendRejectRes : Protocol
 public class FriendRejectAllReq : Protocol
 {
 	public FriendRejectAllReq()
-		: base((ProtocolID)1207)
+		: base(ProtocolID.FriendRejectAll)
 	{
 	}
 
@@ -136,7 +136,7 @@ public class FriendRejectAllReq : Protocol
 public class FriendRejectAllRes : Protocol
 {
 	public FriendRejectAllRes()
-		: base((ProtocolID)1207)
+		: base(ProtocolID.FriendRejectAll)
 	{
 	}
 }

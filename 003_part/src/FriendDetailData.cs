@@ -11,7 +11,7 @@ public class FriendDetailDataReq : Protocol
 	public long FriendSuid;
 
 	public FriendDetailDataReq()
-		: base((ProtocolID)1211)
+		: base(ProtocolID.FriendDetailData)
 	{
 	}
 
@@ -23,7 +23,7 @@ public class FriendDetailDataReq : Protocol
 public class FriendDetailDataRes : Protocol
 {
 	public FriendDetailDataRes()
-		: base((ProtocolID)1211)
+		: base(ProtocolID.FriendDetailData)
 	{
 	}
 

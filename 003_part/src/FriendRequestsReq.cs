@@ -6,5 +6,5 @@ using ProtoBuf;
 [ProtoContract]
 public class FriendRequestsReq : Protocol
 {
-	public FriendRequestsReq() : base((ProtocolID)1204) {}
+	public FriendRequestsReq() : base(ProtocolID.FriendRequests) {}
 }

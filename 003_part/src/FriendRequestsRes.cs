@@ -7,7 +7,7 @@ using System.Collections.Generic;
 [ProtoContract]
 public class FriendRequestsRes : Protocol
 {
-	public FriendRequestsRes() : base((ProtocolID)1204) {}
+	public FriendRequestsRes() : base(ProtocolID.FriendRequests) {}
     [ProtoMember(1)]
    	public List<FriendData> Friends { get; set; }
 

@@ -6,7 +6,7 @@ using ProtoBuf;
 [ProtoContract]
 public class FuelTankUseReq : Protocol
 {
-	public FuelTankUseReq() : base((ProtocolID)3402) {}
+	public FuelTankUseReq() : base(ProtocolID.FuelTankUse) {}
 
     [ProtoMember(1)]
    	public long InventorySn { get; set; }

@@ -7,7 +7,7 @@ using System;
 [ProtoContract]
 public class FuelTankUseRes : Protocol
 {
-	public FuelTankUseRes() : base((ProtocolID)3402) {}
+	public FuelTankUseRes() : base(ProtocolID.FuelTankUse) {}
     [ProtoMember(1)]
    	public FuelData Fuel { get; set; }
 

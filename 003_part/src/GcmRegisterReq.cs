@@ -6,7 +6,7 @@ using ProtoBuf;
 [ProtoContract]
 public class GcmRegisterReq : Protocol
 {
-	public GcmRegisterReq() : base((ProtocolID)201) {}
+	public GcmRegisterReq() : base(ProtocolID.GcmRegister) {}
 
     [ProtoMember(1)]
    	public string RegistrationID { get; set; }

@@ -6,5 +6,5 @@ using ProtoBuf;
 [ProtoContract]
 public class GcmRegisterRes : Protocol
 {
-	public GcmRegisterRes() : base((ProtocolID)201) {}
+	public GcmRegisterRes() : base(ProtocolID.GcmRegister) {}
 }

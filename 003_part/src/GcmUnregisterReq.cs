@@ -6,7 +6,7 @@ using ProtoBuf;
 [ProtoContract]
 public class GcmUnregisterReq : Protocol
 {
-	public GcmUnregisterReq() : base((ProtocolID)202) {}
+	public GcmUnregisterReq() : base(ProtocolID.GcmUnregister) {}
 
     [ProtoMember(1)]
    	public string RegistrationID { get; set; }

@@ -6,5 +6,5 @@ using ProtoBuf;
 [ProtoContract]
 public class GcmUnregisterRes : Protocol
 {
-	public GcmUnregisterRes() : base((ProtocolID)202) {}
+	public GcmUnregisterRes() : base(ProtocolID.GcmUnregister) {}
 }

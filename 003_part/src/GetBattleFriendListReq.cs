@@ -7,7 +7,7 @@ using System;
 [ProtoContract]
 public class GetBattleFriendListReq : Protocol
 {
-	public GetBattleFriendListReq() : base((ProtocolID)3501) {}
+	public GetBattleFriendListReq() : base(ProtocolID.GetBattleFriendList) {}
 
     [ProtoMember(1)]
    	public Byte PartyType { get; set; }

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 [ProtoContract]
 public class GetBattleFriendListRes : Protocol
 {
-	public GetBattleFriendListRes() : base((ProtocolID)3501) {}
+	public GetBattleFriendListRes() : base(ProtocolID.GetBattleFriendList) {}
     [ProtoMember(1)]
    	public List<BattleFriendDetailData> TeamFourList { get; set; }
 

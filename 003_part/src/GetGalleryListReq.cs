@@ -6,5 +6,5 @@ using ProtoBuf;
 [ProtoContract]
 public class GetGalleryListReq : Protocol
 {
-	public GetGalleryListReq() : base((ProtocolID)3601) {}
+	public GetGalleryListReq() : base(ProtocolID.GetGalleryList) {}
 }

@@ -7,7 +7,7 @@ using System;
 [ProtoContract]
 public class GetGalleryListRes : Protocol
 {
-	public GetGalleryListRes() : base((ProtocolID)3601) {}
+	public GetGalleryListRes() : base(ProtocolID.GetGalleryList) {}
     [ProtoMember(1)]
    	public Int16 StoryId { get; set; }
 

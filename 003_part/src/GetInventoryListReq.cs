@@ -6,5 +6,5 @@ using ProtoBuf;
 [ProtoContract]
 public class GetInventoryListReq : Protocol
 {
-	public GetInventoryListReq() : base((ProtocolID)2801) {}
+	public GetInventoryListReq() : base(ProtocolID.GetInventoryList) {}
 }

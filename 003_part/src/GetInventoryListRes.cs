@@ -7,7 +7,7 @@ using System.Collections.Generic;
 [ProtoContract]
 public class GetInventoryListRes : Protocol
 {
-	public GetInventoryListRes() : base((ProtocolID)2801) {}
+	public GetInventoryListRes() : base(ProtocolID.GetInventoryList) {}
     [ProtoMember(1)]
    	public List<InventoryData> GetInventoryList { get; set; }
 

@@ -7,7 +7,7 @@ using System;
 [ProtoContract]
 public class GetItemSlotReq : Protocol
 {
-	public GetItemSlotReq() : base((ProtocolID)2501) {}
+	public GetItemSlotReq() : base(ProtocolID.GetItemSlot) {}
 
     [ProtoMember(1)]
    	public Byte PartyNo { get; set; }

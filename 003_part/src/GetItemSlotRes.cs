@@ -6,7 +6,7 @@ using ProtoBuf;
 [ProtoContract]
 public class GetItemSlotRes : Protocol
 {
-	public GetItemSlotRes() : base((ProtocolID)2501) {}
+	public GetItemSlotRes() : base(ProtocolID.GetItemSlot) {}
     [ProtoMember(1)]
    	public ItemSlotData ItemSlot { get; set; }
 

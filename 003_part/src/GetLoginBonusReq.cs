@@ -6,5 +6,5 @@ using ProtoBuf;
 [ProtoContract]
 public class GetLoginBonusReq : Protocol
 {
-	public GetLoginBonusReq() : base((ProtocolID)3101) {}
+	public GetLoginBonusReq() : base(ProtocolID.GetLoginBonus) {}
 }

@@ -8,7 +8,7 @@ using System;
 [ProtoContract]
 public class GetLoginBonusRes : Protocol
 {
-	public GetLoginBonusRes() : base((ProtocolID)3101) {}
+	public GetLoginBonusRes() : base(ProtocolID.GetLoginBonus) {}
     /// <summary>
     /// A signed byte caps the consecutive count at 127, while the total count is a short.
     /// </summary>

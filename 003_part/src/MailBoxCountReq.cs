@@ -6,5 +6,5 @@ using ProtoBuf;
 [ProtoContract]
 public class MailBoxCountReq : Protocol
 {
-	public MailBoxCountReq() : base((ProtocolID)2305) {}
+	public MailBoxCountReq() : base(ProtocolID.MailBoxCount) {}
 }

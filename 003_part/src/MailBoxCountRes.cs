@@ -6,7 +6,7 @@ using ProtoBuf;
 [ProtoContract]
 public class MailBoxCountRes : Protocol
 {
-	public MailBoxCountRes() : base((ProtocolID)2305) {}
+	public MailBoxCountRes() : base(ProtocolID.MailBoxCount) {}
     [ProtoMember(1)]
    	public int MailBoxCount { get; set; }
 

@@ -33,7 +33,7 @@ public class MailBoxData
 public class MailBoxListReq : Protocol
 {
 	public MailBoxListReq()
-		: base((ProtocolID)2301)
+		: base(ProtocolID.MailBoxList)
 	{
 	}
 
@@ -49,7 +49,7 @@ public class MailBoxListReq : Protocol
 public class MailBoxListRes : Protocol
 {
 	public MailBoxListRes()
-		: base((ProtocolID)2301)
+		: base(ProtocolID.MailBoxList)
 	{
 	}
 
@@ -61,7 +61,7 @@ public class MailBoxListRes : Protocol
 public class MailBoxReceiveAllReq : Protocol
 {
 	public MailBoxReceiveAllReq()
-		: base((ProtocolID)2302)
+		: base(ProtocolID.MailBoxReceiveAll)
 	{
 	}
 }
@@ -74,7 +74,7 @@ public class MailBoxReceiveAllReq : Protocol
 public class MailBoxReceiveAllRes : Protocol
 {
 	public MailBoxReceiveAllRes()
-		: base((ProtocolID)2302)
+		: base(ProtocolID.MailBoxReceiveAll)
 	{
 	}
 
@@ -92,7 +92,7 @@ public class MailBoxReceiveAllRes : Protocol
 public class MailBoxReceiveResourceReq : Protocol
 {
 	public MailBoxReceiveResourceReq()
-		: base((ProtocolID)2303)
+		: base(ProtocolID.MailBoxReceiveResource)
 	{
 	}
 }
@@ -105,7 +105,7 @@ public class MailBoxReceiveResourceReq : Protocol
 public class MailBoxReceiveResourceRes : Protocol
 {
 	public MailBoxReceiveResourceRes()
-		: base((ProtocolID)2303)
+		: base(ProtocolID.MailBoxReceiveResource)
 	{
 	}
 
@@ -123,7 +123,7 @@ public class MailBoxReceiveResourceRes : Protocol
 public class MailBoxReceiveSelectedReq : Protocol
 {
 	public MailBoxReceiveSelectedReq()
-		: base((ProtocolID)2304)
+		: base(ProtocolID.MailBoxReceiveSelected)
 	{
 	}
 
@@ -138,7 +138,7 @@ public class MailBoxReceiveSelectedReq : Protocol
 public class MailBoxReceiveSelectedRes : Protocol
 {
 	public MailBoxReceiveSelectedRes()
-		: base((ProtocolID)2304)
+		: base(ProtocolID.MailBoxReceiveSelected)
 	{
 	}
 

@@ -6,7 +6,7 @@ using ProtoBuf;
 [ProtoContract]
 public class NoticeListReq : Protocol
 {
-	public NoticeListReq() : base((ProtocolID)2701) {}
+	public NoticeListReq() : base(ProtocolID.NoticeList) {}
 
     /// <summary>
     /// Hash sent back so the server can compare it with its current list.

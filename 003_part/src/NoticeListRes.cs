@@ -7,7 +7,7 @@ using System.Collections.Generic;
 [ProtoContract]
 public class NoticeListRes : Protocol
 {
-	public NoticeListRes() : base((ProtocolID)2701) {}
+	public NoticeListRes() : base(ProtocolID.NoticeList) {}
     [ProtoMember(1)]
    	public List<NoticeData> NoticeList { get; set; }
 

@@ -6,6 +6,6 @@ using ProtoBuf;
 [ProtoContract]
 public class QuestListReq : Protocol
 {
-	public QuestListReq() : base((ProtocolID)1001) {}
+	public QuestListReq() : base(ProtocolID.QuestList) {}
 
 }

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 [ProtoContract]
 public class QuestListRes : Protocol
 {
-	public QuestListRes() : base((ProtocolID)1001) {}
+	public QuestListRes() : base(ProtocolID.QuestList) {}
     [ProtoMember(1)]
    	public List<QuestData> QuestList { get; set; }
 

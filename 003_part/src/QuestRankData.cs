@@ -5,7 +5,7 @@ using ProtoBuf;
 public class DropObjectReq : Protocol
 {
 	public DropObjectReq()
-		: base((ProtocolID)1407)
+		: base(ProtocolID.DropObject)
 	{
 	}
 
@@ -29,7 +29,7 @@ public class DropObjectReq : Protocol
 public class DropObjectRes : Protocol
 {
 	public DropObjectRes()
-		: base((ProtocolID)1407)
+		: base(ProtocolID.DropObject)
 	{
 	}
 

@@ -6,7 +6,7 @@ using ProtoBuf;
 [ProtoContract]
 public class QuestRewardReq : Protocol
 {
-	public QuestRewardReq() : base((ProtocolID)1003) {}
+	public QuestRewardReq() : base(ProtocolID.QuestReward) {}
 
     [ProtoMember(1)]
    	public int QuestId { get; set; }

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 [ProtoContract]
 public class QuestRewardRes : Protocol
 {
-	public QuestRewardRes() : base((ProtocolID)1003) {}
+	public QuestRewardRes() : base(ProtocolID.QuestReward) {}
     [ProtoMember(2)]
    	public List<RewardObjectData> QuestRewards { get; set; }
 

@@ -77,7 +77,7 @@ public class BuyCountData
 public class ShopItemBuyReq : Protocol
 {
 	public ShopItemBuyReq()
-		: base((ProtocolID)1303)
+		: base(ProtocolID.ShopItemBuy)
 	{
 	}
 
@@ -101,7 +101,7 @@ public class ShopItemBuyReq : Protocol
 public class ShopItemBuyRes : Protocol
 {
 	public ShopItemBuyRes()
-		: base((ProtocolID)1303)
+		: base(ProtocolID.ShopItemBuy)
 	{
 	}
 

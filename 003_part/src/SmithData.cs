@@ -5,7 +5,7 @@ using ProtoBuf;
 public class BaseListReq : Protocol
 {
 	public BaseListReq()
-		: base((ProtocolID)2601)
+		: base(ProtocolID.BaseList)
 	{
 	}
 }
@@ -14,7 +14,7 @@ public class BaseListReq : Protocol
 public class BaseListRes : Protocol
 {
 	public BaseListRes()
-		: base((ProtocolID)2601)
+		: base(ProtocolID.BaseList)
 	{
 	}
 
@@ -58,7 +58,7 @@ public class BaseGrowthData
 public class BaseUpdateReq : Protocol
 {
 	public BaseUpdateReq()
-		: base((ProtocolID)2602)
+		: base(ProtocolID.BaseUpdate)
 	{
 	}
 
@@ -70,7 +70,7 @@ public class BaseUpdateReq : Protocol
 public class BaseUpdateRes : Protocol
 {
 	public BaseUpdateRes()
-		: base((ProtocolID)2602)
+		: base(ProtocolID.BaseUpdate)
 	{
 	}
 }

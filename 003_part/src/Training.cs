@@ -9,7 +9,7 @@ using ProtoBuf;
 public class TrainingAddUnitReq : Protocol
 {
 	public TrainingAddUnitReq()
-		: base((ProtocolID)2403)
+		: base(ProtocolID.TrainingAddUnit)
 	{
 	}
 
@@ -21,7 +21,7 @@ public class TrainingAddUnitReq : Protocol
 public class TrainingAddUnitRes : Protocol
 {
 	public TrainingAddUnitRes()
-		: base((ProtocolID)2403)
+		: base(ProtocolID.TrainingAddUnit)
 	{
 	}
 
@@ -43,7 +43,7 @@ public class TrainingUnit
 public class TrainingGetUnitsReq : Protocol
 {
 	public TrainingGetUnitsReq()
-		: base((ProtocolID)2401)
+		: base(ProtocolID.TrainingGetUnits)
 	{
 	}
 }
@@ -56,7 +56,7 @@ public class TrainingGetUnitsReq : Protocol
 public class TrainingGetUnitsRes : Protocol
 {
 	public TrainingGetUnitsRes()
-		: base((ProtocolID)2401)
+		: base(ProtocolID.TrainingGetUnits)
 	{
 	}
 
@@ -72,7 +72,7 @@ public class TrainingGetUnitsRes : Protocol
 public class TrainingRemoveUnitReq : Protocol
 {
 	public TrainingRemoveUnitReq()
-		: base((ProtocolID)2404)
+		: base(ProtocolID.TrainingRemoveUnit)
 	{
 	}
 
@@ -84,7 +84,7 @@ public class TrainingRemoveUnitReq : Protocol
 public class TrainingRemoveUnitRes : Protocol
 {
 	public TrainingRemoveUnitRes()
-		: base((ProtocolID)2404)
+		: base(ProtocolID.TrainingRemoveUnit)
 	{
 	}
 
@@ -96,7 +96,7 @@ public class TrainingRemoveUnitRes : Protocol
 public class TrainingUnlockReq : Protocol
 {
 	public TrainingUnlockReq()
-		: base((ProtocolID)2402)
+		: base(ProtocolID.TrainingUnlock)
 	{
 	}
 
@@ -112,7 +112,7 @@ public class TrainingUnlockReq : Protocol
 public class TrainingUnlockRes : Protocol
 {
 	public TrainingUnlockRes()
-		: base((ProtocolID)2402)
+		: base(ProtocolID.TrainingUnlock)
 	{
 	}
 

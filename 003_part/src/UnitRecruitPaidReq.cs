@@ -6,7 +6,7 @@ using ProtoBuf;
 [ProtoContract]
 public class UnitRecruitPaidReq : Protocol
 {
-	public UnitRecruitPaidReq() : base((ProtocolID)708) {}
+	public UnitRecruitPaidReq() : base(ProtocolID.UnitRecruitPaid) {}
 
     [ProtoMember(1)]
    	public int GatyaId { get; set; }

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 [ProtoContract]
 public class UnitRecruitPaidRes : Protocol
 {
-	public UnitRecruitPaidRes() : base((ProtocolID)708) {}
+	public UnitRecruitPaidRes() : base(ProtocolID.UnitRecruitPaid) {}
     [ProtoMember(1)]
    	public List<UnitData> GetUnits { get; set; }
 

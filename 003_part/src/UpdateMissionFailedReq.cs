@@ -10,7 +10,7 @@ using System;
 [ProtoInclude(14111, typeof(UpdateRaidMissionFailedReq))]
 public class UpdateMissionFailedReq : Protocol
 {
-    public UpdateMissionFailedReq() : base((ProtocolID)1408) {}
+    public UpdateMissionFailedReq() : base(ProtocolID.UpdateMissionFailed) {}
 	/// <summary>
 	/// Lets the raid subclass pass its own protocol ID.
 	/// </summary>

@@ -8,7 +8,7 @@ using System;
 [ProtoInclude(14112, typeof(UpdateRaidMissionFailedRes))]
 public class UpdateMissionFailedRes : Protocol
 {
-    public UpdateMissionFailedRes() : base((ProtocolID)1408) {}
+    public UpdateMissionFailedRes() : base(ProtocolID.UpdateMissionFailed) {}
 	/// <summary>
 	/// Constructor used by the raid subclass.
 	/// </summary>

@@ -6,7 +6,7 @@ using ProtoBuf;
 [ProtoContract]
 public class UpdateTeamSkillReq : Protocol
 {
-	public UpdateTeamSkillReq() : base((ProtocolID)604) {}
+	public UpdateTeamSkillReq() : base(ProtocolID.UpdateTeamSkill) {}
 
     [ProtoMember(1)]
    	public long TeamSn { get; set; }

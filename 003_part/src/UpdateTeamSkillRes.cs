@@ -6,7 +6,7 @@ using ProtoBuf;
 [ProtoContract]
 public class UpdateTeamSkillRes : Protocol
 {
-	public UpdateTeamSkillRes() : base((ProtocolID)604) {}
+	public UpdateTeamSkillRes() : base(ProtocolID.UpdateTeamSkill) {}
     [ProtoMember(1)]
    	public TeamSkill[] TeamSkills { get; set; }
 

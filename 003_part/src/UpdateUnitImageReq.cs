@@ -7,7 +7,7 @@ using System;
 [ProtoContract]
 public class UpdateUnitImageReq : Protocol
 {
-	public UpdateUnitImageReq() : base((ProtocolID)711) {}
+	public UpdateUnitImageReq() : base(ProtocolID.UpdateUnitImage) {}
 
     [ProtoMember(1)]
    	public long UnitSn { get; set; }

@@ -6,7 +6,7 @@ using ProtoBuf;
 [ProtoContract]
 public class UpdateUnitImageRes : Protocol
 {
-	public UpdateUnitImageRes() : base((ProtocolID)711) {}
+	public UpdateUnitImageRes() : base(ProtocolID.UpdateUnitImage) {}
     [ProtoMember(1)]
    	public UnitData Unit { get; set; }
 

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 [ProtoContract]
 public class UseItemBattleReq : Protocol
 {
-	public UseItemBattleReq() : base((ProtocolID)2504) {}
+	public UseItemBattleReq() : base(ProtocolID.UseItemBattle) {}
 
     [ProtoMember(1)]
    	public int EpisodeId { get; set; }

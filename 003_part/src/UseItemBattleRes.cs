@@ -6,5 +6,5 @@ using ProtoBuf;
 [ProtoContract]
 public class UseItemBattleRes : Protocol
 {
-	public UseItemBattleRes() : base((ProtocolID)2504) {}
+	public UseItemBattleRes() : base(ProtocolID.UseItemBattle) {}
 }
