@@ -72,24 +72,24 @@ public class SoundData
 		/// elapsed seconds. For example, 7.4 s gives 7.4 % 3 = 1.4, which becomes 1, so MORNING
 		/// returns 1. It is not random.
 		/// </summary>
-		public static int MORNING => 0 + (int)(Time.realtimeSinceStartup % 3f);
-		public static int NOON => 3 + (int)(Time.realtimeSinceStartup % 3f);
-		public static int EVENING => 6 + (int)(Time.realtimeSinceStartup % 3f);
-		public static int NIGHT => 9 + (int)(Time.realtimeSinceStartup % 3f);
+		public static int MORNING => (int)E_ADJUTANT.MORNING_1 + (int)(Time.realtimeSinceStartup % 3f);
+		public static int NOON => (int)E_ADJUTANT.NOON_1 + (int)(Time.realtimeSinceStartup % 3f);
+		public static int EVENING => (int)E_ADJUTANT.EVENING_1 + (int)(Time.realtimeSinceStartup % 3f);
+		public static int NIGHT => (int)E_ADJUTANT.NIGHT_1 + (int)(Time.realtimeSinceStartup % 3f);
 		/// <summary>
 		/// This base index of 12 is E_ADJUTANT.BEFORE_7DAYS_1, although the property is named
 		/// AFTER_7DAYS.
 		/// </summary>
-		public static int AFTER_7DAYS => 12 + (int)(Time.realtimeSinceStartup % 3f);
-		public static int EVERY_7DAYS => 15 + (int)(Time.realtimeSinceStartup % 3f);
+		public static int AFTER_7DAYS => (int)E_ADJUTANT.BEFORE_7DAYS_1 + (int)(Time.realtimeSinceStartup % 3f);
+		public static int EVERY_7DAYS => (int)E_ADJUTANT.EVERY_7DAYS_LOGIN_1 + (int)(Time.realtimeSinceStartup % 3f);
 		/// <summary>
 		/// TOUCH and SCRATCH use mod 4. For TOUCH, 18 + 3 = 21 gives RESERVER1, while SCRATCH
 		/// covers 22 to 25.
 		/// </summary>
-		public static int TOUCH => 18 + (int)(Time.realtimeSinceStartup % 4f);
-		public static int SCRATCH => 22 + (int)(Time.realtimeSinceStartup % 4f);
-		public static int CHANGE => 26;
-		public static int GACHA => 27;
+		public static int TOUCH => (int)E_ADJUTANT.TOUCH_1 + (int)(Time.realtimeSinceStartup % 4f);
+		public static int SCRATCH => (int)E_ADJUTANT.SCRATCH_1 + (int)(Time.realtimeSinceStartup % 4f);
+		public static int CHANGE => (int)E_ADJUTANT.CHANGE;
+		public static int GACHA => (int)E_ADJUTANT.GACHA;
 	}
 
 	public enum E_SOUND_SYS
@@ -142,7 +142,7 @@ public class SoundData
 			case 119:
 			case 120:
 			case 121:
-				return 67030;
+				return (int)E_SOUND_SYS.Battle_Tutorial_BGM;
 		}
 
 		// This looks up SharedData.iEpisodeId, not iEpisodeID, so the argument only matters for
@@ -160,7 +160,7 @@ public class SoundData
 			iBGM = param.normalBGMList_Battle[iRnd];
 		}
 
-		if (iBGM <= 0) return 67005;
+		if (iBGM <= 0) return (int)E_SOUND_SYS.Battle_BGM;
 		return iBGM;
 	}
 
@@ -170,7 +170,7 @@ public class SoundData
 		// A value of 0 or less in the episode data means it is unset, so the matching default from
 		// E_SOUND_SYS is returned. The two cut-in getters below follow the same rule.
 		if (episodeData.iBossBGM_Battle <= 0)
-			return 67006;
+			return (int)E_SOUND_SYS.Battle_BossBGM_Sound;
 		return episodeData.iBossBGM_Battle;
 	}
 
@@ -178,7 +178,7 @@ public class SoundData
 	{
 		EpisodeData.Param episodeData = Singleton<EpisodeManager>.instance.GetEpisodeData(SharedData.iEpisodeId);
 		if (episodeData.iStartCutIn_Battle <= 0)
-			return 76245;
+			return (int)E_SOUND_SYS.Battle_CutIn;
 		return episodeData.iStartCutIn_Battle;
 	}
 
@@ -186,7 +186,7 @@ public class SoundData
 	{
 		EpisodeData.Param episodeData = Singleton<EpisodeManager>.instance.GetEpisodeData(SharedData.iEpisodeId);
 		if (episodeData.iBossCutIn_Battle <= 0)
-			return 67063;
+			return (int)E_SOUND_SYS.Battle_BossCutIn_Sound;
 		return episodeData.iBossCutIn_Battle;
 	}
 }

@@ -838,7 +838,7 @@ public class SoundManager : SingletonMono<SoundManager>
         int iClipIdx = iVoiceId;
         // Battle voice ids are laid out in blocks of 50 from 90000. Voice 3 with index 4 gives
         // 90000 + 2*50 + 4 = 90104. The voice id is passed as the tag.
-        return Play(90000 + (iVoiceId - 1) * 50 + iIdx, null, false, -1, false, false, iClipIdx, 0, null, true);
+        return Play((int)SoundData.E_SOUND_TYPE.BATTLE + (iVoiceId - 1) * 50 + iIdx, null, false, -1, false, false, iClipIdx, 0, null, true);
     }
 
     public int PlayBattleVoiceInGallery(int iUnitId, int iSoundIdx)
@@ -852,7 +852,7 @@ public class SoundManager : SingletonMono<SoundManager>
         string strVoicePath = GetBattleVoicePath(stUnit.iLibId);
         SoundManager.instance.LoadList(strVoicePath);
 
-        return Play(90000 + (stUnit.iLibId - 1) * 50 + iSoundIdx);
+        return Play((int)SoundData.E_SOUND_TYPE.BATTLE + (stUnit.iLibId - 1) * 50 + iSoundIdx);
     }
 
     public int PlayBaseVoice(int iUnitId, int iSoundIdx)
@@ -867,7 +867,7 @@ public class SoundManager : SingletonMono<SoundManager>
         SoundManager.instance.LoadList(strVoicePath);
 
         // Base voices use the same 50-wide blocks from 120000. Voice 1 with index 0 gives 120000.
-        return Play(120000 + (stUnit.iLibId - 1) * 50 + iSoundIdx);
+        return Play((int)SoundData.E_SOUND_TYPE.BASE + (stUnit.iLibId - 1) * 50 + iSoundIdx);
     }
     public int PlayBaseVoice(long lAdjutantUnitSn, int iSoundIdx)
     {
@@ -884,7 +884,7 @@ public class SoundManager : SingletonMono<SoundManager>
         string strVoicePath = GetTopVoicePath(iVoiceId);
         SoundManager.instance.LoadList(strVoicePath);
 
-        return Play(120000 + (iVoiceId - 1) * 50 + iSoundIdx);
+        return Play((int)SoundData.E_SOUND_TYPE.BASE + (iVoiceId - 1) * 50 + iSoundIdx);
     }
 
     /// <summary>
