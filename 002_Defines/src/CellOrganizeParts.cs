@@ -272,7 +272,7 @@ public class CellOrganizeParts : MonoBehaviour
         {
             if (_stData.bEquiped == true)
             {
-                AppUI.SetText(_txtEquip, TextManager.Get(3502, TextManager.E_TYPE.TEXT));
+                AppUI.SetText(_txtEquip, TextManager.Get((int)Constant_DB.TEXT.ORGANIZE_EQUIPED, TextManager.E_TYPE.TEXT));
             }
             else if (_stData.bUseToOtherTeam == true)
             {

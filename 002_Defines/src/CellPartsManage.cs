@@ -390,7 +390,7 @@ public class CellPartsManage : MonoBehaviour
 	{
 		if( _stData.bEquiped)
 		{
-			AppUI.SetText( _txtEquip, TextManager.Get( 3502, TextManager.E_TYPE.TEXT ) );
+			AppUI.SetText( _txtEquip, TextManager.Get( (int)Constant_DB.TEXT.ORGANIZE_EQUIPED, TextManager.E_TYPE.TEXT ) );
 		}
 		else
 		{

@@ -81,9 +81,9 @@ public class OrganizeUnitTopBar : MonoBehaviour
 		this._atxtDifferStats[(int)E_UNIT_STAT.Attacker] = this._text23;
 		this._atxtDifferStats[(int)E_UNIT_STAT.Driver] = this._text33;
 
-		AppUI.SetText(this._text11, TextManager.Get(2101));
-		AppUI.SetText(this._text21, TextManager.Get(2100));
-		AppUI.SetText(this._text31, TextManager.Get(2102));
+		AppUI.SetText(this._text11, TextManager.Get((int)Constant_DB.TEXT.PARTY_COMMANDER_COMMANDER_TEXT));
+		AppUI.SetText(this._text21, TextManager.Get((int)Constant_DB.TEXT.PARTY_COMMANDER_ATTACKER_TEXT));
+		AppUI.SetText(this._text31, TextManager.Get((int)Constant_DB.TEXT.PARTY_COMMANDER_DRIVER_TEXT));
 		
 		float fCalStat1 = 0f, fCalStat2 = 0f, fCalStat3 = 0f;
 

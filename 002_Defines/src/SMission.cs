@@ -240,7 +240,7 @@ public class SMission : NUIGameScene
                         {
                             PopupBoard.InstantiatePopup(gameObject
 
-                            , TextManager.Get(1210, TextManager.E_TYPE.TEXT).strText
+                            , TextManager.Get((int)ga.networkText.DEFINE.INDEX.FUEL_NOT_ENOUGH, TextManager.E_TYPE.TEXT).strText
 
                             , "GoToShop"
 

@@ -92,7 +92,7 @@ public class SMission3 : NUIGameScene
 
 				if(iState == 1)
 				{	//아이템구매 : 1
-					PopupBoard.InstantiatePopup(gameObject, TextManager.Get(1210, TextManager.E_TYPE.TEXT).strText,
+					PopupBoard.InstantiatePopup(gameObject, TextManager.Get((int)ga.networkText.DEFINE.INDEX.FUEL_NOT_ENOUGH, TextManager.E_TYPE.TEXT).strText,
 												"GoToShop", false, Defines.E_POPUP.YES_NO);
 				}
 			}

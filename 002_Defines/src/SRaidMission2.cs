@@ -85,7 +85,7 @@ public class SRaidMission2 : NUIGameScene
                     int iOption = (int)aParam[1];
                     if (iOption == (int)Defines.E_POPUP_OPTION.ONE_SELECT)
                     {
-                        PopupBoard.InstantiatePopup(this.gameObject, TextManager.Get(1210).strText, "GoToShop", false, Defines.E_POPUP.YES_NO);
+                        PopupBoard.InstantiatePopup(this.gameObject, TextManager.Get((int)ga.networkText.DEFINE.INDEX.FUEL_NOT_ENOUGH).strText, "GoToShop", false, Defines.E_POPUP.YES_NO);
                     }
                 }
 

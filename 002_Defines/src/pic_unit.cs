@@ -192,10 +192,10 @@ public class CellRecruitUnitDetail : MonoBehaviour
 
 		AppUI.SetText( _txt22,  TextManager.Get ( 13219, TextManager.E_TYPE.TEXT ).strText );
 
-		AppUI.SetText( _txt31,  TextManager.Get ( 2101, TextManager.E_TYPE.TEXT ).strText + " :" );
+		AppUI.SetText( _txt31,  TextManager.Get ( (int)Constant_DB.TEXT.PARTY_COMMANDER_COMMANDER_TEXT, TextManager.E_TYPE.TEXT ).strText + " :" );
 
-		AppUI.SetText( _txt41,  TextManager.Get ( 2100, TextManager.E_TYPE.TEXT ).strText + " :" );
-		AppUI.SetText( _txt51,  TextManager.Get ( 2102, TextManager.E_TYPE.TEXT ).strText + " :" );
+		AppUI.SetText( _txt41,  TextManager.Get ( (int)Constant_DB.TEXT.PARTY_COMMANDER_ATTACKER_TEXT, TextManager.E_TYPE.TEXT ).strText + " :" );
+		AppUI.SetText( _txt51,  TextManager.Get ( (int)Constant_DB.TEXT.PARTY_COMMANDER_DRIVER_TEXT, TextManager.E_TYPE.TEXT ).strText + " :" );
 
 		Defines.STUnitData stMinUnitData = new Defines.STUnitData( stUnitData );
 		stMinUnitData.iLevel		= 1;
