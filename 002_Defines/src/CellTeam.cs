@@ -174,7 +174,7 @@ public class CellTeam : MonoBehaviour
 		// ReadPixels copies from RenderTexture.active, so rt must be active first. Both are reset
 		// afterwards so later rendering is not redirected.
 		RenderTexture.active = rt;
-		texSS.ReadPixels(new Rect(0, 0, 128, 128), 0, 0);
+		texSS.ReadPixels(new Rect(0, 0, RENDERTEXTURE_SIZE, RENDERTEXTURE_SIZE), 0, 0);
 		cameraRT.targetTexture = null;
 		RenderTexture.active = null;
 

@@ -190,7 +190,7 @@ public class PopupSortUnit : NUIBaseScene
     public static string GetTitleText(int iBasic)
     {
         string strTitle = string.Empty;
-        if (5 > iBasic)
+        if (TEXT_COUNT_BASIC > iBasic)
         {
             strTitle = TextManager.Get(TEXT_ID_BASIC + iBasic).strText;
         }
@@ -198,7 +198,7 @@ public class PopupSortUnit : NUIBaseScene
         {
             // For iBasic = 5 this is 31450, TEXT_ID_TOP, so ids 5..13 run TEXT_ID_TOP..TEXT_ID_TOP
             // + 8.
-            strTitle = TextManager.Get(31400 + 45 + iBasic).strText;
+            strTitle = TextManager.Get(TEXT_ID_TOP + iBasic - TEXT_COUNT_BASIC).strText;
         }
         return strTitle;
     }

@@ -523,7 +523,7 @@ public class SUnitManage : NUIBaseScene
 
 		// The spinner stays up when tutorial bit 10 is set, so the tutorial controls when it is
 		// hidden.
-		int iBitPos = 10;	//루즈 튜토리얼 유닛 편성이 있어서 10으로 디파인 해 둠
+		int iBitPos = (int)TutorialManager.E_TUTORIALBIT.SUNITMANAGE;	//루즈 튜토리얼 유닛 편성이 있어서 10으로 디파인 해 둠
 		if ( TutorialManager.ReqTutorialBitCheck( iBitPos ) == false )
 		{
 			Loading.HideSpin( false );
