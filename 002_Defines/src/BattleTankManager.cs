@@ -76,7 +76,7 @@ public class BattleTankManager : SingletonMono<BattleTankManager>{
         // Clears the low 16 bits and puts iType there, keeping the upper spotter mask. Example:
         // 0x00050003 with iType 2 becomes 0x00050002. iType is not masked, so it must fit in 16
         // bits or it overwrites spotter bits.
-        int iUperValue = inoutValue >> (int)16;
+        int iUperValue = inoutValue >> 16;
         inoutValue = (iUperValue << 16) | iType; 
     }
 

@@ -110,9 +110,9 @@ public class DevelopPartsDetroy : NUIGameScene
         string strLang = App.language.GetLowerText();
 		AppUI.LoadSpriteByLocal ("back_" + strLang + ".png", OnCompleteSprite, null);
 
-        AppUI.SetText(_txtDesc, TextManager.Get((int)1110, TextManager.E_TYPE.TEXT).strText);
-        AppUI.SetText(_txtMaterial, TextManager.Get((int)23, TextManager.E_TYPE.TEXT).strText + " " + TextManager.Get((int)20, TextManager.E_TYPE.TEXT).strText + _iAddMaterial);
-        AppUI.SetText(_txtDestoryTxt, TextManager.Get((int)112, TextManager.E_TYPE.TEXT));
+        AppUI.SetText(_txtDesc, TextManager.Get(1110, TextManager.E_TYPE.TEXT).strText);
+        AppUI.SetText(_txtMaterial, TextManager.Get(23, TextManager.E_TYPE.TEXT).strText + " " + TextManager.Get(20, TextManager.E_TYPE.TEXT).strText + _iAddMaterial);
+        AppUI.SetText(_txtDestoryTxt, TextManager.Get(112, TextManager.E_TYPE.TEXT));
 
         if (null != Production_grade._this)
         {
@@ -143,7 +143,7 @@ public class DevelopPartsDetroy : NUIGameScene
                     ++_iMailBoxCnt;
                     if (!bToast)
                     {
-                        AppUI.Toast(TextManager.Get((int)15101, TextManager.E_TYPE.TEXT).strText, 3f, E_TOAST_TYPE.DARK);
+                        AppUI.Toast(TextManager.Get(15101, TextManager.E_TYPE.TEXT).strText, 3f, E_TOAST_TYPE.DARK);
                         bToast = true;
                     }
                 }
@@ -228,7 +228,7 @@ public class DevelopPartsDetroy : NUIGameScene
         // value when a cell is deselected.
         _iAddMaterial += cell._bClick ? cell._stDevParts.iMaterialBack : -1 * cell._stDevParts.iMaterialBack;
 
-        AppUI.SetText(_txtMaterial, TextManager.Get((int)23, TextManager.E_TYPE.TEXT).strText + " " + TextManager.Get((int)20, TextManager.E_TYPE.TEXT).strText + _iAddMaterial);
+        AppUI.SetText(_txtMaterial, TextManager.Get(23, TextManager.E_TYPE.TEXT).strText + " " + TextManager.Get(20, TextManager.E_TYPE.TEXT).strText + _iAddMaterial);
 
         // Confirm is only enabled while the running total is positive. A selection of parts that
         // are all worth 0 keeps it disabled.
@@ -258,7 +258,7 @@ public class DevelopPartsDetroy : NUIGameScene
             if (_iAddMaterial <= 0)
                 _btnDestroyConfirm.interactable = false;
 
-            AppUI.SetText(_txtMaterial, TextManager.Get((int)23, TextManager.E_TYPE.TEXT).strText + " " + TextManager.Get((int)20, TextManager.E_TYPE.TEXT).strText + _iAddMaterial);
+            AppUI.SetText(_txtMaterial, TextManager.Get(23, TextManager.E_TYPE.TEXT).strText + " " + TextManager.Get(20, TextManager.E_TYPE.TEXT).strText + _iAddMaterial);
         }
 
         Defines.STPartsData data = SharedData.tableMyParts.Find(cell._stDevParts.lPartsSn);
@@ -308,11 +308,11 @@ public class DevelopPartsDetroy : NUIGameScene
         string strMsg = null;
         if (isHighRarity)
         {
-            strMsg = TextManager.Get((int)3512, TextManager.E_TYPE.TEXT).strText;
+            strMsg = TextManager.Get(3512, TextManager.E_TYPE.TEXT).strText;
         }
         else
         {
-            strMsg = TextManager.Get((int)3513, TextManager.E_TYPE.TEXT).strText;
+            strMsg = TextManager.Get(3513, TextManager.E_TYPE.TEXT).strText;
         }
 
         // Raised to the top first so the popup made under this object draws above the rest of the
@@ -397,7 +397,7 @@ public class DevelopPartsDetroy : NUIGameScene
 
             _listDestorySns.Clear();
             _iAddMaterial = 0;
-            AppUI.SetText(_txtMaterial, TextManager.Get((int)23, TextManager.E_TYPE.TEXT).strText + " " + TextManager.Get((int)20, TextManager.E_TYPE.TEXT).strText + _iAddMaterial);
+            AppUI.SetText(_txtMaterial, TextManager.Get(23, TextManager.E_TYPE.TEXT).strText + " " + TextManager.Get(20, TextManager.E_TYPE.TEXT).strText + _iAddMaterial);
 
             iTween.MoveTo(_btnDestroy.gameObject, iTween.Hash("x", -502, "time", TWEEN_TIME));
             iTween.MoveTo(_goImageDetroyFrame, iTween.Hash("x", -665, "time", TWEEN_TIME));
@@ -420,7 +420,7 @@ public class DevelopPartsDetroy : NUIGameScene
         }
 
         _iAddMaterial = 0;
-        AppUI.SetText(_txtMaterial, TextManager.Get((int)23, TextManager.E_TYPE.TEXT).strText + " " + TextManager.Get((int)20, TextManager.E_TYPE.TEXT).strText + _iAddMaterial);
+        AppUI.SetText(_txtMaterial, TextManager.Get(23, TextManager.E_TYPE.TEXT).strText + " " + TextManager.Get(20, TextManager.E_TYPE.TEXT).strText + _iAddMaterial);
         //girdview update
         int iCount = _listCellDev_10.Count;
         int iCount2 = _listDestorySns.Count;
@@ -451,12 +451,12 @@ public class DevelopPartsDetroy : NUIGameScene
         // example, 1,200 before plus 300 gained gives 1,500.
         SharedData.stProperty.iMaterial = res.Material + iMaterialPre;
 
-        string strMsg = string.Format(TextManager.Get((int)3514, TextManager.E_TYPE.TEXT).strText, res.Material, iMaterialPre.ToString("n0"), SharedData.stProperty.iMaterial.ToString("n0"));
+        string strMsg = string.Format(TextManager.Get(3514, TextManager.E_TYPE.TEXT).strText, res.Material, iMaterialPre.ToString("n0"), SharedData.stProperty.iMaterial.ToString("n0"));
         // The limit warning is only added to the message text. This code does not clamp the stored
         // material to the limit.
         if (Defines.Define.MATERIAL_LIMIT_MAX < res.Material + iMaterialPre)
         {
-            strMsg += TextManager.Get((int)3515, TextManager.E_TYPE.TEXT).strText;            
+            strMsg += TextManager.Get(3515, TextManager.E_TYPE.TEXT).strText;            
         }
         
         PopupMetal.InstantiatePopup(gameObject, strMsg, null, false, Defines.E_POPUP.YES);

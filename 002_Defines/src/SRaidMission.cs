@@ -247,7 +247,7 @@ public class SRaidMission : NUIGameScene
     void StartShowCooperationPopup()
     {
         ga.util.SingletonMono<SoundManager>.instance.StopAll();
-        ga.util.SingletonMono<SoundManager>.instance.Play((int)67009, null, false, -1, false, false, 0, 0.0f, null, false);
+        ga.util.SingletonMono<SoundManager>.instance.Play(67009, null, false, -1, false, false, 0, 0.0f, null, false);
         
         PopupBoard.InstantiatePopup(this.gameObject, TextManager.Get(43018, TextManager.E_TYPE.TEXT).strText, null, false, Defines.E_POPUP.YES_NO);
         // Hides the loading spinner one second after the popup opens, giving the popup time to

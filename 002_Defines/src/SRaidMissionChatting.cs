@@ -247,7 +247,7 @@ public class SRaidMissionChatting : NUIGameScene
 	//-------------------------------------------------------------------------
 	void TweenOut()
 	{
-		iTween.MoveTo (_goMoveFrames, iTween.Hash ("y", (float)-639f, "time", TWEEN_TIME));
+		iTween.MoveTo (_goMoveFrames, iTween.Hash ("y", -639f, "time", TWEEN_TIME));
 		transform.FindChild ("imgTrans").gameObject.SetActive (false);
 		_backFrame.TweenOut ();
 	}

@@ -356,12 +356,12 @@ public class SharedData
 
         switch (eType)
         {
-            case Defines.TankCapabilityType.Attack: ret = (int)(20); break;
-            case Defines.TankCapabilityType.Accuracy: ret = (int)(20); break;
-            case Defines.TankCapabilityType.HP: ret = (int)(20); break;
-            case Defines.TankCapabilityType.Reduction: ret = (int)(20); break;
-            case Defines.TankCapabilityType.CriticalPercent: ret = (int)(20); break;
-            case Defines.TankCapabilityType.Accel: ret = (int)(20); break;
+            case Defines.TankCapabilityType.Attack: ret = 20; break;
+            case Defines.TankCapabilityType.Accuracy: ret = 20; break;
+            case Defines.TankCapabilityType.HP: ret = 20; break;
+            case Defines.TankCapabilityType.Reduction: ret = 20; break;
+            case Defines.TankCapabilityType.CriticalPercent: ret = 20; break;
+            case Defines.TankCapabilityType.Accel: ret = 20; break;
             default: break;
         }
 

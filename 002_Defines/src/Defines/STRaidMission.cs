@@ -249,7 +249,7 @@ namespace Defines
         public string GetDefaultChatMessage(E_RAID_CHATTING_CATEGORY eCategory)
         {
 
-            return TextManager.Get((int)eCategory + (int)46000, TextManager.E_TYPE.TEXT).strText;
+            return TextManager.Get((int)eCategory + 46000, TextManager.E_TYPE.TEXT).strText;
         }
     }
 }
