@@ -58,7 +58,7 @@ public class BlackBoard : NUIBaseScene
 
 		// The bundle is unloaded with false right after loading, so the loaded asset stays usable
 		// while the bundle itself is freed.
-		_goPrefab = ( GameObject )www.assetBundle.LoadAsset( strName, typeof( GameObject ) ) as GameObject;
+		_goPrefab = ( GameObject )www.assetBundle.LoadAsset( strName, typeof( GameObject ) );
 		www.assetBundle.Unload( false );
 		www.Dispose( );
 		www = null;

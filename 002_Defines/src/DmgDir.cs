@@ -26,7 +26,7 @@ public class DmgDir : MonoBehaviour
     private void Start()
     {
         _camera = SBattle._this._camera3D.GetComponent<Camera>();
-        _image = (Image)GetComponent<Image>();
+        _image = GetComponent<Image>();
         AppUI.SetColorA(_image, 0.0f);
     }
 

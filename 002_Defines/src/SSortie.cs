@@ -878,7 +878,7 @@ public class SSortie : NUIGameScene
     {
         if (null == _goRTTankPrefab)
         {
-            _goRTTankPrefab = GameObject.Find("RTTank") as GameObject;
+            _goRTTankPrefab = GameObject.Find("RTTank");
         }
 
         // The counter is shared by all previews. Each instance is moved 1000 units lower in y per

@@ -234,7 +234,7 @@ public class STitle : NUIGameScene
 		{
 			// On failure the coroutine stops here, leaving the movie unshown and the patch UI as
 			// it was.
-			PopupError.InstantiatePopupWithLog((GameObject)GameObject.Find("overlay"), "Error : CoLoadTItle\n" +  string.Format("<color=#ff0000>{0}</color>", www.error));
+			PopupError.InstantiatePopupWithLog(GameObject.Find("overlay"), "Error : CoLoadTItle\n" +  string.Format("<color=#ff0000>{0}</color>", www.error));
 			
 			yield break;
 		}
@@ -394,7 +394,7 @@ public class STitle : NUIGameScene
 	public void LoginedOtherDevice()
 	{
 		Loading.HideSpin(false);
-		PopupError.InstantiatePopupWithLog((GameObject)GameObject.Find("overlay"), TextManager.Get(-5, TextManager.E_TYPE.ERROR_PROTOCOL).strText, PopupError.E_ACTION.QUIT);
+		PopupError.InstantiatePopupWithLog(GameObject.Find("overlay"), TextManager.Get(-5, TextManager.E_TYPE.ERROR_PROTOCOL).strText, PopupError.E_ACTION.QUIT);
 	}
 	
 	public void RePatch()

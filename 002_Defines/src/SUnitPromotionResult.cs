@@ -25,7 +25,7 @@ public class SUnitPromotionResult : NUIPopupScene {
 		Defines.STUnitData stUnitData = SharedData.FindUnit(stResult.UnitData.UnitSn);
 		Image imgUint = transform.FindChild("icon").GetComponent<Image>();
 		Text txtResult = transform.FindChild("explanation").GetComponent<Text>();
-		Text txtOK =(Text)_goConfirm.transform.FindChild("Text").GetComponent<Text>();
+		Text txtOK =_goConfirm.transform.FindChild("Text").GetComponent<Text>();
 		string strName = stUnitData.GetName();
 		// Same tier rule as the promotion screen: LevelRaise 1 shows 200.
 		int iLevel = stResult.UnitData.LevelRaise * 100 + 100;

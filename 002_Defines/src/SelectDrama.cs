@@ -56,7 +56,7 @@ public class SelectDrama : NUIGameScene {
 				// The prototype is found by name once and cached through ref; a scene without
 				// btnCell throws here.
 				GameObject goCell = GameObject.Find("btnCell");
-				rtProto = (RectTransform)goCell.GetComponent<RectTransform>();
+				rtProto = goCell.GetComponent<RectTransform>();
 			}
 			return rtProto;
 		}
@@ -76,7 +76,7 @@ public class SelectDrama : NUIGameScene {
 			// iPosition indexes the list built in InitDrama.
 			DramaByteData.Param data = _listData[iPosition];
 
-			CellSelectDrama cell = (CellSelectDrama)rtCell.GetComponent<CellSelectDrama>();
+			CellSelectDrama cell = rtCell.GetComponent<CellSelectDrama>();
 			cell.Enter(data);
 
 			yield return null;
@@ -112,7 +112,7 @@ public class SelectDrama : NUIGameScene {
 
 	void InitDrama() {
 
-		_lvDrama = (NUIListViewVertical)GameObject.Find("ScrollRect").GetComponent<NUIListViewVertical>();
+		_lvDrama = GameObject.Find("ScrollRect").GetComponent<NUIListViewVertical>();
 
 		List<DramaByteData.Param> listDrama = new List<DramaByteData.Param>();
 		Dictionary<string, DramaByteData.Param> dicDrama = new Dictionary<string, DramaByteData.Param>();

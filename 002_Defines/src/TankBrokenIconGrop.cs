@@ -38,7 +38,7 @@ public class TankBrokenIconGrop : MonoBehaviour
         // also needs a child of its own that carries the fill image.
         for (int i = 0; i < 3; ++i)
         {
-            Transform child = (Transform)transform.GetChild(i);
+            Transform child = transform.GetChild(i);
             TankBrokenIcon brokenIcon = new TankBrokenIcon();
 
             // List slot i holds the type eBroken_Leg + i.

@@ -49,21 +49,21 @@ public class TitleLogin : MonoBehaviour
 			// The login step must set strUserToken before entering this state. An empty token
 			// shows an error popup instead of going on to auth.
 			if( string.IsNullOrEmpty(SharedData.authData.strUserToken) )
-				PopupError.InstantiatePopupWithLog((GameObject)GameObject.Find("overlay"), "NE Login Guest Device ID Fail");
+				PopupError.InstantiatePopupWithLog(GameObject.Find("overlay"), "NE Login Guest Device ID Fail");
 			else
 				SetLoginState(TitleLogin.E_LOGIN.S2_GAMESERVER_AUTH);
 			AppUI.SetText (STitle._this._textState, "logining...");
 			break;
 		case E_LOGIN.S1_LOGIN_Google:
 			if( string.IsNullOrEmpty(SharedData.authData.strUserToken) )
-				PopupError.InstantiatePopupWithLog((GameObject)GameObject.Find("overlay"), "NE Login Google authcode Fail");
+				PopupError.InstantiatePopupWithLog(GameObject.Find("overlay"), "NE Login Google authcode Fail");
 			else
 				SetLoginState(TitleLogin.E_LOGIN.S2_GAMESERVER_AUTH);
 			AppUI.SetText (STitle._this._textState, "logining...");
 			break;
 		case E_LOGIN.S1_LOGIN_Ios:
 			if( string.IsNullOrEmpty(SharedData.authData.strUserToken) )
-				PopupError.InstantiatePopupWithLog((GameObject)GameObject.Find("overlay"), "NE Login IOS authcode Fail");
+				PopupError.InstantiatePopupWithLog(GameObject.Find("overlay"), "NE Login IOS authcode Fail");
 			else
 				SetLoginState(TitleLogin.E_LOGIN.S2_GAMESERVER_AUTH);
 			AppUI.SetText (STitle._this._textState, "logining...");

@@ -91,7 +91,7 @@ public class WayPointSystem : BaseMonoBehaviour
 			wpObject.transform.localRotation    = Quaternion.identity;
 			wpObject.transform.localScale       = Vector3.one;
 
-			_wayPointContainer = wpObject.AddComponent<WayPointContainer>() as WayPointContainer;
+			_wayPointContainer = wpObject.AddComponent<WayPointContainer>();
 			_wayPointContainer.name = "RouteInputWayPoint" + _tank._iTankId;
 		}
                

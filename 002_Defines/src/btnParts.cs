@@ -45,7 +45,7 @@ public class btnParts : NUIObject
 		}
 		
 		// The prefab must have a child named "type" holding a Text, or this throws.
-		Text _txtType = goPartsPrefab.transform.FindChild ("type").GetComponent<Text>() as Text;
+		Text _txtType = goPartsPrefab.transform.FindChild ("type").GetComponent<Text>();
 		
 		switch ( ePartsType )
 		{
@@ -73,9 +73,9 @@ public class btnParts : NUIObject
 			_asprRarity[ 4 ] = AppUI.LoadSprite( "img/common/rarity_p_u" );
 		}
 		
-		_imgIcon		= transform.FindChild( "icon" ).GetComponent<Image>() as Image;
-		_imgRarity		= transform.FindChild( "rarity" ).GetComponent<Image>() as Image;
-		_imgStar 		= transform.FindChild( "stars" ).GetComponent<RawImage>() as RawImage;
+		_imgIcon		= transform.FindChild( "icon" ).GetComponent<Image>();
+		_imgRarity		= transform.FindChild( "rarity" ).GetComponent<Image>();
+		_imgStar 		= transform.FindChild( "stars" ).GetComponent<RawImage>();
 
 		// While tutorial limit 200 is active the whole button and its children are shown gray.
 		if(TutorialLimitFunction._iLimitId == 200)

@@ -15,13 +15,13 @@ public class btnSkill : NUIObject
 		goPartsPrefab.name = "btnSkill" + iIdx;
 		goPartsPrefab.transform.SetParent( goParent.transform );
 
-		Image imgSelf = goPartsPrefab.GetComponent<Image>() as Image;
+		Image imgSelf = goPartsPrefab.GetComponent<Image>();
 		AppUI.SetImage(imgSelf, string.Format("img/organize/btn_skill0{0}",iIdx+1));
 		imgSelf.SetNativeSize();
 		AppUI.SetAnchoredPos( goPartsPrefab.GetComponent<RectTransform>(), 144 + ( iIdx * 268 ), -157 );
 
-		Text txtNumber = goPartsPrefab.transform.FindChild( "number" ).GetComponent<Text>() as Text;
-		Text txtName = goPartsPrefab.transform.FindChild( "skillname" ).GetComponent<Text>() as Text;
+		Text txtNumber = goPartsPrefab.transform.FindChild( "number" ).GetComponent<Text>();
+		Text txtName = goPartsPrefab.transform.FindChild( "skillname" ).GetComponent<Text>();
 
 		// Only indexes 0 and 1 get mirrored text positions; other indexes keep the prefab layout.
 		switch( iIdx )

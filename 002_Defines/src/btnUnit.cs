@@ -14,7 +14,7 @@ public class btnUnit : NUIObject
 		goUnitPrefab.name = "btnUnit" + ( int )eUnitType;
 		goUnitPrefab.transform.SetParent( goParent.transform );
 
-		Text _txtType = goUnitPrefab.transform.FindChild ("type").GetComponent<Text>() as Text;
+		Text _txtType = goUnitPrefab.transform.FindChild ("type").GetComponent<Text>();
 
 		switch ( eUnitType )
 		{
@@ -28,9 +28,9 @@ public class btnUnit : NUIObject
 
 	public void InitResources()
 	{
-		_imgIcon		= transform.FindChild( "icon" ).GetComponent<Image>() as Image;
-		_imgRarity		= transform.FindChild( "rarity" ).GetComponent<Image>() as Image;
-		_txtLv			= transform.FindChild( "lv" ).GetComponent<Text>() as Text;
+		_imgIcon		= transform.FindChild( "icon" ).GetComponent<Image>();
+		_imgRarity		= transform.FindChild( "rarity" ).GetComponent<Image>();
+		_txtLv			= transform.FindChild( "lv" ).GetComponent<Text>();
 	}
 
 	/// <summary>
