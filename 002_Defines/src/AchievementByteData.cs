@@ -44,13 +44,13 @@ public class AchievementByteData
 					param.strIconId = t_ByteToStringArray.ReadString();
 					ObjectData objectData = new ObjectData();
 					objectData.ObjectKind = (sbyte)t_ByteToStringArray.ReadByte();
-					objectData.ObjectId = (int)t_ByteToStringArray.ReadInt();
-					objectData.ObjectParam = (int)t_ByteToStringArray.ReadInt();
-					objectData.ObjectCount = (int)t_ByteToStringArray.ReadInt();
+					objectData.ObjectId = t_ByteToStringArray.ReadInt();
+					objectData.ObjectParam = t_ByteToStringArray.ReadInt();
+					objectData.ObjectCount = t_ByteToStringArray.ReadInt();
 					// Each row carries exactly one reward, even though the field is a list.
 					param.listReward.Add(objectData);
-					param.iTitleId = (int)t_ByteToStringArray.ReadInt();
-					param.iStrMessageId = (int)t_ByteToStringArray.ReadInt();
+					param.iTitleId = t_ByteToStringArray.ReadInt();
+					param.iStrMessageId = t_ByteToStringArray.ReadInt();
 					param.dtStartDate = t_ByteToStringArray.ReadDateTime();
 					param.dtEndDate = t_ByteToStringArray.ReadDateTime();
 					// On a duplicate id, loading stops at that row. All later rows are lost,

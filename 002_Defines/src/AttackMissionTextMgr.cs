@@ -110,7 +110,7 @@ public class AttackMissionTextMgr : MonoBehaviour {
 
         // At speed 2 the open or close takes half a second, e.g. a 0.016 s frame adds 0.032 to the
         // scale.
-        _fCurScale += Time.unscaledDeltaTime * (float) _fCurSpeed;
+        _fCurScale += Time.unscaledDeltaTime * _fCurSpeed;
         _fCurScale = Mathf.Min(1.0f, _fCurScale);
         _fCurScale = Mathf.Max(0.0f, _fCurScale);
 

@@ -688,7 +688,7 @@ public class BattleUICommand : NUIGameScene {
     float fMapByFrameRateHeight = vTerrainSize.y / vCommadnMapFrameSize.y;
 
     // フレーム座標系を(必要サイズを含んだ)マップ座標系に合わせる。
-    Vector2 vTempCommand = (Vector2)vCommandMapPos;
+    Vector2 vTempCommand = vCommandMapPos;
     vRet.x = vTempCommand.x * fMapByFrameRateWidth;
     // Frame y maps back to terrain z, and the returned height is always 0.
     vRet.z = vTempCommand.y * fMapByFrameRateHeight;

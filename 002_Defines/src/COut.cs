@@ -170,7 +170,7 @@ public class COut
 	/// prefix of 1 followed by 2 bytes.
 	/// </summary>
 	public COut AddString(string arg) {
-		Push((int)arg.Length, arg, "utf-8");
+		Push(arg.Length, arg, "utf-8");
 		return this;
 	}
 
@@ -313,7 +313,7 @@ public class COut
 	/// </summary>
 	public COut Push(char[] arg) {
 		if (NetEndian.IsBigEndian) {
-			int iLengthPerByte = (int)arg.Length * 2;
+			int iLengthPerByte = arg.Length * 2;
 			byte[] _arg = new byte[iLengthPerByte];
 			System.Buffer.BlockCopy(arg, 0, _arg, 0, iLengthPerByte);
 

@@ -111,7 +111,7 @@ public class CellMission3 : NUIObject
 
 	public			void		Enter(Defines.STBaseMission stBaseMission, int iIdx)
 	{
-		EpisodeData.Param		param				= ga.util.Singleton<EpisodeManager>.instance.GetEpisodeData((int)stBaseMission.iEpisodeId);
+		EpisodeData.Param		param				= ga.util.Singleton<EpisodeManager>.instance.GetEpisodeData(stBaseMission.iEpisodeId);
 		// The difficulty value is the row index plus one. aReward, aSReward, listClearState,
 		// listRanks and the fuel lists are indexed by the row index itself.
 		Defines.E_DIFFICULTY	eDifficulty			= (Defines.E_DIFFICULTY)(iIdx+1);

@@ -91,7 +91,7 @@ public class CellRaidReward : NUIObject
 
         // Turns the background back on, since Out turns it off when the cell is recycled.
         GetComponent<Image>().enabled = true;
-        AppUI.SetItemImage(_imgItem, (Defines.E_OBJECT_KIND)stData.reward.iObjectKind, stData.reward.iItemId, false, (int)stData.reward.iObjectParam);
+        AppUI.SetItemImage(_imgItem, (Defines.E_OBJECT_KIND)stData.reward.iObjectKind, stData.reward.iItemId, false, stData.reward.iObjectParam);
         string strItemName = string.Empty;
         SharedData.GetObjectName((Defines.E_OBJECT_KIND)stData.reward.iObjectKind, stData.reward.iItemId, out strItemName);
         AppUI.SetText(_txtItemName, strItemName);

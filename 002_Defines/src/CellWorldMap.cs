@@ -24,7 +24,7 @@ public class CellWorldMap : MonoBehaviour
         // Each call adds another click listener. Calling Set twice on a cell fires func twice.
         rt.anchoredPosition = param.v2Pos;
 
-        TextManager.Data textData = TextManager.Get((int)param.iId, TextManager.E_TYPE.BASEMENT);
+        TextManager.Data textData = TextManager.Get(param.iId, TextManager.E_TYPE.BASEMENT);
 
         AppUI.SetImageByLocal(_imgTown.gameObject, string.Format("img/base{0}.png", param.iImgId));
 

@@ -81,7 +81,7 @@ public class CmdOrder : NUIBase
 			if (SBattle._this._SelectTank._iTankId == i)
 				continue;
 
-			Tank _tank = (Tank)ga.util.SingletonMono<BattleTankManager>.instance.GetTankIdx(i);
+			Tank _tank = ga.util.SingletonMono<BattleTankManager>.instance.GetTankIdx(i);
             if (_tank == null) continue;
 			// The order value is used directly as an array index, so GetOrder must return 0..3.
 			int iOrderIdx = (int)SBattle._this._uiCommand.GetOrder(i);

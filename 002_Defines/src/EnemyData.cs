@@ -77,15 +77,15 @@ public class EnemyData
 								param.aSkillParam[k].iParam3 = (int)t_ByteToStringArray.ReadShort();
 								param.aSkillParam[k].iParam4 = (int)t_ByteToStringArray.ReadShort();
 							}
-							param.iWeaponId = (int)t_ByteToStringArray.ReadInt();
+							param.iWeaponId = t_ByteToStringArray.ReadInt();
 							param.iWeaponTexParam = (int)t_ByteToStringArray.ReadByte();
-							param.fWeaponScale = (float)t_ByteToStringArray.ReadFloat();
-							param.iTopId = (int)t_ByteToStringArray.ReadInt();
+							param.fWeaponScale = t_ByteToStringArray.ReadFloat();
+							param.iTopId = t_ByteToStringArray.ReadInt();
 							param.iTopTexParam = (int)t_ByteToStringArray.ReadByte();
-							param.fTopScale = (float)t_ByteToStringArray.ReadFloat();
-							param.iLegId = (int)t_ByteToStringArray.ReadInt();
+							param.fTopScale = t_ByteToStringArray.ReadFloat();
+							param.iLegId = t_ByteToStringArray.ReadInt();
 							param.iLegTexParam = (int)t_ByteToStringArray.ReadByte();
-							param.fLegScale = (float)t_ByteToStringArray.ReadFloat();
+							param.fLegScale = t_ByteToStringArray.ReadFloat();
 							param.iPreliminary = (int)t_ByteToStringArray.ReadShort();
 							param.iAttackMax = (int)t_ByteToStringArray.ReadShort();
 							param.iAttackMin = (int)t_ByteToStringArray.ReadShort();
@@ -104,8 +104,8 @@ public class EnemyData
 							param.iWeaponWeight = (int)t_ByteToStringArray.ReadShort();
 							param.iBullType = (Defines.E_WEAPON_BULLETTYPE)t_ByteToStringArray.ReadByte();
 							param.bBallstickCheck = t_ByteToStringArray.ReadBool();
-							param.iHealth = (int)t_ByteToStringArray.ReadInt();
-							param.iSearch = (int)t_ByteToStringArray.ReadInt();
+							param.iHealth = t_ByteToStringArray.ReadInt();
+							param.iSearch = t_ByteToStringArray.ReadInt();
 							param.iReduction = (int)t_ByteToStringArray.ReadShort();
 							param.iTroubleproofTop = (int)t_ByteToStringArray.ReadShort();
 							param.iTopWeight = (int)t_ByteToStringArray.ReadShort();
@@ -119,7 +119,7 @@ public class EnemyData
 							param.iClass = (int)t_ByteToStringArray.ReadByte();
 							param.iType = (int)t_ByteToStringArray.ReadByte();
 							param.iSize = (int)t_ByteToStringArray.ReadByte();
-							param.fEffectSize = (float)t_ByteToStringArray.ReadFloat();
+							param.fEffectSize = t_ByteToStringArray.ReadFloat();
 							param.iDropId = (int)t_ByteToStringArray.ReadShort();
 							param.iCmdExp = (int)t_ByteToStringArray.ReadShort();
 							param.iChrExp = (int)t_ByteToStringArray.ReadShort();

@@ -218,7 +218,7 @@ public class NUITeamListview : NUIBaseListView
 	private void Moving()
 	{
 		// Pixels to move this frame, truncated. At speed 10 and 60 fps this is 71 × 10 / 60 = 11.
-		int iMoveGlobal = (int)((float)_Adapter.getShuttleWidth() * _fMoveSpeed * Time.deltaTime);
+		int iMoveGlobal = (int)(_Adapter.getShuttleWidth() * _fMoveSpeed * Time.deltaTime);
 		int iWheelWidth = (int)((float)_Adapter.getCount() * _Adapter.getShuttleWidth());
 
 		_iMovingPos += iMoveGlobal;

@@ -109,7 +109,7 @@ public class OrganizeRadarChart : NUIObject
 
         // The label array is sized to PARAMETER_COUNT, so CalculateTextPos can never be asked for
         // more vertices than that.
-        _goCategoryNames = new GameObject[(int)Defines.Define.PARAMETER_COUNT];
+        _goCategoryNames = new GameObject[Defines.Define.PARAMETER_COUNT];
 
         if (null == tank)
         {
@@ -304,7 +304,7 @@ public class OrganizeRadarChart : NUIObject
                             iImageType = (int)E_COBWEBCHART.ELEVEN;
 							// The SET case leaves _iVertex unchanged; it only swaps the background
 							// image and the labels.
-							iParamCount = (int)Defines.Define.PARAMETER_COUNT;
+							iParamCount = Defines.Define.PARAMETER_COUNT;
                             AppUI.SetImage(this._imgRadarType, _asprRadarImage[iImageType]);
 							this.CalculateTextPos(iParamCount, 2500);
                             break;
@@ -318,7 +318,7 @@ public class OrganizeRadarChart : NUIObject
 			case Defines.E_RADAR_CATEGORY.UNITS_MANAGER:
 				{
 					iImageType = (int)E_COBWEBCHART.SIX;
-					iParamCount = (int)Defines.Define.UNIT_PARAMETER_COUNT;
+					iParamCount = Defines.Define.UNIT_PARAMETER_COUNT;
 
                     AppUI.SetImage(this._imgRadarType, _asprRadarImage[iImageType]);
                     this._basicRadar._iVertex = iParamCount;
@@ -332,7 +332,7 @@ public class OrganizeRadarChart : NUIObject
         default:
             {
                 iImageType = (int)E_COBWEBCHART.ELEVEN;
-                iParamCount = (int)Defines.Define.PARAMETER_COUNT;
+                iParamCount = Defines.Define.PARAMETER_COUNT;
 
                 // The default case does not touch the radar vertices and does not mark them dirty.
                 AppUI.SetImage(this._imgRadarType, _asprRadarImage[iImageType], false);

@@ -48,8 +48,8 @@ public class ReloadGuage : MonoBehaviour {
         if (_curTank == null || SBattle._this.IsSkillSceneingTank(_curTank._iTankId))
             return;
 
-        float curReloadTime = (float)_curTank._fCurReloadTime;
-        curReloadTime = Mathf.Min(curReloadTime, (float)_curTank._fCurReloadTimeMax);
+        float curReloadTime = _curTank._fCurReloadTime;
+        curReloadTime = Mathf.Min(curReloadTime, _curTank._fCurReloadTimeMax);
         curReloadTime = Mathf.Max(curReloadTime, 0f);
         // The rate is the fraction reloaded. A max of 0 gives 0 instead of dividing by zero.
         float fEndRate = _curTank._fCurReloadTimeMax == 0f ? 0f : (_curTank._fCurReloadTimeMax - curReloadTime) / _curTank._fCurReloadTimeMax;

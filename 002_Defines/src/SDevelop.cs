@@ -758,9 +758,9 @@ public class SDevelop : NUIBaseScene
 				BaseByteData.Param stBase = BasementManager.Get(_iSelectBase);
 				Defines.STBaseGrowthData stBaseGrowth = SharedData.stBaseList.listBaseId.Find(a => a.iBaseId == stBase.iId);
 		
-				stLog.base_iId = (int)stBase.iId;
-				stLog.base_iBaseLevel = (int)stBaseGrowth.iBaseLevel;
-				stLog.material_iMaterial = (int)iTotalMaterial;
+				stLog.base_iId = stBase.iId;
+				stLog.base_iBaseLevel = stBaseGrowth.iBaseLevel;
+				stLog.material_iMaterial = iTotalMaterial;
 
 				string strGrade = string.Empty;
 				// This string of stars is built from the grade but never used.
@@ -772,7 +772,7 @@ public class SDevelop : NUIBaseScene
 				stLog.parts_DevPartsType = (int)eDevPartsType;
                 stLog.parts_NameiLibId = iLibId;
 				stLog.parts_NameiPartsType = iPartsType;
-				stLog.parts_iLevel = (int)iLevel;
+				stLog.parts_iLevel = iLevel;
 				stLog.parts_iGrade = iGrade;
 				stLog.parts_iRarity = (int)eRarity;
 

@@ -642,7 +642,7 @@ public class SOrganizeUnit : NUIGameScene
         // row is marked, then the loop stops.
         for (int i = 0; i < listUnit.Count; ++i)
         {
-            SOrganizeUnit.EfficientAdapter.STData findData = (SOrganizeUnit.EfficientAdapter.STData)listUnit[i];
+            SOrganizeUnit.EfficientAdapter.STData findData = listUnit[i];
 
             if (findData.IsSameGroupId || findData.IsUseToOtherTeam || findData.stUnit.bTraining)
             {

@@ -281,7 +281,7 @@ public class SPartsManage : NUIBaseScene
         SetKeepButton();
 
         for (int i = 0; i < SharedData.listMyParty.Count; i++)
-            _listPartyId.Add((int)SharedData.listMyParty[i].iPartyNo);
+            _listPartyId.Add(SharedData.listMyParty[i].iPartyNo);
 
         //파츠정보 탑바.
         _topBar.Init();
@@ -550,7 +550,7 @@ public class SPartsManage : NUIBaseScene
             listParts.Add(stData);
         }
 
-        listParts.Sort(new SortParts((int)stSort.iBasic, _eParts, stSort.bUpDown));
+        listParts.Sort(new SortParts(stSort.iBasic, _eParts, stSort.bUpDown));
     }
 
     // 상부
@@ -627,7 +627,7 @@ public class SPartsManage : NUIBaseScene
             listParts.Add(stData);
         }
 
-        listParts.Sort(new SortParts((int)stSort.iBasic, _eParts, stSort.bUpDown));
+        listParts.Sort(new SortParts(stSort.iBasic, _eParts, stSort.bUpDown));
     }
 
     // 하부
@@ -686,7 +686,7 @@ public class SPartsManage : NUIBaseScene
             listParts.Add(stData);
         }
 
-        listParts.Sort(new SortParts((int)stSort.iBasic, _eParts, stSort.bUpDown));
+        listParts.Sort(new SortParts(stSort.iBasic, _eParts, stSort.bUpDown));
     }
 
 

@@ -170,8 +170,8 @@ public class SRaidMission2 : NUIGameScene
 
         // Difficulty indexes the four sprites and the fuel list, and offsets text ids from 47108,
         // e.g. difficulty 2 reads text 47110.
-        AppUI.SetImage(imgDiff, _asprDiff[(int)_stRaidMission.iDifficulty]);
-        AppUI.SetText(txtDiff, TextManager.Get(47108 + (int)_stRaidMission.iDifficulty));
+        AppUI.SetImage(imgDiff, _asprDiff[_stRaidMission.iDifficulty]);
+        AppUI.SetText(txtDiff, TextManager.Get(47108 + _stRaidMission.iDifficulty));
         AppUI.SetText(txtLevel, TextManager.Get(11).strText + "." + _stRaidMission.iLevel);
         AppUI.SetText(txtButton, TextManager.Get(43008));
         // Fixed placeholder time, overwritten by the live countdown in Update.
@@ -179,7 +179,7 @@ public class SRaidMission2 : NUIGameScene
 
         if (null != _stRaidMission.listConsumeFuel)
         {
-            AppUI.SetText(txtFuel, _stRaidMission.listConsumeFuel[(int)_stRaidMission.iDifficulty].ToString());
+            AppUI.SetText(txtFuel, _stRaidMission.listConsumeFuel[_stRaidMission.iDifficulty].ToString());
         }
 
         TweenIn();

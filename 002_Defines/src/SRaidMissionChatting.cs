@@ -316,7 +316,7 @@ public class SRaidMissionChatting : NUIGameScene
 						_stLastCellData_Character			= stData;
 
 						AppUI.SetItemImage(_imgRepresentativeCharacter, Defines.E_OBJECT_KIND.UNIT, stData.stUnit.GetImgId());
-						AppUI.SetItemText(_txtRepresentativeCharacter, Defines.E_OBJECT_KIND.UNIT, (int)stData.stUnit.iId);
+						AppUI.SetItemText(_txtRepresentativeCharacter, Defines.E_OBJECT_KIND.UNIT, stData.stUnit.iId);
 						SetChangeIllust (stData.stUnit.lUnitSn);
 					}
 				}
@@ -327,7 +327,7 @@ public class SRaidMissionChatting : NUIGameScene
 					_stLastCellData_Character			= stData;
 					
 					AppUI.SetItemImage(_imgRepresentativeCharacter, Defines.E_OBJECT_KIND.UNIT, stData.stUnit.GetImgId());
-					AppUI.SetItemText(_txtRepresentativeCharacter, Defines.E_OBJECT_KIND.UNIT, (int)stData.stUnit.iId);
+					AppUI.SetItemText(_txtRepresentativeCharacter, Defines.E_OBJECT_KIND.UNIT, stData.stUnit.iId);
 					SetChangeIllust (stData.stUnit.lUnitSn);
 				}
 			}
@@ -338,7 +338,7 @@ public class SRaidMissionChatting : NUIGameScene
 				_stLastCellData_Character				= stData;
 
 				AppUI.SetItemImage(_imgRepresentativeCharacter, Defines.E_OBJECT_KIND.UNIT, stData.stUnit.GetImgId());
-				AppUI.SetItemText(_txtRepresentativeCharacter, Defines.E_OBJECT_KIND.UNIT, (int)stData.stUnit.iId);
+				AppUI.SetItemText(_txtRepresentativeCharacter, Defines.E_OBJECT_KIND.UNIT, stData.stUnit.iId);
 				SetChangeIllust (stData.stUnit.lUnitSn);
 			}
 
@@ -520,7 +520,7 @@ public class SRaidMissionChatting : NUIGameScene
 		_lastcell = cell2;
 
 		AppUI.SetItemImage(_imgRepresentativeCharacter, Defines.E_OBJECT_KIND.UNIT, cell2._stData.stUnit.GetImgId());
-		AppUI.SetItemText(_txtRepresentativeCharacter, Defines.E_OBJECT_KIND.UNIT, (int)cell2._stData.stUnit.iId);
+		AppUI.SetItemText(_txtRepresentativeCharacter, Defines.E_OBJECT_KIND.UNIT, cell2._stData.stUnit.iId);
 		SetChangeIllust (cell2._stData.stUnit.lUnitSn);
 		return true;
 	}

@@ -314,7 +314,7 @@ public class SSortie : NUIGameScene
             AppUI.SetBG("SMission", goBG);
         }
 
-        _stParty = (STPartyData)SharedData.listMyParty[(int)aoParam[0]];
+        _stParty = SharedData.listMyParty[(int)aoParam[0]];
 
         _stBaseMission = new STBaseMission();
 

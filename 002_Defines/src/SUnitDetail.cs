@@ -433,7 +433,7 @@ public class SUnitDetail : NUIBaseScene
         
         // There is always one more line than the number of breaks, so an empty or null description
         // still keeps the base height (factor 1).
-        float fTotalDeltaY = ((float)fDeltaY + 1f);
+        float fTotalDeltaY = (fDeltaY + 1f);
 
         Vector2 v2Size = txtExplanation.rectTransform.sizeDelta;      // 설명문의 크기
         // The height is scaled from the prefab's current sizeDelta. Calling SetUnitDesc a second

@@ -111,7 +111,7 @@ public class SUnitRecruitFame : NUIBaseScene
 		public override IEnumerator EnterShuttle(RectTransform rtCell, int iShuttleIdx, int iPosition)
 		{
 			CellRecruitFame cell = rtCell.GetComponent<CellRecruitFame>();
-			cell.Enter(_listData[(int)iPosition], (int)iPosition);
+			cell.Enter(_listData[iPosition], iPosition);
 
 			// Arrows reflect the entered position: the first banner hides arrow 1, the last hides
 			// arrow 2, and a single banner hides both.

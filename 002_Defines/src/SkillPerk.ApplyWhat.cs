@@ -1972,7 +1972,7 @@ public partial class SkillPerk
 					}
 					else
 					{
-						damageValue = (int)( (float)capaValueF * ga.util.Singleton<CoefficientDataMgr>.instance.Attack * eff.iValue2 / 100.0f ); // n 2
+						damageValue = (int)( capaValueF * ga.util.Singleton<CoefficientDataMgr>.instance.Attack * eff.iValue2 / 100.0f ); // n 2
 					}
 
 					int count = 0;

@@ -153,7 +153,7 @@ public partial class SkillPerk
 				int iMaxUseCount = 0;
 				// A child's limit is read from its parent; a top-level entry counts as its own
 				// parent.
-				UnitSkillPerkData parentSkillPerkData = (data.parents==null) ? data : (UnitSkillPerkData)data.parents;
+				UnitSkillPerkData parentSkillPerkData = (data.parents==null) ? data : data.parents;
 				if(parentSkillPerkData != null)
 				{
 					iMaxUseCount = parentSkillPerkData.iUsedCount;

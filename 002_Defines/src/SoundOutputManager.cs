@@ -426,7 +426,7 @@ public class SoundOutputManager
     {
         // A nonzero iFixedBaseId overrides the player's base. 0 means "use the player's base". A
         // base with no row returns -1 without stopping the current BGM.
-        int iBaseId = (int)SharedData.stPlayer.iBaseId;
+        int iBaseId = SharedData.stPlayer.iBaseId;
         if ( iFixedBaseId != 0 )
         {
             iBaseId = iFixedBaseId;

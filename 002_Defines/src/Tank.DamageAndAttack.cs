@@ -102,7 +102,7 @@ public partial class Tank : BaseMonoBehaviour {
                     // Hit-stop chance in percent: 100 minus the reduction stat minus the
                     // defender's perk bonus. Example: reduction 30 and perk bonus 10 give 60, so a
                     // roll of 1..60 triggers hit-stop. A result of 0 or below never triggers it.
-                    int iHitStopPercentage = 100 - (int)_reduction.Get() - iHitStopValueUp_Defender;
+                    int iHitStopPercentage = 100 - _reduction.Get() - iHitStopValueUp_Defender;
                     int iHitStopRandValue;
                     float fResultHitStopTime = 0f;
                     // The int overload of Random.Range excludes its upper bound, so the roll is

@@ -550,19 +550,19 @@ public class TankSubLeg : TankSub {
 						iNext = 0;
 					}
 
-					iCutframe = _stTankLegAniTypeData.iFrame[(int)_iCurFootStep];
+					iCutframe = _stTankLegAniTypeData.iFrame[_iCurFootStep];
 					
 					if((_iPreAniFrame < iCutframe && iCutframe <= iFrame)
 						|| (_iPreAniFrame > iFrame && _iPreAniFrame < iCutframe && iCutframe <= maxFrame)
 						|| (_iPreAniFrame > iFrame && 0 <= iCutframe && iCutframe <= iFrame)
 					) {
-						PlayEffect((eLegEffectID)_stTankLegAniTypeData.iEffectNodeID[(int)_iCurFootStep], _data.strEffect5, false, true);
+						PlayEffect((eLegEffectID)_stTankLegAniTypeData.iEffectNodeID[_iCurFootStep], _data.strEffect5, false, true);
 
 						if (bSoundPlayed == false) {
 							int iSound = _data.iSound5;
 							// iSound6, when set, is the left-foot clip and iSound5 is the right;
 							// effects are forced so that every step retriggers.
-							if (_data.iSound6 > 0 && __IsLeftLegNode((eLegEffectID)_stTankLegAniTypeData.iEffectNodeID[(int)_iCurFootStep]))
+							if (_data.iSound6 > 0 && __IsLeftLegNode((eLegEffectID)_stTankLegAniTypeData.iEffectNodeID[_iCurFootStep]))
 								iSound = _data.iSound6;
 						
 							PlaySound(eLegSoundID.Move, iSound, true);

@@ -228,9 +228,9 @@ public class TextureLotData
             for (i = 0; i < iCLen; ++i)
             {
                 Param p = new Param();
-                p.iTexIdx = (int)cin.ReadInt();
-                p.iGenre = (int)cin.ReadInt();
-                p.iLibId = (int)cin.ReadInt();
+                p.iTexIdx = cin.ReadInt();
+                p.iGenre = cin.ReadInt();
+                p.iLibId = cin.ReadInt();
 
                 p.aiColors = new int[(iFLen - 3)];
                 for (int j = 0; j < (iFLen - 3); ++j)

@@ -77,7 +77,7 @@ public class TutorialBitCheckByteData
                 // The reader is purely sequential, so the field reads must follow the file's
                 // column order exactly.
                 p.iId = (int)cin.ReadShort();
-                p.iPrefab = (int)cin.ReadInt();
+                p.iPrefab = cin.ReadInt();
                 p.bFormatChoice = cin.ReadBool();
                 p.iGroup = (int)cin.ReadByte();
 

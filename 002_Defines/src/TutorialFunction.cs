@@ -941,7 +941,7 @@ public class TutorialFunction : TutorialObject
 				EventTrigger eventTrigger = _stSibling._button.gameObject.AddComponent<EventTrigger>();
 				EventTrigger.Entry entry = new EventTrigger.Entry();
 				entry.eventID = EventTriggerType.PointerEnter;
-				entry.callback.AddListener((eventdata) => { OnPointerEnter((BaseEventData)eventdata); });
+				entry.callback.AddListener((eventdata) => { OnPointerEnter(eventdata); });
 				eventTrigger.triggers = new List<EventTrigger.Entry>();
 				eventTrigger.triggers.Add(entry);
 			}

@@ -133,7 +133,7 @@ public class TutorialLimitFunction : NUIBaseScene
 				if( stLimit.iEpisodeId <= SharedData.iCurrentClearEpisodeId )
 				{
 					SharedData.stPlayer.abitTutorialLimitFunction.Set(stLimit.iBitPos, true);
-					ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, (int)stLimit.iBitPos, true);
+					ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, stLimit.iBitPos, true);
 
 					// 버튼 풀어주기
 					BoxName._this.SetUI(SharedData.stPlayer);
@@ -211,7 +211,7 @@ public class TutorialLimitFunction : NUIBaseScene
 				if( stLimit.iEpisodeId <= SharedData.iCurrentClearEpisodeId )
 				{
 					SharedData.stPlayer.abitTutorialLimitFunction.Set(stLimit.iBitPos, true);
-					ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, (int)stLimit.iBitPos, true);
+					ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, stLimit.iBitPos, true);
 
 					Debug.Log(stLimit.iBitPos + "  " + SharedData.stPlayer.abitTutorialLimitFunction.Get(stLimit.iBitPos));
 
@@ -264,7 +264,7 @@ public class TutorialLimitFunction : NUIBaseScene
 				if( stLimit.iEpisodeId <= SharedData.iCurrentClearEpisodeId )
 				{
 					SharedData.stPlayer.abitTutorialLimitFunction.Set(stLimit.iBitPos, true);
-					ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, (int)stLimit.iBitPos, true);
+					ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, stLimit.iBitPos, true);
 
 					Debug.Log(stLimit.iBitPos + "  " + SharedData.stPlayer.abitTutorialLimitFunction.Get(stLimit.iBitPos));
 
@@ -281,7 +281,7 @@ public class TutorialLimitFunction : NUIBaseScene
 				if( stLimit.iEpisodeId <= SharedData.iCurrentClearEpisodeId )
 				{
 					SharedData.stPlayer.abitTutorialLimitFunction.Set(stLimit.iBitPos, true);
-					ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, (int)stLimit.iBitPos, true);
+					ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, stLimit.iBitPos, true);
 					Debug.Log(stLimit.iBitPos + "  " + SharedData.stPlayer.abitTutorialLimitFunction.Get(stLimit.iBitPos));
 
 					_listText.Add(stLimit.iTextId);
@@ -308,7 +308,7 @@ public class TutorialLimitFunction : NUIBaseScene
 				if( stLimit.iEpisodeId <= SharedData.iCurrentClearEpisodeId )
 				{
 					SharedData.stPlayer.abitTutorialLimitFunction.Set(stLimit.iBitPos, true);
-					ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, (int)stLimit.iBitPos, true);
+					ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, stLimit.iBitPos, true);
 				}
 				else
 				{
@@ -324,7 +324,7 @@ public class TutorialLimitFunction : NUIBaseScene
 					TutorialManager.ReqTutorialSeq( Defines.E_TUTORIAL_SEQ.S24_WORLDMAP_PREFAB2015 );
 
 					SharedData.stPlayer.abitTutorialLimitFunction.Set(stLimit.iBitPos, true);
-					ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, (int)stLimit.iBitPos, true);
+					ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, stLimit.iBitPos, true);
 
 					// 임시 데이터로 12연차 배너 가능하도록 설정 2000
 					Defines.STBaseGrowthData stBase = SharedData.stBaseList.listBaseId.Find(a => a.iBaseId == 2000);
@@ -364,7 +364,7 @@ public class TutorialLimitFunction : NUIBaseScene
 					if( SharedData.stPlayer.abitTutorialLimitFunction.Get(stLimit.iBitPos) == false )
 					{
 						SharedData.stPlayer.abitTutorialLimitFunction.Set(stLimit.iBitPos, true);
-						ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, (int)stLimit.iBitPos, true);
+						ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, stLimit.iBitPos, true);
 
 						_listText.Add(stLimit.iTextId);
 						StartCoroutine(CoShowPopup());
@@ -379,7 +379,7 @@ public class TutorialLimitFunction : NUIBaseScene
 					if( SharedData.stPlayer.abitTutorialLimitFunction.Get(stLimit.iBitPos) == false )
 					{
 						SharedData.stPlayer.abitTutorialLimitFunction.Set(stLimit.iBitPos, true);
-						ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, (int)stLimit.iBitPos, true);
+						ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, stLimit.iBitPos, true);
 
 						_listText.Add(stLimit.iTextId);
 						StartCoroutine(CoShowPopup());
@@ -395,7 +395,7 @@ public class TutorialLimitFunction : NUIBaseScene
 					if( SharedData.stPlayer.abitTutorialLimitFunction.Get(stLimit.iBitPos) == false )
 					{
 						SharedData.stPlayer.abitTutorialLimitFunction.Set(stLimit.iBitPos, true);
-						ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, (int)stLimit.iBitPos, true);
+						ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, stLimit.iBitPos, true);
 
 						_listText.Add(stLimit.iTextId);
 						StartCoroutine(CoShowPopup());
@@ -411,7 +411,7 @@ public class TutorialLimitFunction : NUIBaseScene
 					if( SharedData.stPlayer.abitTutorialLimitFunction.Get(stLimit.iBitPos) == false )
 					{
 						SharedData.stPlayer.abitTutorialLimitFunction.Set(stLimit.iBitPos, true);
-						ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, (int)stLimit.iBitPos, true);
+						ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, stLimit.iBitPos, true);
 
 						_listText.Add(stLimit.iTextId);
 						StartCoroutine(CoShowPopup());
@@ -436,7 +436,7 @@ public class TutorialLimitFunction : NUIBaseScene
 					if( SharedData.stPlayer.abitTutorialLimitFunction.Get(stLimit.iBitPos) == false )
 					{
 						SharedData.stPlayer.abitTutorialLimitFunction.Set(stLimit.iBitPos, true);
-						ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, (int)stLimit.iBitPos, true);
+						ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, stLimit.iBitPos, true);
 
 						_listText.Add(stLimit.iTextId);
 						StartCoroutine(CoShowPopup());
@@ -459,7 +459,7 @@ public class TutorialLimitFunction : NUIBaseScene
 					if( SharedData.stPlayer.abitTutorialLimitFunction.Get(stLimit.iBitPos) == false )
 					{
 						SharedData.stPlayer.abitTutorialLimitFunction.Set(stLimit.iBitPos, true);
-						ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, (int)stLimit.iBitPos, true);
+						ProtoHandler._this.ReqUpdateTutorial(E_TutorialType.Lf, stLimit.iBitPos, true);
 
 						_listText.Add(stLimit.iTextId);
 						StartCoroutine(CoShowPopup());

@@ -76,7 +76,7 @@ public class TutorialSequenceByteData
                 // Each read advances the reader, so reordering these lines shifts every later
                 // field.
                 p.iId = (int)cin.ReadShort();
-                p.iPrefab = (int)cin.ReadInt();
+                p.iPrefab = cin.ReadInt();
                 p.bFormatChoice = cin.ReadBool();
                 p.iGroup = (int)cin.ReadByte();
 

@@ -107,7 +107,7 @@ public class UnitTextByteData
             // iId
             //----------------
             Param p = new Param();
-            p.iId = (int)cin.ReadInt();
+            p.iId = cin.ReadInt();
             p.strText = cin.ReadString();
 
             //----------------

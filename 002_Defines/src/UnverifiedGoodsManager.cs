@@ -88,7 +88,7 @@ public class UnverifiedGoodsByteData
         for (i = 0; i < iCLen; ++i)
         {
             Param p = new Param();
-            p.iId = (int)cin.ReadInt();
+            p.iId = cin.ReadInt();
             p.iIconId = (int)cin.ReadByte();
             // The name comes from TextManager, so its texts must be loaded before this constructor
             // runs. If Get returns null, the .strText access throws, and the catch below ends

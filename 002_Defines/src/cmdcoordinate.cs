@@ -59,7 +59,7 @@ public class cmdcoordinate : MonoBehaviour
 		
 		// The starting offset scales with the map, then the pan offset is added. For example, a
 		// start of (100, 0) at scale 2 with a move of (10, 5) lands at (210, 5).
-		Vector3 pos = movingPos + (Vector2) _vFirstPos * fScale;
+		Vector3 pos = movingPos + _vFirstPos * fScale;
 		if( _coodinateType == CoodinateType.Width )
 		{
 			// The width strip may not rise above 270, and the length strip may not go left of
