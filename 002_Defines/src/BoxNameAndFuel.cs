@@ -63,11 +63,11 @@ public class BoxNameAndFuel : MonoBehaviour
 		{
 			lTime /= 10000000; // sec
 
-			// Despite the names, these are minutes and seconds, e.g. 125 s shows as "2:05".
-			long lHour = lTime / 60;
-			long lMin = lTime % 60;
+			// Minutes and seconds, e.g. 125 s shows as "2:05".
+			long lMin = lTime / 60;
+			long lSec = lTime % 60;
 
-			AppUI.SetText( _textFuelDate, string.Format( "{0}:{1:00}", lHour, lMin ) );
+			AppUI.SetText( _textFuelDate, string.Format( "{0}:{1:00}", lMin, lSec ) );
 		}
 	}
 

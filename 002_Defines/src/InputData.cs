@@ -174,11 +174,10 @@ public class InputData : MonoBehaviour
 			}
 
 			//	２本指でのタッチ幅の取得
-			Vector2 prevDistance2D = new Vector2((Input.touches [0].position.x - Input.touches [1].position.x) * m_ScaleScreenToGUI.x, (Input.touches [0].position.y - Input.touches [1].position.y) * m_ScaleScreenToGUI.y);
-			// Despite the names, prevDistance2D holds the current spread and currentDistance2D
-			// holds the previous one. A positive result therefore means the fingers moved apart.
-			Vector2 currentDistance2D = new Vector2((_v3TouchPrevFire1Pos.x - _v3TouchPrevFire2Pos.x) * m_ScaleScreenToGUI.x, (_v3TouchPrevFire1Pos.y - _v3TouchPrevFire2Pos.y) * m_ScaleScreenToGUI.y);
-			_fDeltaPinchDistance2D = prevDistance2D.magnitude - currentDistance2D.magnitude;
+			Vector2 currentDistance2D = new Vector2((Input.touches [0].position.x - Input.touches [1].position.x) * m_ScaleScreenToGUI.x, (Input.touches [0].position.y - Input.touches [1].position.y) * m_ScaleScreenToGUI.y);
+			// A positive result means the fingers moved apart.
+			Vector2 prevDistance2D = new Vector2((_v3TouchPrevFire1Pos.x - _v3TouchPrevFire2Pos.x) * m_ScaleScreenToGUI.x, (_v3TouchPrevFire1Pos.y - _v3TouchPrevFire2Pos.y) * m_ScaleScreenToGUI.y);
+			_fDeltaPinchDistance2D = currentDistance2D.magnitude - prevDistance2D.magnitude;
 
 			//	現在のタッチ位置を保持し、次のフレームで前フレームとして利用する
 			_v3TouchPrevFire1Pos = new Vector3(Input.touches [0].position.x, Input.touches [0].position.y, this.position.z);

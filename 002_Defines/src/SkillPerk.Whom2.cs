@@ -221,9 +221,8 @@ public partial class SkillPerk {
                         }
                     }
                 } else if (unitSkillPerkData.skillData.listWhom2[j] == 77) {
-                    // This variable holds an int max HP despite its name. Starting at int.MaxValue
-                    // lets any living non-NPC tank replace it.
-                    int fOldOrder = int.MaxValue;
+                    // Starting at int.MaxValue lets any living non-NPC tank replace it.
+                    int iOldOrder = int.MaxValue;
                     targetTank = null;
                     for (int i = 0; i < iCountTank; ++i) {
                         tank = tankList[i];
@@ -232,13 +231,13 @@ public partial class SkillPerk {
                         if (tank.IsNPCTank()) continue;
 
                         int iMaxHP = tank._HP.GetMaxHP();
-                        if (fOldOrder > iMaxHP) {
-                            fOldOrder = iMaxHP;
+                        if (iOldOrder > iMaxHP) {
+                            iOldOrder = iMaxHP;
                             targetTank = tank;
                         }
                     }
                 } else if (unitSkillPerkData.skillData.listWhom2[j] == 78) {
-                    int fOldOrder = -1;
+                    int iOldOrder = -1;
                     targetTank = null;
                     for (int i = 0; i < iCountTank; ++i) {
                         tank = tankList[i];
@@ -247,8 +246,8 @@ public partial class SkillPerk {
                         if (tank.IsNPCTank()) continue;
 
                         int iMaxHP = tank._HP.GetMaxHP();
-                        if (fOldOrder < iMaxHP) {
-                            fOldOrder = iMaxHP;
+                        if (iOldOrder < iMaxHP) {
+                            iOldOrder = iMaxHP;
                             targetTank = tank;
                         }
                     }

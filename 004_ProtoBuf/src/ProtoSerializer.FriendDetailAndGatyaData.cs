@@ -526,11 +526,11 @@ public sealed partial class ProtoSerializer : TypeModel
 			// ImageId is a short written as a varint. On read it has to fit back into 16 bits.
 			ProtoWriter.WriteInt16(imageId, writer);
 		}
-		int perkId = obj.PerkId1;
-		if (perkId != 0)
+		int perkId1 = obj.PerkId1;
+		if (perkId1 != 0)
 		{
 			ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
-			ProtoWriter.WriteInt32(perkId, writer);
+			ProtoWriter.WriteInt32(perkId1, writer);
 		}
 		int perkId2 = obj.PerkId2;
 		if (perkId2 != 0)
@@ -608,11 +608,8 @@ public sealed partial class ProtoSerializer : TypeModel
 											ProtoReader.NoteObject(instance, reader);
 											obj = instance;
 										}
-										int perkId = reader.ReadInt32();
-										// Field 7 goes to PerkId3 even though the local is named
-										// perkId; the mapping to the property is what has to match
-										// the writer.
-										obj.PerkId3 = perkId;
+										int perkId3 = reader.ReadInt32();
+										obj.PerkId3 = perkId3;
 									}
 								}
 								else
@@ -635,12 +632,8 @@ public sealed partial class ProtoSerializer : TypeModel
 									ProtoReader.NoteObject(instance, reader);
 									obj = instance;
 								}
-								int perkId3 = reader.ReadInt32();
-								// Field 5 is read through a local named perkId3 but stored in
-								// PerkId1, which matches the writer putting PerkId1 under field 5.
-								// Going by the field number, not the local's name, keeps the round
-								// trip intact.
-								obj.PerkId1 = perkId3;
+								int perkId1 = reader.ReadInt32();
+								obj.PerkId1 = perkId1;
 							}
 						}
 						else
