@@ -2,45 +2,45 @@ using System;
 using System.Collections.Generic;
 #pragma warning disable CS1591, CS0612, CS3021, IDE1006
 public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
-    {        private static FGatyaRes Read(FGatyaRes a, ProtoBuf.ProtoReader b)
+    {        private static FGatyaRes Read(FGatyaRes obj, ProtoBuf.ProtoReader reader)
         {
             // ReadFieldHeader returns zero at the end of the message, or at the end of the current
             // sub-message when called inside one, and that ends the loop. Fields may arrive in any
             // order, and a field that repeats overwrites or appends, depending on its case.
-            int key = b.ReadFieldHeader();
+            int key = reader.ReadFieldHeader();
             while (key > 0)
             {
                 switch (key)
                 {
                     case 1: ProtoBuf.SubItemToken token = default(ProtoBuf.SubItemToken);
-                        if (a == null)
+                        if (obj == null)
                         {
                             // NoteObject registers the new instance with the reader before any of
                             // its fields are read, as the library's object tracking expects. The
                             // instance is created by the first field seen, known or not.
-                            ProtoBuf.ProtoReader.NoteObject(a = new FGatyaRes(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new FGatyaRes(), reader);
                         }
                         // The current value is passed in so that a second occurrence of field 1
                         // merges into the existing object instead of replacing it. The property is
                         // only reassigned when the nested Read returns non-null.
-                        RewardObjectData subitem = a.PriceObjectData;
+                        RewardObjectData subitem = obj.PriceObjectData;
                         // StartSubItem and EndSubItem must stay paired around the nested read. The
                         // token limits the reader to the sub-message's length prefix, so the
                         // nested loop stops at its end and not at the end of the outer message.
-                        token = ProtoBuf.ProtoReader.StartSubItem(b);
-                        subitem = Read(subitem, b);
-                        ProtoBuf.ProtoReader.EndSubItem(token, b);
-                        if (subitem != null) a.PriceObjectData = subitem;
+                        token = ProtoBuf.ProtoReader.StartSubItem(reader);
+                        subitem = Read(subitem, reader);
+                        ProtoBuf.ProtoReader.EndSubItem(token, reader);
+                        if (subitem != null) obj.PriceObjectData = subitem;
                         break;
                     case 2: List<FGatyaResultData> OldList;
                         List<FGatyaResultData> NewList;
                         int fieldNumber;
                         token = default(ProtoBuf.SubItemToken);
-                        if (a == null)
+                        if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new FGatyaRes(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new FGatyaRes(), reader);
                         }
-                        OldList = a.ResultList;
+                        OldList = obj.ResultList;
                         NewList = OldList;
                         if (OldList == null)
                         {
@@ -48,7 +48,7 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                         }
                         // The field number is captured before the loop so TryReadFieldHeader
                         // compares against this field and not whatever header comes next.
-                        fieldNumber = b.FieldNumber;
+                        fieldNumber = reader.FieldNumber;
                         // The do/while consumes one run of consecutive entries with the same field
                         // number, each a length-prefixed sub-message. TryReadFieldHeader only
                         // advances when the next header matches; otherwise it leaves that header
@@ -56,220 +56,220 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                         // becomes a new instance.
                         do
                         {
-                            token = ProtoBuf.ProtoReader.StartSubItem(b);
-                            NewList.Add(Read((FGatyaResultData)null, b));
-                            ProtoBuf.ProtoReader.EndSubItem(token, b);
-                        } while (b.TryReadFieldHeader(fieldNumber));
+                            token = ProtoBuf.ProtoReader.StartSubItem(reader);
+                            NewList.Add(Read((FGatyaResultData)null, reader));
+                            ProtoBuf.ProtoReader.EndSubItem(token, reader);
+                        } while (reader.TryReadFieldHeader(fieldNumber));
                         // When the list already existed, items were appended to it in place, so
                         // the setter is skipped and only a freshly created list is assigned. A
                         // repeated field split into non-adjacent runs re-enters its case and keeps
                         // appending to the same list, so elements accumulate across runs rather
                         // than replace each other.
                         if (object.ReferenceEquals(NewList, OldList)) NewList = null;
-                        if (NewList != null) a.ResultList = NewList;
+                        if (NewList != null) obj.ResultList = NewList;
                         break;
-                    case 3: if (a == null)
+                    case 3: if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new FGatyaRes(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new FGatyaRes(), reader);
                         }
-                        fieldNumber = b.ReadInt32();
-                        a.RemainBuyCount = fieldNumber;
+                        fieldNumber = reader.ReadInt32();
+                        obj.RemainBuyCount = fieldNumber;
                         break;
                     case 4: List<InventoryData> OldList0;
                         List<InventoryData> NewList0;
                         token = default(ProtoBuf.SubItemToken);
-                        if (a == null)
+                        if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new FGatyaRes(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new FGatyaRes(), reader);
                         }
-                        OldList0 = a.Inventory;
+                        OldList0 = obj.Inventory;
                         NewList0 = OldList0;
                         if (OldList0 == null)
                         {
                             NewList0 = new List<InventoryData>();
                         }
-                        fieldNumber = b.FieldNumber;
+                        fieldNumber = reader.FieldNumber;
                         do
                         {
-                            token = ProtoBuf.ProtoReader.StartSubItem(b);
-                            NewList0.Add(Read((InventoryData)null, b));
-                            ProtoBuf.ProtoReader.EndSubItem(token, b);
-                        } while (b.TryReadFieldHeader(fieldNumber));
+                            token = ProtoBuf.ProtoReader.StartSubItem(reader);
+                            NewList0.Add(Read((InventoryData)null, reader));
+                            ProtoBuf.ProtoReader.EndSubItem(token, reader);
+                        } while (reader.TryReadFieldHeader(fieldNumber));
                         if (object.ReferenceEquals(NewList0, OldList0)) NewList0 = null;
-                        if (NewList0 != null) a.Inventory = NewList0;
+                        if (NewList0 != null) obj.Inventory = NewList0;
                         break;
                     case 5: List<EventBuffData> OldList1;
                         List<EventBuffData> NewList1;
                         token = default(ProtoBuf.SubItemToken);
-                        if (a == null)
+                        if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new FGatyaRes(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new FGatyaRes(), reader);
                         }
-                        OldList1 = a.EventBuff;
+                        OldList1 = obj.EventBuff;
                         NewList1 = OldList1;
                         if (OldList1 == null)
                         {
                             NewList1 = new List<EventBuffData>();
                         }
-                        fieldNumber = b.FieldNumber;
+                        fieldNumber = reader.FieldNumber;
                         do
                         {
-                            token = ProtoBuf.ProtoReader.StartSubItem(b);
-                            NewList1.Add(Read((EventBuffData)null, b));
-                            ProtoBuf.ProtoReader.EndSubItem(token, b);
-                        } while (b.TryReadFieldHeader(fieldNumber));
+                            token = ProtoBuf.ProtoReader.StartSubItem(reader);
+                            NewList1.Add(Read((EventBuffData)null, reader));
+                            ProtoBuf.ProtoReader.EndSubItem(token, reader);
+                        } while (reader.TryReadFieldHeader(fieldNumber));
                         if (object.ReferenceEquals(NewList1, OldList1)) NewList1 = null;
-                        if (NewList1 != null) a.EventBuff = NewList1;
+                        if (NewList1 != null) obj.EventBuff = NewList1;
                         break;
                     case 6: List<PartsData> OldList2;
                         List<PartsData> NewList2;
                         token = default(ProtoBuf.SubItemToken);
-                        if (a == null)
+                        if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new FGatyaRes(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new FGatyaRes(), reader);
                         }
-                        OldList2 = a.Parts;
+                        OldList2 = obj.Parts;
                         NewList2 = OldList2;
                         if (OldList2 == null)
                         {
                             NewList2 = new List<PartsData>();
                         }
-                        fieldNumber = b.FieldNumber;
+                        fieldNumber = reader.FieldNumber;
                         do
                         {
-                            token = ProtoBuf.ProtoReader.StartSubItem(b);
-                            NewList2.Add(Read((PartsData)null, b));
-                            ProtoBuf.ProtoReader.EndSubItem(token, b);
-                        } while (b.TryReadFieldHeader(fieldNumber));
+                            token = ProtoBuf.ProtoReader.StartSubItem(reader);
+                            NewList2.Add(Read((PartsData)null, reader));
+                            ProtoBuf.ProtoReader.EndSubItem(token, reader);
+                        } while (reader.TryReadFieldHeader(fieldNumber));
                         if (object.ReferenceEquals(NewList2, OldList2)) NewList2 = null;
-                        if (NewList2 != null) a.Parts = NewList2;
+                        if (NewList2 != null) obj.Parts = NewList2;
                         break;
                     case 7: List<UnitData> OldList3;
                         List<UnitData> NewList3;
                         token = default(ProtoBuf.SubItemToken);
-                        if (a == null)
+                        if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new FGatyaRes(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new FGatyaRes(), reader);
                         }
-                        OldList3 = a.Unit;
+                        OldList3 = obj.Unit;
                         NewList3 = OldList3;
                         if (OldList3 == null)
                         {
                             NewList3 = new List<UnitData>();
                         }
-                        fieldNumber = b.FieldNumber;
+                        fieldNumber = reader.FieldNumber;
                         do
                         {
-                            token = ProtoBuf.ProtoReader.StartSubItem(b);
-                            NewList3.Add(Read((UnitData)null, b));
-                            ProtoBuf.ProtoReader.EndSubItem(token, b);
-                        } while (b.TryReadFieldHeader(fieldNumber));
+                            token = ProtoBuf.ProtoReader.StartSubItem(reader);
+                            NewList3.Add(Read((UnitData)null, reader));
+                            ProtoBuf.ProtoReader.EndSubItem(token, reader);
+                        } while (reader.TryReadFieldHeader(fieldNumber));
                         if (object.ReferenceEquals(NewList3, OldList3)) NewList3 = null;
-                        if (NewList3 != null) a.Unit = NewList3;
+                        if (NewList3 != null) obj.Unit = NewList3;
                         break;
                     case 8: List<RewardObjectData> OldList4;
                         List<RewardObjectData> NewList4;
                         token = default(ProtoBuf.SubItemToken);
-                        if (a == null)
+                        if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new FGatyaRes(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new FGatyaRes(), reader);
                         }
-                        OldList4 = a.ObjectData;
+                        OldList4 = obj.ObjectData;
                         NewList4 = OldList4;
                         if (OldList4 == null)
                         {
                             NewList4 = new List<RewardObjectData>();
                         }
-                        fieldNumber = b.FieldNumber;
+                        fieldNumber = reader.FieldNumber;
                         do
                         {
-                            token = ProtoBuf.ProtoReader.StartSubItem(b);
-                            NewList4.Add(Read((RewardObjectData)null, b));
-                            ProtoBuf.ProtoReader.EndSubItem(token, b);
-                        } while (b.TryReadFieldHeader(fieldNumber));
+                            token = ProtoBuf.ProtoReader.StartSubItem(reader);
+                            NewList4.Add(Read((RewardObjectData)null, reader));
+                            ProtoBuf.ProtoReader.EndSubItem(token, reader);
+                        } while (reader.TryReadFieldHeader(fieldNumber));
                         if (object.ReferenceEquals(NewList4, OldList4)) NewList4 = null;
-                        if (NewList4 != null) a.ObjectData = NewList4;
+                        if (NewList4 != null) obj.ObjectData = NewList4;
                         break;
                     // Unknown field numbers are skipped and dropped, so extra fields from a sender
                     // do not break this reader. They are not kept and will not be written back
                     // out.
-                    default: if (a == null)
+                    default: if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new FGatyaRes(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new FGatyaRes(), reader);
                         }
-                        b.SkipField();
+                        reader.SkipField();
                         break;
                 }
-                key = b.ReadFieldHeader();
+                key = reader.ReadFieldHeader();
             }
             // A message with no fields at all still yields an empty instance, never null.
-            if (a == null)
+            if (obj == null)
             {
-                ProtoBuf.ProtoReader.NoteObject(a = new FGatyaRes(), b);
+                ProtoBuf.ProtoReader.NoteObject(obj = new FGatyaRes(), reader);
             }
-            return a;
+            return obj;
         }
         /// <summary>
         /// The request carries no fields, so after the type check nothing is written and its
         /// encoding is zero bytes long.
         /// </summary>
-        private static void Write(GetGatyaSetting2Req a, ProtoBuf.ProtoWriter b)
+        private static void Write(GetGatyaSetting2Req obj, ProtoBuf.ProtoWriter writer)
         {
             // Only the exact type is accepted. A derived instance throws, because this method
             // writes only the fields of this type.
-            if (((object)a).GetType() != typeof(GetGatyaSetting2Req))
+            if (((object)obj).GetType() != typeof(GetGatyaSetting2Req))
             {
-                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(GetGatyaSetting2Req), ((object)a).GetType());
+                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(GetGatyaSetting2Req), ((object)obj).GetType());
             }
         }
         /// <summary>
         /// Every incoming field is skipped because the type has none. The result is the instance
         /// passed in, or a new empty one.
         /// </summary>
-        private static GetGatyaSetting2Req Read(GetGatyaSetting2Req a, ProtoBuf.ProtoReader b)
+        private static GetGatyaSetting2Req Read(GetGatyaSetting2Req obj, ProtoBuf.ProtoReader reader)
         {
-            int key = b.ReadFieldHeader();
+            int key = reader.ReadFieldHeader();
             while (key > 0)
             {
                 // Any field, even an unknown one, creates the instance before it is skipped.
-                if (a == null)
+                if (obj == null)
                 {
-                    ProtoBuf.ProtoReader.NoteObject(a = new GetGatyaSetting2Req(), b);
+                    ProtoBuf.ProtoReader.NoteObject(obj = new GetGatyaSetting2Req(), reader);
                 }
-                b.SkipField();
-                key = b.ReadFieldHeader();
+                reader.SkipField();
+                key = reader.ReadFieldHeader();
             }
-            if (a == null)
+            if (obj == null)
             {
-                ProtoBuf.ProtoReader.NoteObject(a = new GetGatyaSetting2Req(), b);
+                ProtoBuf.ProtoReader.NoteObject(obj = new GetGatyaSetting2Req(), reader);
             }
-            return a;
+            return obj;
         }
         /// <summary>
         /// Writes the settings reply: UnlockSetting as field 1, then UnlockFlag, OpenFlag and
         /// EventFlag as fields 2 to 4. Fields go out in ascending number order.
         /// </summary>
-        private static void Write(GetGatyaSetting2Res a, ProtoBuf.ProtoWriter b)
+        private static void Write(GetGatyaSetting2Res obj, ProtoBuf.ProtoWriter writer)
         {
-            if (((object)a).GetType() != typeof(GetGatyaSetting2Res))
+            if (((object)obj).GetType() != typeof(GetGatyaSetting2Res))
             {
-                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(GetGatyaSetting2Res), ((object)a).GetType());
+                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(GetGatyaSetting2Res), ((object)obj).GetType());
             }
             ProtoBuf.SubItemToken token;
-            UnlockSetting subitem = a.UnlockSetting;
+            UnlockSetting subitem = obj.UnlockSetting;
             if (subitem != null)
             {
                 // Sub-messages use wire type String, which means length-delimited. For field 1 the
                 // tag byte is (1 << 3) | 2 = 0x0A, followed by the length and the body.
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, b);
-                token = ProtoBuf.ProtoWriter.StartSubItem(subitem, b);
-                Write(subitem, b);
-                ProtoBuf.ProtoWriter.EndSubItem(token, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, writer);
+                token = ProtoBuf.ProtoWriter.StartSubItem(subitem, writer);
+                Write(subitem, writer);
+                ProtoBuf.ProtoWriter.EndSubItem(token, writer);
             }
             // A null list and an empty list both write nothing. A reader then leaves the property
             // at its initial value, so an empty list does not survive a round trip as such. Each
             // element gets its own field header, and the elements are not packed.
-            List<GatyaUnlockFlag> subitem0 = a.UnlockFlag;
+            List<GatyaUnlockFlag> subitem0 = obj.UnlockFlag;
             if (subitem0 != null)
             {
                 List<GatyaUnlockFlag>.Enumerator enumerator = subitem0.GetEnumerator();
@@ -277,14 +277,14 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                 {
                     GatyaUnlockFlag item = enumerator.Current;
                     {
-                        ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, b);
-                        token = ProtoBuf.ProtoWriter.StartSubItem(item, b);
-                        Write(item, b);
-                        ProtoBuf.ProtoWriter.EndSubItem(token, b);
+                        ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.String, writer);
+                        token = ProtoBuf.ProtoWriter.StartSubItem(item, writer);
+                        Write(item, writer);
+                        ProtoBuf.ProtoWriter.EndSubItem(token, writer);
                     }
                 }
             }
-            List<GatyaUnlockFlag> OldList5 = a.OpenFlag;
+            List<GatyaUnlockFlag> OldList5 = obj.OpenFlag;
             List<GatyaUnlockFlag> list5 = OldList5;
             if (OldList5 != null)
             {
@@ -293,14 +293,14 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                 {
                     GatyaUnlockFlag item6 = enumerator.Current;
                     {
-                        ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.String, b);
-                        token = ProtoBuf.ProtoWriter.StartSubItem(item6, b);
-                        Write(item6, b);
-                        ProtoBuf.ProtoWriter.EndSubItem(token, b);
+                        ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.String, writer);
+                        token = ProtoBuf.ProtoWriter.StartSubItem(item6, writer);
+                        Write(item6, writer);
+                        ProtoBuf.ProtoWriter.EndSubItem(token, writer);
                     }
                 }
             }
-            List<GatyaUnlockFlag> OldList = a.EventFlag;
+            List<GatyaUnlockFlag> OldList = obj.EventFlag;
             List<GatyaUnlockFlag> list = OldList;
             if (OldList != null)
             {
@@ -309,10 +309,10 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                 {
                     GatyaUnlockFlag item0 = enumerator.Current;
                     {
-                        ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.String, b);
-                        token = ProtoBuf.ProtoWriter.StartSubItem(item0, b);
-                        Write(item0, b);
-                        ProtoBuf.ProtoWriter.EndSubItem(token, b);
+                        ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.String, writer);
+                        token = ProtoBuf.ProtoWriter.StartSubItem(item0, writer);
+                        Write(item0, writer);
+                        ProtoBuf.ProtoWriter.EndSubItem(token, writer);
                     }
                 }
             }
@@ -321,167 +321,167 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         /// Fields 2, 3 and 4 share the element type GatyaUnlockFlag and are told apart only by
         /// field number, so the case numbers must match the ones used in Write.
         /// </summary>
-        private static GetGatyaSetting2Res Read(GetGatyaSetting2Res a, ProtoBuf.ProtoReader b)
+        private static GetGatyaSetting2Res Read(GetGatyaSetting2Res obj, ProtoBuf.ProtoReader reader)
         {
-            int key = b.ReadFieldHeader();
+            int key = reader.ReadFieldHeader();
             while (key > 0)
             {
                 switch (key)
                 {
                     case 1: ProtoBuf.SubItemToken token = default(ProtoBuf.SubItemToken);
-                        if (a == null)
+                        if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new GetGatyaSetting2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new GetGatyaSetting2Res(), reader);
                         }
-                        UnlockSetting subitem = a.UnlockSetting;
-                        token = ProtoBuf.ProtoReader.StartSubItem(b);
-                        subitem = Read(subitem, b);
-                        ProtoBuf.ProtoReader.EndSubItem(token, b);
-                        if (subitem != null) a.UnlockSetting = subitem;
+                        UnlockSetting subitem = obj.UnlockSetting;
+                        token = ProtoBuf.ProtoReader.StartSubItem(reader);
+                        subitem = Read(subitem, reader);
+                        ProtoBuf.ProtoReader.EndSubItem(token, reader);
+                        if (subitem != null) obj.UnlockSetting = subitem;
                         break;
                     case 2: List<GatyaUnlockFlag> OldList;
                         List<GatyaUnlockFlag> NewList;
                         int fieldNumber;
                         token = default(ProtoBuf.SubItemToken);
-                        if (a == null)
+                        if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new GetGatyaSetting2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new GetGatyaSetting2Res(), reader);
                         }
-                        OldList = a.UnlockFlag;
+                        OldList = obj.UnlockFlag;
                         NewList = OldList;
                         if (OldList == null)
                         {
                             NewList = new List<GatyaUnlockFlag>();
                         }
-                        fieldNumber = b.FieldNumber;
+                        fieldNumber = reader.FieldNumber;
                         do
                         {
-                            token = ProtoBuf.ProtoReader.StartSubItem(b);
-                            NewList.Add(Read((GatyaUnlockFlag)null, b));
-                            ProtoBuf.ProtoReader.EndSubItem(token, b);
-                        } while (b.TryReadFieldHeader(fieldNumber));
+                            token = ProtoBuf.ProtoReader.StartSubItem(reader);
+                            NewList.Add(Read((GatyaUnlockFlag)null, reader));
+                            ProtoBuf.ProtoReader.EndSubItem(token, reader);
+                        } while (reader.TryReadFieldHeader(fieldNumber));
                         if (object.ReferenceEquals(NewList, OldList)) NewList = null;
-                        if (NewList != null) a.UnlockFlag = NewList;
+                        if (NewList != null) obj.UnlockFlag = NewList;
                         break;
                     case 3: List<GatyaUnlockFlag> OldList0;
                         List<GatyaUnlockFlag> NewList0;
                         token = default(ProtoBuf.SubItemToken);
-                        if (a == null)
+                        if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new GetGatyaSetting2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new GetGatyaSetting2Res(), reader);
                         }
-                        OldList0 = a.OpenFlag;
+                        OldList0 = obj.OpenFlag;
                         NewList0 = OldList0;
                         if (OldList0 == null)
                         {
                             NewList0 = new List<GatyaUnlockFlag>();
                         }
-                        fieldNumber = b.FieldNumber;
+                        fieldNumber = reader.FieldNumber;
                         do
                         {
-                            token = ProtoBuf.ProtoReader.StartSubItem(b);
-                            NewList0.Add(Read((GatyaUnlockFlag)null, b));
-                            ProtoBuf.ProtoReader.EndSubItem(token, b);
-                        } while (b.TryReadFieldHeader(fieldNumber));
+                            token = ProtoBuf.ProtoReader.StartSubItem(reader);
+                            NewList0.Add(Read((GatyaUnlockFlag)null, reader));
+                            ProtoBuf.ProtoReader.EndSubItem(token, reader);
+                        } while (reader.TryReadFieldHeader(fieldNumber));
                         if (object.ReferenceEquals(NewList0, OldList0)) NewList0 = null;
-                        if (NewList0 != null) a.OpenFlag = NewList0;
+                        if (NewList0 != null) obj.OpenFlag = NewList0;
                         break;
                     case 4: List<GatyaUnlockFlag> OldList1;
                         List<GatyaUnlockFlag> NewList1;
                         token = default(ProtoBuf.SubItemToken);
-                        if (a == null)
+                        if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new GetGatyaSetting2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new GetGatyaSetting2Res(), reader);
                         }
-                        OldList1 = a.EventFlag;
+                        OldList1 = obj.EventFlag;
                         NewList1 = OldList1;
                         if (OldList1 == null)
                         {
                             NewList1 = new List<GatyaUnlockFlag>();
                         }
-                        fieldNumber = b.FieldNumber;
+                        fieldNumber = reader.FieldNumber;
                         do
                         {
-                            token = ProtoBuf.ProtoReader.StartSubItem(b);
-                            NewList1.Add(Read((GatyaUnlockFlag)null, b));
-                            ProtoBuf.ProtoReader.EndSubItem(token, b);
-                        } while (b.TryReadFieldHeader(fieldNumber));
+                            token = ProtoBuf.ProtoReader.StartSubItem(reader);
+                            NewList1.Add(Read((GatyaUnlockFlag)null, reader));
+                            ProtoBuf.ProtoReader.EndSubItem(token, reader);
+                        } while (reader.TryReadFieldHeader(fieldNumber));
                         if (object.ReferenceEquals(NewList1, OldList1)) NewList1 = null;
-                        if (NewList1 != null) a.EventFlag = NewList1;
+                        if (NewList1 != null) obj.EventFlag = NewList1;
                         break;
-                    default: if (a == null)
+                    default: if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new GetGatyaSetting2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new GetGatyaSetting2Res(), reader);
                         }
-                        b.SkipField();
+                        reader.SkipField();
                         break;
                 }
-                key = b.ReadFieldHeader();
+                key = reader.ReadFieldHeader();
             }
-            if (a == null)
+            if (obj == null)
             {
-                ProtoBuf.ProtoReader.NoteObject(a = new GetGatyaSetting2Res(), b);
+                ProtoBuf.ProtoReader.NoteObject(obj = new GetGatyaSetting2Res(), reader);
             }
-            return a;
+            return obj;
         }
         /// <summary>
         /// Writes the paid recruit request. Both fields are omitted when they hold their default
         /// value.
         /// </summary>
-        private static void Write(UnitRecruitPaid2Req a, ProtoBuf.ProtoWriter b)
+        private static void Write(UnitRecruitPaid2Req obj, ProtoBuf.ProtoWriter writer)
         {
-            if (((object)a).GetType() != typeof(UnitRecruitPaid2Req))
+            if (((object)obj).GetType() != typeof(UnitRecruitPaid2Req))
             {
-                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(UnitRecruitPaid2Req), ((object)a).GetType());
+                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(UnitRecruitPaid2Req), ((object)obj).GetType());
             }
             // Zero is not written, so a GatyaId of 0 and an absent field read back the same way.
             // As a varint field 1 the tag byte is 0x08, and a value of 300 then follows as the two
             // bytes 0xAC 0x02.
-            int subitem = a.GatyaId;
+            int subitem = obj.GatyaId;
             if (subitem != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
-                ProtoBuf.ProtoWriter.WriteInt32(subitem, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
+                ProtoBuf.ProtoWriter.WriteInt32(subitem, writer);
             }
-            PaymentType value = a.PaymentType;
+            PaymentType value = obj.PaymentType;
             // The enum's default value is never written. The reader then leaves PaymentType at
             // whatever the constructor set.
             if (value != default(PaymentType))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
                 // Wire numbers are listed explicitly here rather than cast from the enum. Each
                 // free variant sits ten above its paid counterpart (1 and 11, 2 and 12, 3 and 13),
                 // and TAMAHAGANE_FP uses 101. This table must stay in step with the one in Read.
                 switch (value)
                 {
                     case PaymentType.TAMAHAGANE:
-                        ProtoBuf.ProtoWriter.WriteInt32(1, b);
+                        ProtoBuf.ProtoWriter.WriteInt32(1, writer);
                         break;
                     case PaymentType.FREE_TAMAHAGANE:
-                        ProtoBuf.ProtoWriter.WriteInt32(11, b);
+                        ProtoBuf.ProtoWriter.WriteInt32(11, writer);
                         break;
                     case PaymentType.FP:
-                        ProtoBuf.ProtoWriter.WriteInt32(2, b);
+                        ProtoBuf.ProtoWriter.WriteInt32(2, writer);
                         break;
                     case PaymentType.FREE_FP:
-                        ProtoBuf.ProtoWriter.WriteInt32(12, b);
+                        ProtoBuf.ProtoWriter.WriteInt32(12, writer);
                         break;
                     case PaymentType.GATYA_TICKET:
-                        ProtoBuf.ProtoWriter.WriteInt32(3, b);
+                        ProtoBuf.ProtoWriter.WriteInt32(3, writer);
                         break;
                     case PaymentType.FREE_GATYA_TICKET:
-                        ProtoBuf.ProtoWriter.WriteInt32(13, b);
+                        ProtoBuf.ProtoWriter.WriteInt32(13, writer);
                         break;
                     case PaymentType.SSR_GATYA_TICKET:
-                        ProtoBuf.ProtoWriter.WriteInt32(4, b);
+                        ProtoBuf.ProtoWriter.WriteInt32(4, writer);
                         break;
                     case PaymentType.TAMAHAGANE_FP:
-                        ProtoBuf.ProtoWriter.WriteInt32(101, b);
+                        ProtoBuf.ProtoWriter.WriteInt32(101, writer);
                         break;
                     // Any other value, such as an undefined number cast to the enum, throws
                     // instead of being sent.
                     default:
-                        ProtoBuf.ProtoWriter.ThrowEnumException(b, value);
+                        ProtoBuf.ProtoWriter.ThrowEnumException(writer, value);
                         break;
                 }
             }
@@ -489,29 +489,29 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
         /// <summary>
         /// Reads the paid recruit request. PaymentType is only assigned when field 2 is present.
         /// </summary>
-        private static UnitRecruitPaid2Req Read(UnitRecruitPaid2Req a, ProtoBuf.ProtoReader b)
+        private static UnitRecruitPaid2Req Read(UnitRecruitPaid2Req obj, ProtoBuf.ProtoReader reader)
         {
             // The decoded enum lives outside the loop. If field 2 appears more than once, the last
             // occurrence wins.
             PaymentType value = default(PaymentType);
-            int key = b.ReadFieldHeader();
+            int key = reader.ReadFieldHeader();
             while (key > 0)
             {
                 switch (key)
                 {
                     case 1: int subitem;
-                        if (a == null)
+                        if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Req(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new UnitRecruitPaid2Req(), reader);
                         }
-                        subitem = b.ReadInt32();
-                        a.GatyaId = subitem;
+                        subitem = reader.ReadInt32();
+                        obj.GatyaId = subitem;
                         break;
-                    case 2: if (a == null)
+                    case 2: if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Req(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new UnitRecruitPaid2Req(), reader);
                         }
-                        subitem = b.ReadInt32();
+                        subitem = reader.ReadInt32();
                         // Must mirror the table in Write: 1, 11, 2, 12, 3, 13, 4 and 101.
                         switch (subitem)
                         {
@@ -542,39 +542,39 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                             // An unrecognised wire number throws rather than being skipped, so a
                             // payment code outside this table fails the whole read.
                             default:
-                                b.ThrowEnumException(typeof(PaymentType), subitem);
+                                reader.ThrowEnumException(typeof(PaymentType), subitem);
                                 break;
                         }
-                        a.PaymentType = value;
+                        obj.PaymentType = value;
                         break;
-                    default: if (a == null)
+                    default: if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Req(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new UnitRecruitPaid2Req(), reader);
                         }
-                        b.SkipField();
+                        reader.SkipField();
                         break;
                 }
-                key = b.ReadFieldHeader();
+                key = reader.ReadFieldHeader();
             }
-            if (a == null)
+            if (obj == null)
             {
-                ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Req(), b);
+                ProtoBuf.ProtoReader.NoteObject(obj = new UnitRecruitPaid2Req(), reader);
             }
-            return a;
+            return obj;
         }
         /// <summary>
         /// Writes the recruit result: the received units as field 1, then the updated balances and
         /// counters as fields 2 to 11.
         /// </summary>
-        private static void Write(UnitRecruitPaid2Res a, ProtoBuf.ProtoWriter b)
+        private static void Write(UnitRecruitPaid2Res obj, ProtoBuf.ProtoWriter writer)
         {
-            if (((object)a).GetType() != typeof(UnitRecruitPaid2Res))
+            if (((object)obj).GetType() != typeof(UnitRecruitPaid2Res))
             {
-                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(UnitRecruitPaid2Res), ((object)a).GetType());
+                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(UnitRecruitPaid2Res), ((object)obj).GetType());
             }
             // Each UnitData is written as its own length-delimited field 1 entry. A null or empty
             // list writes nothing.
-            List<UnitData> OldList = a.GetUnits;
+            List<UnitData> OldList = obj.GetUnits;
             List<UnitData> list = OldList;
             if (OldList != null)
             {
@@ -583,87 +583,87 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                 {
                     UnitData item = enumerator.Current;
                     {
-                        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, b);
-                        ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(item, b);
-                        Write(item, b);
-                        ProtoBuf.ProtoWriter.EndSubItem(token, b);
+                        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, writer);
+                        ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(item, writer);
+                        Write(item, writer);
+                        ProtoBuf.ProtoWriter.EndSubItem(token, writer);
                     }
                 }
             }
             // Balances equal to zero are left off the wire and are not assigned on read. On a
             // fresh instance they therefore come back as the property's initial value.
-            int subitem = a.CurrentPaidTamahagane;
+            int subitem = obj.CurrentPaidTamahagane;
             if (subitem != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
-                ProtoBuf.ProtoWriter.WriteInt32(subitem, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
+                ProtoBuf.ProtoWriter.WriteInt32(subitem, writer);
             }
-            subitem = a.CurrentFreeTamahagane;
+            subitem = obj.CurrentFreeTamahagane;
             if (subitem != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
-                ProtoBuf.ProtoWriter.WriteInt32(subitem, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
+                ProtoBuf.ProtoWriter.WriteInt32(subitem, writer);
             }
-            subitem = a.CurrentFP;
+            subitem = obj.CurrentFP;
             if (subitem != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
-                ProtoBuf.ProtoWriter.WriteInt32(subitem, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
+                ProtoBuf.ProtoWriter.WriteInt32(subitem, writer);
             }
-            subitem = a.CurrentGatyaTicket;
+            subitem = obj.CurrentGatyaTicket;
             if (subitem != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
-                ProtoBuf.ProtoWriter.WriteInt32(subitem, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, writer);
+                ProtoBuf.ProtoWriter.WriteInt32(subitem, writer);
             }
-            subitem = a.CurrentSSRGatyaTicket;
+            subitem = obj.CurrentSSRGatyaTicket;
             if (subitem != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
-                ProtoBuf.ProtoWriter.WriteInt32(subitem, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
+                ProtoBuf.ProtoWriter.WriteInt32(subitem, writer);
             }
-            subitem = a.CurrentFame;
+            subitem = obj.CurrentFame;
             if (subitem != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, b);
-                ProtoBuf.ProtoWriter.WriteInt32(subitem, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, writer);
+                ProtoBuf.ProtoWriter.WriteInt32(subitem, writer);
             }
             // SSRCount is a byte but travels as an ordinary varint. Values from 128 to 255 take
             // two bytes.
-            byte byte0 = a.SSRCount;
+            byte byte0 = obj.SSRCount;
             if (byte0 != default(byte))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, b);
-                ProtoBuf.ProtoWriter.WriteByte(byte0, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, writer);
+                ProtoBuf.ProtoWriter.WriteByte(byte0, writer);
             }
-            subitem = a.BuyCount;
+            subitem = obj.BuyCount;
             if (subitem != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, b);
-                ProtoBuf.ProtoWriter.WriteInt32(subitem, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, writer);
+                ProtoBuf.ProtoWriter.WriteInt32(subitem, writer);
             }
-            subitem = a.GatyaId;
+            subitem = obj.GatyaId;
             if (subitem != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Variant, b);
-                ProtoBuf.ProtoWriter.WriteInt32(subitem, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Variant, writer);
+                ProtoBuf.ProtoWriter.WriteInt32(subitem, writer);
             }
             // False is never written, and only true appears on the wire. As field 11 varint its
             // tag byte is (11 << 3) | 0 = 0x58.
-            bool boolean = a.GatyaUpdateFlag;
+            bool boolean = obj.GatyaUpdateFlag;
             if (boolean)
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Variant, b);
-                ProtoBuf.ProtoWriter.WriteBoolean(boolean, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(11, ProtoBuf.WireType.Variant, writer);
+                ProtoBuf.ProtoWriter.WriteBoolean(boolean, writer);
             }
         }
         /// <summary>
         /// Reads the recruit result. Fields 2 to 11 are scalars and simply overwrite the property
         /// each time they appear.
         /// </summary>
-        private static UnitRecruitPaid2Res Read(UnitRecruitPaid2Res a, ProtoBuf.ProtoReader b)
+        private static UnitRecruitPaid2Res Read(UnitRecruitPaid2Res obj, ProtoBuf.ProtoReader reader)
         {
-            int key = b.ReadFieldHeader();
+            int key = reader.ReadFieldHeader();
             while (key > 0)
             {
                 switch (key)
@@ -672,11 +672,11 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                         List<UnitData> NewList;
                         int fieldNumber;
                         ProtoBuf.SubItemToken token = default(ProtoBuf.SubItemToken);
-                        if (a == null)
+                        if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new UnitRecruitPaid2Res(), reader);
                         }
-                        OldList = a.GetUnits;
+                        OldList = obj.GetUnits;
                         NewList = OldList;
                         if (OldList == null)
                         {
@@ -684,241 +684,241 @@ public sealed partial class ProtoSerializer : ProtoBuf.Meta.TypeModel
                         }
                         // Consecutive field 1 entries are read in one pass, and later runs append
                         // to the same list, as in FGatyaRes.
-                        fieldNumber = b.FieldNumber;
+                        fieldNumber = reader.FieldNumber;
                         do
                         {
-                            token = ProtoBuf.ProtoReader.StartSubItem(b);
-                            NewList.Add(Read((UnitData)null, b));
-                            ProtoBuf.ProtoReader.EndSubItem(token, b);
-                        } while (b.TryReadFieldHeader(fieldNumber));
+                            token = ProtoBuf.ProtoReader.StartSubItem(reader);
+                            NewList.Add(Read((UnitData)null, reader));
+                            ProtoBuf.ProtoReader.EndSubItem(token, reader);
+                        } while (reader.TryReadFieldHeader(fieldNumber));
                         if (object.ReferenceEquals(NewList, OldList)) NewList = null;
-                        if (NewList != null) a.GetUnits = NewList;
+                        if (NewList != null) obj.GetUnits = NewList;
                         break;
-                    case 2: if (a == null)
+                    case 2: if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new UnitRecruitPaid2Res(), reader);
                         }
-                        fieldNumber = b.ReadInt32();
-                        a.CurrentPaidTamahagane = fieldNumber;
+                        fieldNumber = reader.ReadInt32();
+                        obj.CurrentPaidTamahagane = fieldNumber;
                         break;
-                    case 3: if (a == null)
+                    case 3: if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new UnitRecruitPaid2Res(), reader);
                         }
-                        fieldNumber = b.ReadInt32();
-                        a.CurrentFreeTamahagane = fieldNumber;
+                        fieldNumber = reader.ReadInt32();
+                        obj.CurrentFreeTamahagane = fieldNumber;
                         break;
-                    case 4: if (a == null)
+                    case 4: if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new UnitRecruitPaid2Res(), reader);
                         }
-                        fieldNumber = b.ReadInt32();
-                        a.CurrentFP = fieldNumber;
+                        fieldNumber = reader.ReadInt32();
+                        obj.CurrentFP = fieldNumber;
                         break;
-                    case 5: if (a == null)
+                    case 5: if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new UnitRecruitPaid2Res(), reader);
                         }
-                        fieldNumber = b.ReadInt32();
-                        a.CurrentGatyaTicket = fieldNumber;
+                        fieldNumber = reader.ReadInt32();
+                        obj.CurrentGatyaTicket = fieldNumber;
                         break;
-                    case 6: if (a == null)
+                    case 6: if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new UnitRecruitPaid2Res(), reader);
                         }
-                        fieldNumber = b.ReadInt32();
-                        a.CurrentSSRGatyaTicket = fieldNumber;
+                        fieldNumber = reader.ReadInt32();
+                        obj.CurrentSSRGatyaTicket = fieldNumber;
                         break;
-                    case 7: if (a == null)
+                    case 7: if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new UnitRecruitPaid2Res(), reader);
                         }
-                        fieldNumber = b.ReadInt32();
-                        a.CurrentFame = fieldNumber;
+                        fieldNumber = reader.ReadInt32();
+                        obj.CurrentFame = fieldNumber;
                         break;
-                    case 8: if (a == null)
+                    case 8: if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new UnitRecruitPaid2Res(), reader);
                         }
                         // Field 8 is read back as a byte, matching WriteByte on the writing side.
                         byte ret;
-                        ret = b.ReadByte();
-                        a.SSRCount = ret;
+                        ret = reader.ReadByte();
+                        obj.SSRCount = ret;
                         break;
-                    case 9: if (a == null)
+                    case 9: if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new UnitRecruitPaid2Res(), reader);
                         }
-                        fieldNumber = b.ReadInt32();
-                        a.BuyCount = fieldNumber;
+                        fieldNumber = reader.ReadInt32();
+                        obj.BuyCount = fieldNumber;
                         break;
-                    case 10: if (a == null)
+                    case 10: if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new UnitRecruitPaid2Res(), reader);
                         }
-                        fieldNumber = b.ReadInt32();
-                        a.GatyaId = fieldNumber;
+                        fieldNumber = reader.ReadInt32();
+                        obj.GatyaId = fieldNumber;
                         break;
-                    case 11: if (a == null)
+                    case 11: if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new UnitRecruitPaid2Res(), reader);
                         }
                         bool ret0;
-                        ret0 = b.ReadBoolean();
-                        a.GatyaUpdateFlag = ret0;
+                        ret0 = reader.ReadBoolean();
+                        obj.GatyaUpdateFlag = ret0;
                         break;
-                    default: if (a == null)
+                    default: if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new UnitRecruitPaid2Res(), reader);
                         }
-                        b.SkipField();
+                        reader.SkipField();
                         break;
                 }
-                key = b.ReadFieldHeader();
+                key = reader.ReadFieldHeader();
             }
-            if (a == null)
+            if (obj == null)
             {
-                ProtoBuf.ProtoReader.NoteObject(a = new UnitRecruitPaid2Res(), b);
+                ProtoBuf.ProtoReader.NoteObject(obj = new UnitRecruitPaid2Res(), reader);
             }
-            return a;
+            return obj;
         }
         /// <summary>
         /// Writes the item use request: the unit serial, the inventory serial and the count. Each
         /// is omitted when zero.
         /// </summary>
-        private static void Write(UseItemUnit2Req a, ProtoBuf.ProtoWriter b)
+        private static void Write(UseItemUnit2Req obj, ProtoBuf.ProtoWriter writer)
         {
-            if (((object)a).GetType() != typeof(UseItemUnit2Req))
+            if (((object)obj).GetType() != typeof(UseItemUnit2Req))
             {
-                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(UseItemUnit2Req), ((object)a).GetType());
+                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(UseItemUnit2Req), ((object)obj).GetType());
             }
             // The serials are 64-bit varints. Zero is omitted, and a negative value takes ten
             // bytes on the wire.
-            long _UnitSn = a.UnitSn;
+            long _UnitSn = obj.UnitSn;
             if (_UnitSn != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
-                ProtoBuf.ProtoWriter.WriteInt64(_UnitSn, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
+                ProtoBuf.ProtoWriter.WriteInt64(_UnitSn, writer);
             }
-            long _InventorySn = a.InventorySn;
+            long _InventorySn = obj.InventorySn;
             if (_InventorySn != default(long))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
-                ProtoBuf.ProtoWriter.WriteInt64(_InventorySn, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
+                ProtoBuf.ProtoWriter.WriteInt64(_InventorySn, writer);
             }
             // A count of zero is omitted, so a reader cannot tell zero from absent.
-            int subitem = a.ItemCount;
+            int subitem = obj.ItemCount;
             if (subitem != default(int))
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
-                ProtoBuf.ProtoWriter.WriteInt32(subitem, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
+                ProtoBuf.ProtoWriter.WriteInt32(subitem, writer);
             }
         }
         /// <summary>
         /// Reads the item use request. Fields 1 and 2 are read as 64-bit and field 3 as 32-bit,
         /// matching Write.
         /// </summary>
-        private static UseItemUnit2Req Read(UseItemUnit2Req a, ProtoBuf.ProtoReader b)
+        private static UseItemUnit2Req Read(UseItemUnit2Req obj, ProtoBuf.ProtoReader reader)
         {
-            int key = b.ReadFieldHeader();
+            int key = reader.ReadFieldHeader();
             while (key > 0)
             {
                 switch (key)
                 {
-                    case 1: if (a == null)
+                    case 1: if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new UseItemUnit2Req(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new UseItemUnit2Req(), reader);
                         }
                         long subitem;
-                        subitem = b.ReadInt64();
-                        a.UnitSn = subitem;
+                        subitem = reader.ReadInt64();
+                        obj.UnitSn = subitem;
                         break;
-                    case 2: if (a == null)
+                    case 2: if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new UseItemUnit2Req(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new UseItemUnit2Req(), reader);
                         }
-                        subitem = b.ReadInt64();
-                        a.InventorySn = subitem;
+                        subitem = reader.ReadInt64();
+                        obj.InventorySn = subitem;
                         break;
-                    case 3: if (a == null)
+                    case 3: if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new UseItemUnit2Req(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new UseItemUnit2Req(), reader);
                         }
-                        int itemCount = b.ReadInt32();
-                        a.ItemCount = itemCount;
+                        int itemCount = reader.ReadInt32();
+                        obj.ItemCount = itemCount;
                         break;
-                    default: if (a == null)
+                    default: if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new UseItemUnit2Req(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new UseItemUnit2Req(), reader);
                         }
-                        b.SkipField();
+                        reader.SkipField();
                         break;
                 }
-                key = b.ReadFieldHeader();
+                key = reader.ReadFieldHeader();
             }
-            if (a == null)
+            if (obj == null)
             {
-                ProtoBuf.ProtoReader.NoteObject(a = new UseItemUnit2Req(), b);
+                ProtoBuf.ProtoReader.NoteObject(obj = new UseItemUnit2Req(), reader);
             }
-            return a;
+            return obj;
         }
         /// <summary>
         /// Writes the item use reply. The only field is the updated UnitData, and it is left out
         /// entirely when null.
         /// </summary>
-        private static void Write(UseItemUnit2Res a, ProtoBuf.ProtoWriter b)
+        private static void Write(UseItemUnit2Res obj, ProtoBuf.ProtoWriter writer)
         {
-            if (((object)a).GetType() != typeof(UseItemUnit2Res))
+            if (((object)obj).GetType() != typeof(UseItemUnit2Res))
             {
-                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(UseItemUnit2Res), ((object)a).GetType());
+                ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(UseItemUnit2Res), ((object)obj).GetType());
             }
             ProtoBuf.SubItemToken token;
-            UnitData subitem = a.UnitData;
+            UnitData subitem = obj.UnitData;
             if (subitem != null)
             {
-                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, b);
-                token = ProtoBuf.ProtoWriter.StartSubItem(subitem, b);
-                Write(subitem, b);
-                ProtoBuf.ProtoWriter.EndSubItem(token, b);
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, writer);
+                token = ProtoBuf.ProtoWriter.StartSubItem(subitem, writer);
+                Write(subitem, writer);
+                ProtoBuf.ProtoWriter.EndSubItem(token, writer);
             }
         }
         /// <summary>
         /// Reads the item use reply. A missing field 1 leaves UnitData at its initial value.
         /// </summary>
-        private static UseItemUnit2Res Read(UseItemUnit2Res a, ProtoBuf.ProtoReader b)
+        private static UseItemUnit2Res Read(UseItemUnit2Res obj, ProtoBuf.ProtoReader reader)
         {
-            int key = b.ReadFieldHeader();
+            int key = reader.ReadFieldHeader();
             while (key > 0)
             {
                 switch (key)
                 {
                     case 1: ProtoBuf.SubItemToken token = default(ProtoBuf.SubItemToken);
-                        if (a == null)
+                        if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new UseItemUnit2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new UseItemUnit2Res(), reader);
                         }
                         // The existing UnitData is passed in, so a repeated field 1 merges into
                         // it. The property is only set when the nested Read returns non-null.
-                        UnitData subitem = a.UnitData;
-                        token = ProtoBuf.ProtoReader.StartSubItem(b);
-                        subitem = Read(subitem, b);
-                        ProtoBuf.ProtoReader.EndSubItem(token, b);
-                        if (subitem != null) a.UnitData = subitem;
+                        UnitData subitem = obj.UnitData;
+                        token = ProtoBuf.ProtoReader.StartSubItem(reader);
+                        subitem = Read(subitem, reader);
+                        ProtoBuf.ProtoReader.EndSubItem(token, reader);
+                        if (subitem != null) obj.UnitData = subitem;
                         break;
-                    default: if (a == null)
+                    default: if (obj == null)
                         {
-                            ProtoBuf.ProtoReader.NoteObject(a = new UseItemUnit2Res(), b);
+                            ProtoBuf.ProtoReader.NoteObject(obj = new UseItemUnit2Res(), reader);
                         }
-                        b.SkipField();
+                        reader.SkipField();
                         break;
                 }
-                key = b.ReadFieldHeader();
+                key = reader.ReadFieldHeader();
             }
-            if (a == null)
+            if (obj == null)
             {
-                ProtoBuf.ProtoReader.NoteObject(a = new UseItemUnit2Res(), b);
+                ProtoBuf.ProtoReader.NoteObject(obj = new UseItemUnit2Res(), reader);
             }
-            return a;
+            return obj;
         }
     }
 #pragma warning restore CS1591, CS0612, CS3021, IDE1006

@@ -11,57 +11,57 @@ public sealed partial class ProtoSerializer : TypeModel
 	/// an existing instance gets it filled in place and a null caller always gets a non-null result
 	/// even from an empty message.
 	/// </summary>
-	private static LegionIntroReq Read(LegionIntroReq a, ProtoReader b)
+	private static LegionIntroReq Read(LegionIntroReq obj, ProtoReader reader)
 	{
 		int num;
-		while ((num = b.ReadFieldHeader()) > 0)
+		while ((num = reader.ReadFieldHeader()) > 0)
 		{
 			if (num != 1)
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					LegionIntroReq legionIntroReq = a = new LegionIntroReq();
+					LegionIntroReq legionIntroReq = obj = new LegionIntroReq();
 					// NoteObject registers the new instance with the reader before any field is
 					// read, as protobuf-net requires for reference tracking.
-					ProtoReader.NoteObject(legionIntroReq, b);
+					ProtoReader.NoteObject(legionIntroReq, reader);
 				}
 				// Unknown field numbers are skipped so newer senders with extra fields can still
 				// be read.
-				b.SkipField();
+				reader.SkipField();
 			}
 			else
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					LegionIntroReq legionIntroReq = a = new LegionIntroReq();
-					ProtoReader.NoteObject(legionIntroReq, b);
+					LegionIntroReq legionIntroReq = obj = new LegionIntroReq();
+					ProtoReader.NoteObject(legionIntroReq, reader);
 				}
-				string text = b.ReadString();
+				string text = reader.ReadString();
 				// A null string leaves the existing Intro untouched rather than clearing it.
 				if (text != null)
 				{
-					a.Intro = text;
+					obj.Intro = text;
 				}
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			LegionIntroReq legionIntroReq = a = new LegionIntroReq();
-			ProtoReader.NoteObject(legionIntroReq, b);
+			LegionIntroReq legionIntroReq = obj = new LegionIntroReq();
+			ProtoReader.NoteObject(legionIntroReq, reader);
 		}
-		return a;
+		return obj;
 	}
 
 	/// <summary>
 	/// LegionIntroRes carries no fields; only the exact type is accepted, and nothing is written.
 	/// </summary>
-	private static void Write(LegionIntroRes a, ProtoWriter b)
+	private static void Write(LegionIntroRes obj, ProtoWriter writer)
 	{
 		// Subclasses are rejected because this writer knows only the fields of the exact type and
 		// would silently drop any others.
-		if (a.GetType() != typeof(LegionIntroRes))
+		if (obj.GetType() != typeof(LegionIntroRes))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionIntroRes), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionIntroRes), obj.GetType());
 		}
 	}
 
@@ -69,183 +69,183 @@ public sealed partial class ProtoSerializer : TypeModel
 	/// Every field of LegionIntroRes is unknown here and skipped, so any payload reads back as an
 	/// empty instance.
 	/// </summary>
-	private static LegionIntroRes Read(LegionIntroRes a, ProtoReader b)
+	private static LegionIntroRes Read(LegionIntroRes obj, ProtoReader reader)
 	{
 		int num;
-		while ((num = b.ReadFieldHeader()) > 0)
+		while ((num = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				LegionIntroRes legionIntroRes = a = new LegionIntroRes();
-				ProtoReader.NoteObject(legionIntroRes, b);
+				LegionIntroRes legionIntroRes = obj = new LegionIntroRes();
+				ProtoReader.NoteObject(legionIntroRes, reader);
 			}
-			b.SkipField();
+			reader.SkipField();
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			LegionIntroRes legionIntroRes = a = new LegionIntroRes();
-			ProtoReader.NoteObject(legionIntroRes, b);
+			LegionIntroRes legionIntroRes = obj = new LegionIntroRes();
+			ProtoReader.NoteObject(legionIntroRes, reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionMaterialReq a, ProtoWriter b)
+	private static void Write(LegionMaterialReq obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionMaterialReq))
+		if (obj.GetType() != typeof(LegionMaterialReq))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionMaterialReq), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionMaterialReq), obj.GetType());
 		}
-		int showMax = a.Material;
+		int showMax = obj.Material;
 		// Zero is the default and is omitted; a reader that sees no field 1 leaves Material at
 		// zero, so the round trip is the same.
 		if (showMax != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
-			ProtoWriter.WriteInt32(showMax, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(showMax, writer);
 		}
 	}
 
-	private static LegionMaterialReq Read(LegionMaterialReq a, ProtoReader b)
+	private static LegionMaterialReq Read(LegionMaterialReq obj, ProtoReader reader)
 	{
 		int num;
-		while ((num = b.ReadFieldHeader()) > 0)
+		while ((num = reader.ReadFieldHeader()) > 0)
 		{
 			if (num != 1)
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					LegionMaterialReq legionMaterialReq = a = new LegionMaterialReq();
-					ProtoReader.NoteObject(legionMaterialReq, b);
+					LegionMaterialReq legionMaterialReq = obj = new LegionMaterialReq();
+					ProtoReader.NoteObject(legionMaterialReq, reader);
 				}
-				b.SkipField();
+				reader.SkipField();
 			}
 			else
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					LegionMaterialReq legionMaterialReq = a = new LegionMaterialReq();
-					ProtoReader.NoteObject(legionMaterialReq, b);
+					LegionMaterialReq legionMaterialReq = obj = new LegionMaterialReq();
+					ProtoReader.NoteObject(legionMaterialReq, reader);
 				}
 				// Field 1 is taken as a varint Int32; a repeated field 1 in the input overwrites,
 				// so the last value wins.
-				int num2 = b.ReadInt32();
-				a.Material = num2;
+				int num2 = reader.ReadInt32();
+				obj.Material = num2;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			LegionMaterialReq legionMaterialReq = a = new LegionMaterialReq();
-			ProtoReader.NoteObject(legionMaterialReq, b);
+			LegionMaterialReq legionMaterialReq = obj = new LegionMaterialReq();
+			ProtoReader.NoteObject(legionMaterialReq, reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionMaterialRes a, ProtoWriter b)
+	private static void Write(LegionMaterialRes obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionMaterialRes))
+		if (obj.GetType() != typeof(LegionMaterialRes))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionMaterialRes), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionMaterialRes), obj.GetType());
 		}
-		int showMax = a.MyLMaterial;
+		int showMax = obj.MyLMaterial;
 		// Both counters are omitted at zero, so a response with both at zero encodes to zero
 		// bytes.
 		if (showMax != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
-			ProtoWriter.WriteInt32(showMax, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(showMax, writer);
 		}
-		int showMax2 = a.TotalLMaterial;
+		int showMax2 = obj.TotalLMaterial;
 		if (showMax2 != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
-			ProtoWriter.WriteInt32(showMax2, b);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(showMax2, writer);
 		}
 	}
 
-	private static LegionMaterialRes Read(LegionMaterialRes a, ProtoReader b)
+	private static LegionMaterialRes Read(LegionMaterialRes obj, ProtoReader reader)
 	{
 		int num;
-		while ((num = b.ReadFieldHeader()) > 0)
+		while ((num = reader.ReadFieldHeader()) > 0)
 		{
 			int num2;
 			if (num != 1)
 			{
 				if (num != 2)
 				{
-					if (a == null)
+					if (obj == null)
 					{
-						LegionMaterialRes legionMaterialRes = a = new LegionMaterialRes();
-						ProtoReader.NoteObject(legionMaterialRes, b);
+						LegionMaterialRes legionMaterialRes = obj = new LegionMaterialRes();
+						ProtoReader.NoteObject(legionMaterialRes, reader);
 					}
-					b.SkipField();
+					reader.SkipField();
 				}
 				else
 				{
-					if (a == null)
+					if (obj == null)
 					{
-						LegionMaterialRes legionMaterialRes = a = new LegionMaterialRes();
-						ProtoReader.NoteObject(legionMaterialRes, b);
+						LegionMaterialRes legionMaterialRes = obj = new LegionMaterialRes();
+						ProtoReader.NoteObject(legionMaterialRes, reader);
 					}
-					num2 = b.ReadInt32();
-					a.TotalLMaterial = num2;
+					num2 = reader.ReadInt32();
+					obj.TotalLMaterial = num2;
 				}
 			}
 			else
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					LegionMaterialRes legionMaterialRes = a = new LegionMaterialRes();
-					ProtoReader.NoteObject(legionMaterialRes, b);
+					LegionMaterialRes legionMaterialRes = obj = new LegionMaterialRes();
+					ProtoReader.NoteObject(legionMaterialRes, reader);
 				}
-				num2 = b.ReadInt32();
-				a.MyLMaterial = num2;
+				num2 = reader.ReadInt32();
+				obj.MyLMaterial = num2;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			LegionMaterialRes legionMaterialRes = a = new LegionMaterialRes();
-			ProtoReader.NoteObject(legionMaterialRes, b);
+			LegionMaterialRes legionMaterialRes = obj = new LegionMaterialRes();
+			ProtoReader.NoteObject(legionMaterialRes, reader);
 		}
-		return a;
+		return obj;
 	}
 
 	/// <summary>
 	/// No fields are defined for LegionRankingReq; it serializes to an empty message after the
 	/// exact-type check.
 	/// </summary>
-	private static void Write(LegionRankingReq a, ProtoWriter b)
+	private static void Write(LegionRankingReq obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionRankingReq))
+		if (obj.GetType() != typeof(LegionRankingReq))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionRankingReq), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionRankingReq), obj.GetType());
 		}
 	}
 
-	private static LegionRankingReq Read(LegionRankingReq a, ProtoReader b)
+	private static LegionRankingReq Read(LegionRankingReq obj, ProtoReader reader)
 	{
 		int num;
-		while ((num = b.ReadFieldHeader()) > 0)
+		while ((num = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				LegionRankingReq legionRankingReq = a = new LegionRankingReq();
-				ProtoReader.NoteObject(legionRankingReq, b);
+				LegionRankingReq legionRankingReq = obj = new LegionRankingReq();
+				ProtoReader.NoteObject(legionRankingReq, reader);
 			}
-			b.SkipField();
+			reader.SkipField();
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			LegionRankingReq legionRankingReq = a = new LegionRankingReq();
-			ProtoReader.NoteObject(legionRankingReq, b);
+			LegionRankingReq legionRankingReq = obj = new LegionRankingReq();
+			ProtoReader.NoteObject(legionRankingReq, reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionRankingRes a, ProtoWriter b)
+	private static void Write(LegionRankingRes obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionRankingRes))
+		if (obj.GetType() != typeof(LegionRankingRes))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionRankingRes), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionRankingRes), obj.GetType());
 		}
 	}
 
@@ -253,87 +253,87 @@ public sealed partial class ProtoSerializer : TypeModel
 	/// Rankings are not decoded here: every field is skipped and an empty LegionRankingRes is
 	/// returned.
 	/// </summary>
-	private static LegionRankingRes Read(LegionRankingRes a, ProtoReader b)
+	private static LegionRankingRes Read(LegionRankingRes obj, ProtoReader reader)
 	{
 		int num;
-		while ((num = b.ReadFieldHeader()) > 0)
+		while ((num = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				LegionRankingRes legionRankingRes = a = new LegionRankingRes();
-				ProtoReader.NoteObject(legionRankingRes, b);
+				LegionRankingRes legionRankingRes = obj = new LegionRankingRes();
+				ProtoReader.NoteObject(legionRankingRes, reader);
 			}
-			b.SkipField();
+			reader.SkipField();
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			LegionRankingRes legionRankingRes = a = new LegionRankingRes();
-			ProtoReader.NoteObject(legionRankingRes, b);
+			LegionRankingRes legionRankingRes = obj = new LegionRankingRes();
+			ProtoReader.NoteObject(legionRankingRes, reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionChatReq a, ProtoWriter b)
+	private static void Write(LegionChatReq obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionChatReq))
+		if (obj.GetType() != typeof(LegionChatReq))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionChatReq), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionChatReq), obj.GetType());
 		}
-		string text = a.Chat;
+		string text = obj.Chat;
 		// A null Chat is omitted, while an empty string is still written as field 1 with zero
 		// length.
 		if (text != null)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.String, b);
-			ProtoWriter.WriteString(text, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+			ProtoWriter.WriteString(text, writer);
 		}
 	}
 
-	private static LegionChatReq Read(LegionChatReq a, ProtoReader b)
+	private static LegionChatReq Read(LegionChatReq obj, ProtoReader reader)
 	{
 		int num;
-		while ((num = b.ReadFieldHeader()) > 0)
+		while ((num = reader.ReadFieldHeader()) > 0)
 		{
 			if (num != 1)
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					LegionChatReq legionChatReq = a = new LegionChatReq();
-					ProtoReader.NoteObject(legionChatReq, b);
+					LegionChatReq legionChatReq = obj = new LegionChatReq();
+					ProtoReader.NoteObject(legionChatReq, reader);
 				}
-				b.SkipField();
+				reader.SkipField();
 			}
 			else
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					LegionChatReq legionChatReq = a = new LegionChatReq();
-					ProtoReader.NoteObject(legionChatReq, b);
+					LegionChatReq legionChatReq = obj = new LegionChatReq();
+					ProtoReader.NoteObject(legionChatReq, reader);
 				}
-				string text = b.ReadString();
+				string text = reader.ReadString();
 				// An incoming empty string is assigned, so only an absent field keeps the previous
 				// Chat value.
 				if (text != null)
 				{
-					a.Chat = text;
+					obj.Chat = text;
 				}
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			LegionChatReq legionChatReq = a = new LegionChatReq();
-			ProtoReader.NoteObject(legionChatReq, b);
+			LegionChatReq legionChatReq = obj = new LegionChatReq();
+			ProtoReader.NoteObject(legionChatReq, reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionChatRes a, ProtoWriter b)
+	private static void Write(LegionChatRes obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionChatRes))
+		if (obj.GetType() != typeof(LegionChatRes))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionChatRes), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionChatRes), obj.GetType());
 		}
-		List<LegionChatData> chatList = a.ChatList;
+		List<LegionChatData> chatList = obj.ChatList;
 		// A null list writes no bytes at all, indistinguishable on the wire from an empty one.
 		if (chatList == null)
 		{
@@ -347,12 +347,12 @@ public sealed partial class ProtoSerializer : TypeModel
 				LegionChatData ss = enumerator.Current;
 				// One header per element: the list is written as repeated field 1, so an empty
 				// list writes nothing and reads back as a null ChatList.
-				ProtoWriter.WriteFieldHeader(1, WireType.String, b);
+				ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
 				// Each chat entry is a length-prefixed sub-message; StartSubItem and EndSubItem
 				// must pair so the prefix is patched with the entry's written length.
-				SubItemToken token = ProtoWriter.StartSubItem(ss, b);
-				ProtoSerializer.Write(ss, b);
-				ProtoWriter.EndSubItem(token, b);
+				SubItemToken token = ProtoWriter.StartSubItem(ss, writer);
+				ProtoSerializer.Write(ss, writer);
+				ProtoWriter.EndSubItem(token, writer);
 			}
 		}
 		finally
@@ -361,29 +361,29 @@ public sealed partial class ProtoSerializer : TypeModel
 		}
 	}
 
-	private static LegionChatRes Read(LegionChatRes a, ProtoReader b)
+	private static LegionChatRes Read(LegionChatRes obj, ProtoReader reader)
 	{
 		int num;
-		while ((num = b.ReadFieldHeader()) > 0)
+		while ((num = reader.ReadFieldHeader()) > 0)
 		{
 			if (num != 1)
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					LegionChatRes legionChatRes = a = new LegionChatRes();
-					ProtoReader.NoteObject(legionChatRes, b);
+					LegionChatRes legionChatRes = obj = new LegionChatRes();
+					ProtoReader.NoteObject(legionChatRes, reader);
 				}
-				b.SkipField();
+				reader.SkipField();
 			}
 			else
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					LegionChatRes legionChatRes = a = new LegionChatRes();
-					ProtoReader.NoteObject(legionChatRes, b);
+					LegionChatRes legionChatRes = obj = new LegionChatRes();
+					ProtoReader.NoteObject(legionChatRes, reader);
 				}
 				List<LegionChatData> list2;
-				List<LegionChatData> list = a.ChatList;
+				List<LegionChatData> list = obj.ChatList;
 				List<LegionChatData> list3 = list;
 				if (list == null)
 				{
@@ -391,678 +391,678 @@ public sealed partial class ProtoSerializer : TypeModel
 				}
 				// Remember the current field number before the loop, because TryReadFieldHeader
 				// only advances when the next header matches it.
-				int fieldNumber = b.FieldNumber;
+				int fieldNumber = reader.FieldNumber;
 				// Packed-style runs of field 1 are consumed together: each repeated header with
 				// the same field number is read in this loop, so consecutive chat entries append
 				// to one list.
 				do
 				{
-					SubItemToken token = ProtoReader.StartSubItem(b);
+					SubItemToken token = ProtoReader.StartSubItem(reader);
 					// A null target makes the element reader allocate a fresh LegionChatData for
 					// each entry.
-					LegionChatData item = ProtoSerializer.Read((LegionChatData)null, b);
-					ProtoReader.EndSubItem(token, b);
+					LegionChatData item = ProtoSerializer.Read((LegionChatData)null, reader);
+					ProtoReader.EndSubItem(token, reader);
 					list.Add(item);
 				}
-				while (b.TryReadFieldHeader(fieldNumber));
+				while (reader.TryReadFieldHeader(fieldNumber));
 				// Only assign when a new list was created here; if ChatList already existed, items
 				// were appended to it in place and reassigning is unnecessary.
 				list2 = ((list3 == list) ? null : list);
 				if (list2 != null)
 				{
-					a.ChatList = list2;
+					obj.ChatList = list2;
 				}
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			LegionChatRes legionChatRes = a = new LegionChatRes();
-			ProtoReader.NoteObject(legionChatRes, b);
+			LegionChatRes legionChatRes = obj = new LegionChatRes();
+			ProtoReader.NoteObject(legionChatRes, reader);
 		}
-		return a;
+		return obj;
 	}
 
 	/// <summary>
 	/// Fields 1 to 6 are written in ascending number order; reading accepts any order, since each
 	/// case is matched by number.
 	/// </summary>
-	private static void Write(AdjutantNoticeData a, ProtoWriter b)
+	private static void Write(AdjutantNoticeData obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(AdjutantNoticeData))
+		if (obj.GetType() != typeof(AdjutantNoticeData))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(AdjutantNoticeData), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(AdjutantNoticeData), obj.GetType());
 		}
-		int messagetId = a.MessagetId;
+		int messagetId = obj.MessagetId;
 		if (messagetId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
-			ProtoWriter.WriteInt32(messagetId, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(messagetId, writer);
 		}
-		string text = a.Text;
+		string text = obj.Text;
 		if (text != null)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.String, b);
-			ProtoWriter.WriteString(text, b);
+			ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
+			ProtoWriter.WriteString(text, writer);
 		}
-		int importance = a.Importance;
+		int importance = obj.Importance;
 		if (importance != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
-			ProtoWriter.WriteInt32(importance, b);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(importance, writer);
 		}
 		// UpdateDate is always written, even at its default value, unlike the other fields which
 		// are skipped at zero or null; readers must accept field 4 on every record.
-		ProtoWriter.WriteFieldHeader(4, WireType.String, b);
+		ProtoWriter.WriteFieldHeader(4, WireType.String, writer);
 		// BclHelpers writes the DateTime as a nested length-delimited message, which is why the
 		// header uses WireType.String rather than Variant.
-		BclHelpers.WriteDateTime(a.UpdateDate, b);
-		int k = a.param2;
+		BclHelpers.WriteDateTime(obj.UpdateDate, writer);
+		int k = obj.param2;
 		if (k != 0)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Variant, b);
-			ProtoWriter.WriteInt32(k, b);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(k, writer);
 		}
-		int param = a.param3;
+		int param = obj.param3;
 		if (param != 0)
 		{
-			ProtoWriter.WriteFieldHeader(6, WireType.Variant, b);
-			ProtoWriter.WriteInt32(param, b);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(param, writer);
 		}
 	}
 
-	private static AdjutantNoticeData Read(AdjutantNoticeData a, ProtoReader b)
+	private static AdjutantNoticeData Read(AdjutantNoticeData obj, ProtoReader reader)
 	{
 		int num;
-		while ((num = b.ReadFieldHeader()) > 0)
+		while ((num = reader.ReadFieldHeader()) > 0)
 		{
 			int num2;
 			switch (num)
 			{
 			case 1:
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					AdjutantNoticeData adjutantNoticeData = a = new AdjutantNoticeData();
-					ProtoReader.NoteObject(adjutantNoticeData, b);
+					AdjutantNoticeData adjutantNoticeData = obj = new AdjutantNoticeData();
+					ProtoReader.NoteObject(adjutantNoticeData, reader);
 				}
-				num2 = b.ReadInt32();
-				a.MessagetId = num2;
+				num2 = reader.ReadInt32();
+				obj.MessagetId = num2;
 				break;
 			}
 			case 2:
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					AdjutantNoticeData adjutantNoticeData = a = new AdjutantNoticeData();
-					ProtoReader.NoteObject(adjutantNoticeData, b);
+					AdjutantNoticeData adjutantNoticeData = obj = new AdjutantNoticeData();
+					ProtoReader.NoteObject(adjutantNoticeData, reader);
 				}
-				string text = b.ReadString();
+				string text = reader.ReadString();
 				if (text != null)
 				{
-					a.Text = text;
+					obj.Text = text;
 				}
 				break;
 			}
 			case 3:
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					AdjutantNoticeData adjutantNoticeData = a = new AdjutantNoticeData();
-					ProtoReader.NoteObject(adjutantNoticeData, b);
+					AdjutantNoticeData adjutantNoticeData = obj = new AdjutantNoticeData();
+					ProtoReader.NoteObject(adjutantNoticeData, reader);
 				}
-				num2 = b.ReadInt32();
-				a.Importance = num2;
+				num2 = reader.ReadInt32();
+				obj.Importance = num2;
 				break;
 			}
 			case 4:
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					AdjutantNoticeData adjutantNoticeData = a = new AdjutantNoticeData();
-					ProtoReader.NoteObject(adjutantNoticeData, b);
+					AdjutantNoticeData adjutantNoticeData = obj = new AdjutantNoticeData();
+					ProtoReader.NoteObject(adjutantNoticeData, reader);
 				}
-				DateTime dateTime = BclHelpers.ReadDateTime(b);
-				a.UpdateDate = dateTime;
+				DateTime dateTime = BclHelpers.ReadDateTime(reader);
+				obj.UpdateDate = dateTime;
 				break;
 			}
 			case 5:
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					AdjutantNoticeData adjutantNoticeData = a = new AdjutantNoticeData();
-					ProtoReader.NoteObject(adjutantNoticeData, b);
+					AdjutantNoticeData adjutantNoticeData = obj = new AdjutantNoticeData();
+					ProtoReader.NoteObject(adjutantNoticeData, reader);
 				}
-				num2 = b.ReadInt32();
-				a.param2 = num2;
+				num2 = reader.ReadInt32();
+				obj.param2 = num2;
 				break;
 			}
 			case 6:
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					AdjutantNoticeData adjutantNoticeData = a = new AdjutantNoticeData();
-					ProtoReader.NoteObject(adjutantNoticeData, b);
+					AdjutantNoticeData adjutantNoticeData = obj = new AdjutantNoticeData();
+					ProtoReader.NoteObject(adjutantNoticeData, reader);
 				}
-				num2 = b.ReadInt32();
-				a.param3 = num2;
+				num2 = reader.ReadInt32();
+				obj.param3 = num2;
 				break;
 			}
 			default:
-				if (a == null)
+				if (obj == null)
 				{
-					AdjutantNoticeData adjutantNoticeData = a = new AdjutantNoticeData();
-					ProtoReader.NoteObject(adjutantNoticeData, b);
+					AdjutantNoticeData adjutantNoticeData = obj = new AdjutantNoticeData();
+					ProtoReader.NoteObject(adjutantNoticeData, reader);
 				}
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			AdjutantNoticeData adjutantNoticeData = a = new AdjutantNoticeData();
-			ProtoReader.NoteObject(adjutantNoticeData, b);
+			AdjutantNoticeData adjutantNoticeData = obj = new AdjutantNoticeData();
+			ProtoReader.NoteObject(adjutantNoticeData, reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(BannerData a, ProtoWriter b)
+	private static void Write(BannerData obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(BannerData))
+		if (obj.GetType() != typeof(BannerData))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(BannerData), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(BannerData), obj.GetType());
 		}
-		int bannerId = a.BannerId;
+		int bannerId = obj.BannerId;
 		if (bannerId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
-			ProtoWriter.WriteInt32(bannerId, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(bannerId, writer);
 		}
-		string text = a.BannerUrl;
+		string text = obj.BannerUrl;
 		if (text != null)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.String, b);
-			ProtoWriter.WriteString(text, b);
+			ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
+			ProtoWriter.WriteString(text, writer);
 		}
-		string text2 = a.ImageUrl;
+		string text2 = obj.ImageUrl;
 		if (text2 != null)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.String, b);
-			ProtoWriter.WriteString(text2, b);
+			ProtoWriter.WriteFieldHeader(3, WireType.String, writer);
+			ProtoWriter.WriteString(text2, writer);
 		}
 		// Only true is written; false is the default and costs no bytes.
-		bool newState = a.NewState;
+		bool newState = obj.NewState;
 		if (newState)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Variant, b);
-			ProtoWriter.WriteBoolean(newState, b);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
+			ProtoWriter.WriteBoolean(newState, writer);
 		}
 	}
 
-	private static BannerData Read(BannerData a, ProtoReader b)
+	private static BannerData Read(BannerData obj, ProtoReader reader)
 	{
 		int num;
-		while ((num = b.ReadFieldHeader()) > 0)
+		while ((num = reader.ReadFieldHeader()) > 0)
 		{
 			switch (num)
 			{
 			case 1:
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					BannerData bannerData = a = new BannerData();
-					ProtoReader.NoteObject(bannerData, b);
+					BannerData bannerData = obj = new BannerData();
+					ProtoReader.NoteObject(bannerData, reader);
 				}
-				int bannerId = b.ReadInt32();
-				a.BannerId = bannerId;
+				int bannerId = reader.ReadInt32();
+				obj.BannerId = bannerId;
 				break;
 			}
 			case 2:
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					BannerData bannerData = a = new BannerData();
-					ProtoReader.NoteObject(bannerData, b);
+					BannerData bannerData = obj = new BannerData();
+					ProtoReader.NoteObject(bannerData, reader);
 				}
-				string text = b.ReadString();
+				string text = reader.ReadString();
 				if (text != null)
 				{
-					a.BannerUrl = text;
+					obj.BannerUrl = text;
 				}
 				break;
 			}
 			case 3:
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					BannerData bannerData = a = new BannerData();
-					ProtoReader.NoteObject(bannerData, b);
+					BannerData bannerData = obj = new BannerData();
+					ProtoReader.NoteObject(bannerData, reader);
 				}
-				string text = b.ReadString();
+				string text = reader.ReadString();
 				if (text != null)
 				{
-					a.ImageUrl = text;
+					obj.ImageUrl = text;
 				}
 				break;
 			}
 			case 4:
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					BannerData bannerData = a = new BannerData();
-					ProtoReader.NoteObject(bannerData, b);
+					BannerData bannerData = obj = new BannerData();
+					ProtoReader.NoteObject(bannerData, reader);
 				}
 				// A field 4 carrying false still sets NewState, so it overrides a true already on
 				// a reused instance.
-				bool newState = b.ReadBoolean();
-				a.NewState = newState;
+				bool newState = reader.ReadBoolean();
+				obj.NewState = newState;
 				break;
 			}
 			default:
-				if (a == null)
+				if (obj == null)
 				{
-					BannerData bannerData = a = new BannerData();
-					ProtoReader.NoteObject(bannerData, b);
+					BannerData bannerData = obj = new BannerData();
+					ProtoReader.NoteObject(bannerData, reader);
 				}
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			BannerData bannerData = a = new BannerData();
-			ProtoReader.NoteObject(bannerData, b);
+			BannerData bannerData = obj = new BannerData();
+			ProtoReader.NoteObject(bannerData, reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(BaseData a, ProtoWriter b)
+	private static void Write(BaseData obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(BaseData))
+		if (obj.GetType() != typeof(BaseData))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(BaseData), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(BaseData), obj.GetType());
 		}
 		// Field 2 is not used by BaseData: Level is field 3, and any field 2 in the input falls to
 		// the skip branch.
-		int baseId = a.BaseId;
+		int baseId = obj.BaseId;
 		if (baseId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
-			ProtoWriter.WriteInt32(baseId, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(baseId, writer);
 		}
-		int level = a.Level;
+		int level = obj.Level;
 		if (level != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
-			ProtoWriter.WriteInt32(level, b);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(level, writer);
 		}
 	}
 
-	private static BaseData Read(BaseData a, ProtoReader b)
+	private static BaseData Read(BaseData obj, ProtoReader reader)
 	{
 		int num;
-		while ((num = b.ReadFieldHeader()) > 0)
+		while ((num = reader.ReadFieldHeader()) > 0)
 		{
 			// Only fields 1 and 3 are recognised; anything else, including 2, is skipped.
 			if (num != 1)
 			{
 				if (num != 3)
 				{
-					if (a == null)
+					if (obj == null)
 					{
-						BaseData baseData = a = new BaseData();
-						ProtoReader.NoteObject(baseData, b);
+						BaseData baseData = obj = new BaseData();
+						ProtoReader.NoteObject(baseData, reader);
 					}
-					b.SkipField();
+					reader.SkipField();
 				}
 				else
 				{
-					if (a == null)
+					if (obj == null)
 					{
-						BaseData baseData = a = new BaseData();
-						ProtoReader.NoteObject(baseData, b);
+						BaseData baseData = obj = new BaseData();
+						ProtoReader.NoteObject(baseData, reader);
 					}
-					int level = b.ReadInt32();
-					a.Level = level;
+					int level = reader.ReadInt32();
+					obj.Level = level;
 				}
 			}
 			else
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					BaseData baseData = a = new BaseData();
-					ProtoReader.NoteObject(baseData, b);
+					BaseData baseData = obj = new BaseData();
+					ProtoReader.NoteObject(baseData, reader);
 				}
-				int baseId = b.ReadInt32();
-				a.BaseId = baseId;
+				int baseId = reader.ReadInt32();
+				obj.BaseId = baseId;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			BaseData baseData = a = new BaseData();
-			ProtoReader.NoteObject(baseData, b);
+			BaseData baseData = obj = new BaseData();
+			ProtoReader.NoteObject(baseData, reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(BaseFacilityData a, ProtoWriter b)
+	private static void Write(BaseFacilityData obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(BaseFacilityData))
+		if (obj.GetType() != typeof(BaseFacilityData))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(BaseFacilityData), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(BaseFacilityData), obj.GetType());
 		}
-		int facilityId = a.FacilityId;
+		int facilityId = obj.FacilityId;
 		if (facilityId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
-			ProtoWriter.WriteInt32(facilityId, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(facilityId, writer);
 		}
-		int exp = a.Exp;
+		int exp = obj.Exp;
 		if (exp != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
-			ProtoWriter.WriteInt32(exp, b);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(exp, writer);
 		}
-		int level = a.Level;
+		int level = obj.Level;
 		if (level != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
-			ProtoWriter.WriteInt32(level, b);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(level, writer);
 		}
 	}
 
-	private static BaseFacilityData Read(BaseFacilityData a, ProtoReader b)
+	private static BaseFacilityData Read(BaseFacilityData obj, ProtoReader reader)
 	{
 		int num;
-		while ((num = b.ReadFieldHeader()) > 0)
+		while ((num = reader.ReadFieldHeader()) > 0)
 		{
 			int num2;
 			switch (num)
 			{
 			case 1:
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					BaseFacilityData baseFacilityData = a = new BaseFacilityData();
-					ProtoReader.NoteObject(baseFacilityData, b);
+					BaseFacilityData baseFacilityData = obj = new BaseFacilityData();
+					ProtoReader.NoteObject(baseFacilityData, reader);
 				}
-				num2 = b.ReadInt32();
-				a.FacilityId = num2;
+				num2 = reader.ReadInt32();
+				obj.FacilityId = num2;
 				break;
 			}
 			case 2:
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					BaseFacilityData baseFacilityData = a = new BaseFacilityData();
-					ProtoReader.NoteObject(baseFacilityData, b);
+					BaseFacilityData baseFacilityData = obj = new BaseFacilityData();
+					ProtoReader.NoteObject(baseFacilityData, reader);
 				}
-				num2 = b.ReadInt32();
-				a.Exp = num2;
+				num2 = reader.ReadInt32();
+				obj.Exp = num2;
 				break;
 			}
 			case 3:
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					BaseFacilityData baseFacilityData = a = new BaseFacilityData();
-					ProtoReader.NoteObject(baseFacilityData, b);
+					BaseFacilityData baseFacilityData = obj = new BaseFacilityData();
+					ProtoReader.NoteObject(baseFacilityData, reader);
 				}
-				num2 = b.ReadInt32();
-				a.Level = num2;
+				num2 = reader.ReadInt32();
+				obj.Level = num2;
 				break;
 			}
 			default:
-				if (a == null)
+				if (obj == null)
 				{
-					BaseFacilityData baseFacilityData = a = new BaseFacilityData();
-					ProtoReader.NoteObject(baseFacilityData, b);
+					BaseFacilityData baseFacilityData = obj = new BaseFacilityData();
+					ProtoReader.NoteObject(baseFacilityData, reader);
 				}
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			BaseFacilityData baseFacilityData = a = new BaseFacilityData();
-			ProtoReader.NoteObject(baseFacilityData, b);
+			BaseFacilityData baseFacilityData = obj = new BaseFacilityData();
+			ProtoReader.NoteObject(baseFacilityData, reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(BaseGrowthData a, ProtoWriter b)
+	private static void Write(BaseGrowthData obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(BaseGrowthData))
+		if (obj.GetType() != typeof(BaseGrowthData))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(BaseGrowthData), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(BaseGrowthData), obj.GetType());
 		}
-		int baseId = a.BaseId;
+		int baseId = obj.BaseId;
 		if (baseId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
-			ProtoWriter.WriteInt32(baseId, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(baseId, writer);
 		}
-		int growthState = a.GrowthState;
+		int growthState = obj.GrowthState;
 		if (growthState != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
-			ProtoWriter.WriteInt32(growthState, b);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(growthState, writer);
 		}
-		int developmentLevel = a.DevelopmentLevel;
+		int developmentLevel = obj.DevelopmentLevel;
 		if (developmentLevel != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
-			ProtoWriter.WriteInt32(developmentLevel, b);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(developmentLevel, writer);
 		}
 	}
 
-	private static BaseGrowthData Read(BaseGrowthData a, ProtoReader b)
+	private static BaseGrowthData Read(BaseGrowthData obj, ProtoReader reader)
 	{
 		int num;
-		while ((num = b.ReadFieldHeader()) > 0)
+		while ((num = reader.ReadFieldHeader()) > 0)
 		{
 			int num2;
 			switch (num)
 			{
 			case 1:
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					BaseGrowthData baseGrowthData = a = new BaseGrowthData();
-					ProtoReader.NoteObject(baseGrowthData, b);
+					BaseGrowthData baseGrowthData = obj = new BaseGrowthData();
+					ProtoReader.NoteObject(baseGrowthData, reader);
 				}
-				num2 = b.ReadInt32();
-				a.BaseId = num2;
+				num2 = reader.ReadInt32();
+				obj.BaseId = num2;
 				break;
 			}
 			case 2:
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					BaseGrowthData baseGrowthData = a = new BaseGrowthData();
-					ProtoReader.NoteObject(baseGrowthData, b);
+					BaseGrowthData baseGrowthData = obj = new BaseGrowthData();
+					ProtoReader.NoteObject(baseGrowthData, reader);
 				}
-				num2 = b.ReadInt32();
-				a.GrowthState = num2;
+				num2 = reader.ReadInt32();
+				obj.GrowthState = num2;
 				break;
 			}
 			case 3:
 			{
-				if (a == null)
+				if (obj == null)
 				{
-					BaseGrowthData baseGrowthData = a = new BaseGrowthData();
-					ProtoReader.NoteObject(baseGrowthData, b);
+					BaseGrowthData baseGrowthData = obj = new BaseGrowthData();
+					ProtoReader.NoteObject(baseGrowthData, reader);
 				}
-				num2 = b.ReadInt32();
-				a.DevelopmentLevel = num2;
+				num2 = reader.ReadInt32();
+				obj.DevelopmentLevel = num2;
 				break;
 			}
 			default:
-				if (a == null)
+				if (obj == null)
 				{
-					BaseGrowthData baseGrowthData = a = new BaseGrowthData();
-					ProtoReader.NoteObject(baseGrowthData, b);
+					BaseGrowthData baseGrowthData = obj = new BaseGrowthData();
+					ProtoReader.NoteObject(baseGrowthData, reader);
 				}
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			BaseGrowthData baseGrowthData = a = new BaseGrowthData();
-			ProtoReader.NoteObject(baseGrowthData, b);
+			BaseGrowthData baseGrowthData = obj = new BaseGrowthData();
+			ProtoReader.NoteObject(baseGrowthData, reader);
 		}
-		return a;
+		return obj;
 	}
 
 	/// <summary>
 	/// Field numbers jump from 14 to 24; numbers 15 to 23 are not written here.
 	/// </summary>
-	private static void Write(BattleFriendDetailData a, ProtoWriter b)
+	private static void Write(BattleFriendDetailData obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(BattleFriendDetailData))
+		if (obj.GetType() != typeof(BattleFriendDetailData))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(BattleFriendDetailData), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(BattleFriendDetailData), obj.GetType());
 		}
 		// Suid is a 64-bit varint; zero is omitted like the other defaults.
-		long suid = a.Suid;
+		long suid = obj.Suid;
 		if (suid != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
-			ProtoWriter.WriteInt64(suid, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+			ProtoWriter.WriteInt64(suid, writer);
 		}
-		string name = a.Name;
+		string name = obj.Name;
 		if (name != null)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.String, b);
-			ProtoWriter.WriteString(name, b);
+			ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
+			ProtoWriter.WriteString(name, writer);
 		}
-		int level = a.Level;
+		int level = obj.Level;
 		if (level != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
-			ProtoWriter.WriteInt32(level, b);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(level, writer);
 		}
-		int topPartsId = a.TopPartsId;
+		int topPartsId = obj.TopPartsId;
 		if (topPartsId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Variant, b);
-			ProtoWriter.WriteInt32(topPartsId, b);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(topPartsId, writer);
 		}
 		// The texture bytes go out as varints via WriteByte, so values above 127 take two bytes on
 		// the wire.
-		byte topTexture = a.TopTexture;
+		byte topTexture = obj.TopTexture;
 		if (topTexture != 0)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Variant, b);
-			ProtoWriter.WriteByte(topTexture, b);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
+			ProtoWriter.WriteByte(topTexture, writer);
 		}
-		int weaponPartsId = a.WeaponPartsId;
+		int weaponPartsId = obj.WeaponPartsId;
 		if (weaponPartsId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(6, WireType.Variant, b);
-			ProtoWriter.WriteInt32(weaponPartsId, b);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(weaponPartsId, writer);
 		}
-		byte weaponTexture = a.WeaponTexture;
+		byte weaponTexture = obj.WeaponTexture;
 		if (weaponTexture != 0)
 		{
-			ProtoWriter.WriteFieldHeader(7, WireType.Variant, b);
-			ProtoWriter.WriteByte(weaponTexture, b);
+			ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
+			ProtoWriter.WriteByte(weaponTexture, writer);
 		}
-		int legPartsId = a.LegPartsId;
+		int legPartsId = obj.LegPartsId;
 		if (legPartsId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(8, WireType.Variant, b);
-			ProtoWriter.WriteInt32(legPartsId, b);
+			ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(legPartsId, writer);
 		}
-		byte legTexture = a.LegTexture;
+		byte legTexture = obj.LegTexture;
 		if (legTexture != 0)
 		{
-			ProtoWriter.WriteFieldHeader(9, WireType.Variant, b);
-			ProtoWriter.WriteByte(legTexture, b);
+			ProtoWriter.WriteFieldHeader(9, WireType.Variant, writer);
+			ProtoWriter.WriteByte(legTexture, writer);
 		}
-		int setPartsId = a.SetPartsId;
+		int setPartsId = obj.SetPartsId;
 		if (setPartsId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(10, WireType.Variant, b);
-			ProtoWriter.WriteInt32(setPartsId, b);
+			ProtoWriter.WriteFieldHeader(10, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(setPartsId, writer);
 		}
-		byte setTexture = a.SetTexture;
+		byte setTexture = obj.SetTexture;
 		if (setTexture != 0)
 		{
-			ProtoWriter.WriteFieldHeader(11, WireType.Variant, b);
-			ProtoWriter.WriteByte(setTexture, b);
+			ProtoWriter.WriteFieldHeader(11, WireType.Variant, writer);
+			ProtoWriter.WriteByte(setTexture, writer);
 		}
 		// Commander, Attacker and Driver are each nested FriendUnitData messages in fields 12, 13
 		// and 14; a null unit is omitted entirely.
-		FriendUnitData commander = a.Commander;
+		FriendUnitData commander = obj.Commander;
 		if (commander != null)
 		{
-			ProtoWriter.WriteFieldHeader(12, WireType.String, b);
+			ProtoWriter.WriteFieldHeader(12, WireType.String, writer);
 			// The token ties this sub-message to its length prefix; writing another field before
 			// EndSubItem would corrupt the nesting.
-			SubItemToken token = ProtoWriter.StartSubItem(commander, b);
-			ProtoSerializer.Write(commander, b);
-			ProtoWriter.EndSubItem(token, b);
+			SubItemToken token = ProtoWriter.StartSubItem(commander, writer);
+			ProtoSerializer.Write(commander, writer);
+			ProtoWriter.EndSubItem(token, writer);
 		}
-		FriendUnitData attacker = a.Attacker;
+		FriendUnitData attacker = obj.Attacker;
 		if (attacker != null)
 		{
-			ProtoWriter.WriteFieldHeader(13, WireType.String, b);
-			SubItemToken token = ProtoWriter.StartSubItem(attacker, b);
-			ProtoSerializer.Write(attacker, b);
-			ProtoWriter.EndSubItem(token, b);
+			ProtoWriter.WriteFieldHeader(13, WireType.String, writer);
+			SubItemToken token = ProtoWriter.StartSubItem(attacker, writer);
+			ProtoSerializer.Write(attacker, writer);
+			ProtoWriter.EndSubItem(token, writer);
 		}
-		FriendUnitData driver = a.Driver;
+		FriendUnitData driver = obj.Driver;
 		if (driver != null)
 		{
-			ProtoWriter.WriteFieldHeader(14, WireType.String, b);
-			SubItemToken token = ProtoWriter.StartSubItem(driver, b);
-			ProtoSerializer.Write(driver, b);
-			ProtoWriter.EndSubItem(token, b);
+			ProtoWriter.WriteFieldHeader(14, WireType.String, writer);
+			SubItemToken token = ProtoWriter.StartSubItem(driver, writer);
+			ProtoSerializer.Write(driver, writer);
+			ProtoWriter.EndSubItem(token, writer);
 		}
 		// FriendFlag is written only when true, as field 24.
-		bool friendFlag = a.FriendFlag;
+		bool friendFlag = obj.FriendFlag;
 		if (friendFlag)
 		{
-			ProtoWriter.WriteFieldHeader(24, WireType.Variant, b);
-			ProtoWriter.WriteBoolean(friendFlag, b);
+			ProtoWriter.WriteFieldHeader(24, WireType.Variant, writer);
+			ProtoWriter.WriteBoolean(friendFlag, writer);
 		}
-		int titleId = a.TitleId;
+		int titleId = obj.TitleId;
 		if (titleId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(25, WireType.Variant, b);
-			ProtoWriter.WriteInt32(titleId, b);
+			ProtoWriter.WriteFieldHeader(25, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(titleId, writer);
 		}
-		int skillId = a.SkillId1;
+		int skillId = obj.SkillId1;
 		if (skillId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(26, WireType.Variant, b);
-			ProtoWriter.WriteInt32(skillId, b);
+			ProtoWriter.WriteFieldHeader(26, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(skillId, writer);
 		}
-		int skillId2 = a.SkillId2;
+		int skillId2 = obj.SkillId2;
 		if (skillId2 != 0)
 		{
-			ProtoWriter.WriteFieldHeader(27, WireType.Variant, b);
-			ProtoWriter.WriteInt32(skillId2, b);
+			ProtoWriter.WriteFieldHeader(27, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(skillId2, writer);
 		}
-		int skillUnitId = a.SkillUnitId1;
+		int skillUnitId = obj.SkillUnitId1;
 		if (skillUnitId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(28, WireType.Variant, b);
-			ProtoWriter.WriteInt32(skillUnitId, b);
+			ProtoWriter.WriteFieldHeader(28, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(skillUnitId, writer);
 		}
-		int skillUnitId2 = a.SkillUnitId2;
+		int skillUnitId2 = obj.SkillUnitId2;
 		if (skillUnitId2 != 0)
 		{
-			ProtoWriter.WriteFieldHeader(29, WireType.Variant, b);
-			ProtoWriter.WriteInt32(skillUnitId2, b);
+			ProtoWriter.WriteFieldHeader(29, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(skillUnitId2, writer);
 		}
 		// PartyName, field 30, is the last field written; a null name is omitted.
-		string partyName = a.PartyName;
+		string partyName = obj.PartyName;
 		if (partyName != null)
 		{
-			ProtoWriter.WriteFieldHeader(30, WireType.String, b);
-			ProtoWriter.WriteString(partyName, b);
+			ProtoWriter.WriteFieldHeader(30, WireType.String, writer);
+			ProtoWriter.WriteString(partyName, writer);
 		}
 	}
 }

@@ -10,925 +10,925 @@ using ProtoBuf.Meta;
 /// </summary>
 public sealed partial class ProtoSerializer : TypeModel
 {
-	private static LegionJoinReq Read(LegionJoinReq a, ProtoReader b)
+	private static LegionJoinReq Read(LegionJoinReq obj, ProtoReader reader)
 	{
 		int field;
-		while ((field = b.ReadFieldHeader()) > 0)
+		while ((field = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				ProtoReader.NoteObject(a = new LegionJoinReq(), b);
+				ProtoReader.NoteObject(obj = new LegionJoinReq(), reader);
 			}
 			switch (field)
 			{
 			case 1:
 				{
-					a.LegionSn = b.ReadInt64();
+					obj.LegionSn = reader.ReadInt64();
 					break;
 				}
 			default:
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			ProtoReader.NoteObject(a = new LegionJoinReq(), b);
+			ProtoReader.NoteObject(obj = new LegionJoinReq(), reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionJoinRes a, ProtoWriter b)
+	private static void Write(LegionJoinRes obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionJoinRes))
+		if (obj.GetType() != typeof(LegionJoinRes))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionJoinRes), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionJoinRes), obj.GetType());
 		}
 	}
 
-	private static LegionJoinRes Read(LegionJoinRes a, ProtoReader b)
+	private static LegionJoinRes Read(LegionJoinRes obj, ProtoReader reader)
 	{
 		int field;
-		while ((field = b.ReadFieldHeader()) > 0)
+		while ((field = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				ProtoReader.NoteObject(a = new LegionJoinRes(), b);
+				ProtoReader.NoteObject(obj = new LegionJoinRes(), reader);
 			}
 			switch (field)
 			{
 			default:
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			ProtoReader.NoteObject(a = new LegionJoinRes(), b);
+			ProtoReader.NoteObject(obj = new LegionJoinRes(), reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionScoutReq a, ProtoWriter b)
+	private static void Write(LegionScoutReq obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionScoutReq))
+		if (obj.GetType() != typeof(LegionScoutReq))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionScoutReq), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionScoutReq), obj.GetType());
 		}
-		long value1 = a.TartgetSuid;
+		long value1 = obj.TartgetSuid;
 		if (value1 != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
-			ProtoWriter.WriteInt64(value1, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+			ProtoWriter.WriteInt64(value1, writer);
 		}
 	}
 
-	private static LegionScoutReq Read(LegionScoutReq a, ProtoReader b)
+	private static LegionScoutReq Read(LegionScoutReq obj, ProtoReader reader)
 	{
 		int field;
-		while ((field = b.ReadFieldHeader()) > 0)
+		while ((field = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				ProtoReader.NoteObject(a = new LegionScoutReq(), b);
+				ProtoReader.NoteObject(obj = new LegionScoutReq(), reader);
 			}
 			switch (field)
 			{
 			case 1:
 				{
-					a.TartgetSuid = b.ReadInt64();
+					obj.TartgetSuid = reader.ReadInt64();
 					break;
 				}
 			default:
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			ProtoReader.NoteObject(a = new LegionScoutReq(), b);
+			ProtoReader.NoteObject(obj = new LegionScoutReq(), reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionScoutRes a, ProtoWriter b)
+	private static void Write(LegionScoutRes obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionScoutRes))
+		if (obj.GetType() != typeof(LegionScoutRes))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionScoutRes), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionScoutRes), obj.GetType());
 		}
 	}
 
-	private static LegionScoutRes Read(LegionScoutRes a, ProtoReader b)
+	private static LegionScoutRes Read(LegionScoutRes obj, ProtoReader reader)
 	{
 		int field;
-		while ((field = b.ReadFieldHeader()) > 0)
+		while ((field = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				ProtoReader.NoteObject(a = new LegionScoutRes(), b);
+				ProtoReader.NoteObject(obj = new LegionScoutRes(), reader);
 			}
 			switch (field)
 			{
 			default:
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			ProtoReader.NoteObject(a = new LegionScoutRes(), b);
+			ProtoReader.NoteObject(obj = new LegionScoutRes(), reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionAcceptReq a, ProtoWriter b)
+	private static void Write(LegionAcceptReq obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionAcceptReq))
+		if (obj.GetType() != typeof(LegionAcceptReq))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionAcceptReq), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionAcceptReq), obj.GetType());
 		}
-		long value1 = a.LegionSn;
+		long value1 = obj.LegionSn;
 		if (value1 != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
-			ProtoWriter.WriteInt64(value1, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+			ProtoWriter.WriteInt64(value1, writer);
 		}
-		long value2 = a.TargetSuid;
+		long value2 = obj.TargetSuid;
 		if (value2 != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
-			ProtoWriter.WriteInt64(value2, b);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+			ProtoWriter.WriteInt64(value2, writer);
 		}
 	}
 
-	private static LegionAcceptReq Read(LegionAcceptReq a, ProtoReader b)
+	private static LegionAcceptReq Read(LegionAcceptReq obj, ProtoReader reader)
 	{
 		int field;
-		while ((field = b.ReadFieldHeader()) > 0)
+		while ((field = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				ProtoReader.NoteObject(a = new LegionAcceptReq(), b);
+				ProtoReader.NoteObject(obj = new LegionAcceptReq(), reader);
 			}
 			switch (field)
 			{
 			case 1:
 				{
-					a.LegionSn = b.ReadInt64();
+					obj.LegionSn = reader.ReadInt64();
 					break;
 				}
 			case 2:
 				{
-					a.TargetSuid = b.ReadInt64();
+					obj.TargetSuid = reader.ReadInt64();
 					break;
 				}
 			default:
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			ProtoReader.NoteObject(a = new LegionAcceptReq(), b);
+			ProtoReader.NoteObject(obj = new LegionAcceptReq(), reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionAcceptRes a, ProtoWriter b)
+	private static void Write(LegionAcceptRes obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionAcceptRes))
+		if (obj.GetType() != typeof(LegionAcceptRes))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionAcceptRes), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionAcceptRes), obj.GetType());
 		}
 	}
 
-	private static LegionAcceptRes Read(LegionAcceptRes a, ProtoReader b)
+	private static LegionAcceptRes Read(LegionAcceptRes obj, ProtoReader reader)
 	{
 		int field;
-		while ((field = b.ReadFieldHeader()) > 0)
+		while ((field = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				ProtoReader.NoteObject(a = new LegionAcceptRes(), b);
+				ProtoReader.NoteObject(obj = new LegionAcceptRes(), reader);
 			}
 			switch (field)
 			{
 			default:
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			ProtoReader.NoteObject(a = new LegionAcceptRes(), b);
+			ProtoReader.NoteObject(obj = new LegionAcceptRes(), reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionRefuseReq a, ProtoWriter b)
+	private static void Write(LegionRefuseReq obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionRefuseReq))
+		if (obj.GetType() != typeof(LegionRefuseReq))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionRefuseReq), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionRefuseReq), obj.GetType());
 		}
-		long value1 = a.LegionSn;
+		long value1 = obj.LegionSn;
 		if (value1 != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
-			ProtoWriter.WriteInt64(value1, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+			ProtoWriter.WriteInt64(value1, writer);
 		}
 	}
 
-	private static LegionRefuseReq Read(LegionRefuseReq a, ProtoReader b)
+	private static LegionRefuseReq Read(LegionRefuseReq obj, ProtoReader reader)
 	{
 		int field;
-		while ((field = b.ReadFieldHeader()) > 0)
+		while ((field = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				ProtoReader.NoteObject(a = new LegionRefuseReq(), b);
+				ProtoReader.NoteObject(obj = new LegionRefuseReq(), reader);
 			}
 			switch (field)
 			{
 			case 1:
 				{
-					a.LegionSn = b.ReadInt64();
+					obj.LegionSn = reader.ReadInt64();
 					break;
 				}
 			default:
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			ProtoReader.NoteObject(a = new LegionRefuseReq(), b);
+			ProtoReader.NoteObject(obj = new LegionRefuseReq(), reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionRefuseRes a, ProtoWriter b)
+	private static void Write(LegionRefuseRes obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionRefuseRes))
+		if (obj.GetType() != typeof(LegionRefuseRes))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionRefuseRes), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionRefuseRes), obj.GetType());
 		}
 	}
 
-	private static LegionRefuseRes Read(LegionRefuseRes a, ProtoReader b)
+	private static LegionRefuseRes Read(LegionRefuseRes obj, ProtoReader reader)
 	{
 		int field;
-		while ((field = b.ReadFieldHeader()) > 0)
+		while ((field = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				ProtoReader.NoteObject(a = new LegionRefuseRes(), b);
+				ProtoReader.NoteObject(obj = new LegionRefuseRes(), reader);
 			}
 			switch (field)
 			{
 			default:
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			ProtoReader.NoteObject(a = new LegionRefuseRes(), b);
+			ProtoReader.NoteObject(obj = new LegionRefuseRes(), reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionRejectReq a, ProtoWriter b)
+	private static void Write(LegionRejectReq obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionRejectReq))
+		if (obj.GetType() != typeof(LegionRejectReq))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionRejectReq), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionRejectReq), obj.GetType());
 		}
-		long value1 = a.LegionSn;
+		long value1 = obj.LegionSn;
 		if (value1 != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
-			ProtoWriter.WriteInt64(value1, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+			ProtoWriter.WriteInt64(value1, writer);
 		}
-		long value2 = a.TargetSuid;
+		long value2 = obj.TargetSuid;
 		if (value2 != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
-			ProtoWriter.WriteInt64(value2, b);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+			ProtoWriter.WriteInt64(value2, writer);
 		}
 	}
 
-	private static LegionRejectReq Read(LegionRejectReq a, ProtoReader b)
+	private static LegionRejectReq Read(LegionRejectReq obj, ProtoReader reader)
 	{
 		int field;
-		while ((field = b.ReadFieldHeader()) > 0)
+		while ((field = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				ProtoReader.NoteObject(a = new LegionRejectReq(), b);
+				ProtoReader.NoteObject(obj = new LegionRejectReq(), reader);
 			}
 			switch (field)
 			{
 			case 1:
 				{
-					a.LegionSn = b.ReadInt64();
+					obj.LegionSn = reader.ReadInt64();
 					break;
 				}
 			case 2:
 				{
-					a.TargetSuid = b.ReadInt64();
+					obj.TargetSuid = reader.ReadInt64();
 					break;
 				}
 			default:
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			ProtoReader.NoteObject(a = new LegionRejectReq(), b);
+			ProtoReader.NoteObject(obj = new LegionRejectReq(), reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionRejectRes a, ProtoWriter b)
+	private static void Write(LegionRejectRes obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionRejectRes))
+		if (obj.GetType() != typeof(LegionRejectRes))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionRejectRes), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionRejectRes), obj.GetType());
 		}
 	}
 
-	private static LegionRejectRes Read(LegionRejectRes a, ProtoReader b)
+	private static LegionRejectRes Read(LegionRejectRes obj, ProtoReader reader)
 	{
 		int field;
-		while ((field = b.ReadFieldHeader()) > 0)
+		while ((field = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				ProtoReader.NoteObject(a = new LegionRejectRes(), b);
+				ProtoReader.NoteObject(obj = new LegionRejectRes(), reader);
 			}
 			switch (field)
 			{
 			default:
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			ProtoReader.NoteObject(a = new LegionRejectRes(), b);
+			ProtoReader.NoteObject(obj = new LegionRejectRes(), reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionMemberReq a, ProtoWriter b)
+	private static void Write(LegionMemberReq obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionMemberReq))
+		if (obj.GetType() != typeof(LegionMemberReq))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionMemberReq), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionMemberReq), obj.GetType());
 		}
 	}
 
-	private static LegionMemberReq Read(LegionMemberReq a, ProtoReader b)
+	private static LegionMemberReq Read(LegionMemberReq obj, ProtoReader reader)
 	{
 		int field;
-		while ((field = b.ReadFieldHeader()) > 0)
+		while ((field = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				ProtoReader.NoteObject(a = new LegionMemberReq(), b);
+				ProtoReader.NoteObject(obj = new LegionMemberReq(), reader);
 			}
 			switch (field)
 			{
 			default:
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			ProtoReader.NoteObject(a = new LegionMemberReq(), b);
+			ProtoReader.NoteObject(obj = new LegionMemberReq(), reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionMemberRes a, ProtoWriter b)
+	private static void Write(LegionMemberRes obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionMemberRes))
+		if (obj.GetType() != typeof(LegionMemberRes))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionMemberRes), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionMemberRes), obj.GetType());
 		}
-		List<LegionMemberData> list1 = a.MemberList;
+		List<LegionMemberData> list1 = obj.MemberList;
 		if (list1 != null)
 		{
 			foreach (LegionMemberData item in list1)
 			{
-				ProtoWriter.WriteFieldHeader(1, WireType.String, b);
-				SubItemToken token = ProtoWriter.StartSubItem(item, b);
-				Write(item, b);
-				ProtoWriter.EndSubItem(token, b);
+				ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+				SubItemToken token = ProtoWriter.StartSubItem(item, writer);
+				Write(item, writer);
+				ProtoWriter.EndSubItem(token, writer);
 			}
 		}
 	}
 
-	private static LegionMemberRes Read(LegionMemberRes a, ProtoReader b)
+	private static LegionMemberRes Read(LegionMemberRes obj, ProtoReader reader)
 	{
 		int field;
-		while ((field = b.ReadFieldHeader()) > 0)
+		while ((field = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				ProtoReader.NoteObject(a = new LegionMemberRes(), b);
+				ProtoReader.NoteObject(obj = new LegionMemberRes(), reader);
 			}
 			switch (field)
 			{
 			case 1:
 				{
 					// Entries are appended to a list already on the instance.
-					List<LegionMemberData> list = a.MemberList;
+					List<LegionMemberData> list = obj.MemberList;
 					if (list == null)
 					{
 						list = new List<LegionMemberData>();
-						a.MemberList = list;
+						obj.MemberList = list;
 					}
-					int fieldNumber = b.FieldNumber;
+					int fieldNumber = reader.FieldNumber;
 					do
 					{
-						SubItemToken token = ProtoReader.StartSubItem(b);
-						LegionMemberData item = Read((LegionMemberData)null, b);
-						ProtoReader.EndSubItem(token, b);
+						SubItemToken token = ProtoReader.StartSubItem(reader);
+						LegionMemberData item = Read((LegionMemberData)null, reader);
+						ProtoReader.EndSubItem(token, reader);
 						list.Add(item);
 					}
-					while (b.TryReadFieldHeader(fieldNumber));
+					while (reader.TryReadFieldHeader(fieldNumber));
 					break;
 				}
 			default:
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			ProtoReader.NoteObject(a = new LegionMemberRes(), b);
+			ProtoReader.NoteObject(obj = new LegionMemberRes(), reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionJoinListReq a, ProtoWriter b)
+	private static void Write(LegionJoinListReq obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionJoinListReq))
+		if (obj.GetType() != typeof(LegionJoinListReq))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionJoinListReq), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionJoinListReq), obj.GetType());
 		}
 	}
 
-	private static LegionJoinListReq Read(LegionJoinListReq a, ProtoReader b)
+	private static LegionJoinListReq Read(LegionJoinListReq obj, ProtoReader reader)
 	{
 		int field;
-		while ((field = b.ReadFieldHeader()) > 0)
+		while ((field = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				ProtoReader.NoteObject(a = new LegionJoinListReq(), b);
+				ProtoReader.NoteObject(obj = new LegionJoinListReq(), reader);
 			}
 			switch (field)
 			{
 			default:
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			ProtoReader.NoteObject(a = new LegionJoinListReq(), b);
+			ProtoReader.NoteObject(obj = new LegionJoinListReq(), reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionJoinListRes a, ProtoWriter b)
+	private static void Write(LegionJoinListRes obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionJoinListRes))
+		if (obj.GetType() != typeof(LegionJoinListRes))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionJoinListRes), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionJoinListRes), obj.GetType());
 		}
-		List<FriendData> list1 = a.JoinList;
+		List<FriendData> list1 = obj.JoinList;
 		if (list1 != null)
 		{
 			foreach (FriendData item in list1)
 			{
-				ProtoWriter.WriteFieldHeader(1, WireType.String, b);
-				SubItemToken token = ProtoWriter.StartSubItem(item, b);
-				Write(item, b);
-				ProtoWriter.EndSubItem(token, b);
+				ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+				SubItemToken token = ProtoWriter.StartSubItem(item, writer);
+				Write(item, writer);
+				ProtoWriter.EndSubItem(token, writer);
 			}
 		}
-		List<FriendData> list2 = a.ScoutList;
+		List<FriendData> list2 = obj.ScoutList;
 		if (list2 != null)
 		{
 			foreach (FriendData item in list2)
 			{
-				ProtoWriter.WriteFieldHeader(2, WireType.String, b);
-				SubItemToken token = ProtoWriter.StartSubItem(item, b);
-				Write(item, b);
-				ProtoWriter.EndSubItem(token, b);
+				ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
+				SubItemToken token = ProtoWriter.StartSubItem(item, writer);
+				Write(item, writer);
+				ProtoWriter.EndSubItem(token, writer);
 			}
 		}
 	}
 
-	private static LegionJoinListRes Read(LegionJoinListRes a, ProtoReader b)
+	private static LegionJoinListRes Read(LegionJoinListRes obj, ProtoReader reader)
 	{
 		int field;
-		while ((field = b.ReadFieldHeader()) > 0)
+		while ((field = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				ProtoReader.NoteObject(a = new LegionJoinListRes(), b);
+				ProtoReader.NoteObject(obj = new LegionJoinListRes(), reader);
 			}
 			switch (field)
 			{
 			case 1:
 				{
 					// Entries are appended to a list already on the instance.
-					List<FriendData> list = a.JoinList;
+					List<FriendData> list = obj.JoinList;
 					if (list == null)
 					{
 						list = new List<FriendData>();
-						a.JoinList = list;
+						obj.JoinList = list;
 					}
-					int fieldNumber = b.FieldNumber;
+					int fieldNumber = reader.FieldNumber;
 					do
 					{
-						SubItemToken token = ProtoReader.StartSubItem(b);
-						FriendData item = Read((FriendData)null, b);
-						ProtoReader.EndSubItem(token, b);
+						SubItemToken token = ProtoReader.StartSubItem(reader);
+						FriendData item = Read((FriendData)null, reader);
+						ProtoReader.EndSubItem(token, reader);
 						list.Add(item);
 					}
-					while (b.TryReadFieldHeader(fieldNumber));
+					while (reader.TryReadFieldHeader(fieldNumber));
 					break;
 				}
 			case 2:
 				{
 					// Entries are appended to a list already on the instance.
-					List<FriendData> list = a.ScoutList;
+					List<FriendData> list = obj.ScoutList;
 					if (list == null)
 					{
 						list = new List<FriendData>();
-						a.ScoutList = list;
+						obj.ScoutList = list;
 					}
-					int fieldNumber = b.FieldNumber;
+					int fieldNumber = reader.FieldNumber;
 					do
 					{
-						SubItemToken token = ProtoReader.StartSubItem(b);
-						FriendData item = Read((FriendData)null, b);
-						ProtoReader.EndSubItem(token, b);
+						SubItemToken token = ProtoReader.StartSubItem(reader);
+						FriendData item = Read((FriendData)null, reader);
+						ProtoReader.EndSubItem(token, reader);
 						list.Add(item);
 					}
-					while (b.TryReadFieldHeader(fieldNumber));
+					while (reader.TryReadFieldHeader(fieldNumber));
 					break;
 				}
 			default:
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			ProtoReader.NoteObject(a = new LegionJoinListRes(), b);
+			ProtoReader.NoteObject(obj = new LegionJoinListRes(), reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionBreakReq a, ProtoWriter b)
+	private static void Write(LegionBreakReq obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionBreakReq))
+		if (obj.GetType() != typeof(LegionBreakReq))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionBreakReq), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionBreakReq), obj.GetType());
 		}
 	}
 
-	private static LegionBreakReq Read(LegionBreakReq a, ProtoReader b)
+	private static LegionBreakReq Read(LegionBreakReq obj, ProtoReader reader)
 	{
 		int field;
-		while ((field = b.ReadFieldHeader()) > 0)
+		while ((field = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				ProtoReader.NoteObject(a = new LegionBreakReq(), b);
+				ProtoReader.NoteObject(obj = new LegionBreakReq(), reader);
 			}
 			switch (field)
 			{
 			default:
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			ProtoReader.NoteObject(a = new LegionBreakReq(), b);
+			ProtoReader.NoteObject(obj = new LegionBreakReq(), reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionBreakRes a, ProtoWriter b)
+	private static void Write(LegionBreakRes obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionBreakRes))
+		if (obj.GetType() != typeof(LegionBreakRes))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionBreakRes), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionBreakRes), obj.GetType());
 		}
 	}
 
-	private static LegionBreakRes Read(LegionBreakRes a, ProtoReader b)
+	private static LegionBreakRes Read(LegionBreakRes obj, ProtoReader reader)
 	{
 		int field;
-		while ((field = b.ReadFieldHeader()) > 0)
+		while ((field = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				ProtoReader.NoteObject(a = new LegionBreakRes(), b);
+				ProtoReader.NoteObject(obj = new LegionBreakRes(), reader);
 			}
 			switch (field)
 			{
 			default:
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			ProtoReader.NoteObject(a = new LegionBreakRes(), b);
+			ProtoReader.NoteObject(obj = new LegionBreakRes(), reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionPositionReq a, ProtoWriter b)
+	private static void Write(LegionPositionReq obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionPositionReq))
+		if (obj.GetType() != typeof(LegionPositionReq))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionPositionReq), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionPositionReq), obj.GetType());
 		}
-		long value1 = a.TargetSuid;
+		long value1 = obj.TargetSuid;
 		if (value1 != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
-			ProtoWriter.WriteInt64(value1, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+			ProtoWriter.WriteInt64(value1, writer);
 		}
-		byte value2 = a.Position;
+		byte value2 = obj.Position;
 		if (value2 != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
-			ProtoWriter.WriteByte(value2, b);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+			ProtoWriter.WriteByte(value2, writer);
 		}
 	}
 
-	private static LegionPositionReq Read(LegionPositionReq a, ProtoReader b)
+	private static LegionPositionReq Read(LegionPositionReq obj, ProtoReader reader)
 	{
 		int field;
-		while ((field = b.ReadFieldHeader()) > 0)
+		while ((field = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				ProtoReader.NoteObject(a = new LegionPositionReq(), b);
+				ProtoReader.NoteObject(obj = new LegionPositionReq(), reader);
 			}
 			switch (field)
 			{
 			case 1:
 				{
-					a.TargetSuid = b.ReadInt64();
+					obj.TargetSuid = reader.ReadInt64();
 					break;
 				}
 			case 2:
 				{
-					a.Position = b.ReadByte();
+					obj.Position = reader.ReadByte();
 					break;
 				}
 			default:
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			ProtoReader.NoteObject(a = new LegionPositionReq(), b);
+			ProtoReader.NoteObject(obj = new LegionPositionReq(), reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionPositionRes a, ProtoWriter b)
+	private static void Write(LegionPositionRes obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionPositionRes))
+		if (obj.GetType() != typeof(LegionPositionRes))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionPositionRes), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionPositionRes), obj.GetType());
 		}
 	}
 
-	private static LegionPositionRes Read(LegionPositionRes a, ProtoReader b)
+	private static LegionPositionRes Read(LegionPositionRes obj, ProtoReader reader)
 	{
 		int field;
-		while ((field = b.ReadFieldHeader()) > 0)
+		while ((field = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				ProtoReader.NoteObject(a = new LegionPositionRes(), b);
+				ProtoReader.NoteObject(obj = new LegionPositionRes(), reader);
 			}
 			switch (field)
 			{
 			default:
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			ProtoReader.NoteObject(a = new LegionPositionRes(), b);
+			ProtoReader.NoteObject(obj = new LegionPositionRes(), reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionJoinConditionReq a, ProtoWriter b)
+	private static void Write(LegionJoinConditionReq obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionJoinConditionReq))
+		if (obj.GetType() != typeof(LegionJoinConditionReq))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionJoinConditionReq), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionJoinConditionReq), obj.GetType());
 		}
-		byte value1 = a.PlayTime;
+		byte value1 = obj.PlayTime;
 		if (value1 != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
-			ProtoWriter.WriteByte(value1, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+			ProtoWriter.WriteByte(value1, writer);
 		}
-		byte value2 = a.PlayStyle;
+		byte value2 = obj.PlayStyle;
 		if (value2 != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
-			ProtoWriter.WriteByte(value2, b);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+			ProtoWriter.WriteByte(value2, writer);
 		}
-		int value3 = a.LimitLevel;
+		int value3 = obj.LimitLevel;
 		if (value3 != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
-			ProtoWriter.WriteInt32(value3, b);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(value3, writer);
 		}
 	}
 
-	private static LegionJoinConditionReq Read(LegionJoinConditionReq a, ProtoReader b)
+	private static LegionJoinConditionReq Read(LegionJoinConditionReq obj, ProtoReader reader)
 	{
 		int field;
-		while ((field = b.ReadFieldHeader()) > 0)
+		while ((field = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				ProtoReader.NoteObject(a = new LegionJoinConditionReq(), b);
+				ProtoReader.NoteObject(obj = new LegionJoinConditionReq(), reader);
 			}
 			switch (field)
 			{
 			case 1:
 				{
-					a.PlayTime = b.ReadByte();
+					obj.PlayTime = reader.ReadByte();
 					break;
 				}
 			case 2:
 				{
-					a.PlayStyle = b.ReadByte();
+					obj.PlayStyle = reader.ReadByte();
 					break;
 				}
 			case 3:
 				{
-					a.LimitLevel = b.ReadInt32();
+					obj.LimitLevel = reader.ReadInt32();
 					break;
 				}
 			default:
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			ProtoReader.NoteObject(a = new LegionJoinConditionReq(), b);
+			ProtoReader.NoteObject(obj = new LegionJoinConditionReq(), reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionJoinConditionRes a, ProtoWriter b)
+	private static void Write(LegionJoinConditionRes obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionJoinConditionRes))
+		if (obj.GetType() != typeof(LegionJoinConditionRes))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionJoinConditionRes), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionJoinConditionRes), obj.GetType());
 		}
 	}
 
-	private static LegionJoinConditionRes Read(LegionJoinConditionRes a, ProtoReader b)
+	private static LegionJoinConditionRes Read(LegionJoinConditionRes obj, ProtoReader reader)
 	{
 		int field;
-		while ((field = b.ReadFieldHeader()) > 0)
+		while ((field = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				ProtoReader.NoteObject(a = new LegionJoinConditionRes(), b);
+				ProtoReader.NoteObject(obj = new LegionJoinConditionRes(), reader);
 			}
 			switch (field)
 			{
 			default:
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			ProtoReader.NoteObject(a = new LegionJoinConditionRes(), b);
+			ProtoReader.NoteObject(obj = new LegionJoinConditionRes(), reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionNameReq a, ProtoWriter b)
+	private static void Write(LegionNameReq obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionNameReq))
+		if (obj.GetType() != typeof(LegionNameReq))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionNameReq), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionNameReq), obj.GetType());
 		}
-		string value1 = a.Name;
+		string value1 = obj.Name;
 		if (value1 != null)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.String, b);
-			ProtoWriter.WriteString(value1, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+			ProtoWriter.WriteString(value1, writer);
 		}
 	}
 
-	private static LegionNameReq Read(LegionNameReq a, ProtoReader b)
+	private static LegionNameReq Read(LegionNameReq obj, ProtoReader reader)
 	{
 		int field;
-		while ((field = b.ReadFieldHeader()) > 0)
+		while ((field = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				ProtoReader.NoteObject(a = new LegionNameReq(), b);
+				ProtoReader.NoteObject(obj = new LegionNameReq(), reader);
 			}
 			switch (field)
 			{
 			case 1:
 				{
-					string text = b.ReadString();
+					string text = reader.ReadString();
 					if (text != null)
 					{
-						a.Name = text;
+						obj.Name = text;
 					}
 					break;
 				}
 			default:
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			ProtoReader.NoteObject(a = new LegionNameReq(), b);
+			ProtoReader.NoteObject(obj = new LegionNameReq(), reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionNameRes a, ProtoWriter b)
+	private static void Write(LegionNameRes obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionNameRes))
+		if (obj.GetType() != typeof(LegionNameRes))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionNameRes), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionNameRes), obj.GetType());
 		}
 	}
 
-	private static LegionNameRes Read(LegionNameRes a, ProtoReader b)
+	private static LegionNameRes Read(LegionNameRes obj, ProtoReader reader)
 	{
 		int field;
-		while ((field = b.ReadFieldHeader()) > 0)
+		while ((field = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (obj == null)
 			{
-				ProtoReader.NoteObject(a = new LegionNameRes(), b);
+				ProtoReader.NoteObject(obj = new LegionNameRes(), reader);
 			}
 			switch (field)
 			{
 			default:
-				b.SkipField();
+				reader.SkipField();
 				break;
 			}
 		}
-		if (a == null)
+		if (obj == null)
 		{
-			ProtoReader.NoteObject(a = new LegionNameRes(), b);
+			ProtoReader.NoteObject(obj = new LegionNameRes(), reader);
 		}
-		return a;
+		return obj;
 	}
 
-	private static void Write(LegionIntroReq a, ProtoWriter b)
+	private static void Write(LegionIntroReq obj, ProtoWriter writer)
 	{
-		if (a.GetType() != typeof(LegionIntroReq))
+		if (obj.GetType() != typeof(LegionIntroReq))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(LegionIntroReq), a.GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(LegionIntroReq), obj.GetType());
 		}
-		string value1 = a.Intro;
+		string value1 = obj.Intro;
 		if (value1 != null)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.String, b);
-			ProtoWriter.WriteString(value1, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+			ProtoWriter.WriteString(value1, writer);
 		}
 	}
 }

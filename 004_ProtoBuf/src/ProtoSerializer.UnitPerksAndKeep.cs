@@ -9,28 +9,28 @@ public sealed partial class ProtoSerializer : TypeModel
 	/// Writes only the fields whose values differ from the default. A message with UnitSn 0 and
 	/// flag false serializes to zero bytes.
 	/// </summary>
-	private static void Write(UpdatePartnerReq a, ProtoWriter b)
+	private static void Write(UpdatePartnerReq obj, ProtoWriter writer)
 	{
 		// The field layout is fixed for this exact type, so a derived instance is rejected here
 		// instead of being written with its extra state dropped.
-		if (((object)a).GetType() != typeof(UpdatePartnerReq))
+		if (((object)obj).GetType() != typeof(UpdatePartnerReq))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(UpdatePartnerReq), ((object)a).GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(UpdatePartnerReq), ((object)obj).GetType());
 		}
-		long unitSn = a.UnitSn;
+		long unitSn = obj.UnitSn;
 		// A zero UnitSn is left out. The reader keeps its default of 0 when the field is absent,
 		// so this round-trips.
 		if (unitSn != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
-			ProtoWriter.WriteInt64(unitSn, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+			ProtoWriter.WriteInt64(unitSn, writer);
 		}
-		bool flag = a.flag;
+		bool flag = obj.flag;
 		// False is omitted for the same reason. Only true is ever put on the wire.
 		if (flag)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
-			ProtoWriter.WriteBoolean(flag, b);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+			ProtoWriter.WriteBoolean(flag, writer);
 		}
 	}
 
@@ -39,11 +39,11 @@ public sealed partial class ProtoSerializer : TypeModel
 	/// lazily on the first field header. Fields absent from the input keep whatever value the
 	/// target already held.
 	/// </summary>
-	private static UpdatePartnerReq Read(UpdatePartnerReq a, ProtoReader b)
+	private static UpdatePartnerReq Read(UpdatePartnerReq instance, ProtoReader reader)
 	{
 		int fieldNumber;
 		// A header of 0 marks the end of the stream or of the enclosing length-prefixed sub-item.
-		while ((fieldNumber = b.ReadFieldHeader()) > 0)
+		while ((fieldNumber = reader.ReadFieldHeader()) > 0)
 		{
 			if (fieldNumber != 1)
 			{
@@ -51,56 +51,56 @@ public sealed partial class ProtoSerializer : TypeModel
 				{
 					// The instance is created even for fields that get skipped, so unknown data
 					// still yields an object.
-					if (a == null)
+					if (instance == null)
 					{
 						UpdatePartnerReq obj = new UpdatePartnerReq();
 						// The new object is registered with the reader before any of its fields
 						// are filled, for the reader's object tracking.
-						ProtoReader.NoteObject(obj, b);
-						a = obj;
+						ProtoReader.NoteObject(obj, reader);
+						instance = obj;
 					}
 					// Unknown field numbers are skipped rather than rejected, so a peer that adds
 					// fields can still be read.
-					b.SkipField();
+					reader.SkipField();
 					continue;
 				}
-				if (a == null)
+				if (instance == null)
 				{
 					UpdatePartnerReq obj2 = new UpdatePartnerReq();
-					ProtoReader.NoteObject(obj2, b);
-					a = obj2;
+					ProtoReader.NoteObject(obj2, reader);
+					instance = obj2;
 				}
-				bool flag = b.ReadBoolean();
-				a.flag = flag;
+				bool flag = reader.ReadBoolean();
+				instance.flag = flag;
 				continue;
 			}
-			if (a == null)
+			if (instance == null)
 			{
 				UpdatePartnerReq obj3 = new UpdatePartnerReq();
-				ProtoReader.NoteObject(obj3, b);
-				a = obj3;
+				ProtoReader.NoteObject(obj3, reader);
+				instance = obj3;
 			}
-			long unitSn = b.ReadInt64();
-			a.UnitSn = unitSn;
+			long unitSn = reader.ReadInt64();
+			instance.UnitSn = unitSn;
 		}
 		// Empty input still produces a fresh default instance, so this never returns null.
-		if (a == null)
+		if (instance == null)
 		{
 			UpdatePartnerReq obj4 = new UpdatePartnerReq();
-			ProtoReader.NoteObject(obj4, b);
-			a = obj4;
+			ProtoReader.NoteObject(obj4, reader);
+			instance = obj4;
 		}
-		return a;
+		return instance;
 	}
 
 	/// <summary>
 	/// This message carries no fields; only the exact-type check runs.
 	/// </summary>
-	private static void Write(UpdatePartnerRes a, ProtoWriter b)
+	private static void Write(UpdatePartnerRes obj, ProtoWriter writer)
 	{
-		if (((object)a).GetType() != typeof(UpdatePartnerRes))
+		if (((object)obj).GetType() != typeof(UpdatePartnerRes))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(UpdatePartnerRes), ((object)a).GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(UpdatePartnerRes), ((object)obj).GetType());
 		}
 	}
 
@@ -108,315 +108,315 @@ public sealed partial class ProtoSerializer : TypeModel
 	/// Every incoming field is skipped. The result is always a default instance or the one passed
 	/// in.
 	/// </summary>
-	private static UpdatePartnerRes Read(UpdatePartnerRes a, ProtoReader b)
+	private static UpdatePartnerRes Read(UpdatePartnerRes instance, ProtoReader reader)
 	{
 		int fieldNumber;
-		while ((fieldNumber = b.ReadFieldHeader()) > 0)
+		while ((fieldNumber = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (instance == null)
 			{
 				UpdatePartnerRes obj = new UpdatePartnerRes();
-				ProtoReader.NoteObject(obj, b);
-				a = obj;
+				ProtoReader.NoteObject(obj, reader);
+				instance = obj;
 			}
-			b.SkipField();
+			reader.SkipField();
 		}
-		if (a == null)
+		if (instance == null)
 		{
 			UpdatePartnerRes obj2 = new UpdatePartnerRes();
-			ProtoReader.NoteObject(obj2, b);
-			a = obj2;
+			ProtoReader.NoteObject(obj2, reader);
+			instance = obj2;
 		}
-		return a;
+		return instance;
 	}
 
-	private static void Write(UnitRecruitPaidUnlockReq a, ProtoWriter b)
+	private static void Write(UnitRecruitPaidUnlockReq obj, ProtoWriter writer)
 	{
-		if (((object)a).GetType() != typeof(UnitRecruitPaidUnlockReq))
+		if (((object)obj).GetType() != typeof(UnitRecruitPaidUnlockReq))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(UnitRecruitPaidUnlockReq), ((object)a).GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(UnitRecruitPaidUnlockReq), ((object)obj).GetType());
 		}
-		int gatyaId = a.GatyaId;
+		int gatyaId = obj.GatyaId;
 		// GatyaId is written as a plain varint without zigzag. A negative id such as -1 therefore
 		// takes ten bytes.
 		if (gatyaId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
-			ProtoWriter.WriteInt32(gatyaId, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+			ProtoWriter.WriteInt32(gatyaId, writer);
 		}
 	}
 
-	private static UnitRecruitPaidUnlockReq Read(UnitRecruitPaidUnlockReq a, ProtoReader b)
+	private static UnitRecruitPaidUnlockReq Read(UnitRecruitPaidUnlockReq instance, ProtoReader reader)
 	{
 		int fieldNumber;
-		while ((fieldNumber = b.ReadFieldHeader()) > 0)
+		while ((fieldNumber = reader.ReadFieldHeader()) > 0)
 		{
 			if (fieldNumber != 1)
 			{
-				if (a == null)
+				if (instance == null)
 				{
 					UnitRecruitPaidUnlockReq obj = new UnitRecruitPaidUnlockReq();
-					ProtoReader.NoteObject(obj, b);
-					a = obj;
+					ProtoReader.NoteObject(obj, reader);
+					instance = obj;
 				}
-				b.SkipField();
+				reader.SkipField();
 				continue;
 			}
-			if (a == null)
+			if (instance == null)
 			{
 				UnitRecruitPaidUnlockReq obj2 = new UnitRecruitPaidUnlockReq();
-				ProtoReader.NoteObject(obj2, b);
-				a = obj2;
+				ProtoReader.NoteObject(obj2, reader);
+				instance = obj2;
 			}
-			int gatyaId = b.ReadInt32();
-			a.GatyaId = gatyaId;
+			int gatyaId = reader.ReadInt32();
+			instance.GatyaId = gatyaId;
 		}
-		if (a == null)
+		if (instance == null)
 		{
 			UnitRecruitPaidUnlockReq obj3 = new UnitRecruitPaidUnlockReq();
-			ProtoReader.NoteObject(obj3, b);
-			a = obj3;
+			ProtoReader.NoteObject(obj3, reader);
+			instance = obj3;
 		}
-		return a;
+		return instance;
 	}
 
-	private static void Write(UnitRecruitPaidUnlockRes a, ProtoWriter b)
+	private static void Write(UnitRecruitPaidUnlockRes obj, ProtoWriter writer)
 	{
-		if (((object)a).GetType() != typeof(UnitRecruitPaidUnlockRes))
+		if (((object)obj).GetType() != typeof(UnitRecruitPaidUnlockRes))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(UnitRecruitPaidUnlockRes), ((object)a).GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(UnitRecruitPaidUnlockRes), ((object)obj).GetType());
 		}
 		// A null UnlockFlag is omitted. Otherwise it is nested as a length-prefixed sub-item under
 		// field 1.
-		GatyaUnlockFlag unlockFlag = a.UnlockFlag;
+		GatyaUnlockFlag unlockFlag = obj.UnlockFlag;
 		if (unlockFlag != null)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.String, b);
-			SubItemToken token = ProtoWriter.StartSubItem(unlockFlag, b);
-			Write(unlockFlag, b);
-			ProtoWriter.EndSubItem(token, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+			SubItemToken token = ProtoWriter.StartSubItem(unlockFlag, writer);
+			Write(unlockFlag, writer);
+			ProtoWriter.EndSubItem(token, writer);
 		}
-		byte remainedCount = a.RemainedCount;
+		byte remainedCount = obj.RemainedCount;
 		// Zero is omitted. Other byte values go out as a varint: 100 takes one byte, 200 takes
 		// two.
 		if (remainedCount != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
-			ProtoWriter.WriteByte(remainedCount, b);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+			ProtoWriter.WriteByte(remainedCount, writer);
 		}
 	}
 
-	private static UnitRecruitPaidUnlockRes Read(UnitRecruitPaidUnlockRes a, ProtoReader b)
+	private static UnitRecruitPaidUnlockRes Read(UnitRecruitPaidUnlockRes instance, ProtoReader reader)
 	{
 		int fieldNumber;
-		while ((fieldNumber = b.ReadFieldHeader()) > 0)
+		while ((fieldNumber = reader.ReadFieldHeader()) > 0)
 		{
 			if (fieldNumber != 1)
 			{
 				if (fieldNumber != 2)
 				{
-					if (a == null)
+					if (instance == null)
 					{
 						UnitRecruitPaidUnlockRes obj = new UnitRecruitPaidUnlockRes();
-						ProtoReader.NoteObject(obj, b);
-						a = obj;
+						ProtoReader.NoteObject(obj, reader);
+						instance = obj;
 					}
-					b.SkipField();
+					reader.SkipField();
 					continue;
 				}
-				if (a == null)
+				if (instance == null)
 				{
 					UnitRecruitPaidUnlockRes obj2 = new UnitRecruitPaidUnlockRes();
-					ProtoReader.NoteObject(obj2, b);
-					a = obj2;
+					ProtoReader.NoteObject(obj2, reader);
+					instance = obj2;
 				}
-				byte remainedCount = b.ReadByte();
-				a.RemainedCount = remainedCount;
+				byte remainedCount = reader.ReadByte();
+				instance.RemainedCount = remainedCount;
 				continue;
 			}
-			if (a == null)
+			if (instance == null)
 			{
 				UnitRecruitPaidUnlockRes obj3 = new UnitRecruitPaidUnlockRes();
-				ProtoReader.NoteObject(obj3, b);
-				a = obj3;
+				ProtoReader.NoteObject(obj3, reader);
+				instance = obj3;
 			}
-			SubItemToken token = ProtoReader.StartSubItem(b);
+			SubItemToken token = ProtoReader.StartSubItem(reader);
 			// The sub-message is merged into the current UnlockFlag, so a repeated field 1
 			// accumulates rather than replaces.
-			GatyaUnlockFlag gatyaUnlockFlag = Read(a.UnlockFlag, b);
-			ProtoReader.EndSubItem(token, b);
+			GatyaUnlockFlag gatyaUnlockFlag = Read(instance.UnlockFlag, reader);
+			ProtoReader.EndSubItem(token, reader);
 			GatyaUnlockFlag unlockFlag = gatyaUnlockFlag;
 			// The property is only assigned when the nested read returned an object, so an
 			// existing value is never cleared here.
 			if (unlockFlag != null)
 			{
-				a.UnlockFlag = unlockFlag;
+				instance.UnlockFlag = unlockFlag;
 			}
 		}
-		if (a == null)
+		if (instance == null)
 		{
 			UnitRecruitPaidUnlockRes obj4 = new UnitRecruitPaidUnlockRes();
-			ProtoReader.NoteObject(obj4, b);
-			a = obj4;
+			ProtoReader.NoteObject(obj4, reader);
+			instance = obj4;
 		}
-		return a;
+		return instance;
 	}
 
-	private static void Write(GetUnitReq a, ProtoWriter b)
+	private static void Write(GetUnitReq obj, ProtoWriter writer)
 	{
-		if (((object)a).GetType() != typeof(GetUnitReq))
+		if (((object)obj).GetType() != typeof(GetUnitReq))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(GetUnitReq), ((object)a).GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(GetUnitReq), ((object)obj).GetType());
 		}
-		long unitSn = a.UnitSn;
+		long unitSn = obj.UnitSn;
 		if (unitSn != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
-			ProtoWriter.WriteInt64(unitSn, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+			ProtoWriter.WriteInt64(unitSn, writer);
 		}
 	}
 
-	private static GetUnitReq Read(GetUnitReq a, ProtoReader b)
+	private static GetUnitReq Read(GetUnitReq instance, ProtoReader reader)
 	{
 		int fieldNumber;
-		while ((fieldNumber = b.ReadFieldHeader()) > 0)
+		while ((fieldNumber = reader.ReadFieldHeader()) > 0)
 		{
 			if (fieldNumber != 1)
 			{
-				if (a == null)
+				if (instance == null)
 				{
 					GetUnitReq obj = new GetUnitReq();
-					ProtoReader.NoteObject(obj, b);
-					a = obj;
+					ProtoReader.NoteObject(obj, reader);
+					instance = obj;
 				}
-				b.SkipField();
+				reader.SkipField();
 				continue;
 			}
-			if (a == null)
+			if (instance == null)
 			{
 				GetUnitReq obj2 = new GetUnitReq();
-				ProtoReader.NoteObject(obj2, b);
-				a = obj2;
+				ProtoReader.NoteObject(obj2, reader);
+				instance = obj2;
 			}
-			long unitSn = b.ReadInt64();
-			a.UnitSn = unitSn;
+			long unitSn = reader.ReadInt64();
+			instance.UnitSn = unitSn;
 		}
-		if (a == null)
+		if (instance == null)
 		{
 			GetUnitReq obj3 = new GetUnitReq();
-			ProtoReader.NoteObject(obj3, b);
-			a = obj3;
+			ProtoReader.NoteObject(obj3, reader);
+			instance = obj3;
 		}
-		return a;
+		return instance;
 	}
 
-	private static void Write(GetUnitRes a, ProtoWriter b)
+	private static void Write(GetUnitRes obj, ProtoWriter writer)
 	{
-		if (((object)a).GetType() != typeof(GetUnitRes))
+		if (((object)obj).GetType() != typeof(GetUnitRes))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(GetUnitRes), ((object)a).GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(GetUnitRes), ((object)obj).GetType());
 		}
-		UnitData unit = a.Unit;
+		UnitData unit = obj.Unit;
 		if (unit != null)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.String, b);
-			SubItemToken token = ProtoWriter.StartSubItem(unit, b);
-			Write(unit, b);
-			ProtoWriter.EndSubItem(token, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+			SubItemToken token = ProtoWriter.StartSubItem(unit, writer);
+			Write(unit, writer);
+			ProtoWriter.EndSubItem(token, writer);
 		}
 	}
 
-	private static GetUnitRes Read(GetUnitRes a, ProtoReader b)
+	private static GetUnitRes Read(GetUnitRes instance, ProtoReader reader)
 	{
 		int fieldNumber;
-		while ((fieldNumber = b.ReadFieldHeader()) > 0)
+		while ((fieldNumber = reader.ReadFieldHeader()) > 0)
 		{
 			if (fieldNumber != 1)
 			{
-				if (a == null)
+				if (instance == null)
 				{
 					GetUnitRes obj = new GetUnitRes();
-					ProtoReader.NoteObject(obj, b);
-					a = obj;
+					ProtoReader.NoteObject(obj, reader);
+					instance = obj;
 				}
-				b.SkipField();
+				reader.SkipField();
 				continue;
 			}
-			if (a == null)
+			if (instance == null)
 			{
 				GetUnitRes obj2 = new GetUnitRes();
-				ProtoReader.NoteObject(obj2, b);
-				a = obj2;
+				ProtoReader.NoteObject(obj2, reader);
+				instance = obj2;
 			}
-			SubItemToken token = ProtoReader.StartSubItem(b);
-			UnitData unitData = Read(a.Unit, b);
-			ProtoReader.EndSubItem(token, b);
+			SubItemToken token = ProtoReader.StartSubItem(reader);
+			UnitData unitData = Read(instance.Unit, reader);
+			ProtoReader.EndSubItem(token, reader);
 			UnitData unit = unitData;
 			if (unit != null)
 			{
-				a.Unit = unit;
+				instance.Unit = unit;
 			}
 		}
-		if (a == null)
+		if (instance == null)
 		{
 			GetUnitRes obj3 = new GetUnitRes();
-			ProtoReader.NoteObject(obj3, b);
-			a = obj3;
+			ProtoReader.NoteObject(obj3, reader);
+			instance = obj3;
 		}
-		return a;
+		return instance;
 	}
 
-	private static void Write(UnitPerkUpdateReq a, ProtoWriter b)
+	private static void Write(UnitPerkUpdateReq obj, ProtoWriter writer)
 	{
-		if (((object)a).GetType() != typeof(UnitPerkUpdateReq))
+		if (((object)obj).GetType() != typeof(UnitPerkUpdateReq))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(UnitPerkUpdateReq), ((object)a).GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(UnitPerkUpdateReq), ((object)obj).GetType());
 		}
-		long unitSn = a.UnitSn;
+		long unitSn = obj.UnitSn;
 		if (unitSn != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
-			ProtoWriter.WriteInt64(unitSn, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+			ProtoWriter.WriteInt64(unitSn, writer);
 		}
 		// Each element gets its own field-2 header, in the unpacked form. An empty list and a null
 		// list both write nothing, so the reader cannot tell them apart.
-		List<int> perkIdList = a.PerkIdList;
+		List<int> perkIdList = obj.PerkIdList;
 		if (perkIdList != null)
 		{
 			List<int> list = perkIdList;
 			foreach (int item in list)
 			{
-				ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
-				ProtoWriter.WriteInt32(item, b);
+				ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
+				ProtoWriter.WriteInt32(item, writer);
 			}
 		}
 	}
 
-	private static UnitPerkUpdateReq Read(UnitPerkUpdateReq a, ProtoReader b)
+	private static UnitPerkUpdateReq Read(UnitPerkUpdateReq instance, ProtoReader reader)
 	{
 		int fieldNumber;
-		while ((fieldNumber = b.ReadFieldHeader()) > 0)
+		while ((fieldNumber = reader.ReadFieldHeader()) > 0)
 		{
 			if (fieldNumber != 1)
 			{
 				if (fieldNumber != 2)
 				{
-					if (a == null)
+					if (instance == null)
 					{
 						UnitPerkUpdateReq obj = new UnitPerkUpdateReq();
-						ProtoReader.NoteObject(obj, b);
-						a = obj;
+						ProtoReader.NoteObject(obj, reader);
+						instance = obj;
 					}
-					b.SkipField();
+					reader.SkipField();
 					continue;
 				}
-				if (a == null)
+				if (instance == null)
 				{
 					UnitPerkUpdateReq obj2 = new UnitPerkUpdateReq();
-					ProtoReader.NoteObject(obj2, b);
-					a = obj2;
+					ProtoReader.NoteObject(obj2, reader);
+					instance = obj2;
 				}
-				List<int> list = a.PerkIdList;
+				List<int> list = instance.PerkIdList;
 				List<int> list2;
 				// This reuses the existing list, or creates one only when it is null.
 				for (list2 = list; list2 == null; list2 = new List<int>())
@@ -424,204 +424,204 @@ public sealed partial class ProtoSerializer : TypeModel
 				}
 				// Both encodings of a repeated int are accepted. One is one header per value; the
 				// other is a single length-prefixed block read until it is exhausted.
-				if (b.WireType != WireType.String)
+				if (reader.WireType != WireType.String)
 				{
-					int fieldNumber2 = b.FieldNumber;
+					int fieldNumber2 = reader.FieldNumber;
 					// Consecutive entries with the same field number are drained in one pass. A
 					// later, non-adjacent run comes back through the outer loop and is appended to
 					// the same list.
 					do
 					{
-						list2.Add(b.ReadInt32());
+						list2.Add(reader.ReadInt32());
 					}
-					while (b.TryReadFieldHeader(fieldNumber2));
+					while (reader.TryReadFieldHeader(fieldNumber2));
 				}
 				else
 				{
-					SubItemToken token = ProtoReader.StartSubItem(b);
-					while (ProtoReader.HasSubValue(WireType.Variant, b))
+					SubItemToken token = ProtoReader.StartSubItem(reader);
+					while (ProtoReader.HasSubValue(WireType.Variant, reader))
 					{
-						list2.Add(b.ReadInt32());
+						list2.Add(reader.ReadInt32());
 					}
-					ProtoReader.EndSubItem(token, b);
+					ProtoReader.EndSubItem(token, reader);
 				}
 				// The property is set only when a new list was created. A list that already
 				// existed was appended to in place, so earlier contents are kept.
 				List<int> perkIdList = ((list != list2) ? list2 : null);
 				if (perkIdList != null)
 				{
-					a.PerkIdList = perkIdList;
+					instance.PerkIdList = perkIdList;
 				}
 				continue;
 			}
-			if (a == null)
+			if (instance == null)
 			{
 				UnitPerkUpdateReq obj3 = new UnitPerkUpdateReq();
-				ProtoReader.NoteObject(obj3, b);
-				a = obj3;
+				ProtoReader.NoteObject(obj3, reader);
+				instance = obj3;
 			}
-			long unitSn = b.ReadInt64();
-			a.UnitSn = unitSn;
+			long unitSn = reader.ReadInt64();
+			instance.UnitSn = unitSn;
 		}
-		if (a == null)
+		if (instance == null)
 		{
 			UnitPerkUpdateReq obj4 = new UnitPerkUpdateReq();
-			ProtoReader.NoteObject(obj4, b);
-			a = obj4;
+			ProtoReader.NoteObject(obj4, reader);
+			instance = obj4;
 		}
-		return a;
+		return instance;
 	}
 
-	private static void Write(UnitPerkUpdateRes a, ProtoWriter b)
+	private static void Write(UnitPerkUpdateRes obj, ProtoWriter writer)
 	{
-		if (((object)a).GetType() != typeof(UnitPerkUpdateRes))
+		if (((object)obj).GetType() != typeof(UnitPerkUpdateRes))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(UnitPerkUpdateRes), ((object)a).GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(UnitPerkUpdateRes), ((object)obj).GetType());
 		}
-		UnitData baseUnit = a.BaseUnit;
+		UnitData baseUnit = obj.BaseUnit;
 		if (baseUnit != null)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.String, b);
-			SubItemToken token = ProtoWriter.StartSubItem(baseUnit, b);
-			Write(baseUnit, b);
-			ProtoWriter.EndSubItem(token, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+			SubItemToken token = ProtoWriter.StartSubItem(baseUnit, writer);
+			Write(baseUnit, writer);
+			ProtoWriter.EndSubItem(token, writer);
 		}
 	}
 
-	private static UnitPerkUpdateRes Read(UnitPerkUpdateRes a, ProtoReader b)
+	private static UnitPerkUpdateRes Read(UnitPerkUpdateRes instance, ProtoReader reader)
 	{
 		int fieldNumber;
-		while ((fieldNumber = b.ReadFieldHeader()) > 0)
+		while ((fieldNumber = reader.ReadFieldHeader()) > 0)
 		{
 			if (fieldNumber != 1)
 			{
-				if (a == null)
+				if (instance == null)
 				{
 					UnitPerkUpdateRes obj = new UnitPerkUpdateRes();
-					ProtoReader.NoteObject(obj, b);
-					a = obj;
+					ProtoReader.NoteObject(obj, reader);
+					instance = obj;
 				}
-				b.SkipField();
+				reader.SkipField();
 				continue;
 			}
-			if (a == null)
+			if (instance == null)
 			{
 				UnitPerkUpdateRes obj2 = new UnitPerkUpdateRes();
-				ProtoReader.NoteObject(obj2, b);
-				a = obj2;
+				ProtoReader.NoteObject(obj2, reader);
+				instance = obj2;
 			}
-			SubItemToken token = ProtoReader.StartSubItem(b);
-			UnitData unitData = Read(a.BaseUnit, b);
-			ProtoReader.EndSubItem(token, b);
+			SubItemToken token = ProtoReader.StartSubItem(reader);
+			UnitData unitData = Read(instance.BaseUnit, reader);
+			ProtoReader.EndSubItem(token, reader);
 			UnitData baseUnit = unitData;
 			if (baseUnit != null)
 			{
-				a.BaseUnit = baseUnit;
+				instance.BaseUnit = baseUnit;
 			}
 		}
-		if (a == null)
+		if (instance == null)
 		{
 			UnitPerkUpdateRes obj3 = new UnitPerkUpdateRes();
-			ProtoReader.NoteObject(obj3, b);
-			a = obj3;
+			ProtoReader.NoteObject(obj3, reader);
+			instance = obj3;
 		}
-		return a;
+		return instance;
 	}
 
-	private static void Write(UnitPerkListReq a, ProtoWriter b)
+	private static void Write(UnitPerkListReq obj, ProtoWriter writer)
 	{
-		if (((object)a).GetType() != typeof(UnitPerkListReq))
+		if (((object)obj).GetType() != typeof(UnitPerkListReq))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(UnitPerkListReq), ((object)a).GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(UnitPerkListReq), ((object)obj).GetType());
 		}
-		long unitSn = a.UnitSn;
+		long unitSn = obj.UnitSn;
 		if (unitSn != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
-			ProtoWriter.WriteInt64(unitSn, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+			ProtoWriter.WriteInt64(unitSn, writer);
 		}
 	}
 
-	private static UnitPerkListReq Read(UnitPerkListReq a, ProtoReader b)
+	private static UnitPerkListReq Read(UnitPerkListReq instance, ProtoReader reader)
 	{
 		int fieldNumber;
-		while ((fieldNumber = b.ReadFieldHeader()) > 0)
+		while ((fieldNumber = reader.ReadFieldHeader()) > 0)
 		{
 			if (fieldNumber != 1)
 			{
-				if (a == null)
+				if (instance == null)
 				{
 					UnitPerkListReq obj = new UnitPerkListReq();
-					ProtoReader.NoteObject(obj, b);
-					a = obj;
+					ProtoReader.NoteObject(obj, reader);
+					instance = obj;
 				}
-				b.SkipField();
+				reader.SkipField();
 				continue;
 			}
-			if (a == null)
+			if (instance == null)
 			{
 				UnitPerkListReq obj2 = new UnitPerkListReq();
-				ProtoReader.NoteObject(obj2, b);
-				a = obj2;
+				ProtoReader.NoteObject(obj2, reader);
+				instance = obj2;
 			}
-			long unitSn = b.ReadInt64();
-			a.UnitSn = unitSn;
+			long unitSn = reader.ReadInt64();
+			instance.UnitSn = unitSn;
 		}
-		if (a == null)
+		if (instance == null)
 		{
 			UnitPerkListReq obj3 = new UnitPerkListReq();
-			ProtoReader.NoteObject(obj3, b);
-			a = obj3;
+			ProtoReader.NoteObject(obj3, reader);
+			instance = obj3;
 		}
-		return a;
+		return instance;
 	}
 
-	private static void Write(UnitPerkListRes a, ProtoWriter b)
+	private static void Write(UnitPerkListRes obj, ProtoWriter writer)
 	{
-		if (((object)a).GetType() != typeof(UnitPerkListRes))
+		if (((object)obj).GetType() != typeof(UnitPerkListRes))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(UnitPerkListRes), ((object)a).GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(UnitPerkListRes), ((object)obj).GetType());
 		}
 		// This response writes its perk list under field 2. Field 1 is never written here.
-		List<UnitPerkData> perkIdList = a.PerkIdList;
+		List<UnitPerkData> perkIdList = obj.PerkIdList;
 		if (perkIdList != null)
 		{
 			List<UnitPerkData> list = perkIdList;
 			foreach (UnitPerkData item in list)
 			{
-				ProtoWriter.WriteFieldHeader(2, WireType.String, b);
-				SubItemToken token = ProtoWriter.StartSubItem(item, b);
-				Write(item, b);
-				ProtoWriter.EndSubItem(token, b);
+				ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
+				SubItemToken token = ProtoWriter.StartSubItem(item, writer);
+				Write(item, writer);
+				ProtoWriter.EndSubItem(token, writer);
 			}
 		}
 	}
 
-	private static UnitPerkListRes Read(UnitPerkListRes a, ProtoReader b)
+	private static UnitPerkListRes Read(UnitPerkListRes instance, ProtoReader reader)
 	{
 		int fieldNumber;
-		while ((fieldNumber = b.ReadFieldHeader()) > 0)
+		while ((fieldNumber = reader.ReadFieldHeader()) > 0)
 		{
 			// Only field 2 is read, and field 1 is skipped. The number must match what the peer
 			// writes, or the list comes back empty.
 			if (fieldNumber != 2)
 			{
-				if (a == null)
+				if (instance == null)
 				{
 					UnitPerkListRes obj = new UnitPerkListRes();
-					ProtoReader.NoteObject(obj, b);
-					a = obj;
+					ProtoReader.NoteObject(obj, reader);
+					instance = obj;
 				}
-				b.SkipField();
+				reader.SkipField();
 				continue;
 			}
-			if (a == null)
+			if (instance == null)
 			{
 				UnitPerkListRes obj2 = new UnitPerkListRes();
-				ProtoReader.NoteObject(obj2, b);
-				a = obj2;
+				ProtoReader.NoteObject(obj2, reader);
+				instance = obj2;
 			}
-			List<UnitPerkData> list = a.PerkIdList;
+			List<UnitPerkData> list = instance.PerkIdList;
 			List<UnitPerkData> list2;
 			// As with the int list, items are appended to any list already on the target.
 			for (list2 = list; list2 == null; list2 = new List<UnitPerkData>())
@@ -629,405 +629,405 @@ public sealed partial class ProtoSerializer : TypeModel
 			}
 			// Repeated sub-messages are only accepted in unpacked form. Each entry is its own
 			// length-prefixed item under the same field number.
-			int fieldNumber2 = b.FieldNumber;
+			int fieldNumber2 = reader.FieldNumber;
 			do
 			{
-				SubItemToken token = ProtoReader.StartSubItem(b);
+				SubItemToken token = ProtoReader.StartSubItem(reader);
 				// Passing null makes each entry a new UnitPerkData rather than a merge into a
 				// previous element.
-				UnitPerkData item = Read((UnitPerkData)null, b);
-				ProtoReader.EndSubItem(token, b);
+				UnitPerkData item = Read((UnitPerkData)null, reader);
+				ProtoReader.EndSubItem(token, reader);
 				list2.Add(item);
 			}
-			while (b.TryReadFieldHeader(fieldNumber2));
+			while (reader.TryReadFieldHeader(fieldNumber2));
 			List<UnitPerkData> perkIdList = ((list != list2) ? list2 : null);
 			if (perkIdList != null)
 			{
-				a.PerkIdList = perkIdList;
+				instance.PerkIdList = perkIdList;
 			}
 		}
-		if (a == null)
+		if (instance == null)
 		{
 			UnitPerkListRes obj3 = new UnitPerkListRes();
-			ProtoReader.NoteObject(obj3, b);
-			a = obj3;
+			ProtoReader.NoteObject(obj3, reader);
+			instance = obj3;
 		}
-		return a;
+		return instance;
 	}
 
 	/// <summary>
 	/// UnitSn goes under field 1 and the perk entries under field 2, each entry length-prefixed.
 	/// </summary>
-	private static void Write(UnitPerkPosUpdateReq a, ProtoWriter b)
+	private static void Write(UnitPerkPosUpdateReq obj, ProtoWriter writer)
 	{
-		if (((object)a).GetType() != typeof(UnitPerkPosUpdateReq))
+		if (((object)obj).GetType() != typeof(UnitPerkPosUpdateReq))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(UnitPerkPosUpdateReq), ((object)a).GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(UnitPerkPosUpdateReq), ((object)obj).GetType());
 		}
-		long unitSn = a.UnitSn;
+		long unitSn = obj.UnitSn;
 		if (unitSn != 0L)
 		{
-			ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
-			ProtoWriter.WriteInt64(unitSn, b);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+			ProtoWriter.WriteInt64(unitSn, writer);
 		}
-		List<UnitPerkData> perkIdList = a.PerkIdList;
+		List<UnitPerkData> perkIdList = obj.PerkIdList;
 		if (perkIdList != null)
 		{
 			List<UnitPerkData> list = perkIdList;
 			foreach (UnitPerkData item in list)
 			{
-				ProtoWriter.WriteFieldHeader(2, WireType.String, b);
-				SubItemToken token = ProtoWriter.StartSubItem(item, b);
-				Write(item, b);
-				ProtoWriter.EndSubItem(token, b);
+				ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
+				SubItemToken token = ProtoWriter.StartSubItem(item, writer);
+				Write(item, writer);
+				ProtoWriter.EndSubItem(token, writer);
 			}
 		}
 	}
 
-	private static UnitPerkPosUpdateReq Read(UnitPerkPosUpdateReq a, ProtoReader b)
+	private static UnitPerkPosUpdateReq Read(UnitPerkPosUpdateReq instance, ProtoReader reader)
 	{
 		int fieldNumber;
-		while ((fieldNumber = b.ReadFieldHeader()) > 0)
+		while ((fieldNumber = reader.ReadFieldHeader()) > 0)
 		{
 			if (fieldNumber != 1)
 			{
 				if (fieldNumber != 2)
 				{
-					if (a == null)
+					if (instance == null)
 					{
 						UnitPerkPosUpdateReq obj = new UnitPerkPosUpdateReq();
-						ProtoReader.NoteObject(obj, b);
-						a = obj;
+						ProtoReader.NoteObject(obj, reader);
+						instance = obj;
 					}
-					b.SkipField();
+					reader.SkipField();
 					continue;
 				}
-				if (a == null)
+				if (instance == null)
 				{
 					UnitPerkPosUpdateReq obj2 = new UnitPerkPosUpdateReq();
-					ProtoReader.NoteObject(obj2, b);
-					a = obj2;
+					ProtoReader.NoteObject(obj2, reader);
+					instance = obj2;
 				}
-				List<UnitPerkData> list = a.PerkIdList;
+				List<UnitPerkData> list = instance.PerkIdList;
 				List<UnitPerkData> list2;
 				for (list2 = list; list2 == null; list2 = new List<UnitPerkData>())
 				{
 				}
-				int fieldNumber2 = b.FieldNumber;
+				int fieldNumber2 = reader.FieldNumber;
 				do
 				{
-					SubItemToken token = ProtoReader.StartSubItem(b);
-					UnitPerkData item = Read((UnitPerkData)null, b);
-					ProtoReader.EndSubItem(token, b);
+					SubItemToken token = ProtoReader.StartSubItem(reader);
+					UnitPerkData item = Read((UnitPerkData)null, reader);
+					ProtoReader.EndSubItem(token, reader);
 					list2.Add(item);
 				}
-				while (b.TryReadFieldHeader(fieldNumber2));
+				while (reader.TryReadFieldHeader(fieldNumber2));
 				List<UnitPerkData> perkIdList = ((list != list2) ? list2 : null);
 				if (perkIdList != null)
 				{
-					a.PerkIdList = perkIdList;
+					instance.PerkIdList = perkIdList;
 				}
 				continue;
 			}
-			if (a == null)
+			if (instance == null)
 			{
 				UnitPerkPosUpdateReq obj3 = new UnitPerkPosUpdateReq();
-				ProtoReader.NoteObject(obj3, b);
-				a = obj3;
+				ProtoReader.NoteObject(obj3, reader);
+				instance = obj3;
 			}
-			long unitSn = b.ReadInt64();
-			a.UnitSn = unitSn;
+			long unitSn = reader.ReadInt64();
+			instance.UnitSn = unitSn;
 		}
-		if (a == null)
+		if (instance == null)
 		{
 			UnitPerkPosUpdateReq obj4 = new UnitPerkPosUpdateReq();
-			ProtoReader.NoteObject(obj4, b);
-			a = obj4;
+			ProtoReader.NoteObject(obj4, reader);
+			instance = obj4;
 		}
-		return a;
+		return instance;
 	}
 
-	private static void Write(UnitPerkPosUpdateRes a, ProtoWriter b)
+	private static void Write(UnitPerkPosUpdateRes obj, ProtoWriter writer)
 	{
-		if (((object)a).GetType() != typeof(UnitPerkPosUpdateRes))
+		if (((object)obj).GetType() != typeof(UnitPerkPosUpdateRes))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(UnitPerkPosUpdateRes), ((object)a).GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(UnitPerkPosUpdateRes), ((object)obj).GetType());
 		}
 		// Unlike UnitPerkListRes, this response carries its perk list under field 1.
-		List<UnitPerkData> perkIdList = a.PerkIdList;
+		List<UnitPerkData> perkIdList = obj.PerkIdList;
 		if (perkIdList != null)
 		{
 			List<UnitPerkData> list = perkIdList;
 			foreach (UnitPerkData item in list)
 			{
-				ProtoWriter.WriteFieldHeader(1, WireType.String, b);
-				SubItemToken token = ProtoWriter.StartSubItem(item, b);
-				Write(item, b);
-				ProtoWriter.EndSubItem(token, b);
+				ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
+				SubItemToken token = ProtoWriter.StartSubItem(item, writer);
+				Write(item, writer);
+				ProtoWriter.EndSubItem(token, writer);
 			}
 		}
 	}
 
-	private static UnitPerkPosUpdateRes Read(UnitPerkPosUpdateRes a, ProtoReader b)
+	private static UnitPerkPosUpdateRes Read(UnitPerkPosUpdateRes instance, ProtoReader reader)
 	{
 		int fieldNumber;
-		while ((fieldNumber = b.ReadFieldHeader()) > 0)
+		while ((fieldNumber = reader.ReadFieldHeader()) > 0)
 		{
 			// Only field 1 holds the list here. Anything under field 2 is skipped.
 			if (fieldNumber != 1)
 			{
-				if (a == null)
+				if (instance == null)
 				{
 					UnitPerkPosUpdateRes obj = new UnitPerkPosUpdateRes();
-					ProtoReader.NoteObject(obj, b);
-					a = obj;
+					ProtoReader.NoteObject(obj, reader);
+					instance = obj;
 				}
-				b.SkipField();
+				reader.SkipField();
 				continue;
 			}
-			if (a == null)
+			if (instance == null)
 			{
 				UnitPerkPosUpdateRes obj2 = new UnitPerkPosUpdateRes();
-				ProtoReader.NoteObject(obj2, b);
-				a = obj2;
+				ProtoReader.NoteObject(obj2, reader);
+				instance = obj2;
 			}
-			List<UnitPerkData> list = a.PerkIdList;
+			List<UnitPerkData> list = instance.PerkIdList;
 			List<UnitPerkData> list2;
 			for (list2 = list; list2 == null; list2 = new List<UnitPerkData>())
 			{
 			}
-			int fieldNumber2 = b.FieldNumber;
+			int fieldNumber2 = reader.FieldNumber;
 			do
 			{
-				SubItemToken token = ProtoReader.StartSubItem(b);
-				UnitPerkData item = Read((UnitPerkData)null, b);
-				ProtoReader.EndSubItem(token, b);
+				SubItemToken token = ProtoReader.StartSubItem(reader);
+				UnitPerkData item = Read((UnitPerkData)null, reader);
+				ProtoReader.EndSubItem(token, reader);
 				list2.Add(item);
 			}
-			while (b.TryReadFieldHeader(fieldNumber2));
+			while (reader.TryReadFieldHeader(fieldNumber2));
 			List<UnitPerkData> perkIdList = ((list != list2) ? list2 : null);
 			if (perkIdList != null)
 			{
-				a.PerkIdList = perkIdList;
+				instance.PerkIdList = perkIdList;
 			}
 		}
-		if (a == null)
+		if (instance == null)
 		{
 			UnitPerkPosUpdateRes obj3 = new UnitPerkPosUpdateRes();
-			ProtoReader.NoteObject(obj3, b);
-			a = obj3;
+			ProtoReader.NoteObject(obj3, reader);
+			instance = obj3;
 		}
-		return a;
+		return instance;
 	}
 
-	private static void Write(UnitKeepInReq a, ProtoWriter b)
+	private static void Write(UnitKeepInReq obj, ProtoWriter writer)
 	{
-		if (((object)a).GetType() != typeof(UnitKeepInReq))
+		if (((object)obj).GetType() != typeof(UnitKeepInReq))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(UnitKeepInReq), ((object)a).GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(UnitKeepInReq), ((object)obj).GetType());
 		}
 		// Unit serials are written unpacked, one field-1 header per value. Duplicates and their
 		// order are kept exactly as in the list.
-		List<long> unitSnList = a.UnitSnList;
+		List<long> unitSnList = obj.UnitSnList;
 		if (unitSnList != null)
 		{
 			List<long> list = unitSnList;
 			foreach (long item in list)
 			{
-				ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
-				ProtoWriter.WriteInt64(item, b);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+				ProtoWriter.WriteInt64(item, writer);
 			}
 		}
 	}
 
-	private static UnitKeepInReq Read(UnitKeepInReq a, ProtoReader b)
+	private static UnitKeepInReq Read(UnitKeepInReq instance, ProtoReader reader)
 	{
 		int fieldNumber;
-		while ((fieldNumber = b.ReadFieldHeader()) > 0)
+		while ((fieldNumber = reader.ReadFieldHeader()) > 0)
 		{
 			if (fieldNumber != 1)
 			{
-				if (a == null)
+				if (instance == null)
 				{
 					UnitKeepInReq obj = new UnitKeepInReq();
-					ProtoReader.NoteObject(obj, b);
-					a = obj;
+					ProtoReader.NoteObject(obj, reader);
+					instance = obj;
 				}
-				b.SkipField();
+				reader.SkipField();
 				continue;
 			}
-			if (a == null)
+			if (instance == null)
 			{
 				UnitKeepInReq obj2 = new UnitKeepInReq();
-				ProtoReader.NoteObject(obj2, b);
-				a = obj2;
+				ProtoReader.NoteObject(obj2, reader);
+				instance = obj2;
 			}
-			List<long> list = a.UnitSnList;
+			List<long> list = instance.UnitSnList;
 			List<long> list2;
 			for (list2 = list; list2 == null; list2 = new List<long>())
 			{
 			}
 			// Packed and unpacked input are both accepted, as for the perk id list.
-			if (b.WireType != WireType.String)
+			if (reader.WireType != WireType.String)
 			{
-				int fieldNumber2 = b.FieldNumber;
+				int fieldNumber2 = reader.FieldNumber;
 				do
 				{
-					list2.Add(b.ReadInt64());
+					list2.Add(reader.ReadInt64());
 				}
-				while (b.TryReadFieldHeader(fieldNumber2));
+				while (reader.TryReadFieldHeader(fieldNumber2));
 			}
 			else
 			{
-				SubItemToken token = ProtoReader.StartSubItem(b);
-				while (ProtoReader.HasSubValue(WireType.Variant, b))
+				SubItemToken token = ProtoReader.StartSubItem(reader);
+				while (ProtoReader.HasSubValue(WireType.Variant, reader))
 				{
-					list2.Add(b.ReadInt64());
+					list2.Add(reader.ReadInt64());
 				}
-				ProtoReader.EndSubItem(token, b);
+				ProtoReader.EndSubItem(token, reader);
 			}
 			// The list is assigned only when newly created. With a pre-existing list the new
 			// serials are appended to it.
 			List<long> unitSnList = ((list != list2) ? list2 : null);
 			if (unitSnList != null)
 			{
-				a.UnitSnList = unitSnList;
+				instance.UnitSnList = unitSnList;
 			}
 		}
-		if (a == null)
+		if (instance == null)
 		{
 			UnitKeepInReq obj3 = new UnitKeepInReq();
-			ProtoReader.NoteObject(obj3, b);
-			a = obj3;
+			ProtoReader.NoteObject(obj3, reader);
+			instance = obj3;
 		}
-		return a;
+		return instance;
 	}
 
 	/// <summary>
 	/// This response has no fields, so the exact-type check is the only work done.
 	/// </summary>
-	private static void Write(UnitKeepInRes a, ProtoWriter b)
+	private static void Write(UnitKeepInRes obj, ProtoWriter writer)
 	{
-		if (((object)a).GetType() != typeof(UnitKeepInRes))
+		if (((object)obj).GetType() != typeof(UnitKeepInRes))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(UnitKeepInRes), ((object)a).GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(UnitKeepInRes), ((object)obj).GetType());
 		}
 	}
 
-	private static UnitKeepInRes Read(UnitKeepInRes a, ProtoReader b)
+	private static UnitKeepInRes Read(UnitKeepInRes instance, ProtoReader reader)
 	{
 		int fieldNumber;
-		while ((fieldNumber = b.ReadFieldHeader()) > 0)
+		while ((fieldNumber = reader.ReadFieldHeader()) > 0)
 		{
-			if (a == null)
+			if (instance == null)
 			{
 				UnitKeepInRes obj = new UnitKeepInRes();
-				ProtoReader.NoteObject(obj, b);
-				a = obj;
+				ProtoReader.NoteObject(obj, reader);
+				instance = obj;
 			}
-			b.SkipField();
+			reader.SkipField();
 		}
-		if (a == null)
+		if (instance == null)
 		{
 			UnitKeepInRes obj2 = new UnitKeepInRes();
-			ProtoReader.NoteObject(obj2, b);
-			a = obj2;
+			ProtoReader.NoteObject(obj2, reader);
+			instance = obj2;
 		}
-		return a;
+		return instance;
 	}
 
 	/// <summary>
 	/// This has the same layout as UnitKeepInReq: repeated 64-bit unit serials under field 1,
 	/// written unpacked.
 	/// </summary>
-	private static void Write(UnitKeepOutReq a, ProtoWriter b)
+	private static void Write(UnitKeepOutReq obj, ProtoWriter writer)
 	{
-		if (((object)a).GetType() != typeof(UnitKeepOutReq))
+		if (((object)obj).GetType() != typeof(UnitKeepOutReq))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(UnitKeepOutReq), ((object)a).GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(UnitKeepOutReq), ((object)obj).GetType());
 		}
-		List<long> unitSnList = a.UnitSnList;
+		List<long> unitSnList = obj.UnitSnList;
 		if (unitSnList != null)
 		{
 			List<long> list = unitSnList;
 			foreach (long item in list)
 			{
-				ProtoWriter.WriteFieldHeader(1, WireType.Variant, b);
-				ProtoWriter.WriteInt64(item, b);
+				ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+				ProtoWriter.WriteInt64(item, writer);
 			}
 		}
 	}
 
-	private static UnitKeepOutReq Read(UnitKeepOutReq a, ProtoReader b)
+	private static UnitKeepOutReq Read(UnitKeepOutReq instance, ProtoReader reader)
 	{
 		int fieldNumber;
-		while ((fieldNumber = b.ReadFieldHeader()) > 0)
+		while ((fieldNumber = reader.ReadFieldHeader()) > 0)
 		{
 			if (fieldNumber != 1)
 			{
-				if (a == null)
+				if (instance == null)
 				{
 					UnitKeepOutReq obj = new UnitKeepOutReq();
-					ProtoReader.NoteObject(obj, b);
-					a = obj;
+					ProtoReader.NoteObject(obj, reader);
+					instance = obj;
 				}
-				b.SkipField();
+				reader.SkipField();
 				continue;
 			}
-			if (a == null)
+			if (instance == null)
 			{
 				UnitKeepOutReq obj2 = new UnitKeepOutReq();
-				ProtoReader.NoteObject(obj2, b);
-				a = obj2;
+				ProtoReader.NoteObject(obj2, reader);
+				instance = obj2;
 			}
-			List<long> list = a.UnitSnList;
+			List<long> list = instance.UnitSnList;
 			List<long> list2;
 			for (list2 = list; list2 == null; list2 = new List<long>())
 			{
 			}
 			// The reader takes either encoding, so a peer that packs the serials is still
 			// understood.
-			if (b.WireType != WireType.String)
+			if (reader.WireType != WireType.String)
 			{
-				int fieldNumber2 = b.FieldNumber;
+				int fieldNumber2 = reader.FieldNumber;
 				do
 				{
-					list2.Add(b.ReadInt64());
+					list2.Add(reader.ReadInt64());
 				}
-				while (b.TryReadFieldHeader(fieldNumber2));
+				while (reader.TryReadFieldHeader(fieldNumber2));
 			}
 			else
 			{
-				SubItemToken token = ProtoReader.StartSubItem(b);
-				while (ProtoReader.HasSubValue(WireType.Variant, b))
+				SubItemToken token = ProtoReader.StartSubItem(reader);
+				while (ProtoReader.HasSubValue(WireType.Variant, reader))
 				{
-					list2.Add(b.ReadInt64());
+					list2.Add(reader.ReadInt64());
 				}
-				ProtoReader.EndSubItem(token, b);
+				ProtoReader.EndSubItem(token, reader);
 			}
 			List<long> unitSnList = ((list != list2) ? list2 : null);
 			if (unitSnList != null)
 			{
-				a.UnitSnList = unitSnList;
+				instance.UnitSnList = unitSnList;
 			}
 		}
-		if (a == null)
+		if (instance == null)
 		{
 			UnitKeepOutReq obj3 = new UnitKeepOutReq();
-			ProtoReader.NoteObject(obj3, b);
-			a = obj3;
+			ProtoReader.NoteObject(obj3, reader);
+			instance = obj3;
 		}
-		return a;
+		return instance;
 	}
 
 	/// <summary>
 	/// This message carries no fields and writes nothing after the type check.
 	/// </summary>
-	private static void Write(UnitKeepOutRes a, ProtoWriter b)
+	private static void Write(UnitKeepOutRes obj, ProtoWriter writer)
 	{
-		if (((object)a).GetType() != typeof(UnitKeepOutRes))
+		if (((object)obj).GetType() != typeof(UnitKeepOutRes))
 		{
-			TypeModel.ThrowUnexpectedSubtype(typeof(UnitKeepOutRes), ((object)a).GetType());
+			TypeModel.ThrowUnexpectedSubtype(typeof(UnitKeepOutRes), ((object)obj).GetType());
 		}
 	}
 }
