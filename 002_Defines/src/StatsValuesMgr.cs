@@ -305,8 +305,7 @@ public class StatsValuesMgr
         // be told apart from a real zero result.
         if (_StatsValues != null)
         {
-            float fValue = _StatsValues.Cal_CommanderAptitude(lUnitSn, iLevel);
-            return fValue;
+            return _StatsValues.Cal_CommanderAptitude(lUnitSn, iLevel);
         }
         else
             return 0;
@@ -316,8 +315,7 @@ public class StatsValuesMgr
     {
         if (_StatsValues != null)
         {
-            float fValue = _StatsValues.Cal_AttackerAptitude(lUnitSn, iLevel);
-            return fValue;
+            return _StatsValues.Cal_AttackerAptitude(lUnitSn, iLevel);
         }
         else
             return 0;
@@ -327,8 +325,7 @@ public class StatsValuesMgr
     {
         if (_StatsValues != null)
         {
-            float fValue = _StatsValues.Cal_DriverAptitude(lUnitSn, iLevel);
-            return fValue;
+            return _StatsValues.Cal_DriverAptitude(lUnitSn, iLevel);
         }
         else
             return 0;
@@ -341,8 +338,7 @@ public class StatsValuesMgr
     {
         if(_StatsValues != null)
         {
-            float fAverage = _StatsValues.Cal_TotalFireAverage(tank);
-            return fAverage;
+            return _StatsValues.Cal_TotalFireAverage(tank);
         }
         else
             return 0;
@@ -352,8 +348,7 @@ public class StatsValuesMgr
     {
         if (_StatsValues != null)
         {
-            float fAverage = _StatsValues.Cal_TotalTopAverage(tank);
-            return fAverage;
+            return _StatsValues.Cal_TotalTopAverage(tank);
         }
         else
             return 0;
@@ -363,8 +358,7 @@ public class StatsValuesMgr
     {
         if (_StatsValues != null)
         {
-            float fAverage = _StatsValues.Cal_TotalLegAverage(tank);
-            return fAverage;
+            return _StatsValues.Cal_TotalLegAverage(tank);
         }
         else
             return 0;
@@ -378,8 +372,7 @@ public class StatsValuesMgr
         // The pure and limit getters take a bare part or set id, not a Tank.
         if(_StatsValues != null)
         {
-            float iValue = _StatsValues.Cal_PureWeaponStats(iWeaponId);
-            return iValue;
+            return _StatsValues.Cal_PureWeaponStats(iWeaponId);
         }
         else
             return 0;
@@ -388,8 +381,7 @@ public class StatsValuesMgr
     {
         if (_StatsValues != null)
         {
-            float iValue = _StatsValues.Cal_PureTopStats(iTopId);
-            return iValue;
+            return _StatsValues.Cal_PureTopStats(iTopId);
         }
         else
             return 0;
@@ -399,8 +391,7 @@ public class StatsValuesMgr
     {
         if (_StatsValues != null)
         {
-            float iValue = _StatsValues.Cal_PureLegStats(iLegId);
-            return iValue;
+            return _StatsValues.Cal_PureLegStats(iLegId);
         }
         else
             return 0;
@@ -410,8 +401,7 @@ public class StatsValuesMgr
     {
         if (_StatsValues != null)
         {
-            float iValue = _StatsValues.Cal_PureSetHaganeStats(iSetId);
-            return iValue;
+            return _StatsValues.Cal_PureSetHaganeStats(iSetId);
         }
         else
             return 0;
@@ -424,8 +414,7 @@ public class StatsValuesMgr
     {
         if (_StatsValues != null)
         {
-            float iValue = _StatsValues.Cal_WeaponLimitsAverage(iWeaponId);
-            return iValue;
+            return _StatsValues.Cal_WeaponLimitsAverage(iWeaponId);
         }
         else
             return 0;
@@ -435,8 +424,7 @@ public class StatsValuesMgr
     {
         if (_StatsValues != null)
         {
-            float iValue = _StatsValues.Cal_TopLimitsAverage(iTopId);
-            return iValue;
+            return _StatsValues.Cal_TopLimitsAverage(iTopId);
         }
         else
             return 0;
@@ -446,8 +434,7 @@ public class StatsValuesMgr
     {
         if (_StatsValues != null)
         {
-            float iValue = _StatsValues.Cal_LegLimitsAverage(iLegId);
-            return iValue;
+            return _StatsValues.Cal_LegLimitsAverage(iLegId);
         }
         else
             return 0;
@@ -457,8 +444,7 @@ public class StatsValuesMgr
     {
         if (_StatsValues != null)
         {
-            float iValue = _StatsValues.Cal_SetHaganeLimitsAverage(iSetId);
-            return iValue;
+            return _StatsValues.Cal_SetHaganeLimitsAverage(iSetId);
         }
         else
             return 0;

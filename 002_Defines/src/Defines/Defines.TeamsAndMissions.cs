@@ -464,16 +464,12 @@ namespace Defines{
 		//	IMagegId will be changed soon, so we need new method
 		public int GetDefaultImgId(){
 
-			int imgId = iImgId;
-
-			return imgId;
+			return iImgId;
 		}
 		//	IMagegId will be changed soon, so we need new method
 		public int GetAfterEvolutionImgId(){
 
-			int imgId = iPrevEvolutionImageId;
-
-			return imgId;
+			return iPrevEvolutionImageId;
 		}
 
 		public void SetProto( UnitData proto)
