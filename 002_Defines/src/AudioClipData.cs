@@ -30,7 +30,7 @@ public class AudioClipData {
 			// Files not yet loaded into dicDatasAudio leave the table empty instead of failing.
 			return;
 		}
-		int strLine = 0;
+		int iLine = 0;
 
 		// These two files have an extra AudioSourcePrefab column, so their rows are read with a
 		// different layout.
@@ -47,7 +47,7 @@ public class AudioClipData {
 			// Skips two bytes per column of header data; the values are not used.
 			cIn.ReadBytes( 2 * columnNum );
 			// データ分回す
-			for(strLine=0;strLine < iData;strLine++ ){
+			for(iLine=0;iLine < iData;iLine++ ){
 
 				// インスタンス化
 				AudioClipData.Param param = new AudioClipData.Param();
@@ -121,7 +121,7 @@ public class AudioClipData {
 		}catch( System.Exception e ) {
 			// Any read error stops loading; rows already added are kept and the popup shows the
 			// row index that failed.
-			PopupError.InstantiatePopupWithLog(GameObject.Find( "overlay"), ToString() + "\n" + string.Format("<color=#ff0000>{0}</color>",e)+string.Format("\n<color=#ffff00>Line Is {0}</color>",strLine), PopupError.E_ACTION.NONE); 
+			PopupError.InstantiatePopupWithLog(GameObject.Find( "overlay"), ToString() + "\n" + string.Format("<color=#ff0000>{0}</color>",e)+string.Format("\n<color=#ffff00>Line Is {0}</color>",iLine), PopupError.E_ACTION.NONE); 
 		}
 	}
 };

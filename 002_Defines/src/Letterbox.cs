@@ -246,8 +246,8 @@ public class letterbox : MonoBehaviour
 		{
 			// The scroll content gets 96 units of padding on top of the rows. For 9 rows that is
 			// 540 + 96 = 636.
-			float iContentHeight = iBasicLineHeight + 96;
-			AppUI.SetSizeDelta(SPartsDetail._this._rtContent, float.NaN, iContentHeight);
+			float fContentHeight = iBasicLineHeight + 96;
+			AppUI.SetSizeDelta(SPartsDetail._this._rtContent, float.NaN, fContentHeight);
 			
 			switch(eType)
 			{

@@ -154,7 +154,7 @@ public class NUIListViewOrganize : NUIBaseListView
 		
 		Vector2 v = new Vector2( 0.5f, 1f );
 		
-		float iWidthCenter = -( rtParent.sizeDelta.x - ( rtChild.sizeDelta.x ) ) * 0.5f;
+		float fWidthCenter = -( rtParent.sizeDelta.x - ( rtChild.sizeDelta.x ) ) * 0.5f;
 		
 		for ( int i = 0, iInitCount = Mathf.Min( iMaxCountPerOnce, iArrayCount ); i < iInitCount; i++ )
 		{		
@@ -163,7 +163,7 @@ public class NUIListViewOrganize : NUIBaseListView
 			rtChild.SetParent( _rtContent, false );
 			
 			Vector3 posTemp = rtChild.localPosition;
-			posTemp.x = iWidthCenter +( _Adapter.getHorizonWidth( ) ) + ( horizonWidth + _Adapter.getHorizonWidth( ) ) * ( i% _iCellCount);
+			posTemp.x = fWidthCenter +( _Adapter.getHorizonWidth( ) ) + ( horizonWidth + _Adapter.getHorizonWidth( ) ) * ( i% _iCellCount);
 			posTemp.y = -( fShuttleHeight * ( i / _iCellCount ));
 			posTemp.z = 0;
 			

@@ -1538,8 +1538,8 @@ public class SharedData
             //ユニット系
             case Defines.E_OBJECT_KIND.UNIT:
                 UnitByteData.Param unitInfo = TeamDatabase.GetUnit(iObjectId);
-                TextManager.Data strText = TextManager.Get(unitInfo.iLibId, TextManager.E_TYPE.UNIT);
-                strTitle = strText.strText;
+                TextManager.Data textData = TextManager.Get(unitInfo.iLibId, TextManager.E_TYPE.UNIT);
+                strTitle = textData.strText;
                 break;
             //パーツ系
             case Defines.E_OBJECT_KIND.PARTS:
