@@ -89,7 +89,7 @@ public class BossSkillBase
 
 	protected bool _bIsCollision;
 
-	protected float _bCollisionTime;
+	protected float _fCollisionTime;
 
 	protected bool _bIsBulletMakeComplete;
 
@@ -265,7 +265,7 @@ public class BossSkillBase
 		_fCurTimeCountDown = 0f;
 		_fCurDelayTime = 0f;
 		_bIsCollision = false;
-		_bCollisionTime = 0f;
+		_fCollisionTime = 0f;
 		_bIsBulletMakeComplete = false;
 		_bIsTopRot = false;
 		_damged_Action = DamagedAction.eNone;
@@ -596,10 +596,10 @@ public class BossSkillBase
 			_fCurDelayTime -= fDeltaTime;
 			_fCurDelayTime = Mathf.Max(0f, _fCurDelayTime);
 		}
-		if (_bCollisionTime > 0f)
+		if (_fCollisionTime > 0f)
 		{
-			_bCollisionTime -= fDeltaTime;
-			_bCollisionTime = Mathf.Max(0f, _bCollisionTime);
+			_fCollisionTime -= fDeltaTime;
+			_fCollisionTime = Mathf.Max(0f, _fCollisionTime);
 		}
 		// Refreshed every frame because collider setup on a bullet effect takes more than one
 		// frame; see __updateBulletEffect.
@@ -674,14 +674,14 @@ public class BossSkillBase
 				{
 					__bulletCollision_Start();
 					bContinue = false;
-					_bCollisionTime = 0.1f;
+					_fCollisionTime = 0.1f;
 					_bIsCollision = true;
 				}
 				break;
 			case BossSkillMgr.KeyWord.Bullet_Collision_End:
 				// Stays on this entry until the 0.1 second collision window from
 				// Bullet_Collision_Start has run out.
-				if (_bCollisionTime <= 0f)
+				if (_fCollisionTime <= 0f)
 				{
 					_bIsCollision = false;
 					__bulletCollision_End();

@@ -362,9 +362,9 @@ public partial class SequenceManager : ga.util.Singleton<SequenceManager>
     // 時刻経過中間確認
     private bool Check_TimePassageMiddle(int iIndex, int iLabel, int iGotoLabel, int iParam1)
     {
-        // Time is measured from this sequence's iSaveTime, not from battle start. Example:
-        // iSaveTime 20, current 27.5, iParam1 5 passes, because 7.5 >= 5.
-        if (ga.util.Singleton<GameManager>.instance.BattleData._fCurrentTime - _listSequence[iIndex].iSaveTime >= iParam1)
+        // Time is measured from this sequence's fSaveTime, not from battle start. Example:
+        // fSaveTime 20, current 27.5, iParam1 5 passes, because 7.5 >= 5.
+        if (ga.util.Singleton<GameManager>.instance.BattleData._fCurrentTime - _listSequence[iIndex].fSaveTime >= iParam1)
         {
             _listSequence[iIndex].iCurrentChart++;
 

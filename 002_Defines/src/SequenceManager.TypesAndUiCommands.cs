@@ -308,10 +308,10 @@ public partial class SequenceManager : ga.util.Singleton<SequenceManager>
 		public int		iChartBegin;							// シーケンスグループの始まりのチャート
 		public int		iChartEnd;								// シーケンスグループの終わりのチャート
 		public int		iCurrentChart;							// 現在のチャート
-		public float	iCurrentWaitTime;						// 現在の待機時間
-		public float	iLimitWaitTime;							// 現在の待機時間制限
-		public float	iCurrentWaitTime_CM;					// CommandMap表示後からの現在の待機時間
-		public float	iLimitWaitTime_CM;						// CommandMap表示後からの待機時間制限
+		public float	fCurrentWaitTime;						// 現在の待機時間
+		public float	fLimitWaitTime;							// 現在の待機時間制限
+		public float	fCurrentWaitTime_CM;					// CommandMap表示後からの現在の待機時間
+		public float	fLimitWaitTime_CM;						// CommandMap表示後からの待機時間制限
 		public int		iSaveEnemyDefeat;						// 指定色の撃破数の保存
 		public int		iSaveAllEnemyDefeat;					// 敵すべての撃破数の保存
 		/// <summary>
@@ -322,8 +322,8 @@ public partial class SequenceManager : ga.util.Singleton<SequenceManager>
 		public int		iSaveAllEnemyDefeat_FieldObject;		// 敵すべてのFieldObjectの撃破数の保存
 		public int		iSaveNPCDefeat;							// NPC撃破数の保存
 		public int		iSaveAllNPCDefeat;						// NPCすべての撃破数の保存
-		public float	iSaveTime;								// 時間保存
-		public bool		iIsEnd;									// シーケンスグループ終了したか？
+		public float	fSaveTime;								// 時間保存
+		public bool		bIsEnd;									// シーケンスグループ終了したか？
 		public bool		bIsPause;								// チャートが一時停止しているか？
 
 		// コンストラクタ
@@ -333,16 +333,16 @@ public partial class SequenceManager : ga.util.Singleton<SequenceManager>
 			iChartEnd					= iEnd;
 			// A new group starts at its first chart with no wait, no saved counts and not paused.
 			iCurrentChart				= iChartBegin;
-			iCurrentWaitTime			= 0f;
-			iLimitWaitTime				= 0f;
-			iCurrentWaitTime_CM			= 0f;
-			iLimitWaitTime_CM			= 0f;
+			fCurrentWaitTime			= 0f;
+			fLimitWaitTime				= 0f;
+			fCurrentWaitTime_CM			= 0f;
+			fLimitWaitTime_CM			= 0f;
 			iSaveEnemyDefeat			= 0;
 			iSaveAllEnemyDefeat			= 0;
 			iSaveNPCDefeat				= 0;
 			iSaveAllNPCDefeat			= 0;
-			iSaveTime					= 0f;
-			iIsEnd						= false;
+			fSaveTime					= 0f;
+			bIsEnd						= false;
 			bIsPause					= false;
 		}
 
@@ -352,16 +352,16 @@ public partial class SequenceManager : ga.util.Singleton<SequenceManager>
 			// Returns the group to the state the constructor gives it, apart from the FieldObject
 			// defeat fields.
 			iCurrentChart				= iChartBegin;
-			iCurrentWaitTime			= 0f;
-			iLimitWaitTime				= 0f;
-			iCurrentWaitTime_CM			= 0f;
-			iLimitWaitTime_CM			= 0f;
+			fCurrentWaitTime			= 0f;
+			fLimitWaitTime				= 0f;
+			fCurrentWaitTime_CM			= 0f;
+			fLimitWaitTime_CM			= 0f;
 			iSaveEnemyDefeat			= 0;
 			iSaveAllEnemyDefeat			= 0;
 			iSaveNPCDefeat				= 0;
 			iSaveAllNPCDefeat			= 0;
-			iSaveTime					= 0f;
-			iIsEnd						= false;
+			fSaveTime					= 0f;
+			bIsEnd						= false;
 			bIsPause					= false;
 		}
 	}

@@ -35,10 +35,10 @@ public partial class SequenceManager : ga.util.Singleton<SequenceManager>
 			{
 				// Marks this group as finished and stops, without advancing the cursor, so the
 				// group stays on this command.
-				case E_SEQUENCE.END_THIS_CHART:		_listSequence[ iCheckChartGroupIndex ].iIsEnd = true;	bIsBreakNextChart = false;	break;
+				case E_SEQUENCE.END_THIS_CHART:		_listSequence[ iCheckChartGroupIndex ].bIsEnd = true;	bIsBreakNextChart = false;	break;
 				// Ends every chart group, including this one. iParam1 picks the ending effect: 1
 				// sets the tank flag, 2 sets the object flag, and any other value clears both.
-				case E_SEQUENCE.END_ALL_CHART:		foreach ( ChartGroup chartGroup in _listSequence ){	chartGroup.iIsEnd = true;} bIsBreakNextChart = false; _bIsEndDirectionTank = ( param.iParam1 == 1 )? true : false; _bIsEndDirectionObject = ( param.iParam1 == 2 )? true : false; break;
+				case E_SEQUENCE.END_ALL_CHART:		foreach ( ChartGroup chartGroup in _listSequence ){	chartGroup.bIsEnd = true;} bIsBreakNextChart = false; _bIsEndDirectionTank = ( param.iParam1 == 1 )? true : false; _bIsEndDirectionObject = ( param.iParam1 == 2 )? true : false; break;
 				// Whether the group keeps running after the wait command is decided entirely by
 				// Wait_ThisChart.
 				case E_SEQUENCE.WAIT_THIS_CHART:	bIsBreakNextChart = Wait_ThisChart( iCheckChartGroupIndex, param.iParam1 );	break;
@@ -60,7 +60,7 @@ public partial class SequenceManager : ga.util.Singleton<SequenceManager>
 				case E_SEQUENCE.SAVE_ENEMY_DEFEAT:	_listSequence[ iCheckChartGroupIndex ].iSaveEnemyDefeat = Singleton<GameManager>.instance.BattleData._iCurrentMissionEnemyDefeat;	_listSequence[ iCheckChartGroupIndex ].iCurrentChart += 1; break;
 				// Stores the current battle time on this chart group. The value is kept per group,
 				// like the defeat count above.
-				case E_SEQUENCE.SAVE_TIME:			_listSequence[ iCheckChartGroupIndex ].iSaveTime = Singleton<GameManager>.instance.BattleData._fCurrentTime;	_listSequence[ iCheckChartGroupIndex ].iCurrentChart += 1; break;
+				case E_SEQUENCE.SAVE_TIME:			_listSequence[ iCheckChartGroupIndex ].fSaveTime = Singleton<GameManager>.instance.BattleData._fCurrentTime;	_listSequence[ iCheckChartGroupIndex ].iCurrentChart += 1; break;
 				case E_SEQUENCE.CHECK_ENEMY_DEFEAT:		bIsBreakNextChart = CheckEnemy_Defeat( iCheckChartGroupIndex, param.iLabel, param.iGotoLabel, param.iParam1 );	break;
 				case E_SEQUENCE.CHECK_ENEMY_DEFEAT_MIDDLE:	bIsBreakNextChart = CheckEnemy_DefeatMiddle( iCheckChartGroupIndex, param.iLabel, param.iGotoLabel, param.iParam1 );	break;
 				case E_SEQUENCE.CHECK_ENEMY_DEFEAT_UNIQUE:	bIsBreakNextChart = CheckEnemy_DefeatUnique( iCheckChartGroupIndex, param.iLabel, param.iGotoLabel, param.iParam1 );	break;
@@ -412,7 +412,7 @@ public partial class SequenceManager : ga.util.Singleton<SequenceManager>
 						// example, iChartBegin 100 with iParam2 3 gives iCurrentChart 102.
 						_listSequence[iSetChartTarget].iCurrentChart = _listSequence[iSetChartTarget].iChartBegin + param.iParam2 - 1;
 						// The target group is also reopened if it had already ended.
-						_listSequence[iSetChartTarget].iIsEnd = false;						
+						_listSequence[iSetChartTarget].bIsEnd = false;						
 					}
 					++_listSequence[ iCheckChartGroupIndex ].iCurrentChart;
 					break;
@@ -464,7 +464,7 @@ public partial class SequenceManager : ga.util.Singleton<SequenceManager>
 					int iSetOtherChartID = param.iParam1 - 1;
 					if( iSetOtherChartID != iCheckChartGroupIndex )
 					{
-						_listSequence[ iSetOtherChartID ].iIsEnd = true; 
+						_listSequence[ iSetOtherChartID ].bIsEnd = true; 
 					}
 					_listSequence[ iCheckChartGroupIndex ].iCurrentChart += 1;
 					break;

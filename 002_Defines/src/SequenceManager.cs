@@ -744,7 +744,7 @@ public partial class SequenceManager : Singleton<SequenceManager>
 				// 보존 하기로 한 차트는 이겨도 처리하지 않는다.
 				if(!__isContinueSettingChartGroup(_index))
 				{
-					if(!chartGroup.iIsEnd)
+					if(!chartGroup.bIsEnd)
 					{
 						result = false;
 						break;
@@ -957,7 +957,7 @@ public partial class SequenceManager : Singleton<SequenceManager>
 				continue;
 			
 			// 종료된 그룹은 체크하지 않는다.
-			if(_listSequence[i].iIsEnd)
+			if(_listSequence[i].bIsEnd)
 				continue;
 			
 			//최대 동시 처리 횟수 그룹이 초과면 건너뛰고, 다음 그룹을 처리한다.
@@ -1024,19 +1024,19 @@ public partial class SequenceManager : Singleton<SequenceManager>
 		// A limit of 0 means "wait not started yet", so the limit is set once from the frame count
 		// in the first parameter. If that yields 0, the wait ends on the first call because the
 		// accumulated time is already >= 0.
-		if(_listSequence[_iIndex].iLimitWaitTime == 0)
-			_listSequence[_iIndex].iLimitWaitTime = _iParam1 / Define.FRAME_RATE;
+		if(_listSequence[_iIndex].fLimitWaitTime == 0)
+			_listSequence[_iIndex].fLimitWaitTime = _iParam1 / Define.FRAME_RATE;
 		
 		// This adds the time gathered since the last UpdateSequence. UpdateSequence zeroes that
 		// value after every pass, so each elapsed interval is counted once per group.
-		_listSequence[_iIndex].iCurrentWaitTime += _fWaitDeltaTime;
+		_listSequence[_iIndex].fCurrentWaitTime += _fWaitDeltaTime;
 		
-		if(_listSequence[_iIndex].iCurrentWaitTime >= _listSequence[_iIndex].iLimitWaitTime)
+		if(_listSequence[_iIndex].fCurrentWaitTime >= _listSequence[_iIndex].fLimitWaitTime)
 		{
 			// Both counters go back to 0 so the next wait command in this group starts fresh
 			// instead of inheriting this limit.
-			_listSequence[_iIndex].iLimitWaitTime = 0;
-			_listSequence[_iIndex].iCurrentWaitTime = 0;
+			_listSequence[_iIndex].fLimitWaitTime = 0;
+			_listSequence[_iIndex].fCurrentWaitTime = 0;
 			
 			_listSequence[_iIndex].iCurrentChart += 1; // 다음 명령으로 이동
 		}
@@ -1052,15 +1052,15 @@ public partial class SequenceManager : Singleton<SequenceManager>
 		// This is the same scheme as Wait_ThisChart, but it uses the separate _CM fields and
 		// _fWaitDeltaTime_CM. A plain wait and a command-mode wait in one group therefore never
 		// share a timer.
-		if(_listSequence[_iIndex].iLimitWaitTime_CM == 0)
-			_listSequence[_iIndex].iLimitWaitTime_CM = _iParam1 / Define.FRAME_RATE;
+		if(_listSequence[_iIndex].fLimitWaitTime_CM == 0)
+			_listSequence[_iIndex].fLimitWaitTime_CM = _iParam1 / Define.FRAME_RATE;
 		
-		_listSequence[_iIndex].iCurrentWaitTime_CM += _fWaitDeltaTime_CM;
+		_listSequence[_iIndex].fCurrentWaitTime_CM += _fWaitDeltaTime_CM;
 		
-		if(_listSequence[_iIndex].iCurrentWaitTime_CM >= _listSequence[_iIndex].iLimitWaitTime_CM)
+		if(_listSequence[_iIndex].fCurrentWaitTime_CM >= _listSequence[_iIndex].fLimitWaitTime_CM)
 		{
-			_listSequence[_iIndex].iLimitWaitTime_CM = 0;
-			_listSequence[_iIndex].iCurrentWaitTime_CM = 0;
+			_listSequence[_iIndex].fLimitWaitTime_CM = 0;
+			_listSequence[_iIndex].fCurrentWaitTime_CM = 0;
 			
 			_listSequence[_iIndex].iCurrentChart += 1; // 다음 명령으로 이동
 		}
