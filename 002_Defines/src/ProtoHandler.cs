@@ -854,10 +854,10 @@ public class ProtoHandler : MonoBehaviour, Obsanor.ProtoWebClientHandler {
             // (serial 0), a team and a party are added. Per the log text, the battle screen must
             // remove them again, in SBattle OnClickNext; otherwise a serial-0 unit stays in
             // tableMyUnit.
-            if (SharedData.iTutorialSequence == 2)
+            if (SharedData.iTutorialSequence == (int)Defines.E_TUTORIAL_SEQ.S2_BATTLE_EP101)
             {
                 Debug.LogRed("튜토리얼 때문에 SharedData.listMyParty.add 가짜값을 넣어서 작동시키기 때문에 꼭 해제해야 한다. SBattle OnClickNext()에서 지워주고 있음");
-                if (SharedData.iTutorialSequence == 2)
+                if (SharedData.iTutorialSequence == (int)Defines.E_TUTORIAL_SEQ.S2_BATTLE_EP101)
                 {
                     // The tank manager is added to the root object if it is missing, because the
                     // battle scene needs it.

@@ -1621,7 +1621,7 @@ public class SBattleResult : NUIGameScene
 		
 		// Early tutorial players, at step 4 or below, are sent to the personality scene. Party and
 		// team lists are cleared first, so they are rebuilt there.
-		if (SharedData.iTutorialSequence <= 4)
+		if (SharedData.iTutorialSequence <= (int)Defines.E_TUTORIAL_SEQ.S4_PERSONALITY)
         {
             SharedData.listMyTeam.Clear();
             SharedData.listMyParty.Clear();

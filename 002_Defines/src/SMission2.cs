@@ -195,7 +195,7 @@ public class SMission2 : NUIGameScene {
 
         if (missin != null)
         {
-            if (SharedData.iTutorialSequence == 18)
+            if (SharedData.iTutorialSequence == (int)Defines.E_TUTORIAL_SEQ.S18_MISSION_AFTER_EP122_PREFAB2010)
             {
                 Loading.ShowSpin(false);
                 TutorialManager.ReqTutorialSeqPlay(Defines.E_TUTORIAL_SEQ.S18_MISSION_AFTER_EP122_PREFAB2010);

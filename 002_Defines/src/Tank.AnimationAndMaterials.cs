@@ -62,9 +62,9 @@ public partial class Tank : BaseMonoBehaviour
 			    break;
 		}
 
-		// (int)eParts == 0 is treated as the leg part; the TOP branch drives the turret and both
-		// weapons together, so they always share one tracked state.
-		if( eParts == E_ANIME_PARTS.ALL || (int)eParts == 0 ) {
+		// The TOP branch drives the turret and both weapons together, so they always share one
+		// tracked state.
+		if( eParts == E_ANIME_PARTS.ALL || eParts == E_ANIME_PARTS.LEG ) {
 			_PlayAnimeExec( _goLegObject, strAniName, fFadeSec, bRestart, bIsLoop );
 			_eAnimeLeg = eAnime;
 		}
@@ -163,7 +163,7 @@ public partial class Tank : BaseMonoBehaviour
 	public bool IsPlayAnime(E_ANIME_PARTS eAnimeParts = E_ANIME_PARTS.ALL)
 	{
 		bool isAnime = false;
-		if( eAnimeParts == E_ANIME_PARTS.ALL || (int)eAnimeParts == 0 ) {
+		if( eAnimeParts == E_ANIME_PARTS.ALL || eAnimeParts == E_ANIME_PARTS.LEG ) {
 			isAnime = IsPlayAnime(_goLegObject, _eAnimeLeg);
 		}
 		else if( eAnimeParts == E_ANIME_PARTS.TOP ) {
