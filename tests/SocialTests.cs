@@ -135,6 +135,17 @@ public sealed class SocialTests : IClassFixture<HomeFixture>
     }
 
     [Fact]
+    public void AnAchievementPopupOpenedThroughItsShowPopupShowsTheRewardAndText()
+    {
+        PopupAchieve.ShowPopup(GameObject.Find("Canvas/scene/SBase"), new System.Collections.Generic.List<string> { "Material", "500" }, "First story");
+        Until(() => Shown("SBase/PopupAchieve/_text3") && Text("SBase/PopupAchieve/_text3") == "First story");
+        Assert.Equal("Material", Text("SBase/PopupAchieve/_text11"));
+        Assert.Equal("500", Text("SBase/PopupAchieve/_text13"));
+        Program.Send("SBase/PopupAchieve", "OnClickYes", null);
+        Until(() => !Shown("SBase/PopupAchieve"));
+    }
+
+    [Fact]
     public void GoodsSpentOnAFacilityAreSentAndTakenFromTheGoodsBar()
     {
         const string G = "SGrowth";

@@ -22,9 +22,9 @@ public class PopupAchieve : NUIPopupScene
 
     public Text                         _text3;
 
-    public static Popup ShowPopup (GameObject goParent, string str, int iFontSize = -1, int iHeight = 300, bool bIgnoreBackbutton = false, Defines.E_POPUP ePopup = Defines.E_POPUP.YES_NO)
+    public static PopupAchieve ShowPopup (GameObject goParent, List<string> listString, string str, bool bIgnoreBackbutton = false)
     {
-        return App.sceneManager.AddPopup(goParent, "PopupAchieve", null, bIgnoreBackbutton, new object[] { ePopup, str, iFontSize, iHeight }).GetComponent<Popup>();
+        return App.sceneManager.AddPopup(goParent, "PopupAchieve", null, bIgnoreBackbutton, new object[] { listString, str }).GetComponent<PopupAchieve>();
     }
 
     public override bool OnPreDestroy ()
