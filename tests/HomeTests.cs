@@ -392,3 +392,27 @@ public sealed class HomeTests : IClassFixture<HomeFixture>
         LongTapHome("SConfig");
     }
 }
+
+/// <summary>A player whose last login was the day before the server's date (AuthRes.json), on the second day of a streak.</summary>
+public sealed class YesterdayFixture : HomeFixture
+{
+    public YesterdayFixture() : base(strData =>
+    {
+        string strPersistent = Path.Combine(Path.GetDirectoryName(strData), "persistent");
+        Directory.CreateDirectory(strPersistent);
+        File.WriteAllText(Path.Combine(strPersistent, "setting.ini"),
+            "[SAV]\nlogintime=" + new DateTime(2024, 3, 31, 9, 0, 0).Ticks + "\nlogin7=2\n");
+    }) { }
+}
+
+public sealed class YesterdayTests : IClassFixture<YesterdayFixture>
+{
+    public YesterdayTests(YesterdayFixture home) { }
+
+    [Fact]
+    public void ALoginTheDayAfterTheLastOneRaisesTheStreak()
+    {
+        Host.Wait(3);   // the loading tip's hide, which reads the last login
+        Assert.Equal(3, IniManager.Instance.GetInt("login7", 0));
+    }
+}

@@ -452,9 +452,6 @@ public class SBase : NUIGameScene
 
     IEnumerator CoResStartGame(StartGameRes res)
     {
-        // Stores this login's server time. OnLoadingHide later uses it as the last login.
-        IniManager.Instance.SetString("logintime", SharedData.lServerTimeTick.ToString());
-
         _goBG       = transform.FindChild("BG").gameObject;
 
         AppUI.SetBG(name, _goBG, null);
@@ -639,6 +636,8 @@ public class SBase : NUIGameScene
             _bSoundOnce = true;
 
             long lLoginStartTime    = long.Parse(IniManager.Instance.GetString("logintime", "0"));
+            // This login's server time is stored only once the last one is read.
+            IniManager.Instance.SetString("logintime", SharedData.lServerTimeTick.ToString());
             TimeSpan timespanLogin  = new TimeSpan(lLoginStartTime);
 
             int iSoundData = SoundData.ADJUTANT.MORNING;
