@@ -146,6 +146,16 @@ public sealed class SocialTests : IClassFixture<HomeFixture>
     }
 
     [Fact]
+    public void AQuestPopupOpenedThroughItsShowPopupShowsTheReward()
+    {
+        PopupQuest.ShowPopup(GameObject.Find("Canvas/scene/SBase"), new System.Collections.Generic.List<string> { "Material", "500" });
+        Until(() => Shown("SBase/PopupQuest/_text11") && Text("SBase/PopupQuest/_text11") == "Material");
+        Assert.Equal("500", Text("SBase/PopupQuest/_text13"));
+        Program.Send("SBase/PopupQuest", "OnClickYes", null);
+        Until(() => !Shown("SBase/PopupQuest"));
+    }
+
+    [Fact]
     public void GoodsSpentOnAFacilityAreSentAndTakenFromTheGoodsBar()
     {
         const string G = "SGrowth";

@@ -21,9 +21,9 @@ public class PopupQuest : NUIPopupScene
     public Text                 _text22;
     public Text                 _text23;
 
-    public static Popup ShowPopup (GameObject goParent, string str, int iFontSize = -1, int iHeight = 200, bool bIgnoreBackbutton = false, Defines.E_POPUP ePopup = Defines.E_POPUP.YES_NO)
+    public static PopupQuest ShowPopup (GameObject goParent, List<string> listString, bool bIgnoreBackbutton = false)
     {
-        return App.sceneManager.AddPopup(goParent, "PopupQuest", null, bIgnoreBackbutton, new object[] { ePopup, str, iFontSize, iHeight }).GetComponent<Popup>();
+        return App.sceneManager.AddPopup(goParent, "PopupQuest", null, bIgnoreBackbutton, new object[] { listString }).GetComponent<PopupQuest>();
     }
     
     public override bool OnPreDestroy ()
