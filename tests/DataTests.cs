@@ -32,6 +32,14 @@ public class DataTests
     }
 
     [Fact]
+    public void CIn_reads_a_string_written_by_COut_AddString()
+    {
+        CIn cin = new CIn(new COut().AddString("戦車 tank").AddInt(7).ToArray());
+        Assert.Equal("戦車 tank", cin.ReadString());
+        Assert.Equal(7, cin.ReadInt());
+    }
+
+    [Fact]
     public void CIn_string_longer_than_the_data_throws()
     {
         CIn cin = new CIn(new COut().AddInt(50).AddByte(1).ToArray());

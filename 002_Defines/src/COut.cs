@@ -166,11 +166,11 @@ public class COut
 	}
 
 	/// <summary>
-	/// The prefix is the UTF-16 char count, while the body is UTF-8 bytes. For "é" that means a
-	/// prefix of 1 followed by 2 bytes.
+	/// The prefix is the byte count of the UTF-8 body, as CIn reads it. For "é" that means a
+	/// prefix of 2 followed by 2 bytes.
 	/// </summary>
 	public COut AddString(string arg) {
-		Push(arg.Length, arg, "utf-8");
+		Push(_encoder.GetByteCount(arg), arg, "utf-8");
 		return this;
 	}
 
