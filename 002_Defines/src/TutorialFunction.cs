@@ -155,6 +155,8 @@ public class TutorialFunction : TutorialObject
 		[SerializeField, HideInInspector] public UnityAction<bool> _actionToggle = null;
 		[SerializeField, HideInInspector] public Button _button			= null;
 		[SerializeField, HideInInspector] public Toggle _toggle				= null;
+		[SerializeField, HideInInspector] public Button.ButtonClickedEvent _onClickOld = null;
+		[SerializeField, HideInInspector] public NUIButton.ButtonLongPressedEvent _onLongPressOld = null;
 		[SerializeField, HideInInspector] public bool bRun					= false;
 	}
 	private STSibling _stSibling = new STSibling();
@@ -950,10 +952,12 @@ public class TutorialFunction : TutorialObject
 		{
 			_stSibling._action = TutorialManager.GetPageCur().GetComponent<TutorialPage>().ClickNextPage;
 			// Long-button mode expects the Button to be an NUIButton, and the cast throws
-			// otherwise. Click listeners are removed, so only a long press advances.
+			// otherwise. Click listeners are set aside until Sibling_SetDisable, so only a long
+			// press advances.
 			NUIButton nuiButton = (NUIButton)_stSibling._button;
 			nuiButton.onLongPress.AddListener(_stSibling._action);
-			nuiButton.onClick.RemoveAllListeners();
+			_stSibling._onClickOld = nuiButton.onClick;
+			nuiButton.onClick = new Button.ButtonClickedEvent();
 		}
 		else
 		{
@@ -964,9 +968,10 @@ public class TutorialFunction : TutorialObject
 			NUIButton nuiButton = _stSibling._button.GetComponent<NUIButton>();
 			if (null != nuiButton)
 			{
-				// In click mode, long-press listeners and the long-tap effect are dropped, so only
-				// a click advances.
-				nuiButton.onLongPress.RemoveAllListeners();
+				// In click mode, long-press listeners are set aside until Sibling_SetDisable and the
+				// long-tap effect is dropped, so only a click advances.
+				_stSibling._onLongPressOld = nuiButton.onLongPress;
+				nuiButton.onLongPress = new NUIButton.ButtonLongPressedEvent();
 				nuiButton.bUseLongtapEffect = false;
 			}
 		}
@@ -1001,10 +1006,14 @@ public class TutorialFunction : TutorialObject
 			{
 				NUIButton nuiButton = (NUIButton)_stSibling._button;
 				nuiButton.onLongPress.RemoveListener(_stSibling._action);
+				nuiButton.onClick = _stSibling._onClickOld;
 			}
 			else
 			{
 				_stSibling._button.onClick.RemoveListener(_stSibling._action);
+				NUIButton nuiButton = _stSibling._button.GetComponent<NUIButton>();
+				if (null != nuiButton)
+					nuiButton.onLongPress = _stSibling._onLongPressOld;
 
 				// For the tutorial guide of TeamFormation
 				if (_bSiblingOnEnterPointer)
