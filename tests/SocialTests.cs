@@ -156,6 +156,15 @@ public sealed class SocialTests : IClassFixture<HomeFixture>
     }
 
     [Fact]
+    public void ARewardPopupOpenedThroughItsShowPopupSaysWhichRewardCame()
+    {
+        PopupQuestReward.ShowPopup(GameObject.Find("Canvas/scene/SBase"), "1", new System.Collections.Generic.List<ObjectData>(), "achieve");
+        Until(() => Shown("SBase/PopupQuestReward/_text1") && Text("SBase/PopupQuestReward/_text1") == "Achievement reward received.");
+        Program.Send("SBase/PopupQuestReward", "OnClickYes", null);
+        Until(() => !Shown("SBase/PopupQuestReward"));
+    }
+
+    [Fact]
     public void GoodsSpentOnAFacilityAreSentAndTakenFromTheGoodsBar()
     {
         const string G = "SGrowth";

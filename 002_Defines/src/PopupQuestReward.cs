@@ -17,9 +17,9 @@ public class PopupQuestReward : NUIPopupScene
     public Text                     _text1;
     public Text[]                   _textReward;
 
-    public static Popup ShowPopup (GameObject goParent, string str, int iFontSize = -1, int iHeight = 300, bool bIgnoreBackbutton = false, Defines.E_POPUP ePopup = Defines.E_POPUP.YES_NO)
+    public static PopupQuestReward ShowPopup (GameObject goParent, string strIconId, List<ObjectData> listObj, string strType, bool bIgnoreBackbutton = false)
     {
-        return App.sceneManager.AddPopup(goParent, "PopupQuestReward", null, bIgnoreBackbutton, new object[] { ePopup, str, iFontSize, iHeight }).GetComponent<Popup>();
+        return App.sceneManager.AddPopup(goParent, "PopupQuestReward", null, bIgnoreBackbutton, new object[] { strIconId, listObj, strType }).GetComponent<PopupQuestReward>();
     }
     
     public override bool OnPreDestroy ()
