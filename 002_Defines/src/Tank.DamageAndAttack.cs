@@ -195,10 +195,9 @@ public partial class Tank : BaseMonoBehaviour {
         vToAttacker.y = 0.0f;
         bool bIsFront = Vector3.Dot(vToAttacker.normalized, vDir.normalized) < 0 ? true : false;
 
-        if (eDamageType == DamageType.Common)
+        if (eDamageType == DamageType.Common && tankAttacker != null)
         {
-            // Only normal damage reaches here, and that path requires a tank attacker, so
-            // tankAttacker is non-null.
+            // The hit sound is the tank attacker's weapon's, so a field object's hit plays none.
             SoundEffectSetData.Param param = SoundEffectSetDataMgr.Get(tankAttacker._stWeaponData.iSndEffWpnIndex);
             // Pitch rises slightly with damage. Example: damage 1670 gives (1+100)/100 = 1.01.
             float fPitch = (iDamage / 1670.0f + 100.0f) / 100.0f;
