@@ -278,13 +278,14 @@ public partial class Tank : BaseMonoBehaviour {
         {
             netDamaged._iDamage = iDamage;
             netDamaged._iRounds = iRounds;
-            // tankAttacker is dereferenced here even for field-object damage.
-            netDamaged._iSoundEffectSetdataID = tankAttacker._stWeaponData.iSndEffWpnIndex;
+            // A field object's hit has no weapon and so no hit sound id.
+            netDamaged._iSoundEffectSetdataID = tankAttacker != null ? tankAttacker._stWeaponData.iSndEffWpnIndex : 0;
             netDamaged._fPlayTime = fPlayTime;
             netDamaged._bIsDamageAni = bNeedAnim;
             netDamaged._bIsCritical = bIsCritical;
-            // Any damage type other than normal is logged as forced.
-            netDamaged._bIsForce = eDamageType == DamageType.Common ? false : true;
+            // Any damage type other than normal, and a field object's hit, is logged as forced, so
+            // its replay plays no hit sound.
+            netDamaged._bIsForce = eDamageType == DamageType.Common && tankAttacker != null ? false : true;
             netDamaged._bIsDestroy = bIsDestroy;
             netDamaged._bIsFront = bIsFront;
         }
