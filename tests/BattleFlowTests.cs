@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -157,6 +158,29 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
         int iAttack = enemy._attack.GetMax();
         Until(() => tank._HP.GetRate() < 1f && enemy._attack.GetMax() == iAttack + 10);
         Until(() => Count("UpdateEventMission2Req") == 1 && Shown("SBattleResult/Title/missionName"));
+        LeaveTheResultForHome();
+    }
+
+    // A tank whose perk forbids attacking (the action mask's Attack_NotUse) still keeps each target as a search
+    // candidate at that target's own distance on the ground.
+    [Fact]
+    public void ATankThatMayNotAttackKeepsEachTargetAtItsDistance()
+    {
+        StartTheBattleOfEpisode1At(1);
+        Tank tank = GameObject.Find("Canvas/scene/SBattle/Tanks/TankP1").GetComponent<Tank>();
+        Until(() => tank.GetSkillPerk() != null && tank._AiController._currentAI != null);
+        FieldInfo fieldMask = typeof(SkillPerk).GetField("_uActionValue", BindingFlags.NonPublic | BindingFlags.Instance);
+        fieldMask.SetValue(tank.GetSkillPerk(), (uint)SkillPerk.eActionValueType.Attack_NotUse);
+        tank._bIsSearchRangeIgnore = true;   // as an enemy row's iOverSearch: every tank of the other side is a target
+        tank._AiController._currentAI.UpdateAttackTargetCandidate();
+        fieldMask.SetValue(tank.GetSkillPerk(), 0u);
+        tank._bIsSearchRangeIgnore = false;
+        TankAIController.TargetCandidateInfo info = Assert.Single(tank._AiController._listSearchTargetCandidate);
+        Vector3 vDist = info.target.transform.position - tank.transform.position;
+        vDist.y = 0f;
+        Assert.True(vDist.magnitude > 0f);
+        Assert.Equal(vDist.magnitude, info.fDist);
+        Until(() => Shown("SBattleResult/_txtClearTime2") && Text("SBattleResult/_txtClearTime2") != "");
         LeaveTheResultForHome();
     }
 

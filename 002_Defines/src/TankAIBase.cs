@@ -106,6 +106,14 @@ public class TankAIBase
 
     protected bool IsAttackable(ref float fOutDist, Tank attacker, Tank target)
     {
+        // Distance is measured on the XZ plane only, so a height difference never takes a target
+        // out of range. It is written before the perk checks, so a target this tank may not attack
+        // still has its own distance.
+        Vector3 vDestPos = target.transform.position - attacker.transform.position;
+        vDestPos.y = 0f;
+
+        fOutDist = vDestPos.magnitude;
+
         SkillPerk perk = attacker.GetSkillPerk();
 
         if (perk != null)
@@ -116,13 +124,6 @@ public class TankAIBase
             if (perk.IsNotUse(SkillPerk.eActionValueType.Attack_NotUse))
                 return false;
         }
-
-        // Distance is measured on the XZ plane only, so a height difference never takes a target
-        // out of range.
-        Vector3 vDestPos = target.transform.position - attacker.transform.position;
-        vDestPos.y = 0f;
-
-        fOutDist = vDestPos.magnitude;
 
         Vector3 vAttackStartPos = attacker._goTopObject.transform.position;
 
