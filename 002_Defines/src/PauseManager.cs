@@ -70,10 +70,8 @@ public class PauseManager : Singleton<PauseManager> {
         continue;
       }
 
-      // OBJECT_3D pauses every registered target whatever its flag; other kinds only reach targets
-      // whose PauseFlag shares a bit with the kind.
-      if(E_PAUSE.OBJECT_3D != ePause &&
-        (m.PauseFlag & ePause) == E_PAUSE.NONE)
+      // A kind only reaches targets whose PauseFlag shares a bit with it.
+      if((m.PauseFlag & ePause) == E_PAUSE.NONE)
         continue;
 
       m.IsPause = bPause;
