@@ -117,6 +117,21 @@ public sealed class MissionTests : IClassFixture<HomeFixture>
     }
 
     [Fact]
+    public void TheRaidJoinListOpenedOnTheMissionScreenShowsTheMvpAndTheDiscoverer()
+    {
+        OpenMissionsAtTab(2);
+        Until(() => Shown("SMission/_listView/Content/c1/_txtName"));
+        Program.Send("SMission/_listView/Content/c1", "OnSubmit", null);   // the finished raid: its reward and who joined
+        Until(() => Shown("SMission/RaidRewardAttend"));
+
+        RaidAttendList.InstantiatePrefab(GameObject.Find("Canvas/scene/SMission"), (GameObject)Resources.Load("Prefab/Scene/SRaidMission/RaidAttendList"));
+        Until(() => Shown("SMission/RaidAttendList/_listView/Content/c0/_txtMVPPnt"));
+        Assert.Equal("Commander  Kaede", Text("SMission/RaidAttendList/_listView/Content/c0/_txtName"));   // most damage, and the raid's owner
+        Assert.Equal("MVP : 50", Text("SMission/RaidAttendList/_listView/Content/c0/_txtMVPPnt"));
+        Assert.Equal("Discovery : 100", Text("SMission/RaidAttendList/_listView/Content/c0/_txtDiscoverPnt"));
+    }
+
+    [Fact]
     public void TheRaidChatShowsTheServersPhraseAndSavesTheSpeakerOnLeaving()
     {
         OpenMissionsAtTab(2);

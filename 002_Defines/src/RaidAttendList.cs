@@ -38,7 +38,7 @@ public class RaidAttendList : MonoBehaviour
 
 	void Start()
 	{
-		_listFriends = SRaidMission2._this._listAttendFriends;
+		_listFriends = null != SRaidMission2._this ? SRaidMission2._this._listAttendFriends : SMission._this._listAttendFriends;
 		for (int i = 0, n = _listFriends.Count; i < n; i++)
 		{
 			EfficientAdapter.STData stData = new EfficientAdapter.STData();
