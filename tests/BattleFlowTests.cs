@@ -305,6 +305,29 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
     }
 
     [Fact]
+    public void TwoStampsSentTogetherInARaidBattleEachGetAnIconOfTheirOwn()
+    {
+        OpenMissionTab(2);
+        Until(() => Shown("SMission/_listView/Content/c0/_txtGauge"));
+        Program.Send("SMission/_listView/Content/c0", "OnSubmit", null);
+        Until(() => Shown("SMission/SRaidMission2/_txtMVPName"));
+        Program.Send("SRaidMission2", "OnClickCell", null);
+        Until(() => GameObject.Find("SSortie") != null);
+        Host.Wait(1);
+        Program.Send("SSortie", "OnClickStart", null);
+        Until(() => SBattle._this != null && Shown("SBattle/Tanks/TankP1"));
+
+        PlayRaidStampMgr stamps = SBattle._this._uiAttack._playRaidStampMgr;
+        Sprite sprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
+        stamps.PlayStampIcon("stamp1", sprite, "Kaede");
+        stamps.PlayStampIcon("stamp2", sprite, "Guest");
+        Host.Wait(1);
+        Assert.Equal(new[] { "Kaede", "Guest" }, stamps._iconList.ConvertAll(icon => icon._playerName.text));
+        Until(() => Shown("SBattleResult/Title/missionName"));
+        LeaveTheResultForHome();
+    }
+
+    [Fact]
     public void TheCommandMapGivesAnOrderAnItemIsUsedAndTheMissionIsGivenUp()
     {
         StartTheBattleOfEpisode1At(1);

@@ -110,19 +110,6 @@ public class PlayRaidStampMgr : MonoBehaviour
 
     IEnumerator coPlayStamp(string strImageName, Sprite image, string strName)
     {
-        int iCount = _iconList.Count;
-        PlayRaidStampIcon curPlayStamp = null;
-        // Takes the first icon in None. Picking it before the download wait below means two calls
-        // could pick the same icon.
-        for (int i = 0; i < iCount; i++)
-        {
-            if (curPlayStamp == null &&
-                _iconList[i].GetCurState() == PlayRaidStampIcon.eState.None)
-            {
-                curPlayStamp = _iconList[i];
-            }
-        }
-
         if (image == null)
         {
             // With no sprite given, the image is loaded from persistent data under img/.
@@ -136,20 +123,33 @@ public class PlayRaidStampMgr : MonoBehaviour
             image = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.zero);
         }
 
+        int iCount = _iconList.Count;
+        PlayRaidStampIcon curPlayStamp = null;
+        // Takes the first icon in None. Picking it after the download wait, with no wait before
+        // Ready below, keeps two calls from picking the same icon.
+        for (int i = 0; i < iCount; i++)
+        {
+            if (curPlayStamp == null &&
+                _iconList[i].GetCurState() == PlayRaidStampIcon.eState.None)
+            {
+                curPlayStamp = _iconList[i];
+            }
+        }
+
         if (curPlayStamp == null)
         {
             GameObject goPlayStamp = (GameObject)GameObject.Instantiate(_goPlayRaidStampIconPrefab);
             goPlayStamp.transform.SetParent(transform, true);
             PlayRaidStampIcon cComp = goPlayStamp.GetComponent<PlayRaidStampIcon>();
-            _iconList.Add(cComp);
 
             // Ready needs the fields set in the icon's Start, which runs a frame later, so this
-            // waits for IsMade.
+            // waits for IsMade; the icon joins the list only then, so no other call picks it first.
             while (!cComp.IsMade())
             {
                 yield return null;
             }
 
+            _iconList.Add(cComp);
             curPlayStamp = cComp;
         }
 
