@@ -172,4 +172,21 @@ public sealed class MissionTests : IClassFixture<HomeFixture>
         Until(() => Count("DailyMissionUnlockReq") == 1);
         Until(() => Shown("SMission/PopupBoard/_text") && Text("SMission/PopupBoard/_text") == "Supply Line Defense is now open.");
     }
+
+    // Seven character banners share the strip's five cells: five steps right bring the first cell round to the sixth.
+    [Fact]
+    public void ABannerCellBroughtRoundShowsTheBannerOfItsNewPlace()
+    {
+        for (int i = 0; i < 7; ++i)
+            BaseBannerManager.stData.param.Add(new BaseBannerByteData.Param { iId = 500 + i, iType = 5, strImageUrl = "banner/c" + i + "_{0}.png" });
+        OpenMissionsAtTab(3);
+        const string Strip = "SMission/EventMissionBanner/_bannerList";
+        Until(() => Shown(Strip + "/_rtWheel/c4"));
+        for (int i = 0; i < 5; ++i)
+        {
+            Program.Send(Strip, "OnClickRight", null);
+            Host.Wait(1);
+        }
+        Assert.Equal(505, GameObject.Find("Canvas/scene/" + Strip + "/_rtWheel/c0").GetComponent<CellEventBanner>()._stBanner.iId);
+    }
 }

@@ -276,12 +276,18 @@ public class EventMissionBanner : MonoBehaviour {
             RectTransform rect = Instantiate(rtProto);
             rect.name = "c" + iShuttleIdx;
             CellEventBanner cell = rect.GetComponent<CellEventBanner>();
-            // Fills each cell once when it is created, using the shuttle index as the data
-            // position.
+            // Fills each cell when it is created, using the shuttle index as the data position.
+            // EnterShuttle fills it again for each position the wheel brings it to.
             cell.Enter(_listData[iShuttleIdx]);
             cell.AddListener(EventMissionBanner._this.OnClickBanner);
             return rect;
 		}
+
+        public override IEnumerator EnterShuttle(RectTransform rtCell, int iShuttleIdx, int iPosition)
+        {
+            rtCell.GetComponent<CellEventBanner>().Enter(_listData[iPosition]);
+            yield return null;
+        }
 
         /// <summary>
         /// Marks iNumber as the selected cursor and resets every other cursor. iNumber must be

@@ -135,13 +135,19 @@ public class RaidMissionBanner : MonoBehaviour
 			rtNew.name = "c" + iShuttleIdx;
 
 			CellRaidMissionBanner cell = rtNew.GetComponent<CellRaidMissionBanner>();
-			// Binds by iShuttleIdx when the view is created, so each view keeps the banner at its
-			// own index.
+			// Binds by iShuttleIdx when the view is created. EnterShuttle binds it again for each
+			// position the wheel brings it to.
 			cell.Enter(_listData[iShuttleIdx]);
 			cell.AddListner(RaidMissionBanner._this.OnClickBanner);
 
 
 			return rtNew;
+		}
+
+		public override IEnumerator EnterShuttle(RectTransform rtCell, int iShuttleIdx, int iPosition)
+		{
+			rtCell.GetComponent<CellRaidMissionBanner>().Enter(_listData[iPosition]);
+			yield return null;
 		}
 			
 		public override void OnGetNumber(int iNumber)
