@@ -377,6 +377,27 @@ public sealed class HomeTests : IClassFixture<HomeFixture>
         CloseNoticeBoard();
     }
 
+    // Two help topics with pictures, the second tapped in the frame the first's picture loads: the page shows the
+    // second topic's picture between its texts.
+    [Fact]
+    public void AHelpTopicTappedWhileTheLastOnesPictureLoadsShowsItsOwnPicture()
+    {
+        const string L = "SBase/PopupNotice/_lvNotice", H = "SBase/SHelp";
+        System.Collections.Generic.List<TextManager.Data> help = TextManager.GetHelp();
+        help[1].strText2 = "Fuel gauge<img src=\"bi01.png\">Refills.";
+        help[2].strText2 = "Unit card<img src=\"bi11.png\">Grows.";
+        OpenNoticeBoard();
+        Program.Send(L, "MoveToVertical", "2");
+        Until(() => GameObject.Find(L + "/Content/c3/_cell3/btnCell") != null);
+        Program.Send(L + "/Content/c3/_cell3/btnCell", "OnPointerClick", null);
+        Until(() => GameObject.Find(H + "/_lvRight/Content/c1/_textHelp") != null);
+        GameObject.Find(H + "/_lvRight/Content/c0").SendMessage("OnPointerClick", null);
+        Program.Send(H + "/_lvRight/Content/c1", "OnPointerClick", null);
+        Host.Wait(1);
+        Assert.Equal("bi11", GameObject.Find(H + "/_rtContentLeft/c1").GetComponent<Image>().sprite.name);
+        Assert.Equal("Grows.", Text(H + "/_rtContentLeft/c2"));
+    }
+
     [Fact]
     public void TheConfigsWebPagesOpenOnTheConfiguredAddresses()
     {

@@ -86,6 +86,7 @@ public class SHelp : NUIBaseScene
 	private List<STHelpText> _listHelpText;
 	private List<RectTransform> _listRT;
 	private bool		_bLoaded;
+	private Coroutine	_coResetScroll;
 	
 	public override bool OnPreDestroy()
 	{
@@ -265,6 +266,13 @@ public class SHelp : NUIBaseScene
 		AppUI.SetText(_textContentLeft, stText.strText2);
 		AppUI.SetLocalPosition(_textContentLeft.transform, -700f);
 
+		// A rebuild still waiting for its image is stopped, so that only the new one fills the
+		// lists and the flag.
+		if (null != _coResetScroll)
+		{
+			StopCoroutine(_coResetScroll);
+		}
+		_bLoaded = false;
 		
 		for (int i = 0; i < _listRT.Count; ++i)
 		{
@@ -315,7 +323,7 @@ public class SHelp : NUIBaseScene
 			} /* if ~ else */
 		} /* while */
 		
-		StartCoroutine(ResetScroll());
+		_coResetScroll = StartCoroutine(ResetScroll());
 
 		return false;
 	} /* OnClickCell() */
@@ -374,18 +382,19 @@ public class SHelp : NUIBaseScene
 				
 				AppUI.SetImageByLocal(goPref, "img/" + stHelp.strData, true, OnCompleteImage);
 				
+				// Listed before the wait, so that a click meanwhile destroys it with the rest and
+				// its load never calls OnCompleteImage.
+				RectTransform rt1 = goPref.GetComponent<RectTransform>();
+				_listRT.Add(rt1);
+
 				// Images load one at a time. The shared _bLoaded flag is set by OnCompleteImage
 				// and then reset for the next image.
 				while (false == _bLoaded) { yield return new WaitForEndOfFrame(); }
 				_bLoaded = false;
 
 
-				RectTransform rt1 = goPref.GetComponent<RectTransform>();
-				
 				fSize += rt1.sizeDelta.y;
 				AppUI.SetPivot(rt1, y:1f);
-				
-				_listRT.Add(rt1);
 				
 			} /* if ~ else */
 		} /* for */
