@@ -140,4 +140,14 @@ public sealed class PartsTests : IClassFixture<HomeFixture>
         Program.Send(D + "/DevelopBase", "OnClickBack", null);
         Until(() => !Shown(D + "/DevelopBase"));
     }
+
+    // A made turret whose model bundle is missing: its reveal loads the default turret instead of stopping.
+    [Fact]
+    public void AMadePartWhoseModelIsMissingIsRevealedWithTheDefaultModel()
+    {
+        TeamDatabase.GetTankTopData(2).strFileName = "top_0099";   // no such bundle
+        GameObject goBase = GameObject.Find("Canvas/scene/SBase");
+        App.sceneManager.AddSubScene(goBase, "SProduction", true, false, new object[] { goBase, 1, 2, 1, (int)Defines.E_PARTS_TYPE.TOP, (byte)1 });
+        Until(() => Shown("SBase/SProduction/parts/rot_top"));
+    }
 }

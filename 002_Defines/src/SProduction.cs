@@ -495,10 +495,22 @@ public class SProduction : NUIBaseScene
         else
         {
             Debug.Log(www.error);
-            // The retry requests the same path again, so it can fail the same way. If preParts
-            // stays null, GetComponent below throws.
+            // The retry loads the default model of the same type. If that fails too, preParts
+            // stays null and GetComponent below throws.
             if (preParts == null)
             {
+                switch (ePartsType)
+                {
+                    case Defines.E_PARTS_TYPE.WEAPON:
+                        strPart = "weapon_0001";
+                        break;
+                    case Defines.E_PARTS_TYPE.TOP:
+                        strPart = "top_0001";
+                        break;
+                    case Defines.E_PARTS_TYPE.LEG:
+                        strPart = "leg_0001";
+                        break;
+                }
                 strPath = string.Format("file:///{0}/model/{1}.{2}", Application.persistentDataPath, strPart, App.GetOS());
                 www = WWWManager.WWW(strPath);
                 while (!www.isDone)
