@@ -188,12 +188,12 @@ public class  SGrowth : NUIBaseScene
 				string strName =string.Format("Growth{0}", SharedData.stPlayer.iBaseId);
 				// The layout prefab is named per base, for example "Growth3" for base 3. If the
 				// bundle lacks it, goPrefab stays null and the Fac children keep their scene
-				// positions.
+				// positions. The bundle is unloaded either way.
 				if (www.assetBundle.Contains(strName))
 				{
 					goPrefab = (GameObject)www.assetBundle.LoadAsset(strName, typeof(GameObject));
-					www.assetBundle.Unload(false);
 				}
+				www.assetBundle.Unload(false);
 			}
 		}
 		
