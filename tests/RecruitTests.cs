@@ -91,6 +91,28 @@ public sealed class RecruitTests : IClassFixture<HomeFixture>
         Until(() => GameObject.Find("ProductionCanvas") == null);
         BackHome(F);
     }
+
+    // A fame prize that is a part none of the client's part tables holds: the skip still shows the prizes and the
+    // confirm that ends the pull.
+    [Fact]
+    public void AFamePrizeOfAPartMissingFromTheTablesIsStillRevealed()
+    {
+        const string F = "SUnitRecruitFame";
+        Program.Send("SBase/_goRight", "OnClickMenu", "SBase/_goRight/Menu/menu33");
+        Until(() => GameObject.Find(F + "/_lvRecruit/_rtWheel/c0/_btnGatya1") != null);
+        FameGatyaObjectByteData.Param prize = FameGatyaObjectManager.Get(1);   // the server's result
+        prize.eObjectKind = Defines.E_OBJECT_KIND.PARTS;
+        prize.iObjectId = 199999999;   // a weapon id
+        Program.Send(F + "/_lvRecruit/_rtWheel/c0/_btnGatya1", "OnPointerClick", null);
+        Until(() => GameObject.Find(F + "/PopupRecruitFameConfirm") != null);
+        Program.Send(F + "/PopupRecruitFameConfirm", "OnClickYes", null);
+        Until(() => GameObject.Find("ProductionCanvas/Fame/GachaCloseButton") != null);
+        Program.Send("ProductionCanvas/Fame/GachaCloseButton", "OnPointerClick", null);
+        Until(() => GameObject.Find("ProductionCanvas/Fame/HighLayerButton") != null);
+        Program.Send("ProductionCanvas/Fame/HighLayerButton", "OnPointerClick", null);
+        Until(() => GameObject.Find("ProductionCanvas") == null);
+        BackHome(F);
+    }
     [Fact]
     public void TheRecruitsUnitListShowsItsUnits()
     {

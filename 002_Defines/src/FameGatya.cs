@@ -142,10 +142,10 @@ public class FameGatya : MonoBehaviour {
 								{
 									strName = param.GetName();
 									strIconId = param.strIconId + "_" + iGrade.ToString();
-								}
 
-								AppUI.SetImage(imgRarity, SharedData.GetPartsRarity1(param.eRarity));
-								AppUI.SetImage(imgRarityDot, SharedData.GetPartsRarity2(param.eRarity));
+									AppUI.SetImage(imgRarity, SharedData.GetPartsRarity1(param.eRarity));
+									AppUI.SetImage(imgRarityDot, SharedData.GetPartsRarity2(param.eRarity));
+								}
 							}
 							break;
 						case 2:
@@ -155,10 +155,10 @@ public class FameGatya : MonoBehaviour {
 								{
 									strName = param.GetName();
 									strIconId = param.strIconId + "_" + iGrade.ToString();
-								}
 
-								AppUI.SetImage(imgRarity, SharedData.GetPartsRarity1(param.eRarity));
-								AppUI.SetImage(imgRarityDot, SharedData.GetPartsRarity2(param.eRarity));
+									AppUI.SetImage(imgRarity, SharedData.GetPartsRarity1(param.eRarity));
+									AppUI.SetImage(imgRarityDot, SharedData.GetPartsRarity2(param.eRarity));
+								}
 							}
 							break;
 						case 3:
@@ -168,10 +168,10 @@ public class FameGatya : MonoBehaviour {
 								{
 									strName = param.GetName();
 									strIconId = param.strIconId + "_" + iGrade.ToString();
-								}
 
-								AppUI.SetImage(imgRarity, SharedData.GetPartsRarity1(param.eRarity));
-								AppUI.SetImage(imgRarityDot, SharedData.GetPartsRarity2(param.eRarity));
+									AppUI.SetImage(imgRarity, SharedData.GetPartsRarity1(param.eRarity));
+									AppUI.SetImage(imgRarityDot, SharedData.GetPartsRarity2(param.eRarity));
+								}
 							}
 							break;
 
