@@ -219,6 +219,17 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
         }
     }
 
+    // On the raid tab: the open raid (c0), its detail screen's sortie, the sortie screen's start.
+    static void SortieTheOpenRaid()
+    {
+        Program.Send("SMission/_listView/Content/c0", "OnSubmit", null);
+        Until(() => Shown("SMission/SRaidMission2/_txtMVPName"));
+        Program.Send("SRaidMission2", "OnClickCell", null);
+        Until(() => GameObject.Find("SSortie") != null);
+        Host.Wait(1);
+        Program.Send("SSortie", "OnClickStart", null);
+    }
+
     // The event tab's second banner (GetEventMissionBannerRes), its event mission (GetEventMissionsRes), a difficulty.
     void StartTheEventMissionAt(int iDifficulty)
     {
@@ -292,12 +303,7 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
         Until(() => Shown("SMission/resultPopup/_text"));
         Program.Send("SMission/resultPopup", "OnClickYes", null);
 
-        Program.Send("SMission/_listView/Content/c0", "OnSubmit", null);
-        Until(() => Shown("SMission/SRaidMission2/_txtMVPName"));
-        Program.Send("SRaidMission2", "OnClickCell", null);
-        Until(() => GameObject.Find("SSortie") != null);
-        Host.Wait(1);
-        Program.Send("SSortie", "OnClickStart", null);
+        SortieTheOpenRaid();
         Until(() => Count("UpdateRaidMissionReq") == 1);
         Until(() => Shown("SBattleResult/Title/missionName"));
         LeaveTheResultForHome();
@@ -309,12 +315,7 @@ public sealed class BattleFlowTests : IClassFixture<HomeFixture>
     {
         OpenMissionTab(2);
         Until(() => Shown("SMission/_listView/Content/c0/_txtGauge"));
-        Program.Send("SMission/_listView/Content/c0", "OnSubmit", null);
-        Until(() => Shown("SMission/SRaidMission2/_txtMVPName"));
-        Program.Send("SRaidMission2", "OnClickCell", null);
-        Until(() => GameObject.Find("SSortie") != null);
-        Host.Wait(1);
-        Program.Send("SSortie", "OnClickStart", null);
+        SortieTheOpenRaid();
         Until(() => SBattle._this != null && Shown("SBattle/Tanks/TankP1"));
 
         PlayRaidStampMgr stamps = SBattle._this._uiAttack._playRaidStampMgr;
